@@ -1,0 +1,25 @@
+using CADBridge;
+using CADEngineering;
+using CADFactory;
+using CADGeometries;
+using CADInterface;
+using CIV = CADInterface.Civil;
+using System.Windows.Forms;
+using GEOLIB = CADGeometries.Geometry;
+
+using IFCEXP_CDOBJ;
+using BIM_REGAPPS_MGD;
+using BIM_QUANTITY_UNITS;
+namespace Quatania.CDBIM_Objects
+{
+    /// <summary>
+    /// Implicit values run from ROAD = 0 to MARINEFACILITY = 3, so member order sets them.
+    /// </summary>
+    public enum FacilityType
+    {
+        ROAD,
+        RAILWAY,
+        BRIDGE,
+        MARINEFACILITY
+    };
+}
