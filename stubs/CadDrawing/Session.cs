@@ -12,6 +12,9 @@ namespace CadDrawing
         /// <summary>Writes a line to the host's log.</summary>
         public static Action<string> Log = text => Console.WriteLine(text);
 
+        /// <summary>The suite's install folder (ends with a separator), a setting of the host; null when not set.</summary>
+        public static string CDPath;
+
         /// <summary>Runs a command string sent to the CAD program (SendToExecute, PostCommand).</summary>
         public static Action<string> Execute = command => Log("sent to the CAD program: " + command);
     }
