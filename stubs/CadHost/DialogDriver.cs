@@ -1,0 +1,127 @@
+// Stand-in for the user at the CAD program's dialogs in script mode: each script line acts on the dialog on top.
+using System;
+using System.Globalization;
+using System.Reflection;
+using System.Windows.Forms;
+using CadDrawing;
+
+namespace CadHost
+{
+    /// <summary>While a modal dialog is open, each script line is one action on it: "name=value" sets a control
+    /// (text, list item, check box, number), "name" clicks a button or control (by name or by its text), an empty line
+    /// presses the accept button (a message box's default), "*cancel*" or the end of the script closes it.</summary>
+    public class DialogDriver
+    {
+        readonly Host host;
+        readonly Timer timer = new Timer { Interval = 30 };
+        Form announced;
+        Form acting;
+
+        public DialogDriver(Host host)
+        {
+            this.host = host;
+            timer.Tick += Tick;
+            timer.Start();
+        }
+
+        void Tick(object sender, EventArgs e)
+        {
+            Form top = null;
+            foreach (Form f in Application.OpenForms)
+                if (f.Modal && f.Visible) top = f;
+            if (top == null || top == acting) return;
+            if (top != announced)
+            {
+                announced = top;
+                string message = top.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(top) as string;
+                Session.Log("dialog " + top.Name + " \"" + top.Text + "\"" + (message != null ? ": " + message : ""));
+            }
+            string line = host.Next("dialog " + top.Name);
+            Session.Log("  " + (line ?? Host.Cancel));
+            Form outer = acting;
+            acting = top;
+            try { Act(top, line); }
+            catch (Exception ex) { Session.Log("  dialog action failed: " + ex.Message); }
+            finally { acting = outer; }
+        }
+
+        static void Act(Form form, string line)
+        {
+            if (line == null)
+            {
+                if (form.CancelButton is IButtonControl c) c.PerformClick();
+                if (form.Visible) { form.DialogResult = DialogResult.Cancel; form.Close(); }
+                return;
+            }
+            if (line.Length == 0)
+            {
+                IButtonControl accept = form.AcceptButton ?? FirstButton(form);
+                accept?.PerformClick();
+                return;
+            }
+            int eq = line.IndexOf('=');
+            string name = eq > 0 ? line.Substring(0, eq) : line;
+            Control control = Find(form, name);
+            if (control == null) throw new ArgumentException("no control " + name);
+            if (eq < 0) { Click(control); return; }
+            string value = line.Substring(eq + 1);
+            switch (control)
+            {
+                case ComboBox combo:
+                    int index = combo.FindStringExact(value);
+                    if (index >= 0) combo.SelectedIndex = index;
+                    else if (combo.DropDownStyle != ComboBoxStyle.DropDownList) combo.Text = value;
+                    else throw new ArgumentException(name + " has no item " + value);
+                    break;
+                case ListBox list:
+                    list.SelectedIndex = list.FindStringExact(value);
+                    break;
+                case CheckBox check:
+                    check.Checked = IsTrue(value);
+                    break;
+                case RadioButton radio:
+                    radio.Checked = IsTrue(value);
+                    break;
+                case NumericUpDown number:
+                    number.Value = decimal.Parse(value, CultureInfo.InvariantCulture);
+                    break;
+                default:
+                    control.Text = value;
+                    break;
+            }
+        }
+
+        static bool IsTrue(string value) => value == "1" || value.Equals("true", StringComparison.OrdinalIgnoreCase);
+
+        static void Click(Control control)
+        {
+            if (control is IButtonControl button) button.PerformClick();
+            else typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+        }
+
+        static IButtonControl FirstButton(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is IButtonControl b) return b;
+                IButtonControl inner = FirstButton(c);
+                if (inner != null) return inner;
+            }
+            return null;
+        }
+
+        static Control Find(Control parent, string name)
+        {
+            foreach (Control c in parent.Controls)
+                if (c.Name == name) return c;
+            foreach (Control c in parent.Controls)
+                if (c is IButtonControl && c.Text.Replace("&", "") == name) return c;
+            foreach (Control c in parent.Controls)
+            {
+                Control inner = Find(c, name);
+                if (inner != null) return inner;
+            }
+            return null;
+        }
+    }
+}

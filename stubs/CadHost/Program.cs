@@ -1,0 +1,65 @@
+// Stand-in for the CAD program: starts the window, or runs a script headless, on a drawing opened from and saved to plain text.
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.IO;
+using System.Windows.Forms;
+using CadDrawing;
+
+namespace CadHost
+{
+    public static class Program
+    {
+        /// <summary>CadHost [--open FILE] [--script FILE] [--save FILE]</summary>
+        [STAThread]
+        public static int Main(string[] args)
+        {
+            string open = null, script = null, save = null;
+            for (int i = 0; i + 1 < args.Length; i += 2)
+            {
+                switch (args[i])
+                {
+                    case "--open": open = args[i + 1]; break;
+                    case "--script": script = args[i + 1]; break;
+                    case "--save": save = args[i + 1]; break;
+                    default: Console.Error.WriteLine("usage: CadHost [--open FILE] [--script FILE] [--save FILE]"); return 2;
+                }
+            }
+            string folder = AppDomain.CurrentDomain.BaseDirectory;
+            Session.CDPath = InstallFolder(folder);
+            var host = new Host(folder, Path.Combine(folder, "commands.txt"));
+            if (open != null) Drawing.Current = Drawing.Load(open);
+
+            if (script == null)
+            {
+                Application.Run(new MainWindow(host, save));
+                return host.Errors > 0 ? 1 : 0;
+            }
+
+            var lines = new Queue<string>(File.ReadAllLines(script));
+            host.Input = prompt => lines.Count > 0 ? lines.Dequeue() : null;
+            Session.Log = Console.WriteLine;
+            var driver = new DialogDriver(host);
+            while (lines.Count > 0)
+            {
+                string line = lines.Dequeue();
+                if (line.Trim().Length > 0 && line != Host.Cancel) host.Execute(line);
+            }
+            if (save != null) Drawing.Current.Save(save);
+            return host.Errors > 0 ? 1 : 0;
+        }
+
+        /// <summary>The suite's install folder: QUATANIA_CDPATH, else the CDPath setting relative to this program's folder.</summary>
+        static string InstallFolder(string folder)
+        {
+            string path = Environment.GetEnvironmentVariable("QUATANIA_CDPATH");
+            if (string.IsNullOrEmpty(path))
+            {
+                path = ConfigurationManager.AppSettings["CDPath"] ?? "";
+                path = Path.GetFullPath(Path.Combine(folder, path.Replace('\\', Path.DirectorySeparatorChar)));
+            }
+            if (!path.EndsWith(Path.DirectorySeparatorChar.ToString()) && !path.EndsWith("\\")) path += Path.DirectorySeparatorChar;
+            return path;
+        }
+    }
+}
