@@ -8,20 +8,28 @@ using CadDrawing;
 namespace CadHost
 {
     /// <summary>While a modal dialog is open, each script line is one action on it: "name=value" sets a control
-    /// (text, list item, check box, number), "name" clicks a button or control (by name or by its text), an empty line
+    /// (text, list item, check box, number, grid cell "column,row"), "name" clicks a button or control (by name or by its text), an empty line
     /// presses the accept button (a message box's default), "*cancel*" or the end of the script closes it.</summary>
     public class DialogDriver
     {
         readonly Host host;
-        readonly Timer timer = new Timer { Interval = 30 };
         Form announced;
         Form acting;
 
         public DialogDriver(Host host)
         {
             this.host = host;
+            NewTimer();
+        }
+
+        /// <summary>A timer does not tick again while its own tick runs, so each action that may open a
+        /// nested dialog gets a timer of its own.</summary>
+        Timer NewTimer()
+        {
+            var timer = new Timer { Interval = 30 };
             timer.Tick += Tick;
             timer.Start();
+            return timer;
         }
 
         void Tick(object sender, EventArgs e)
@@ -40,9 +48,14 @@ namespace CadHost
             Session.Log("  " + (line ?? Host.Cancel));
             Form outer = acting;
             acting = top;
+            Timer nested = NewTimer();
             try { Act(top, line); }
             catch (Exception ex) { Session.Log("  dialog action failed: " + ex.Message); }
-            finally { acting = outer; }
+            finally
+            {
+                nested.Dispose();
+                acting = outer;
+            }
         }
 
         static void Act(Form form, string line)
@@ -81,6 +94,10 @@ namespace CadHost
                     break;
                 case RadioButton radio:
                     radio.Checked = IsTrue(value);
+                    break;
+                case DataGridView grid:
+                    string[] cell = value.Split(',');
+                    grid.CurrentCell = grid[int.Parse(cell[0], CultureInfo.InvariantCulture), int.Parse(cell[1], CultureInfo.InvariantCulture)];
                     break;
                 case NumericUpDown number:
                     number.Value = decimal.Parse(value, CultureInfo.InvariantCulture);
