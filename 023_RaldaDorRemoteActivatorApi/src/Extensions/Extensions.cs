@@ -9,8 +9,7 @@ namespace RaldaDor.RemoteActivatorApi.Extensions
         /// </summary>
         public static bool Contains(this string source, string toCheck, StringComparison comparison)
         {
-            // A match at position 0 gives false here.
-            return source.IndexOf(toCheck, comparison) > 0;
+            return source.IndexOf(toCheck, comparison) >= 0;
         }
     }
 }
