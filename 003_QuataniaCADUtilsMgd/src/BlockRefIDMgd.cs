@@ -7,7 +7,7 @@ namespace Quatania.CADUtilsMgd
 	/// <summary>
 	/// Holds the block reference pointer as IEntityID* in the base _entID. GetPtr casts it back.
 	/// </summary>
-	internal class BlockRefIDMgd : EntityIDMgd, IBlockRefIDMgd
+	internal partial class BlockRefIDMgd : EntityIDMgd, IBlockRefIDMgd
 	{
 		public unsafe BlockRefIDMgd(IBlockRefID* brefID)
 		{

@@ -4,7 +4,7 @@ using Quatania.CADInterfaceMgd;
 
 namespace Quatania.CADUtilsMgd
 {
-    public unsafe class GeneralUtilsMgd : IGeneralUtilsMgd, IDisposable
+    public unsafe partial class GeneralUtilsMgd : IGeneralUtilsMgd, IDisposable
     {
         private IGeneralUtils* _genUtils;
 

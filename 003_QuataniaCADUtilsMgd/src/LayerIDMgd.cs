@@ -8,7 +8,7 @@ namespace Quatania.CADUtilsMgd
 	/// Stores the layer pointer as ITableRecordID* in the base _trID. GetPtr casts it back to
 	/// ILayerID*.
 	/// </summary>
-	internal class LayerIDMgd : TableRecordIDMgd, ILayerIDMgd
+	internal partial class LayerIDMgd : TableRecordIDMgd, ILayerIDMgd
 	{
 		public unsafe LayerIDMgd(ILayerID* layID)
 		{

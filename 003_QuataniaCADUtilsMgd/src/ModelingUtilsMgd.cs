@@ -4,7 +4,7 @@ using Quatania.CADInterfaceMgd;
 
 namespace Quatania.CADUtilsMgd
 {
-    public unsafe class ModelingUtilsMgd : IModelingUtilsMgd, IDisposable
+    public unsafe partial class ModelingUtilsMgd : IModelingUtilsMgd, IDisposable
     {
         private IModelingUtils* _modelingUtils;
 

@@ -8,7 +8,7 @@ namespace Quatania.CADUtilsMgd
 	/// Stores the polyline pointer as IEntityID* in the base _entID. GetPtr casts it back to
 	/// IPolylineID*.
 	/// </summary>
-	internal class PolylineIDMgd : EntityIDMgd, IPolylineIDMgd
+	internal partial class PolylineIDMgd : EntityIDMgd, IPolylineIDMgd
 	{
 		public unsafe PolylineIDMgd(IPolylineID* polID)
 		{

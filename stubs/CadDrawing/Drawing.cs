@@ -130,7 +130,7 @@ namespace CadDrawing
             var e = new Entity(src.Type)
             {
                 Data = Item.Copy(src.Data),
-                Vertices = src.Vertices.Select(v => new Vertex(new Point3DMgd(v.Point.x, v.Point.y, v.Point.z), v.Bulge, v.StartWidth, v.EndWidth)).ToList()
+                Vertices = src.Vertices.Select(v => new Vertex(new Point3DMgd(v.Point.x, v.Point.y, v.Point.z), v.Bulge, v.StartWidth, v.EndWidth) { Data = Item.Copy(v.Data) }).ToList()
             };
             foreach (var kv in src.XData) e.XData.Add(new KeyValuePair<string, List<Item>>(kv.Key, Item.Copy(kv.Value)));
             foreach (var kv in src.Dictionaries) e.Dictionaries[kv.Key] = Item.Copy(kv.Value);

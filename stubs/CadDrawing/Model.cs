@@ -64,6 +64,8 @@ namespace CadDrawing
         public double Bulge;
         public double StartWidth;
         public double EndWidth;
+        /// <summary>The vertex's own data (the vertex entity's extended data of a heavy polyline).</summary>
+        public List<Item> Data = new List<Item>();
 
         public Vertex(Point3DMgd point, double bulge = 0, double startWidth = 0, double endWidth = 0)
         {

@@ -15,6 +15,12 @@ namespace CadDrawing
         /// <summary>The suite's install folder (ends with a separator), a setting of the host; null when not set.</summary>
         public static string CDPath;
 
+        /// <summary>The suite's active environment (CDAmbienti bits), a host setting.</summary>
+        public static int Ambiente;
+
+        /// <summary>Handle of the suite's active object in the drawing, a host setting; null when none.</summary>
+        public static string OggettoAttivo;
+
         /// <summary>Runs a command string sent to the CAD program (SendToExecute, PostCommand).</summary>
         public static Action<string> Execute = command => Log("sent to the CAD program: " + command);
     }

@@ -10,6 +10,7 @@
 //   D  <code> <kind> <value>                  data by DXF group code (8 layer, 62 colour, 6 linetype, 10 point ...)
 //   X  <app> <code> <kind> <value>            extended data of an application
 //   V  <x,y,z> <bulge> <start width> <end width>   a polyline vertex
+//   VD <code> <kind> <value>                  data of the last vertex
 //   E  <key> <code> <kind> <value>            an entry of the entity's extension dictionary
 // kind: R real, I integer, S string, P point "x,y,z", H handle of an entity, N null,
 //       A nested list: value = number of items, which follow as lines "- <code> <kind> <value>".
@@ -86,8 +87,11 @@ namespace CadDrawing
             WriteItems(w, "D", e.Data);
             foreach (var x in e.XData) WriteItems(w, "X\t" + Esc(x.Key), x.Value);
             foreach (Vertex v in e.Vertices)
+            {
                 w.Append("  V\t").Append(Pt(v.Point)).Append('\t').Append(v.Bulge.ToString("R", Inv)).Append('\t')
                  .Append(v.StartWidth.ToString("R", Inv)).Append('\t').Append(v.EndWidth.ToString("R", Inv)).Append('\n');
+                WriteItems(w, "VD", v.Data);
+            }
             foreach (var d in e.Dictionaries) WriteItems(w, "E\t" + Esc(d.Key), d.Value);
         }
 
@@ -216,6 +220,9 @@ namespace CadDrawing
                         if (x == null) entity.XData.Add(new KeyValuePair<string, List<Item>>(Unesc(f[1]), x = new List<Item>()));
                         x.Add(new Item(int.Parse(f[2], Inv), ReadValue(f[3], f[4], lines, ref n)));
                         break;
+                    case "VD":
+                        entity.Vertices.Last().Data.Add(new Item(int.Parse(f[1], Inv), ReadValue(f[2], f[3], lines, ref n)));
+                        break;
                     case "E":
                         if (!entity.Dictionaries.TryGetValue(Unesc(f[1]), out List<Item> e)) entity.Dictionaries[Unesc(f[1])] = e = new List<Item>();
                         e.Add(new Item(int.Parse(f[2], Inv), ReadValue(f[3], f[4], lines, ref n)));
@@ -232,6 +239,7 @@ namespace CadDrawing
                 Resolve(d, e.Data);
                 foreach (var x in e.XData) Resolve(d, x.Value);
                 foreach (var x in e.Dictionaries.Values) Resolve(d, x);
+                foreach (var v in e.Vertices) Resolve(d, v.Data);
             }
             foreach (var x in d.Dictionaries.Values) Resolve(d, x);
             return d;

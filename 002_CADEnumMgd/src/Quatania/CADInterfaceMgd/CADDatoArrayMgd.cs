@@ -10,7 +10,7 @@ namespace Quatania.CADInterfaceMgd
     /// match in insertion order. Values are double, int, string, Point3DMgd, a nested
     /// CADDatoArrayMgd or IEntityIDMgd.
     /// </summary>
-    public class CADDatoArrayMgd : System.Collections.IEnumerable
+    public partial class CADDatoArrayMgd : System.Collections.IEnumerable
     {
         public enum TipoFisico
         {

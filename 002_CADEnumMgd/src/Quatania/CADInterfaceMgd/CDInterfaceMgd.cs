@@ -78,7 +78,7 @@ namespace Quatania.CADInterfaceMgd
 
         int GetEntityID(out IPolylineIDMgd entID, string asciiHandle);
         
-        int GetEntityID(out IBlockRefIDMgd entID, string asciiHandle);
+        int GetEntityID(ref IBlockRefIDMgd entID, string asciiHandle);
 
         void Libera();
 
@@ -157,16 +157,18 @@ namespace Quatania.CADInterfaceMgd
     {
         int DrawBlockRef(out IBlockRefIDMgd blockID, string blockDefFilePathName, CADDatoArrayMgd datiBlock, ITableRecordIDMgd blockRecordID, bool alwaysImport);
 
-        int DrawBlockRef(out IBlockRefIDMgd blockID, string blockDefFilePathName, CADDatoArrayMgd datiBlock, ITableRecordIDMgd blockRecordID);
+        int DrawBlockRef(out IBlockRefIDMgd blockID, string blockDefFilePathName, CADDatoArrayMgd datiBlock, ITableRecordIDMgd blockRecordID = null);
         
-        int DrawBlockRef(out IBlockRefIDMgd blockID, ITableRecordIDMgd blockDefID, CADDatoArrayMgd datiBlock, ITableRecordIDMgd blockRecordID);
+        int DrawBlockRef(out IBlockRefIDMgd blockID, ITableRecordIDMgd blockDefID, CADDatoArrayMgd datiBlock, ITableRecordIDMgd blockRecordID = null);
 
         /// <summary>
         /// entityName is an int code rather than a string.
         /// </summary>
         int DrawEntity(out IEntityIDMgd entityID, int entityName, CADDatoArrayMgd datiEntity, ITableRecordIDMgd blockRecordID);
 
-        int DrawPolyline(out IPolylineIDMgd polylineID, int polylineName, CADDatoArrayMgd datiPolyline, ITableRecordIDMgd blockRecordID);
+        int DrawEntity(out IEntityIDMgd entityID, int entityName, CADDatoArrayMgd datiEntity);
+
+        int DrawPolyline(out IPolylineIDMgd polylineID, int polylineName, CADDatoArrayMgd datiPolyline, ITableRecordIDMgd blockRecordID = null);
 
         int EraseEntity(IEntityIDMgd entityID);
 
@@ -181,9 +183,18 @@ namespace Quatania.CADInterfaceMgd
         /// int, so passing null picks the ITableRecordIDMgd overload. pt1 is an array, while pt2 is
         /// a single point.
         /// </summary>
-        int SSGetEntity(CADDatoArrayMgd entityIDArray, string selectionMode, CADDatoArrayMgd pt1, Point3DMgd pt2, CADDatoArrayMgd filter, int entityType);
+        int SSGetEntity(CADDatoArrayMgd entityIDArray, string selectionMode, CADDatoArrayMgd pt1, Point3DMgd pt2, CADDatoArrayMgd filter, int entityType = (int)CADEnumMgd.Entity.EntityType.DIFFERENT_ENT);
 
         int SSGetEntity(CADDatoArrayMgd entityIDArray, string selectionMode, CADDatoArrayMgd pt1, Point3DMgd pt2, CADDatoArrayMgd filter, ITableRecordIDMgd brID) ;
+
+        /// <summary>Selection kinds passed as the last argument of SSGetEntity (values of EntityType).</summary>
+        enum TipoSel
+        {
+            tutte_entita = 10000,
+            solo_polilinee = 10001,
+            solo_blocchi = 10002,
+            entita_diverse = 10003
+        }
     };
 
     public interface IGeneralUtilsMgd
@@ -208,7 +219,7 @@ namespace Quatania.CADInterfaceMgd
 
         void PostCommand(string message);
 
-        int GrDraw(CADDatoArrayMgd points, int color, int hl, int redraw);
+        int GrDraw(CADDatoArrayMgd points, int color, int hl, int redraw = 0);
 
         int Zoom(Point3DMgd bottomLeftBack, Point3DMgd upperRightFront, string zoomType);
 
@@ -288,7 +299,7 @@ namespace Quatania.CADInterfaceMgd
             out IEntityIDMgd id,
             CADDatoArrayMgd facesIDs,
             string layer,
-            bool createSolid3dFromMesh);
+            bool createSolid3dFromMesh = false);
 
         int CreateSurfaceFromFaces(
             out IEntityIDMgd surfId,
@@ -335,7 +346,7 @@ namespace Quatania.CADInterfaceMgd
             string layer);
 
         int SurfaceToMesh(IEntityIDMgd surfId,
-            out IEntityIDMgd meshId,
+            ref IEntityIDMgd meshId,
             double maxEdgeLen);
     }
     
@@ -372,15 +383,15 @@ namespace Quatania.CADInterfaceMgd
 
     public interface ITableUtilsMgd
     {        
-        int AddLayer(out ILayerIDMgd layerID, string layerName, CADDatoArrayMgd dati, IDatabaseMgd databaseID);
+        int AddLayer(out ILayerIDMgd layerID, string layerName, CADDatoArrayMgd dati = null, IDatabaseMgd databaseID = null);
 
-        int AddTableRecord(out ITableRecordIDMgd tableRecord, int tableType , string name, CADDatoArrayMgd dati, IDatabaseMgd databaseID);
+        int AddTableRecord(out ITableRecordIDMgd tableRecord, int tableType , string name, CADDatoArrayMgd dati, IDatabaseMgd databaseID = null);
 
         int EraseTableRecord(ITableRecordIDMgd tableRecordID);
 
-        int FindLayerByName(out ILayerIDMgd layerID, string layerName, IDatabaseMgd databaseID);
+        int FindLayerByName(out ILayerIDMgd layerID, string layerName, IDatabaseMgd databaseID = null);
 
-        int FindLayerNamesByNamePrefix(string layerPrefix, CADDatoArrayMgd layerNameArray , IDatabaseMgd databaseID);
+        int FindLayerNamesByNamePrefix(string layerPrefix, CADDatoArrayMgd layerNameArray , IDatabaseMgd databaseID = null);
 
         int FindTableRecord(out ITableRecordIDMgd tableRecordID, int tableType, string tableRecordName, IDatabaseMgd databaseID);
 
@@ -393,5 +404,20 @@ namespace Quatania.CADInterfaceMgd
         int Insert(out IBlockIDMgd blockId, string blockName, IDatabaseMgd dbSource, IDatabaseMgd dbDestination, bool preserveSourceDatabase);
 
         int Insert(out IBlockIDMgd blockId, string sourceBlockName, string destinationBlockName, IDatabaseMgd dbSource, IDatabaseMgd dbDestination, bool preserveSourceDatabase);
+
+        /// <summary>Results of the table calls: kOk is the success code (CADRESULT.CD_OK).</summary>
+        enum ErrorTable
+        {
+            kNotOk = 0,
+            kOk = 1
+        }
     };
+
+    public interface ILineTypeIDMgd : ITableRecordIDMgd
+    {
+    }
+
+    public interface ITextStyleIDMgd : ITableRecordIDMgd
+    {
+    }
 }
