@@ -271,6 +271,14 @@ namespace Quatania.CDFoundationMix
 			OT_ICSEZIONE = 5081,
 			OT_ICSEZIONI = 5082,
 			OT_IC3DSEZAUT = 5083,
+			// Names the callers use for the same interfaces.
+			flGroup = OT_ICDOBJECT_GROUP,
+			flGIS = OT_ICGESTIONEOGGETTO,
+			POLILINEA = OT_ICPOLILINEA,
+			CDINTERFACE_POLILINEA = OT_ICPOLILINEA,
+			CdIT_Polilinea = OT_ICPOLILINEA,
+			CdPoly3d = OT_ICPOLILINEA,
+			CDINTERFACE_SEZIONITR = OT_ICSEZIONI,
 		}
 		/// <summary>
 		/// Instance type codes returned by getCDIstanceType. The norm codes start at 0, so

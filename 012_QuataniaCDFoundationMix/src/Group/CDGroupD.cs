@@ -13,6 +13,9 @@ namespace Quatania.CDFoundationMix.Group
 		NON_ORDINATO = -1,
 		CRESCENTE = 0,
 		DECRESCENTE = 1,
+		UP = CRESCENTE,
+		DOWN = DECRESCENTE,
+		UNDEFINED = NON_ORDINATO,
 	}
 
 	/// <summary>
