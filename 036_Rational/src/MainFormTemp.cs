@@ -30,7 +30,7 @@ namespace Rational
             calc.Im = Convert.ToDouble(args[3]) / 100;
             double zmax = Convert.ToDouble(args[4]);
             double zmin = Convert.ToDouble(args[5]);
-            calc.Hm = zmin - zmax;
+            calc.Hm = zmax - zmin;
 
             calc.Cd = Convert.ToDouble(args[6]);
             calc.A = Convert.ToDouble(args[7]);
@@ -81,7 +81,7 @@ namespace Rational
             // One folder above the executable's: for bin\App.exe this writes
             // ..\Temp\TcQResults.txt, overwriting it. The Temp folder must exist.
             string dir = Directory.GetParent(Assembly.GetExecutingAssembly().Location).FullName;
-            int index = dir.LastIndexOf("\\");
+            int index = dir.LastIndexOf(Path.DirectorySeparatorChar);
             StreamWriter resultFile = new StreamWriter(dir.Substring(0, index) + "\\Temp\\TcQResults.txt");
             if (resultFile != null)
             {
