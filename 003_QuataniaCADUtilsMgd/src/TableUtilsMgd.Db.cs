@@ -265,6 +265,7 @@ namespace Quatania.CADUtilsMgd
                 Entity c = dst.Clone(e);
                 dst.Transform(c, move);
             }
+            foreach (Entity e in tmp.Entities.ToList()) dst.Erase(e);
             dst.EraseRecord(tmp);
             outputDbMgd = Of(dst);
             return Cv.OK;

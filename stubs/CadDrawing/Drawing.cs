@@ -108,7 +108,7 @@ namespace CadDrawing
                 Entities.Add(e);
             }
             string layer = e.Layer;
-            if (e.Data.Find(8) == null) e.Layer = layer = Vars["CLAYER"] as string ?? "0";
+            if (e.Data.Find(8) == null) e.Layer = layer = GetVar("CLAYER") as string ?? "0";
             if (GetRecord(LayerTable, layer) == null) AddRecord(LayerTable, layer).Data.Set(62, 7);
             return e;
         }

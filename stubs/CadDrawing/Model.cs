@@ -150,12 +150,13 @@ namespace CadDrawing
         public Entity GetAttribute(string tag) =>
             Attributes.FirstOrDefault(a => string.Equals(a.Data.Get(2) as string, tag, StringComparison.OrdinalIgnoreCase));
 
-        /// <summary>Adds an attribute (an ATTRIB entity) to this block reference.</summary>
+        /// <summary>Adds an attribute (an ATTRIB entity) to this block reference: the data given (an attribute
+        /// definition's), on its layer, or on the reference's layer when that is "0" or not given.</summary>
         public Entity AddAttribute(string tag, string value, IEnumerable<Item> data = null)
         {
             var a = new Entity("ATTRIB");
-            a.Layer = Layer;
-            if (data != null) a.Data.AddRange(Item.Copy(data));
+            if (data != null) a.Data.AddRange(Item.Copy(data.Where(i => i.Code != 1 && i.Code != 2)));
+            if (!(a.Data.Get(8) is string l) || l == "0") a.Layer = Layer;
             a.Data.Set(2, tag);
             a.Data.Set(1, value ?? "");
             a.Parent = this;
