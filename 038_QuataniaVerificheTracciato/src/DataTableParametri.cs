@@ -7,14 +7,14 @@ namespace Quatania.VerificheTracciato
     /// </summary>
     public class DataTableParametri : IParametri
     {
-        public int getAllCodici(System.Collections.ArrayList arrayCodiciMgd, out IParametri parametri)
+        public int getAllCodici(System.Collections.ArrayList arrayCodiciMgd, ref IParametri parametri)
         {
-            // Callers get no IParametri back, so they must check for null before using the out
+            // Callers get no IParametri back, so they must check for null before using the ref
             // value.
             parametri = null;
             return 0;
         }
-        public int getCodici(System.Collections.ArrayList arrayCodici, out IParametri parametri)
+        public int getCodici(System.Collections.ArrayList arrayCodici, ref IParametri parametri)
         {
             parametri = null;
             return 0;

@@ -1,4 +1,4 @@
-using CDTranslatorMix;
+using Quatania.CDTranslatorMix;
 using System;
 
 namespace Quatania.VerificheTracciato
