@@ -1,12 +1,5 @@
-using CADBridge;
-using CADEngineering;
-using CADFactory;
-using CADGeometries;
-using CADInterface;
-using CIV = CADInterface.Civil;
 using System;
 using System.Windows.Forms;
-using GEOLIB = CADGeometries.Geometry;
 
 using IFCEXP_CDOBJ;
 using Quatania.CDBIM_Objects;
@@ -72,7 +65,8 @@ namespace BIM_OBJ
         EARTHWORKFILL,
         REINFORCEDSOIL,
         TEXTILE,
-        BUILTELEMENT
+        BUILTELEMENT,
+        GENERIC
     }
 
     #endregion

@@ -1,7 +1,4 @@
 using System;
-using GEOLIB = CADGeometries.Geometry;
-using CADBridge;
-using CADFactory;
 
 namespace BIM_REGAPPS_MGD
 {

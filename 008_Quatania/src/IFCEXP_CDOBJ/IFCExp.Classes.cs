@@ -1,13 +1,6 @@
-using CADBridge;
 using System;
 using System.Windows.Forms;
 
-using CADeng = CADEngineering;
-using CADGeometries;
-using CADFactory;
-using CADInterface;
-using GEOLIB = CADGeometries.Geometry;
-using Civ = CADInterface.Civil;
 
 namespace IFCEXP_CDOBJ
 {
@@ -29,6 +22,10 @@ namespace IFCEXP_CDOBJ
         NET = 009,
         NET_JUNC = 010,
         NET_LINK = 011,
+        Nodo = SEWER_JUNC,
+        Ramo = SEWER_COND,
+        Node = NET_JUNC,
+        Link = NET_LINK,
     }
 
     #endregion

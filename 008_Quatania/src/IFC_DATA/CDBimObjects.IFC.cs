@@ -1,9 +1,5 @@
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using CADBridge;
-using GEOLIB = CADGeometries.Geometry;
-using CADGeometries;
-using CADFactory;
 
 namespace IFC_DATA
 {

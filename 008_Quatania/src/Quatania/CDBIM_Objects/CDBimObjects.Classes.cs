@@ -1,11 +1,4 @@
-using CADBridge;
-using CADEngineering;
-using CADFactory;
-using CADGeometries;
-using CADInterface;
-using CIV = CADInterface.Civil;
 using System.Windows.Forms;
-using GEOLIB = CADGeometries.Geometry;
 
 using IFCEXP_CDOBJ;
 using BIM_REGAPPS_MGD;

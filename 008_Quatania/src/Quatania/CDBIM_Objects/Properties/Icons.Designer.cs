@@ -23,7 +23,7 @@ namespace Quatania.CDBIM_Objects.Properties
             {
                 if (resourceMan == null)
                 {
-                    resourceMan = new ResourceManager("Quatania.CDBIM_Objects.Properties.Icons", typeof(Icons).Assembly);
+                    resourceMan = new BlankIcons("Quatania.CDBIM_Objects.Properties.Icons", typeof(Icons).Assembly);
                 }
                 return resourceMan;
             }
