@@ -295,7 +295,7 @@ namespace CDPuntiMGD
 		}
 
 		/// <summary>
-		/// The Inserimento Singolo button carries DialogResult.OK, so its close comes through here.
+		/// The Inserimento Singolo button sets DialogResult.OK, so its close comes through here.
 		/// When validation fails, cancelling the close keeps the dialog open with the user's input
 		/// intact.
 		/// </summary>
@@ -439,12 +439,13 @@ namespace CDPuntiMGD
 		}
 
 		/// <summary>
-		/// Click fires before the close that DialogResult.OK starts, so FormClosing validates in
-		/// single mode.
+		/// The mode is set before DialogResult.OK starts the close, so FormClosing validates in
+		/// single mode (Mono closes as soon as a button's own DialogResult is set, before Click).
 		/// </summary>
 		private void b_OKsingolo_Click( object sender, System.EventArgs e )
 		{
 			isInserimentoSingolo = true;
+			DialogResult = DialogResult.OK;
 		}
 
 		private void _EnableMainWindow( bool enable )
@@ -547,7 +548,6 @@ namespace CDPuntiMGD
 			// b_OKsingolo
 			// 
 			this.b_OKsingolo.Anchor = AnchorStyles.Bottom;
-			this.b_OKsingolo.DialogResult = DialogResult.OK;
 			this.b_OKsingolo.Location = new System.Drawing.Point( 11, 274 );
 			this.b_OKsingolo.Name = "b_OKsingolo";
 			this.b_OKsingolo.Size = new System.Drawing.Size( 116, 23 );

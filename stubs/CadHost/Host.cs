@@ -81,6 +81,11 @@ namespace CadHost
             var tokens = new List<string>(text.Split('\n'));
             if (tokens.Count > 1 && tokens[tokens.Count - 1].Length == 0) tokens.RemoveAt(tokens.Count - 1);
             string first = tokens[0].Trim();
+            if (first.StartsWith("(") && Lisp.Setq(text))
+            {
+                Session.Log(text.Trim());
+                return;
+            }
             int blank = first.IndexOf(' ');
             if (blank > 0)
             {

@@ -28,6 +28,10 @@ namespace CadHost
             string folder = AppDomain.CurrentDomain.BaseDirectory;
             Session.CDPath = InstallFolder(folder);
             var host = new Host(folder, Path.Combine(folder, "commands.txt"));
+            // The suite's AutoLISP variables, set when the CAD program starts.
+            string startup = Session.CDPath + "startup.lsp";
+            if (File.Exists(startup))
+                foreach (string line in File.ReadAllLines(startup)) Lisp.Setq(line);
             if (open != null) Drawing.Current = Drawing.Load(open);
 
             if (script == null)
