@@ -27,6 +27,12 @@ namespace Quatania.GenericForms
 
 		public event DatiDictionaryEventHandler CDButtonClick;
 
+		/// <summary>Kinds of dictionary a caller asks for (the richiedente of setDictionaryData).</summary>
+		public enum DictionaryType
+		{
+			DBDataDictionary
+		}
+
 		private int _rowsHeight=22;
 
 		public string CurrentPath
