@@ -3,12 +3,6 @@ using System.Collections;
 using System.Windows.Forms;
 using Quatania.GenericForms;
 using Quatania.GenericDatoMgd;
-using CDFoundation;
-using CADInterface;
-using ProjectManager;
-using Quatania.Rilievo;
-using CADFactory;
-using Quatania.GenericGeometry;
 namespace Quatania.cdrilievo
 {
 	/// <summary>
@@ -57,7 +51,7 @@ namespace Quatania.cdrilievo
 			IParametri dummyParams = null;
 			_datiDictParCalc = datiDictParCalc;
 
-			if (_datiDictParCalc.getCodici(_codiciParCalc, ref dummyParams, (int)xCTC.MODI_COMPENSAZIONE) != (int)gfaCTC.INQ_NORMAL)
+			if (_datiDictParCalc.getCodici(_codiciParCalc, out dummyParams, (int)xCTC.MODI_COMPENSAZIONE) != (int)gfaCTC.INQ_NORMAL)
 				return false;
 			
 			if (utility.getLabel(_codiciParCalc, (int)xCTC.CALC_COMPENSAZIONE, ref cod))

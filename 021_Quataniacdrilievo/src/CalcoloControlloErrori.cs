@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using Quatania.GenericDatoMgd;
 using Quatania.GenericForms;
-using Quatania.Rilievo;
 
 namespace Quatania.cdrilievo
 {

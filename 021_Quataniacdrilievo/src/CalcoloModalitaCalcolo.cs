@@ -87,7 +87,7 @@ namespace Quatania.cdrilievo
 			_datiDictParCalc = datiDictParCalc;
 
 			IParametri p = null;
-			if (_datiDictParCalc.getCodici(_codiciParCalc, ref p, Defines.CD_CALCOLO_MOD_CALCOLO_DATO) != 1)
+			if (_datiDictParCalc.getCodici(_codiciParCalc, out p, Defines.CD_CALCOLO_MOD_CALCOLO_DATO) != 1)
 				return false;
 			
 			if(utility.getLabel(_codiciParCalc, Defines.PAR_TIPO_MOD_CALCOLO, ref cod))

@@ -3,7 +3,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using TraduzioneVoci;
 
 using Quatania.GenericDatoMgd;
 using Quatania.GenericForms;

@@ -1,5 +1,6 @@
 using Quatania.CDFoundationMix.Group;
 using CDTOPOGRAFIA_MGD;
+using CDPuntiMGD;
 using Quatania.CADFactoryMgd;
 using Quatania.CADInterfaceMgd;
 using Quatania.CDFoundationMix;

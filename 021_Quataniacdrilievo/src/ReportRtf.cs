@@ -1019,7 +1019,7 @@ namespace Quatania.cdrilievo
                     rft.Bold = _corpo.Bold;
                     rft.Italic = _corpo.Italic;
                     rft.Underline = _corpo.Underline;
-                    rft.FontIndex =RtfCorpo.fontIndex;
+                    rft.FontIndex =RtfCorpo.FontIndex;
                     rtfpar.AppendText(rft);
                 }
                    
@@ -1504,7 +1504,7 @@ namespace Quatania.cdrilievo
                 ArrayList usedElements = new ArrayList();
                 IParametri id1NonPresente = null ;
 
-                ((IDatiTable)tablePuntiNoti).getCodiciRecord(usedElements, ref id1NonPresente, 7006);
+                ((IDatiTable)tablePuntiNoti).getCodiciRecord(usedElements, out id1NonPresente, 7006);
 
                 // The first code that matches either set decides the type and stops the loop; if
                 // none matches, the type is 0. With an empty list the previous value of pnotoType
@@ -2096,7 +2096,7 @@ namespace Quatania.cdrilievo
                 ArrayList usedElements = new ArrayList();
                 IParametri id1NonPresente = null;
 
-                ((IDatiTable)tableCoordiante).getCodiciRecord(usedElements, ref id1NonPresente, 7006);
+                ((IDatiTable)tableCoordiante).getCodiciRecord(usedElements, out id1NonPresente, 7006);
 
                 // Same rule as for known points: the first matching code wins; otherwise 0, or the
                 // previous value if the list is empty.

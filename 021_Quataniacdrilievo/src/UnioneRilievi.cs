@@ -6,7 +6,6 @@ using System.Xml.XPath;
 
 using Quatania.CDTranslatorMgd;
 
-using GenericForms;
 
 namespace Quatania.cdrilievo
 {

@@ -1,6 +1,5 @@
 using SharpKml.Base;
 using SharpKml.Dom;
-using SharpKml.Engine;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,7 +1,5 @@
 namespace CDTOPOGRAFIA_MGD
 {
-    using GENERICDATOMGD;
-    using GENERICFORMS;
     using System.CodeDom.Compiler;
     using System.Diagnostics.CodeAnalysis;
     using System.Drawing.Design;

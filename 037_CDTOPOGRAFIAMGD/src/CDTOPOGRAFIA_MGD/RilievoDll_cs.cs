@@ -4,7 +4,7 @@ namespace CDTOPOGRAFIA_MGD
 	using System.Runtime.InteropServices;
 	using System.Windows.Forms;
 	using CDTOP = CDTOPOGRAFIA;
-	using Quatania.CDGeometryMix;	
+	using Group = Quatania.CDFoundationMix.Group;
 	using Quatania.CDFoundationMix;
 	using Quatania.GenericForms;
 	

@@ -1,0 +1,37 @@
+namespace Quatania.cdrilievo.Properties
+{
+    /// <summary>The user's last heights: antenna, prism and station.</summary>
+    internal sealed class Settings : global::System.Configuration.ApplicationSettingsBase
+    {
+        private static readonly Settings defaultInstance = (Settings)Synchronized(new Settings());
+
+        public static Settings Default
+        {
+            get { return defaultInstance; }
+        }
+
+        [global::System.Configuration.UserScopedSetting]
+        [global::System.Configuration.DefaultSettingValue("0")]
+        public string HAntenna
+        {
+            get { return (string)this["HAntenna"]; }
+            set { this["HAntenna"] = value; }
+        }
+
+        [global::System.Configuration.UserScopedSetting]
+        [global::System.Configuration.DefaultSettingValue("0")]
+        public string HPrisma
+        {
+            get { return (string)this["HPrisma"]; }
+            set { this["HPrisma"] = value; }
+        }
+
+        [global::System.Configuration.UserScopedSetting]
+        [global::System.Configuration.DefaultSettingValue("0")]
+        public string HStazione
+        {
+            get { return (string)this["HStazione"]; }
+            set { this["HStazione"] = value; }
+        }
+    }
+}

@@ -1,0 +1,334 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Text;
+using System.Windows.Forms;
+using CDTOPOGRAFIA_MGD;
+using Quatania.CDFoundationMix;
+using Quatania.CDFoundationMix.Group;
+using Quatania.CDTranslatorMgd;
+using Quatania.GenericDatoMgd;
+using Quatania.ProjectManager;
+
+namespace Quatania.cdrilievo
+{
+    /// <summary>
+    /// The survey window: holds the current field book (Rilievo) and runs its jobs, from its own buttons or from the
+    /// palette's "Rilievo" tab through the palette* methods. The book named in tb_file is opened by Apri (empty: a file
+    /// dialog); the last one opened or saved is kept in &lt;CDPath&gt;RilievoLast.set.
+    /// </summary>
+    public class cdrilievoForm : Form
+    {
+        private readonly IDizionarioMgd _diz = IDizionarioFactoryMgd.getFactory().getDizionario("cdrilievo.dll");
+        private readonly cdrilievoCommand _comando;
+        private readonly bool _isFull;
+        private CDRilievoFactory _factory;
+        private ITO_Strumenti _strumenti;
+        private ITO_TabelleGlobali _tabelle;
+        private Rilievo _rilievo;
+        private bool _daPalette;
+        private readonly TextBox tb_file = new TextBox { Name = "tb_file", Dock = DockStyle.Top };
+        private readonly ListBox lb_messaggi = new ListBox { Name = "lb_messaggi", Dock = DockStyle.Fill };
+
+        public cdrilievoForm(cdrilievoCommand comando, bool isFull)
+        {
+            _comando = comando;
+            _isFull = isFull;
+            FlowLayoutPanel bottoni = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 64 };
+            Aggiungi(bottoni, "b_apri", "Apri", (s, e) => paletteOpen());
+            Aggiungi(bottoni, "b_importa", "Importa", (s, e) => paletteImport());
+            Aggiungi(bottoni, "b_salva", "Salva", (s, e) => paletteSalvaRilievo());
+            Aggiungi(bottoni, "b_calcola", "Calcola", (s, e) => paletteCalcolaRilievo());
+            Aggiungi(bottoni, "b_disegna", "Disegna", (s, e) => Disegna());
+            Aggiungi(bottoni, "b_report", "Report", (s, e) => paletteReportRilievo());
+            Aggiungi(bottoni, "b_googleEarth", "Google Earth", (s, e) => paletteGoogleEarth());
+            Aggiungi(bottoni, "b_archivioGPS", "Archivio GPS", (s, e) => paletteArchivioGPS());
+            Aggiungi(bottoni, "b_codici", "Codici", (s, e) => paletteCodici());
+            Aggiungi(bottoni, "b_strumenti", "Strumenti", (s, e) => paletteStrumenti());
+            if (_isFull)
+                Aggiungi(bottoni, "b_unione", "Unione rilievi", (s, e) => Unione());
+            Button chiudi = Aggiungi(bottoni, "b_chiudi", "Chiudi", (s, e) => Close());
+            Controls.Add(lb_messaggi);
+            Controls.Add(tb_file);
+            Controls.Add(bottoni);
+            CancelButton = chiudi;
+            Name = "cdrilievoForm";
+            Text = _diz.TrMsg("Rilievo");
+            ClientSize = new Size(760, 360);
+            StartPosition = FormStartPosition.CenterScreen;
+        }
+
+        private Button Aggiungi(Control parent, string nome, string testo, EventHandler click)
+        {
+            Button b = new Button { Name = nome, Text = _diz.TrMsg(testo), AutoSize = true };
+            b.Click += click;
+            parent.Controls.Add(b);
+            return b;
+        }
+
+        /// <summary>The engine and tables to work with; a file name opens that book at once.</summary>
+        public void setRilievo(CDRilievoFactory rilievoFactory, ITO_Strumenti strumenti, ITO_TabelleGlobali tabelleGlobali, string fileName)
+        {
+            _factory = rilievoFactory;
+            _strumenti = strumenti;
+            _tabelle = tabelleGlobali;
+            if (!string.IsNullOrEmpty(fileName))
+                paletteOpenDirectly(fileName);
+        }
+
+        public void SetCdRilievoForm_CalledByCdPalette()
+        {
+            _daPalette = true;
+        }
+
+        /// <summary>Ends the palette's use of the form, saving the book first when asked.</summary>
+        public void liberaPaletteRilievo(bool salva)
+        {
+            if (salva && _rilievo != null && _rilievo.fileName.Length > 0)
+                paletteSalvaRilievo();
+            _rilievo = null;
+            Dispose();
+        }
+
+        public Rilievo paletteImport()
+        {
+            return ApriDaDialogo(_diz.TrMsg("Libretto") + " (*.xml)|*.xml|*.*|*.*");
+        }
+
+        public Rilievo paletteOpen()
+        {
+            if (tb_file.Text.Trim().Length > 0)
+                return paletteOpenDirectly(tb_file.Text.Trim());
+            return ApriDaDialogo(_diz.TrMsg("Libretto") + " (*.lll)|*.lll|*.*|*.*");
+        }
+
+        private Rilievo ApriDaDialogo(string filtro)
+        {
+            OpenFileDialog dlg = new OpenFileDialog { Filter = filtro };
+            return dlg.ShowDialog(this) == DialogResult.OK ? paletteOpenDirectly(dlg.FileName) : _rilievo;
+        }
+
+        /// <summary>Reads the book file into a new Rilievo with all its tables.</summary>
+        public Rilievo paletteOpenDirectly(string fileName)
+        {
+            Rilievo r = new Rilievo(_factory);
+            r.fileName = fileName;
+            r.rilievo.LeggiFileRilievo(fileName, _strumenti);
+            Collega(r);
+            _rilievo = r;
+            tb_file.Text = fileName;
+            RicordaUltimo(fileName);
+            Messaggio(_diz.TrMsg("Aperto: ") + fileName);
+            return r;
+        }
+
+        private static void Collega(Rilievo r)
+        {
+            ITO_Rilievo ril = r.rilievo;
+            r.datiAmbGeo = ril.getDati_Ambientali_Geodetici();
+            r.datiDisegno = ril.getImpostazioni_Disegno();
+            r.datiPregeo = ril.getDati_Generali_Pregeo();
+            r.impGen = ril.getImpostazioni_Generali();
+            r.parCalc = ril.getParametri_Calcolo();
+            r.tableStazioni = ril.getStazioni();
+            r.tableStazioniGPS = ril.getStazioniGps();
+            r.tableAllineamenti = ril.getAllineamenti();
+            r.tablePuntiNoti = ril.getPuntiNoti();
+            r.tablePunti = ril.getPunti();
+            r.tableLivellazioni = ril.getMisureLivellazione();
+            r.tableLinee = ril.getLinee();
+            r.tablePoligonali = ril.getPoligonali();
+            r.tableContorni = ril.getContorni();
+        }
+
+        private static void RicordaUltimo(string fileName)
+        {
+            File.WriteAllText(CDProjectManager.Utils().GetCDPath() + "RilievoLast.set", fileName + Environment.NewLine);
+        }
+
+        private void Messaggio(string testo)
+        {
+            lb_messaggi.Items.Add(testo);
+        }
+
+        private bool HaRilievo()
+        {
+            if (_rilievo != null)
+                return true;
+            MessageBox.Show(this, _diz.TrMsg("Nessun libretto aperto!"), "CIVIL Design");
+            return false;
+        }
+
+        /// <summary>Computes the book; 1 when it is computed, 0 when not (the engine's messages are listed).</summary>
+        public int paletteCalcolaRilievo()
+        {
+            if (!HaRilievo())
+                return 0;
+            int esito = _rilievo.rilievo.C_CALCOLA_RILIEVO(_strumenti);
+            Messaggio(_diz.TrMsg(esito == 1 ? "Calcolo eseguito" : "Calcolo non riuscito"));
+            Messaggio(paletteGetMessaggi(0));
+            return esito;
+        }
+
+        /// <summary>The engine's messages, one a line.</summary>
+        public string paletteGetMessaggi(int where)
+        {
+            StringBuilder sb = new StringBuilder();
+            if (_rilievo == null)
+                return "";
+            foreach (IGroupMember m in _rilievo.rilievo.getMessaggi())
+                sb.AppendLine(m.getContenuto().getDescrizioneDato((int)REPORT.RE_DESCRIZIONE, 5));
+            return sb.ToString().TrimEnd();
+        }
+
+        /// <summary>Draws the computed book, as the palette's CdSurveyDisegnaRilievo does.</summary>
+        private void Disegna()
+        {
+            if (!HaRilievo())
+                return;
+            DatoMgd datoMgd = new DatoMgd(26034);
+            datoMgd.booleano = true;
+            ((ICDObjectMgd)_rilievo.impGen).setDato(datoMgd);
+            _rilievo.rilievo.DisegnaRilievo();
+        }
+
+        public void paletteSalvaRilievo()
+        {
+            if (!HaRilievo())
+                return;
+            string nome = tb_file.Text.Trim().Length > 0 ? tb_file.Text.Trim() : _rilievo.fileName;
+            _rilievo.rilievo.ScriviFileRilievoLLL(nome, 1);
+            _rilievo.fileName = nome;
+            RicordaUltimo(nome);
+            Messaggio(_diz.TrMsg("Salvato: ") + nome);
+        }
+
+        public void paletteEsportaRilievo()
+        {
+            if (!HaRilievo())
+                return;
+            _rilievo.rilievo.ScriviFileRilievoXML(Path.ChangeExtension(_rilievo.fileName, ".xml"), 0);
+        }
+
+        /// <summary>The report settings, then the RTF report beside the book.</summary>
+        public void paletteReportRilievo()
+        {
+            if (!HaRilievo())
+                return;
+            FormReportSettings frm = new FormReportSettings();
+            frm.Report = new ReportRtf();
+            frm.InizializzaDati();
+            if (frm.ShowDialog(this) == DialogResult.OK)
+                frm.Report.CreaReport(_rilievo);
+        }
+
+        /// <summary>The GPS archive's points (longitude, latitude, elevation) to a .kml beside the book.</summary>
+        public void paletteGoogleEarth()
+        {
+            if (!HaRilievo())
+                return;
+            KMLUtility kml = new KMLUtility(Path.ChangeExtension(_rilievo.fileName, ".kml"), _diz);
+            foreach (IGroupMember m in _tabelle.getListaGPS_latlon())
+            {
+                ICDObjectMgd r = m.getContenuto();
+                Point3DMgd pos = new Point3DMgd(Reale(r, 26289), Reale(r, 26290), Reale(r, 26291));
+                kml.Punti.Add(new KMLPunto(pos, Testo(r, 26133), Testo(r, 26294), Testo(r, 26295), false, "", false));
+            }
+            kml.ExportKML();
+            Messaggio(_diz.TrMsg("Esportato: ") + Path.ChangeExtension(_rilievo.fileName, ".kml"));
+        }
+
+        private static double Reale(ICDObjectMgd o, int codice)
+        {
+            DatoMgd d = new DatoMgd();
+            o.getDato(codice, d);
+            return d.reale;
+        }
+
+        private static string Testo(ICDObjectMgd o, int codice)
+        {
+            DatoMgd d = new DatoMgd();
+            o.getDato(codice, d);
+            return d.stringa ?? "";
+        }
+
+        public void paletteArchivioGPS()
+        {
+            new FormImportAsciiGPS(_tabelle, _diz).ShowDialog(this);
+        }
+
+        public void paletteCodici()
+        {
+            elencoCodici frm = new elencoCodici();
+            frm.addGridControl(_tabelle, 7006);
+            frm.ShowDialog(this);
+        }
+
+        public void paletteStrumenti()
+        {
+            FormOk frm = new FormOk { Text = _diz.TrMsg("Strumenti") };
+            frm.panel.Controls.Add(new Quatania.GenericForms.CDGridControl(_strumenti.getStrumenti(), 7006) { Dock = DockStyle.Fill });
+            frm.ShowDialog(this);
+            _strumenti.ScriviStrumenti();
+        }
+
+        private void Unione()
+        {
+            if (!HaRilievo())
+                return;
+            UnioneRilievi frm = new UnioneRilievi();
+            frm.setData(_rilievo.fileName);
+            frm.ShowDialog(this);
+        }
+
+        public void paletteAddPnotiDis()
+        {
+            if (HaRilievo()) _rilievo.rilievo.AggiornaLibrettoDaDisegno(0);
+        }
+
+        public void paletteAddPnotiTAF()
+        {
+            if (HaRilievo()) _rilievo.rilievo.AssociaCodNotaSim(0, 0, 0, _tabelle);
+        }
+
+        public void paletteAddPuntiDis(bool seleziona)
+        {
+            if (HaRilievo()) _rilievo.rilievo.AggiornaLibrettoDaDisegno(seleziona ? 1 : 0);
+        }
+
+        public void paletteAggiornaDaDisegno()
+        {
+            if (HaRilievo()) _rilievo.rilievo.AggiornaLibrettoDaDisegno(0);
+        }
+
+        public void paletteAssociaCNS()
+        {
+            if (HaRilievo()) _rilievo.rilievo.AssociaCodNotaSim(1, 1, 1, _tabelle);
+        }
+
+        public void paletteRinominaCatastale()
+        {
+            if (HaRilievo()) _rilievo.rilievo.RinominaCatastale();
+        }
+
+        public void paletteOrdinaLibretto()
+        {
+            if (HaRilievo()) _rilievo.rilievo.OrdinaLibretto(1, 1, 1, 1, 1, 1, 1, 1);
+        }
+
+        public void paletteMutueDistanze()
+        {
+            if (HaRilievo()) _rilievo.rilievo.LoadMutueDistanze();
+        }
+
+        public void paletteAddToArcGPS(ITO_LetturaGps lett)
+        {
+            if (HaRilievo()) _rilievo.rilievo.GPS_AggiungiPunto_Ad_ArchivioGPS(_rilievo.stazioneGPSCorrente, lett, _tabelle);
+        }
+
+        public void paletteCreaStazLett(IGroupMember memLett)
+        {
+            if (HaRilievo()) _rilievo.rilievo.GPS_Gps_StLett(_rilievo.stazioneGPSCorrente, _strumenti);
+        }
+    }
+}

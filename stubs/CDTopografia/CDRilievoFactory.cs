@@ -1,0 +1,322 @@
+// Stands in for the native survey engine (CDTOPOGRAFIA "RilievoDll") behind CDTOPOGRAFIA_MGD: the survey objects as data dictionaries,
+// a plain-text field book, a polar calculation of the readings from their stations, and the drawing of the computed points.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+using CDTopografia;
+using Quatania.CDFoundationMix;
+using Quatania.CDFoundationMix.Group;
+using Quatania.GenericDatoMgd;
+using Quatania.GenericForms;
+
+namespace CDTOPOGRAFIA_MGD
+{
+    /// <summary>Makes the survey objects by their RILIEVO_FACTORY_ENUM number.</summary>
+    public class CDRilievoFactory : ICDFactory
+    {
+        public ICDObjectMgd AllocaICDObject(int tipo)
+        {
+            switch ((RILIEVO_FACTORY_ENUM)tipo)
+            {
+                case RILIEVO_FACTORY_ENUM.IS_CTO_RILIEVO_MGD: return new CtoRilievo(this);
+                case RILIEVO_FACTORY_ENUM.IS_CTO_PARAMETRI_CALCOLO_MGD: return new CtoParametriCalcolo();
+                case RILIEVO_FACTORY_ENUM.IS_CTO_STRUMENTI_MGD: return new CtoStrumenti(this);
+                case RILIEVO_FACTORY_ENUM.IS_CTO_TABELLE_GLOBALI_MGD: return new CtoTabelleGlobali(this);
+                case RILIEVO_FACTORY_ENUM.IS_CTO_STAZIONE_MGD: return new CtoStazione(this);
+                case RILIEVO_FACTORY_ENUM.IS_CTO_STAZIONEGPS_MGD: return new CtoStazioneGps(this);
+                case RILIEVO_FACTORY_ENUM.IS_CTO_ALLINEAMENTO_MGD: return new CtoAllineamento(this);
+                case RILIEVO_FACTORY_ENUM.IS_CTO_LINEA_MGD: return new CtoLinea(this);
+                case RILIEVO_FACTORY_ENUM.IS_CTO_POLIGONALE_MGD: return new CtoPoligonale(this);
+                case RILIEVO_FACTORY_ENUM.IS_CTO_CONTORNO_MGD: return new CtoContorno(this);
+                case RILIEVO_FACTORY_ENUM.IS_CTO_LETTURA_MGD: return new CtoLettura();
+                case RILIEVO_FACTORY_ENUM.IS_CTO_PUNTO_MGD: return new CtoPunto();
+                case RILIEVO_FACTORY_ENUM.IS_CTO_PUNTO_NOTO_MGD: return new CtoPuntoNoto();
+                case RILIEVO_FACTORY_ENUM.IS_CTO_RECORD_TAF_MGD: return new CtoRecordTAF();
+                case RILIEVO_FACTORY_ENUM.IS_CTO_RECORD_CODICI_MGD: return new CtoDati(tipo, "Codice", typeof(RECORD_CODICI));
+                case RILIEVO_FACTORY_ENUM.IS_CTO_LETTURAGPS_MGD: return new CtoLetturaGps();
+                case RILIEVO_FACTORY_ENUM.IS_CTO_LIVELLAZIONE_MGD: return new CtoLivellazione();
+                case RILIEVO_FACTORY_ENUM.IS_CTO_SQUADRO_MGD: return new CtoSquadro();
+                case RILIEVO_FACTORY_ENUM.IS_CTO_IDENTIFICATIVO_VERTICE_MGD: return new CtoVertice();
+                default: return new CtoDati(tipo, ((RILIEVO_FACTORY_ENUM)tipo).ToString(), null);
+            }
+        }
+    }
+}
+
+namespace CDTopografia
+{
+    using CDTOPOGRAFIA_MGD;
+
+    /// <summary>A survey object: a data dictionary whose codes come from one of CDTOPOGRAFIA_MGD's code enums.</summary>
+    public class CtoDati : CDObjectMgd
+    {
+        public CtoDati(int tipo, string descrizione, Type codici, DatoMgd.tipi valori = DatoMgd.tipi.STRINGA)
+            : base(tipo, tipo, descrizione)
+        {
+            if (codici == null) return;
+            foreach (object v in Enum.GetValues(codici))
+            {
+                string nome = Enum.GetName(codici, v);
+                int us = nome.IndexOf('_');
+                string caption = (us >= 0 ? nome.Substring(us + 1) : nome).Replace('_', ' ').ToLowerInvariant();
+                addCodice(Convert.ToInt32(v), char.ToUpperInvariant(caption[0]) + caption.Substring(1), valori);
+            }
+        }
+
+        /// <summary>Mode 5 (DISPLAY) gives the value as text; the other modes the code's caption.</summary>
+        public override string getDescrizioneDato(int tipo_dato, int tipo_descrizione, int decimali)
+        {
+            return base.getDescrizioneDato(tipo_dato, tipo_descrizione == (int)IDatiRecord.getDescrizioneDato.Mode.DISPLAY ? 5 : 0, decimali);
+        }
+
+        public string Testo(int code)
+        {
+            DatoMgd d = new DatoMgd();
+            getDato(code, d);
+            return d.stringa ?? "";
+        }
+
+        public double Reale(int code)
+        {
+            DatoMgd d = new DatoMgd();
+            getDato(code, d);
+            return d.reale;
+        }
+
+        public void Imposta(int code, string valore)
+        {
+            setDato(new DatoMgd(code) { stringa = valore });
+        }
+
+        public void Imposta(int code, double valore)
+        {
+            setDato(new DatoMgd(code) { reale = valore, stringa = valore.ToString("0.000", CultureInfo.InvariantCulture) });
+        }
+
+        internal static CDGroup Gruppo(string nome, RILIEVO_FACTORY_ENUM contenuto, ICDFactory factory)
+        {
+            return new CDGroup(nome, (int)contenuto) { CDObjectFactory = factory };
+        }
+    }
+
+    public class CtoLettura : CtoDati, ITO_Lettura
+    {
+        public CtoLettura() : base((int)RILIEVO_FACTORY_ENUM.IS_CTO_LETTURA_MGD, "Lettura", typeof(LETTURA_02)) { }
+        public void Diff_AzimuthZenit(int isAzimuth) { }
+        public void ActivateFalgDR() { }
+        public double GetErrore(int tipo) => 0;
+    }
+
+    public class CtoPunto : CtoDati, ITO_Punto
+    {
+        public CtoPunto() : base((int)RILIEVO_FACTORY_ENUM.IS_CTO_PUNTO_MGD, "Punto", typeof(PUNTO_07)) { }
+        public double getX() => Reale((int)PUNTO_07.PT_X);
+        public double getY() => Reale((int)PUNTO_07.PT_Y);
+        public double getZ() => Reale((int)PUNTO_07.PT_Z);
+    }
+
+    public class CtoPuntoNoto : CtoDati, ITO_Punto_Noto
+    {
+        public CtoPuntoNoto() : base((int)RILIEVO_FACTORY_ENUM.IS_CTO_PUNTO_NOTO_MGD, "Punto noto", typeof(PUNTO_NOTO_05)) { }
+    }
+
+    public class CtoRecordTAF : CtoDati, ITO_RecordTAF
+    {
+        public CtoRecordTAF() : base((int)RILIEVO_FACTORY_ENUM.IS_CTO_RECORD_TAF_MGD, "TAF", typeof(RECORD_TAF)) { }
+    }
+
+    public class CtoLetturaGps : CtoDati, ITO_LetturaGps
+    {
+        public CtoLetturaGps() : base((int)RILIEVO_FACTORY_ENUM.IS_CTO_LETTURAGPS_MGD, "Lettura GPS", typeof(LETTURAGPS_022)) { }
+    }
+
+    public class CtoLivellazione : CtoDati, ITO_Livellazione
+    {
+        public CtoLivellazione() : base((int)RILIEVO_FACTORY_ENUM.IS_CTO_LIVELLAZIONE_MGD, "Livellazione", typeof(LIVELLAZIONE_011)) { }
+    }
+
+    public class CtoSquadro : CtoDati, ITO_Squadro
+    {
+        public CtoSquadro() : base((int)RILIEVO_FACTORY_ENUM.IS_CTO_SQUADRO_MGD, "Squadro", typeof(SQUADRO_04)) { }
+    }
+
+    public class CtoVertice : CtoDati, ITO_Identificativo_Vertice
+    {
+        public CtoVertice() : base((int)RILIEVO_FACTORY_ENUM.IS_CTO_IDENTIFICATIVO_VERTICE_MGD, "Vertice", typeof(VX_ID_VERTICE)) { }
+    }
+
+    public class CtoStazione : CtoDati, ITO_Stazione
+    {
+        readonly CDGroup letture;
+        public CtoStazione(ICDFactory f) : base((int)RILIEVO_FACTORY_ENUM.IS_CTO_STAZIONE_MGD, "Stazione", typeof(STAZIONE_01))
+        {
+            letture = Gruppo("Letture", RILIEVO_FACTORY_ENUM.IS_CTO_LETTURA_MGD, f);
+        }
+        public IGroup getLetture() => letture;
+        /// <summary>Adds incremento to the horizontal direction of every reading.</summary>
+        public void OrientaLetture(double incremento)
+        {
+            foreach (IGroupMember m in letture)
+            {
+                CtoLettura l = (CtoLettura)m.getContenuto();
+                l.Imposta((int)LETTURA_02.LT_AZIMUTH_DIRITTO, l.Reale((int)LETTURA_02.LT_AZIMUTH_DIRITTO) + incremento);
+            }
+        }
+        public void AccorpaDR() { }
+    }
+
+    public class CtoStazioneGps : CtoDati, ITO_StazioneGps
+    {
+        readonly CDGroup letture;
+        public CtoStazioneGps(ICDFactory f) : base((int)RILIEVO_FACTORY_ENUM.IS_CTO_STAZIONEGPS_MGD, "Stazione GPS", typeof(STAZIONEGPS_021))
+        {
+            letture = Gruppo("Letture GPS", RILIEVO_FACTORY_ENUM.IS_CTO_LETTURAGPS_MGD, f);
+        }
+        public IGroup getLettureGps() => letture;
+    }
+
+    public class CtoAllineamento : CtoDati, ITO_Allineamento
+    {
+        readonly CDGroup squadri;
+        public CtoAllineamento(ICDFactory f) : base((int)RILIEVO_FACTORY_ENUM.IS_CTO_ALLINEAMENTO_MGD, "Allineamento", typeof(ALLINEAMENTO_03))
+        {
+            squadri = Gruppo("Squadri", RILIEVO_FACTORY_ENUM.IS_CTO_SQUADRO_MGD, f);
+        }
+        public IGroup getSquadri() => squadri;
+    }
+
+    public class CtoLinea : CtoDati, ITO_Linea
+    {
+        readonly CDGroup vertici;
+        public CtoLinea(ICDFactory f) : base((int)RILIEVO_FACTORY_ENUM.IS_CTO_LINEA_MGD, "Linea", typeof(LINEA_08))
+        {
+            vertici = Gruppo("Vertici", RILIEVO_FACTORY_ENUM.IS_CTO_IDENTIFICATIVO_VERTICE_MGD, f);
+        }
+        public IGroup getVertici_linea() => vertici;
+    }
+
+    public class CtoPoligonale : CtoDati, ITO_Poligonale
+    {
+        readonly CDGroup vertici;
+        public CtoPoligonale(ICDFactory f) : base((int)RILIEVO_FACTORY_ENUM.IS_CTO_POLIGONALE_MGD, "Poligonale", typeof(POLIGONALE_010))
+        {
+            vertici = Gruppo("Vertici", RILIEVO_FACTORY_ENUM.IS_CTO_IDENTIFICATIVO_VERTICE_MGD, f);
+        }
+        public IGroup getVertici_poligonale() => vertici;
+    }
+
+    public class CtoContorno : CtoDati, ITO_Contorno
+    {
+        readonly CDGroup vertici;
+        public CtoContorno(ICDFactory f) : base((int)RILIEVO_FACTORY_ENUM.IS_CTO_CONTORNO_MGD, "Contorno", typeof(CONTORNO_09))
+        {
+            vertici = Gruppo("Vertici", RILIEVO_FACTORY_ENUM.IS_CTO_IDENTIFICATIVO_VERTICE_MGD, f);
+        }
+        public IGroup getVertici_contorno() => vertici;
+    }
+
+    public class CtoDatiAmbientali : CtoDati, ITO_Dati_Ambientali_Geodetici
+    {
+        readonly CDGroup ellissi;
+        public CtoDatiAmbientali(ICDFactory f) : base((int)RILIEVO_FACTORY_ENUM.IS_CTO_DATI_AMBIENTALI_GEODETICI_MGD, "Dati ambientali e geodetici", typeof(DATI_AMBIENTALI_GEODETICI), DatoMgd.tipi.REALE)
+        {
+            ellissi = Gruppo("Ellissi", RILIEVO_FACTORY_ENUM.IS_CTO_ELLISSE_MGD, f);
+            Imposta((int)DATI_AMBIENTALI_GEODETICI.DAG_COEF_RIFRAZIONE, 0.14);
+            Imposta((int)DATI_AMBIENTALI_GEODETICI.DAG_RAGGIO_CURVATURA, 6377000.0);
+        }
+        public IGroup getEllissi() => ellissi;
+    }
+
+    public class CtoParametriCalcolo : CtoDati, ITO_Parametri_Calcolo
+    {
+        public CtoParametriCalcolo() : base((int)RILIEVO_FACTORY_ENUM.IS_CTO_PARAMETRI_CALCOLO_MGD, "Parametri di calcolo", typeof(PARAMETRI_CALCOLO_0500)) { }
+        public void setParametriCalcoloSemplificato(int tipo)
+        {
+            setDato(new DatoMgd((int)PARAMETRI_CALCOLO_0500.PC_TIPO_CALCOLO_SIMPLE) { intero = tipo });
+        }
+    }
+
+    public class CtoImpostazioniGenerali : CtoDati, ITO_Impostazioni_Generali
+    {
+        public CtoImpostazioniGenerali() : base((int)RILIEVO_FACTORY_ENUM.IS_CTO_IMPOSTAZIONI_GENERALI_MGD, "Impostazioni generali", typeof(IMPOSTAZIONI_GENERALI)) { }
+    }
+
+    public class CtoImpostazioniDisegno : CtoDati, ITO_Impostazioni_Disegno
+    {
+        public CtoImpostazioniDisegno() : base((int)RILIEVO_FACTORY_ENUM.IS_CTO_IMPOSTAZIONI_DISEGNO_MGD, "Impostazioni di disegno", typeof(IMPOSTAZIONI_DISEGNO)) { }
+    }
+
+    public class CtoDatiPregeo : CtoDati, ITO_Dati_Generali_Pregeo
+    {
+        public CtoDatiPregeo() : base((int)RILIEVO_FACTORY_ENUM.IS_CTO_DATI_GENERALI_PREGEO_MGD, "Dati generali Pregeo", typeof(DATI_GENERALI_PREGEO)) { }
+    }
+
+    public class CtoGenAuto : CtoDati, ITO_GenAutoLineeContorni_daCodici
+    {
+        public CtoGenAuto() : base((int)RILIEVO_FACTORY_ENUM.IS_CTO_GENLINEE_DA_COD_MGD, "Generazione da codici", typeof(GENERAZIONE_AUTO_LINEE_DA_COD)) { }
+    }
+
+    public class CtoStrumenti : CtoDati, ITO_Strumenti
+    {
+        readonly CDGroup strumenti;
+        public CtoStrumenti(ICDFactory f) : base((int)RILIEVO_FACTORY_ENUM.IS_CTO_STRUMENTI_MGD, "Strumenti", typeof(STRUMENTI))
+        {
+            strumenti = Gruppo("Strumenti", RILIEVO_FACTORY_ENUM.IS_CTO_STRUMENTO_MGD, f);
+        }
+        public IGroup getStrumenti() => strumenti;
+        public int ScriviStrumenti() => 1;
+        public void LeggiStrumentiOld() { }
+    }
+
+    /// <summary>The code list ("code;symbol;note" lines) and the GPS archives.</summary>
+    public class CtoTabelleGlobali : CtoDati, ITO_TabelleGlobali
+    {
+        readonly CDGroup codici, taf, gps, gpsLatLon;
+        public CtoTabelleGlobali(ICDFactory f) : base((int)RILIEVO_FACTORY_ENUM.IS_CTO_TABELLE_GLOBALI_MGD, "Tabelle globali", typeof(TABELLE_GLOBALI))
+        {
+            codici = Gruppo("Codici", RILIEVO_FACTORY_ENUM.IS_CTO_RECORD_CODICI_MGD, f);
+            taf = Gruppo("TAF", RILIEVO_FACTORY_ENUM.IS_CTO_RECORD_TAF_MGD, f);
+            gps = Gruppo("GPS", RILIEVO_FACTORY_ENUM.IS_CTO_RECORD_TAF_MGD, f);
+            gpsLatLon = Gruppo("GPS lat lon", RILIEVO_FACTORY_ENUM.IS_CTO_RECORD_TAF_MGD, f);
+        }
+        public IGroup getListaCodici() => codici;
+        public IGroup getListaTAF() => taf;
+        public IGroup getListaGPS() => gps;
+        public IGroup getListaGPS_latlon() => gpsLatLon;
+
+        public int ScriviListaCodici(string path)
+        {
+            var righe = new List<string>();
+            foreach (IGroupMember m in codici)
+            {
+                CtoDati c = (CtoDati)m.getContenuto();
+                righe.Add(c.Testo((int)RECORD_CODICI.TC_CODICE) + ";" + c.Testo((int)RECORD_CODICI.TC_SIMBOLO) + ";" + c.Testo((int)RECORD_CODICI.TC_NOTE));
+            }
+            File.WriteAllLines(path, righe);
+            return 1;
+        }
+
+        /// <summary>An empty path keeps the list as it is.</summary>
+        public void LeggiListaCodici(string path)
+        {
+            if (string.IsNullOrEmpty(path) || !File.Exists(path)) return;
+            foreach (IGroupMember m in codici) codici.Remove(m);
+            foreach (string riga in File.ReadAllLines(path))
+            {
+                string[] c = riga.Split(';');
+                if (c[0].Trim().Length == 0) continue;
+                CtoDati r = (CtoDati)((IGroupMember)codici.addNew(null)).getContenuto();
+                r.Imposta((int)RECORD_CODICI.TC_CODICE, c[0]);
+                r.Imposta((int)RECORD_CODICI.TC_SIMBOLO, c.Length > 1 ? c[1] : "");
+                r.Imposta((int)RECORD_CODICI.TC_NOTE, c.Length > 2 ? c[2] : "");
+            }
+        }
+
+        public int LeggiFileTAF(string path) => File.Exists(path) ? 1 : 0;
+        public int ScriviListaGPS() => 1;
+        public void LeggiListaGPS() { }
+    }
+}

@@ -1,0 +1,346 @@
+// Stands in for the native survey engine's field book (CTO_Rilievo): reads and writes the book, computes and draws the points.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using CDTOPOGRAFIA_MGD;
+using Quatania.CADFactoryMgd;
+using Quatania.CADInterfaceMgd;
+using Quatania.CDFoundationMix;
+using Quatania.CDFoundationMix.Group;
+using Quatania.GenericDatoMgd;
+using Quatania.GenericForms;
+
+namespace CDTopografia
+{
+    /// <summary>
+    /// The field book, kept as text lines "PN;name;E;N;Q" (known point), "ST;name;station height;code;note" (station) and
+    /// "LE;name;code;prism height;horizontal direction;zenith angle;slope distance;note" (reading of the last station);
+    /// angles in gon. The calculation places each station on a known or computed point of its name, orients it on the
+    /// first reading of a point already known, and computes its readings by polar coordinates.
+    /// </summary>
+    public class CtoRilievo : CtoDati, ITO_Rilievo
+    {
+        static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
+        readonly ICDFactory f;
+        readonly CDGroup stazioni, allineamenti, stazioniGps, livellazioni, punti, puntiDis, risultati, puntiNoti, poligonali,
+            linee, contorni, messaggi, mutueDistanze, elencoPuntiPlc, elencoCodici, vistoDa;
+        readonly CtoDatiAmbientali datiAmb;
+        readonly CtoDatiPregeo pregeo = new CtoDatiPregeo();
+        readonly CtoImpostazioniGenerali impGen = new CtoImpostazioniGenerali();
+        readonly CtoImpostazioniDisegno impDis = new CtoImpostazioniDisegno();
+        readonly CtoParametriCalcolo parCalc = new CtoParametriCalcolo();
+        readonly CtoGenAuto genAuto = new CtoGenAuto();
+        string file = "";
+
+        public CtoRilievo(ICDFactory factory) : base((int)RILIEVO_FACTORY_ENUM.IS_CTO_RILIEVO_MGD, "Rilievo", typeof(RILIEVO))
+        {
+            f = factory;
+            stazioni = Gruppo("Stazioni", RILIEVO_FACTORY_ENUM.IS_CTO_STAZIONE_MGD, f);
+            allineamenti = Gruppo("Allineamenti", RILIEVO_FACTORY_ENUM.IS_CTO_ALLINEAMENTO_MGD, f);
+            stazioniGps = Gruppo("Stazioni GPS", RILIEVO_FACTORY_ENUM.IS_CTO_STAZIONEGPS_MGD, f);
+            livellazioni = Gruppo("Livellazione", RILIEVO_FACTORY_ENUM.IS_CTO_LIVELLAZIONE_MGD, f);
+            punti = Gruppo("Coordinate", RILIEVO_FACTORY_ENUM.IS_CTO_PUNTO_MGD, f);
+            puntiDis = Gruppo("Punti disegno", RILIEVO_FACTORY_ENUM.IS_CTO_PUNTO_MGD, f);
+            risultati = Gruppo("Risultati", RILIEVO_FACTORY_ENUM.IS_CTO_RISULTATO_CALCOLO_MGD, f);
+            puntiNoti = Gruppo("Punti noti", RILIEVO_FACTORY_ENUM.IS_CTO_PUNTO_NOTO_MGD, f);
+            poligonali = Gruppo("Poligonali", RILIEVO_FACTORY_ENUM.IS_CTO_POLIGONALE_MGD, f);
+            linee = Gruppo("Linee", RILIEVO_FACTORY_ENUM.IS_CTO_LINEA_MGD, f);
+            contorni = Gruppo("Contorni", RILIEVO_FACTORY_ENUM.IS_CTO_CONTORNO_MGD, f);
+            messaggi = Gruppo("Messaggi", RILIEVO_FACTORY_ENUM.IS_CTO_REPORT_MGD, f);
+            mutueDistanze = Gruppo("Mutue distanze", RILIEVO_FACTORY_ENUM.IS_CTO_RECORD_MD_MGD, f);
+            elencoPuntiPlc = Gruppo("Elenco punti", RILIEVO_FACTORY_ENUM.IS_CTO_PUNTO_MGD, f);
+            elencoCodici = Gruppo("Elenco codici", RILIEVO_FACTORY_ENUM.IS_CTO_RECORD_CODICI_MGD, f);
+            vistoDa = Gruppo("Visto da", RILIEVO_FACTORY_ENUM.IS_CTO_STAZIONE_MGD, f);
+            datiAmb = new CtoDatiAmbientali(f);
+        }
+
+        static double D(string s) => string.IsNullOrWhiteSpace(s) ? 0 : double.Parse(s, Inv);
+        static string S(double v) => v.ToString("0.0000", Inv);
+        static CtoDati Nuovo(CDGroup g) => (CtoDati)((IGroupMember)g.addNew(null)).getContenuto();
+
+        void Svuota()
+        {
+            foreach (CDGroup g in new[] { stazioni, puntiNoti, punti, messaggi })
+                foreach (IDatiRecord r in g) g.Remove(r);
+        }
+
+        public void Inizializza(ITO_Strumenti strumenti) => Svuota();
+
+        public void LeggiFileRilievo(string path, ITO_Strumenti strumenti)
+        {
+            Svuota();
+            file = path;
+            CtoStazione st = null;
+            foreach (string riga in File.ReadAllLines(path))
+            {
+                string[] c = riga.Split(';');
+                string v(int i) => i < c.Length ? c[i].Trim() : "";
+                switch (v(0))
+                {
+                    case "PN":
+                        CtoDati pn = Nuovo(puntiNoti);
+                        pn.Imposta((int)PUNTO_NOTO_05.PN_NOME, v(1));
+                        pn.Imposta((int)PUNTO_NOTO_05.PN_X, D(v(2)));
+                        pn.Imposta((int)PUNTO_NOTO_05.PN_Y, D(v(3)));
+                        pn.Imposta((int)PUNTO_NOTO_05.PN_Z, D(v(4)));
+                        break;
+                    case "ST":
+                        st = (CtoStazione)Nuovo(stazioni);
+                        st.Imposta((int)STAZIONE_01.ST_NOME, v(1));
+                        st.Imposta((int)STAZIONE_01.ST_ALTEZZA_STRUMENTO, D(v(2)));
+                        st.Imposta((int)STAZIONE_01.ST_CODICE, v(3));
+                        st.Imposta((int)STAZIONE_01.ST_NOTE, v(4));
+                        break;
+                    case "LE":
+                        if (st == null) throw new InvalidDataException(path + ": reading before any station: " + riga);
+                        CtoDati l = Nuovo((CDGroup)st.getLetture());
+                        l.Imposta((int)LETTURA_02.LT_NOME, v(1));
+                        l.Imposta((int)LETTURA_02.LT_CODICE, v(2));
+                        l.Imposta((int)LETTURA_02.LT_ALTEZZA_PRISMA, D(v(3)));
+                        l.Imposta((int)LETTURA_02.LT_AZIMUTH_DIRITTO, D(v(4)));
+                        l.Imposta((int)LETTURA_02.LT_ZENITH_DIRITTO, D(v(5)));
+                        l.Imposta((int)LETTURA_02.LT_DISTANZA_INCLINATA, D(v(6)));
+                        l.Imposta((int)LETTURA_02.LT_NOTE, v(7));
+                        break;
+                }
+            }
+        }
+
+        public void ScriviFileRilievoLLL(string path, int backup)
+        {
+            if (backup != 0 && File.Exists(path)) File.Copy(path, Path.ChangeExtension(path, ".bak"), true);
+            var righe = new List<string>();
+            foreach (IGroupMember m in puntiNoti)
+            {
+                CtoDati p = (CtoDati)m.getContenuto();
+                righe.Add(string.Join(";", "PN", p.Testo((int)PUNTO_NOTO_05.PN_NOME), S(p.Reale((int)PUNTO_NOTO_05.PN_X)), S(p.Reale((int)PUNTO_NOTO_05.PN_Y)), S(p.Reale((int)PUNTO_NOTO_05.PN_Z))));
+            }
+            foreach (IGroupMember m in stazioni)
+            {
+                CtoStazione s = (CtoStazione)m.getContenuto();
+                righe.Add(string.Join(";", "ST", s.Testo((int)STAZIONE_01.ST_NOME), S(s.Reale((int)STAZIONE_01.ST_ALTEZZA_STRUMENTO)), s.Testo((int)STAZIONE_01.ST_CODICE), s.Testo((int)STAZIONE_01.ST_NOTE)));
+                foreach (IGroupMember ml in s.getLetture())
+                {
+                    CtoDati l = (CtoDati)ml.getContenuto();
+                    righe.Add(string.Join(";", "LE", l.Testo((int)LETTURA_02.LT_NOME), l.Testo((int)LETTURA_02.LT_CODICE), S(l.Reale((int)LETTURA_02.LT_ALTEZZA_PRISMA)),
+                        S(l.Reale((int)LETTURA_02.LT_AZIMUTH_DIRITTO)), S(l.Reale((int)LETTURA_02.LT_ZENITH_DIRITTO)), S(l.Reale((int)LETTURA_02.LT_DISTANZA_INCLINATA)), l.Testo((int)LETTURA_02.LT_NOTE)));
+                }
+            }
+            File.WriteAllLines(path, righe);
+            file = path;
+            impGen.Imposta((int)IMPOSTAZIONI_GENERALI.IG_DATA_SALVATAGGIO, DateTime.Now.ToString("dd/MM/yyyy", Inv));
+            impGen.Imposta((int)IMPOSTAZIONI_GENERALI.IG_ORA_SALVATAGGIO, DateTime.Now.ToString("HH:mm", Inv));
+        }
+
+        public int ScriviFileRilievoXML(string path, int backup)
+        {
+            ScriviFileRilievoLLL(path, backup);
+            return 1;
+        }
+
+        /// <summary>The known and computed coordinates by point name.</summary>
+        Dictionary<string, double[]> Noti()
+        {
+            var noti = new Dictionary<string, double[]>();
+            foreach (IGroupMember m in puntiNoti)
+            {
+                CtoDati p = (CtoDati)m.getContenuto();
+                noti[p.Testo((int)PUNTO_NOTO_05.PN_NOME)] = new[] { p.Reale((int)PUNTO_NOTO_05.PN_X), p.Reale((int)PUNTO_NOTO_05.PN_Y), p.Reale((int)PUNTO_NOTO_05.PN_Z) };
+            }
+            return noti;
+        }
+
+        void Messaggio(string testo) => Nuovo(messaggi).Imposta((int)REPORT.RE_DESCRIZIONE, testo);
+
+        /// <summary>1 when every station could be placed and computed; else 0, with the reason in the messages.</summary>
+        public int C_CALCOLA_RILIEVO(ITO_Strumenti strumenti)
+        {
+            foreach (IDatiRecord r in punti) punti.Remove(r);
+            foreach (IDatiRecord r in messaggi) messaggi.Remove(r);
+            Dictionary<string, double[]> coord = Noti();
+            var log = new List<string>();
+            int esito = 1;
+            foreach (IGroupMember ms in stazioni)
+            {
+                CtoStazione st = (CtoStazione)ms.getContenuto();
+                string nome = st.Testo((int)STAZIONE_01.ST_NOME);
+                double[] s;
+                if (!coord.TryGetValue(nome, out s))
+                {
+                    Messaggio("Stazione " + nome + ": coordinate non note");
+                    esito = 0;
+                    continue;
+                }
+                double hs = st.Reale((int)STAZIONE_01.ST_ALTEZZA_STRUMENTO);
+                var letture = st.getLetture().Cast<IGroupMember>().Select(m => (CtoDati)m.getContenuto()).ToList();
+                // Orientation: bearing to the first reading of a point already known, less its direction.
+                double orient = 0;
+                CtoDati rif = letture.FirstOrDefault(l => l.Testo((int)LETTURA_02.LT_NOME) != nome && coord.ContainsKey(l.Testo((int)LETTURA_02.LT_NOME)));
+                if (rif != null)
+                {
+                    double[] t = coord[rif.Testo((int)LETTURA_02.LT_NOME)];
+                    double az = Math.Atan2(t[0] - s[0], t[1] - s[1]) * 200 / Math.PI;
+                    orient = az - rif.Reale((int)LETTURA_02.LT_AZIMUTH_DIRITTO);
+                }
+                st.Imposta((int)STAZIONE_01.ST_X, s[0]);
+                st.Imposta((int)STAZIONE_01.ST_Y, s[1]);
+                st.Imposta((int)STAZIONE_01.ST_Z, s[2]);
+                log.Add("STAZIONE " + nome + "  E " + S(s[0]) + "  N " + S(s[1]) + "  Q " + S(s[2]) + "  ORIENTAMENTO " + S(orient));
+                foreach (CtoDati l in letture)
+                {
+                    string p = l.Testo((int)LETTURA_02.LT_NOME);
+                    double dir = (l.Reale((int)LETTURA_02.LT_AZIMUTH_DIRITTO) + orient) * Math.PI / 200;
+                    double zen = l.Reale((int)LETTURA_02.LT_ZENITH_DIRITTO) * Math.PI / 200;
+                    double di = l.Reale((int)LETTURA_02.LT_DISTANZA_INCLINATA);
+                    double dr = di * Math.Sin(zen), dz = di * Math.Cos(zen) + hs - l.Reale((int)LETTURA_02.LT_ALTEZZA_PRISMA);
+                    double[] c = { s[0] + dr * Math.Sin(dir), s[1] + dr * Math.Cos(dir), s[2] + dz };
+                    l.Imposta((int)LETTURA_02.LT_DISTANZA_RIDOTTA, dr);
+                    l.Imposta((int)LETTURA_02.LT_DISLIVELLO, dz);
+                    l.Imposta((int)LETTURA_02.LT_X, c[0]);
+                    l.Imposta((int)LETTURA_02.LT_Y, c[1]);
+                    l.Imposta((int)LETTURA_02.LT_Z, c[2]);
+                    if (!coord.ContainsKey(p)) coord[p] = c;
+                    if (punti.Cast<IGroupMember>().Any(m => ((CtoDati)m.getContenuto()).Testo((int)PUNTO_07.PT_NOME) == p)) continue;
+                    CtoDati pt = Nuovo(punti);
+                    pt.Imposta((int)PUNTO_07.PT_NOME, p);
+                    pt.Imposta((int)PUNTO_07.PT_CODICE, l.Testo((int)LETTURA_02.LT_CODICE));
+                    pt.Imposta((int)PUNTO_07.PT_NOTE, l.Testo((int)LETTURA_02.LT_NOTE));
+                    pt.Imposta((int)PUNTO_07.PT_X, coord[p][0]);
+                    pt.Imposta((int)PUNTO_07.PT_Y, coord[p][1]);
+                    pt.Imposta((int)PUNTO_07.PT_Z, coord[p][2]);
+                    log.Add("  PUNTO " + p + "  E " + S(coord[p][0]) + "  N " + S(coord[p][1]) + "  Q " + S(coord[p][2]));
+                }
+            }
+            impGen.Imposta((int)IMPOSTAZIONI_GENERALI.IG_IS_ELABORATO, esito == 1 ? "OK" : "");
+            impGen.Imposta((int)IMPOSTAZIONI_GENERALI.IG_DATA_CALCOLO, DateTime.Now.ToString("dd/MM/yyyy", Inv));
+            impGen.Imposta((int)IMPOSTAZIONI_GENERALI.IG_ORA_CALCOLO, DateTime.Now.ToString("HH:mm", Inv));
+            if (file.Length > 0)
+                File.WriteAllLines(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(file)), Path.GetFileNameWithoutExtension(file) + ".LL6"), log);
+            return esito;
+        }
+
+        public void C_ACCETTA_CALCOLO(int accetto) { }
+        public void C_CalcolaQuotaMedia() { }
+        public void C_CalcolaEstMedia() { }
+        public void C_CompEmpiricaPerReport() { }
+
+        /// <summary>Each computed point as a POINT with its name in a TEXT beside it, on layer CD-RIL-PUNTI.</summary>
+        public void DisegnaRilievo()
+        {
+            IEntityUtilsMgd eu = CADFactory.GetEntityUtils();
+            foreach (IGroupMember m in punti)
+            {
+                CtoPunto p = (CtoPunto)m.getContenuto();
+                IEntityIDMgd id;
+                var pnt = new CADDatoArrayMgd();
+                pnt.Add(10, new Point3DMgd(p.getX(), p.getY(), p.getZ()));
+                pnt.Add(8, "CD-RIL-PUNTI");
+                eu.DrawEntity(out id, (int)GRAPHIC_ENTITY_TYPE.TYPE_POINT, pnt);
+                var txt = new CADDatoArrayMgd();
+                txt.Add(10, new Point3DMgd(p.getX() + 0.5, p.getY() + 0.5, p.getZ()));
+                txt.Add(1, p.Testo((int)PUNTO_07.PT_NOME));
+                txt.Add(40, 1.0);
+                txt.Add(8, "CD-RIL-PUNTI");
+                eu.DrawEntity(out id, 10025, txt);
+            }
+        }
+
+        public void AggiornaPTR(int tipo, IDatiRecord member) { }
+        public void AggiornaPTR_All() { }
+        public void RinominaCatastale() { }
+        public void OrdinaLibretto(int ordpnoti, int ordcoord, int ordstaz, int ordlet, int ordstazGps, int ordletGps, int sttesta, int pftesta) { }
+        public void PNT_AggiornaPunto(int daDisegno, IDatiRecord member) { }
+        public void PNT_AggiungiPunto(ITO_Punto newPnt, IGroupMember st, IGroupMember stGps, IGroupMember all, double hp, double ha, double hs, int isSt, int isStGps, double lat, double lon, double elev, int daDisegno)
+        {
+            punti.addNew(newPnt, null);
+        }
+        public void PNT_EliminaPunto(int daDisegno, IGroupMember Pnt) => punti.Remove(Pnt);
+        public void PNT_LoadVistoDa_CambiaStAll(string nomePnt) { }
+
+        /// <summary>Moves the reading of one point (isPuntoSingolo) or of the points given to the station VistoDa, with its prism height.</summary>
+        public void PNT_CambiaStAll(int isPuntoSingolo, string nomepunto, IGroup puntiMgd, IGroupMember VistoDa, double ha, double hp)
+        {
+            CtoStazione dest = VistoDa?.getContenuto() as CtoStazione;
+            if (dest == null) return;
+            var nomi = new HashSet<string>();
+            if (isPuntoSingolo != 0) nomi.Add(nomepunto);
+            else foreach (IGroupMember m in puntiMgd) nomi.Add(((CtoDati)m.getContenuto()).Testo((int)PUNTO_07.PT_NOME));
+            foreach (IGroupMember ms in stazioni)
+            {
+                CtoStazione st = (CtoStazione)ms.getContenuto();
+                if (st == dest) continue;
+                foreach (IGroupMember ml in st.getLetture())
+                {
+                    CtoDati l = (CtoDati)ml.getContenuto();
+                    if (!nomi.Contains(l.Testo((int)LETTURA_02.LT_NOME))) continue;
+                    st.getLetture().Remove(ml);
+                    l.Imposta((int)LETTURA_02.LT_ALTEZZA_PRISMA, hp);
+                    ((CDGroup)dest.getLetture()).addRiferimento(l, null);
+                }
+            }
+        }
+
+        public void PNT_GeneraLibretto(IGroup _stazioniMgd, double hp, bool isCreaStazionePuntoGPS) { }
+        public void PNT_Trasformazioni_Rototralsazione() { }
+        public void PNT_Trasformazioni_ProiezDal() { }
+        public void PNT_Trasformazioni_ProiezNel() { }
+        public int PNT_controlloTrasformazioni(int dal) => 0;
+        public void LV_AggiornaLivellazioneLocale(int tipo, IDatiRecord member) { }
+        public int LV_CalcolaQuoteDaAssegnate(int dettaglio) => 0;
+        public void PLC_LoadElencoPunti() { }
+
+        /// <summary>The station list for the traverse editor, every station except ultimo.</summary>
+        public void PLC_LoadElencoStazioni(string ultimo)
+        {
+            foreach (IDatiRecord r in elencoPuntiPlc) elencoPuntiPlc.Remove(r);
+            foreach (IGroupMember m in stazioni)
+                if (((CtoDati)m.getContenuto()).Testo((int)STAZIONE_01.ST_NOME) != ultimo)
+                    elencoPuntiPlc.addRiferimento(m.getContenuto(), null);
+        }
+
+        public void LoadElencoCodici() { }
+        public int LoadMutueDistanze() => 0;
+        public void GC_UnisciPuntiConsecutivi_CodUgualeA(int contesto) { }
+        public void GC_UnisciPunti_CodUgualeA(int contesto) { }
+        public void GC_UnisciPunti_CodUguale(int contesto) { }
+        public void GC_UnisciPuntiCod_IF(int contesto) { }
+        public void GC_UnisciPuntiPreCod_IF(int contesto, ITO_Strumenti strumenti) { }
+        public void GC_UnisciPuntiSufCod_IF(int contesto, ITO_Strumenti strumenti) { }
+        public void AssociaCodNotaSim(int bitAggiornamento, int ricerca, int aggiorna, ITO_TabelleGlobali tabellaCodici) { }
+        public void GPS_ScambiaVerticeStazione(ITO_StazioneGps stgps, ITO_LetturaGps lgps) { }
+        public void GPS_AggiungiPunto_Ad_ArchivioGPS(ITO_StazioneGps stgps, ITO_LetturaGps lgps, ITO_TabelleGlobali archivioGPS) { }
+        public void GPS_GeneraLettureDaArchivioGPS(ITO_StazioneGps stgps, ITO_TabelleGlobali archivioGPS) { }
+        public void GPS_GeneraLettureDaPuntiLATLON(ITO_StazioneGps stgps, ITO_TabelleGlobali latlon) { }
+        public void GPS_SpostaBaseline(ITO_StazioneGps stgps, IGroup lgps_sel, ITO_StazioneGps stgps_arrivo) { }
+        public void GPS_EliminaStGpsVuote() { }
+        public void GPS_UnisciStGpsUguali() { }
+        public void GPS_Gps_StLett(ITO_StazioneGps stgps, ITO_Strumenti strumenti) { }
+        public int AggiornaLibrettoDaDisegno(int nuoviPunti) => 0;
+        public void ConvToPregeoInternal(string pathDat) { }
+
+        public ITO_Dati_Ambientali_Geodetici getDati_Ambientali_Geodetici() => datiAmb;
+        public ITO_Dati_Generali_Pregeo getDati_Generali_Pregeo() => pregeo;
+        public ITO_Impostazioni_Generali getImpostazioni_Generali() => impGen;
+        public ITO_Impostazioni_Disegno getImpostazioni_Disegno() => impDis;
+        public ITO_Parametri_Calcolo getParametri_Calcolo() => parCalc;
+        public ITO_GenAutoLineeContorni_daCodici getGenAutoDaCodici() => genAuto;
+        public IGroup getStazioni() => stazioni;
+        public IGroup getAllineamenti() => allineamenti;
+        public IGroup getStazioniGps() => stazioniGps;
+        public IGroup getMisureLivellazione() => livellazioni;
+        public IGroup getPunti() => punti;
+        public IGroup getPuntiDis() => puntiDis;
+        public IGroup getRisultatiCalcolo() => risultati;
+        public IGroup getPuntiNoti() => puntiNoti;
+        public IGroup getPoligonali() => poligonali;
+        public IGroup getLinee() => linee;
+        public IGroup getContorni() => contorni;
+        public IGroup getMessaggi() => messaggi;
+        public IGroup getMutueDistanze() => mutueDistanze;
+        public IGroup getElencoPunti_PLC() => elencoPuntiPlc;
+        public IGroup getElencoCodici() => elencoCodici;
+        public IGroup getPNT_cambioStAll_VistoDa() => vistoDa;
+    }
+}
