@@ -248,11 +248,6 @@ namespace Quatania.CDEngineeringMix.Tracciato
 
         public IEntityIDMgd getEntityID() => Archivio.Id(_ent);
 
-        public override void liberaPtr()
-        {
-            base.liberaPtr();
-        }
-
         // ---- data ----
 
         private double ProgIniziale
@@ -374,10 +369,9 @@ namespace Quatania.CDEngineeringMix.Tracciato
             return Enum.IsDefined(typeof(ICDObjectMgd.CdIstanceTypes), tipo) ? ((ICDObjectMgd.CdIstanceTypes)tipo).ToString() : "";
         }
 
-        /// <summary>The chart procedures of a group: the stand-in computes none (an empty list; a note in errori).</summary>
+        /// <summary>The chart procedures of a group: the stand-in computes none (the list stays empty).</summary>
         public int getIProcedures(ITracciatoFactoryMgd.TypeGroup tipo, ArrayList procedure, int flag, StringBuilder errori)
         {
-            errori?.Append("");
             return 0;
         }
 
