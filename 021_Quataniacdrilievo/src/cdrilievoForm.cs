@@ -105,7 +105,7 @@ namespace Quatania.cdrilievo
         private Rilievo ApriDaDialogo(string filtro)
         {
             OpenFileDialog dlg = new OpenFileDialog { Filter = filtro };
-            return dlg.ShowDialog(this) == DialogResult.OK ? paletteOpenDirectly(dlg.FileName) : _rilievo;
+            return dlg.ShowDialog() == DialogResult.OK ? paletteOpenDirectly(dlg.FileName) : _rilievo;
         }
 
         /// <summary>Reads the book file into a new Rilievo with all its tables.</summary>
@@ -155,7 +155,7 @@ namespace Quatania.cdrilievo
         {
             if (_rilievo != null)
                 return true;
-            MessageBox.Show(this, _diz.TrMsg("Nessun libretto aperto!"), "CIVIL Design");
+            MessageBox.Show(_diz.TrMsg("Nessun libretto aperto!"), "CIVIL Design");
             return false;
         }
 
@@ -218,7 +218,7 @@ namespace Quatania.cdrilievo
             FormReportSettings frm = new FormReportSettings();
             frm.Report = new ReportRtf();
             frm.InizializzaDati();
-            if (frm.ShowDialog(this) == DialogResult.OK)
+            if (frm.ShowDialog() == DialogResult.OK)
                 frm.Report.CreaReport(_rilievo);
         }
 
@@ -254,21 +254,21 @@ namespace Quatania.cdrilievo
 
         public void paletteArchivioGPS()
         {
-            new FormImportAsciiGPS(_tabelle, _diz).ShowDialog(this);
+            new FormImportAsciiGPS(_tabelle, _diz).ShowDialog();
         }
 
         public void paletteCodici()
         {
             elencoCodici frm = new elencoCodici();
             frm.addGridControl(_tabelle, 7006);
-            frm.ShowDialog(this);
+            frm.ShowDialog();
         }
 
         public void paletteStrumenti()
         {
             FormOk frm = new FormOk { Text = _diz.TrMsg("Strumenti") };
             frm.panel.Controls.Add(new Quatania.GenericForms.CDGridControl(_strumenti.getStrumenti(), 7006) { Dock = DockStyle.Fill });
-            frm.ShowDialog(this);
+            frm.ShowDialog();
             _strumenti.ScriviStrumenti();
         }
 
@@ -278,7 +278,7 @@ namespace Quatania.cdrilievo
                 return;
             UnioneRilievi frm = new UnioneRilievi();
             frm.setData(_rilievo.fileName);
-            frm.ShowDialog(this);
+            frm.ShowDialog();
         }
 
         public void paletteAddPnotiDis()

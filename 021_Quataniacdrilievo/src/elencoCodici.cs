@@ -52,7 +52,7 @@ namespace Quatania.cdrilievo
         private void ButtonApri_Click(object sender, EventArgs e)
         {
             OpenFileDialog dlg = new OpenFileDialog { Filter = _diz.TrMsg("Elenco codici") + " (*.cod)|*.cod|*.*|*.*" };
-            if (dlg.ShowDialog(this) != DialogResult.OK)
+            if (dlg.ShowDialog() != DialogResult.OK)
                 return;
             _tabelle.LeggiListaCodici(dlg.FileName);
             GridControl.aggiorna();
@@ -61,7 +61,7 @@ namespace Quatania.cdrilievo
         private void ButtonSalva_Click(object sender, EventArgs e)
         {
             SaveFileDialog dlg = new SaveFileDialog { Filter = _diz.TrMsg("Elenco codici") + " (*.cod)|*.cod|*.*|*.*" };
-            if (dlg.ShowDialog(this) != DialogResult.OK)
+            if (dlg.ShowDialog() != DialogResult.OK)
                 return;
             _tabelle.ScriviListaCodici(dlg.FileName);
         }

@@ -1,0 +1,138 @@
+using System;
+using System.Diagnostics;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using CadDrawing;
+using Quatania.cdrilievo;
+using Quatania.GenericDatoMgd;
+using Xunit;
+
+/// <summary>The survey command runs as the CAD program runs it: through Start/commands.txt and CadHost's script mode,
+/// on a field book and an install folder built here; the saved drawing and the files written are read back.</summary>
+public class RilievoTests : IDisposable
+{
+    static readonly string Repo = FindRepo();
+    readonly string dir = Path.Combine(Path.GetTempPath(), "cdrilievo-" + Guid.NewGuid().ToString("N"));
+    readonly string book;
+    string log;
+
+    public RilievoTests()
+    {
+        Directory.CreateDirectory(Path.Combine(dir, "CD"));
+        File.Copy(Path.Combine(Repo, "Start", "CD", "startup.lsp"), Path.Combine(dir, "CD", "startup.lsp"));
+        // Two known points; station 100 sees 200 at direction 100 gon (so it is oriented by 100 gon less)
+        // and point 1 at direction 200 gon, 50 m away on the level.
+        book = Path.Combine(dir, "lib.lll");
+        File.WriteAllLines(book, new[]
+        {
+            "PN;100;1000;2000;100", "PN;200;1100;2000;100",
+            "ST;100;1.6;;", "LE;200;;1.6;100;100;100;", "LE;1;C1;1.2;200;100;50;spigolo",
+        });
+        File.WriteAllText(Path.Combine(dir, "CD", "RilievoLast.set"), book + "\n");
+    }
+
+    public void Dispose() => Directory.Delete(dir, true);
+
+    static string FindRepo()
+    {
+        string d = AppDomain.CurrentDomain.BaseDirectory;
+        while (!File.Exists(Path.Combine(d, "Quatania.sln"))) d = Path.GetDirectoryName(d.TrimEnd('/'));
+        return d;
+    }
+
+    void Setq(string line) => File.AppendAllText(Path.Combine(dir, "CD", "startup.lsp"), "\n" + line + "\n");
+
+    Drawing Run(params string[] script)
+    {
+        string input = Path.Combine(dir, "in.txt"), output = Path.Combine(dir, "out.txt"), scr = Path.Combine(dir, "run.scr");
+        new Drawing().Save(input);
+        File.WriteAllLines(scr, script);
+        var psi = new ProcessStartInfo("mono", $"\"{Path.Combine(Repo, "bin", "CadHost.exe")}\" --open \"{input}\" --script \"{scr}\" --save \"{output}\"")
+        {
+            UseShellExecute = false,
+            RedirectStandardOutput = true,
+            RedirectStandardError = true,
+        };
+        psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+        psi.EnvironmentVariables["QUATANIA_CDPATH"] = Path.Combine(dir, "CD") + Path.DirectorySeparatorChar;
+        using (Process p = Process.Start(psi))
+        {
+            var err = p.StandardError.ReadToEndAsync();
+            log = p.StandardOutput.ReadToEnd();
+            Assert.True(p.WaitForExit(120000), "CadHost did not end");
+            Assert.True(p.ExitCode == 0, log + err.Result);
+        }
+        return Drawing.Load(output);
+    }
+
+    [Fact]
+    public void Cdrilievo_ReopensTheLastBook_ComputesDrawsAndSavesIt()
+    {
+        Setq("(setq CDRILLASTPATH \"S\")");
+        Drawing d = Run("CDRILIEVO", "b_calcola", "b_disegna", "b_salva", "b_chiudi");
+
+        Entity p1 = d.Entities.Single(e => e.Type == "TEXT" && (string)e.Data.Get(1) == "1");
+        Assert.Equal("CD-RIL-PUNTI", p1.Layer);
+        // Oriented on 200 (bearing 100 gon), direction 200 gon: 50 m south of the station; 1.6 - 1.2 higher.
+        Point3DMgd pos = d.Entities.Where(e => e.Type == "POINT").Select(e => (Point3DMgd)e.Data.Get(10)).Single(p => p.y < 1999);
+        Assert.Equal(1000, pos.x, 6);
+        Assert.Equal(1950, pos.y, 6);
+        Assert.Equal(100.4, pos.z, 6);
+        Assert.Contains("PUNTO 1  E 1000.0000  N 1950.0000  Q 100.4000", File.ReadAllText(Path.Combine(dir, "lib.LL6")));
+        // Saved: the previous book kept as .bak, the new one rewritten in full.
+        Assert.True(File.Exists(Path.Combine(dir, "lib.bak")));
+        Assert.Contains("LE;1;C1;1.2000;200.0000;100.0000;50.0000;spigolo", File.ReadAllLines(book));
+    }
+
+    [Fact]
+    public void Cdrilievo_ReportWritesTheRtfBesideTheBook()
+    {
+        Setq("(setq CDRILLASTPATH \"S\")");
+        Run("CDRILIEVO", "b_calcola", "b_report", "b_OK", "", "b_chiudi");
+
+        string rtf = File.ReadAllText(Path.Combine(dir, "lib.rtf"));
+        Assert.StartsWith("{\\rtf1", rtf);
+        Assert.Contains("REPORT RILIEVO: \"lib\"", rtf);
+        Assert.Contains("Stazione: 100", rtf);
+        Assert.Contains("\\paperw11906\\paperh16838\\margl1134", rtf);
+        // The calculation log is copied into the report.
+        Assert.Contains("PUNTO 1  E 1000.0000", rtf);
+    }
+
+    [Fact]
+    public void Cdrilievo_WithoutLastPathStartsWithNoBook()
+    {
+        Run("CDRILIEVO", "b_calcola", "", "b_chiudi");
+        Assert.Contains("Nessun libretto aperto!", log);
+        Assert.False(File.Exists(Path.Combine(dir, "lib.LL6")));
+    }
+
+    [Fact]
+    public void Cdrilievo_SavingOnTheDrawingNeedsADwg()
+    {
+        Setq("(setq CDRILSAVEONDIS \"S\")");
+        Run("CDRILIEVO", "", "");
+        Assert.DoesNotContain("dialog cdrilievoForm", log);
+    }
+
+    [Fact]
+    public void KmlExport_WritesPlacemarksInLongitudeLatitudeOrder()
+    {
+        string path = Path.Combine(dir, "gps.kml");
+        var kml = new KMLUtility(path, Quatania.CDTranslatorMgd.IDizionarioFactoryMgd.getFactory().getDizionario("cdrilievo.dll"));
+        kml.Punti.Add(new KMLPunto(new Point3DMgd(12.5, 41.9, 20), "PF01", "C", "", false, "S1", false));
+        kml.Punti.Add(new KMLPunto(new Point3DMgd(12.6, 41.8, 30), "S1", "", "", true, "", false));
+        kml.ExportKML();
+
+        XNamespace k = "http://www.opengis.net/kml/2.2";
+        XDocument x = XDocument.Load(path);
+        var marks = x.Descendants(k + "Placemark").ToList();
+        Assert.Equal("12.5,41.9,20", marks.First(m => (string)m.Element(k + "name") == "PF01").Descendants(k + "coordinates").Single().Value);
+        Assert.Equal("#stazId", (string)marks.First(m => (string)m.Element(k + "name") == "S1").Element(k + "styleUrl"));
+        // The reference point is joined to the station that measured it.
+        Assert.Contains(marks, m => (string)m.Element(k + "name") == "S1 -> PF01" && (string)m.Element(k + "styleUrl") == "#obsId");
+        Assert.Equal("ff0000ff", x.Descendants(k + "Style").First(s => (string)s.Attribute("id") == "stazId").Descendants(k + "color").Single().Value);
+    }
+}
