@@ -386,8 +386,9 @@ namespace Quatania.CDBIM_Classifications
 
         private void tsb_exit_Click(object sender, EventArgs e)
         {
+            // The dialog is modal: the result closes it, and a refused FormClosing keeps it open (a Close() here
+            // would end the modal loop under Mono even when the closing is cancelled).
             DialogResult = DialogResult.OK;
-            Close();
         }
 
         private void tv_class_ItemDrag(object sender, ItemDragEventArgs e)

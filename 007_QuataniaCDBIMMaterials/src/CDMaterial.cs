@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
-using Newtonsoft.Json;
+using System.Xml.Serialization;
 
 namespace Quatania.CDBIM_Materials
 {
@@ -17,9 +17,10 @@ namespace Quatania.CDBIM_Materials
         public bool ColorByEnt { get; set; }
         public bool IsEditable { get; set; } = true;
         public List<string> Layers { get; set; } = new List<string>();
+        [XmlIgnore]
         public Dictionary<string, List<CDMaterialProperty>> Properties { get; set; } = new Dictionary<string, List<CDMaterialProperty>>();
 
-        [JsonIgnore]
+        [XmlIgnore]
         public Color Color
         {
             get { return Color.FromArgb(ColorRED, ColorGREEN, ColorBLUE); }

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Serialization;
 using Newtonsoft.Json;
 using Quatania.CDTranslatorMgd;
 using Quatania.ProjectManager;
@@ -11,13 +12,15 @@ using Quatania.ProjectManager;
 namespace Quatania.CDBIM_Materials
 {
     /// <summary>
-    /// The scenario's material library, kept as Materials.json in the scenario folder (the folder as the commands
+    /// The scenario's material library, kept as Materials.xml (the materials) and Materials.pset (their property
+    /// sets, JSON by "category|name") in the scenario folder (the folder as the commands
     /// name it, "CDBIM" or "CDBIM\Scenarios\&lt;name&gt;", under the install folder, or an absolute path). A scenario
     /// without the file starts from the built-in materials of the built-in categories.
     /// </summary>
     public class CDMaterialManager
     {
-        private const string FileName = "Materials.json";
+        private const string FileName = "Materials.xml";
+        private const string PsetFileName = "Materials.pset";
         private readonly string scenarioFolder;
         private readonly IDizionarioMgd diz = IDizionarioFactoryMgd.getFactory().getDizionario("talvivio.dll");
 
@@ -36,6 +39,8 @@ namespace Quatania.CDBIM_Materials
         }
 
         private string FilePath() => FolderPath() + "\\" + FileName;
+        private string PsetFilePath() => FolderPath() + "\\" + PsetFileName;
+        private static string Key(CDMaterial m) => m.Category + "|" + m.Name;
 
         /// <summary>"Default" for the base CDBIM folder, else the scenario folder's name.</summary>
         public string GetScenarioName()
@@ -71,10 +76,17 @@ namespace Quatania.CDBIM_Materials
             }
             try
             {
-                Materials = JsonConvert.DeserializeObject<List<CDMaterial>>(File.ReadAllText(file)) ?? new List<CDMaterial>();
+                using (var reader = new StreamReader(file))
+                    Materials = (List<CDMaterial>)new XmlSerializer(typeof(List<CDMaterial>)).Deserialize(reader);
+                if (File.Exists(PsetFilePath()))
+                {
+                    var psets = JsonConvert.DeserializeObject<Dictionary<string, Dictionary<string, List<CDMaterialProperty>>>>(File.ReadAllText(PsetFilePath()));
+                    foreach (CDMaterial m in Materials)
+                        if (psets != null && psets.TryGetValue(Key(m), out var p)) m.Properties = p;
+                }
                 return 1;
             }
-            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is JsonException)
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is JsonException || e is InvalidOperationException)
             {
                 ErrMsg = diz.TrMsg("Errore nella lettura dei materiali!") + "\n" + file;
                 return 0;
@@ -88,12 +100,17 @@ namespace Quatania.CDBIM_Materials
             try
             {
                 Directory.CreateDirectory(FolderPath());
-                File.WriteAllText(FilePath(), JsonConvert.SerializeObject(Materials, Formatting.Indented));
+                using (var writer = new StreamWriter(FilePath()))
+                    new XmlSerializer(typeof(List<CDMaterial>)).Serialize(writer, Materials);
+                var psets = new Dictionary<string, Dictionary<string, List<CDMaterialProperty>>>();
+                foreach (CDMaterial m in Materials)
+                    if (m.Properties.Count > 0) psets[Key(m)] = m.Properties;
+                File.WriteAllText(PsetFilePath(), JsonConvert.SerializeObject(psets, Formatting.Indented));
                 return 1;
             }
             catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
             {
-                ErrMsg = diz.TrMsg("Errore nella scrittura dei materiali!") + "\n" + FilePath();
+                ErrMsg = diz.TrMsg("Errore nella scrittura dei materiali!") + "\n" + FolderPath();
                 return 0;
             }
         }

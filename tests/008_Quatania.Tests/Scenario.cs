@@ -20,7 +20,7 @@ namespace Quatania.BimTests
             {
                 string to = Path.Combine(dst, f.Substring(src.Length + 1));
                 Directory.CreateDirectory(Path.GetDirectoryName(to));
-                File.Copy(f, to);
+                File.Copy(f, to, true);
             }
             System.Diagnostics.Process.Start("ln", "-s CDBIM \"" + Path.Combine(CDPath, "cdbim") + "\"").WaitForExit();
             Session.CDPath = CDPath;
