@@ -5,6 +5,9 @@ using Quatania.CDFoundationMix;
 using Quatania.CDFoundationMix.Group;
 using Quatania.GenericDatoMgd;
 
+// Mono's WinForms talks to X11 from one thread at a time: the tests run one after another.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 /// <summary>Runs a test's window work on its own STA thread, failing after a time limit instead of hanging.</summary>
 static class Ui
 {
