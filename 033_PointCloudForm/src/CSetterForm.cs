@@ -3,25 +3,14 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using Quatania;
-using Quatania.CDCommandsInterfaceMgd;
-using Quatania.CDEntityMgd;
-using Quatania.CDDocumentMgd;
-using Quatania.CDModelMgd;
-using Quatania.CDViewMgd;
-using Quatania.CDNameSpaceMgd;
-using Quatania.CDGeomMgd;
 using Quatania.CADFactoryMgd;
 using Quatania.CADInterfaceMgd;
-using Quatania.CDEngineeringMgd;
 using System.Reflection;
 using System.IO;
 using Quatania.GenericForms;
-using Quatania.CDFoundationMgd;
 using Quatania.CDTranslatorMgd;
 
 using PointCloudSetter;
-using Quatania.CDUtilsDialogMgd;
-using Quatania.CDUtilityMgd;
 
 namespace PointCloudForm
 {

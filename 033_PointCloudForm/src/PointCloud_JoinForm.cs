@@ -8,7 +8,6 @@ using System.Xml.Serialization;
 using System.Reflection;
 using System.IO;
 using Dizfs_namespaceMgd;
-using Quatania.CDFoundationMgd;
 
 namespace PointCloudForm
 {

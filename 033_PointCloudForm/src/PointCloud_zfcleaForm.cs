@@ -8,7 +8,6 @@ using System.Windows.Forms;
 
 using PointCloudManager;
 using Quatania.CDTranslatorMgd;
-using CADInterface;
 
 namespace PointCloudForm
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Quatania.CDEngineeringMgd;
 using PointCloudForm;
 using PointCloudSetter;
 

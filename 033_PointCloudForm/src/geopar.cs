@@ -1,8 +1,6 @@
 // geometrical parameter 所有几何参数的类
 using PointCloudManager;
-using GenericDatoMgd;
 using System.Windows.Forms;
-using CDFoundationMix;
 
 namespace PointCloudForm
 {

@@ -1,0 +1,461 @@
+// Stand-in for the native point-cloud engine's setter, selector, triangulator, contouring and registration modules.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using CadDrawing;
+using PointCloudModel;
+using Quatania.GenericDatoMgd;
+
+namespace PointCloudSetter
+{
+    /// <summary>The picked cloud's display settings, selections and rototranslation. The scan-file members need the
+    /// Z+F/FARO readers, which are not here: they leave their outputs as they are and return 0.</summary>
+    public class CSetter : IDisposable
+    {
+        static uint max2D = 200000, max3D = 100000;
+        static double dimPoints = 0.002;
+        static bool dynamicZoom;
+        static int triMode = 1, pointColor = 1, triangleColor = 1;
+
+        public void Dispose() { }
+        public void RefreshMgd() { }
+
+        public string SelectUniqueEntityDataMgd() => PcStore.PickEntity();
+        public string SelectEntityDataMgd() => PcStore.PickEntity();
+
+        /// <summary>The picked cloud entity's handle as a number.</summary>
+        public void GetUniqueEntityDataId(ref long id)
+        {
+            Entity e = PcStore.Current == null ? null : PcStore.FindEntity(PcStore.Current);
+            id = e == null ? 0 : long.Parse(e.Handle, NumberStyles.HexNumber);
+        }
+
+        public string GetModelPathMgd() => PcStore.Get(PcStore.Current)?.Path ?? "";
+
+        static PcModel Model => PcStore.Get(PcStore.Current);
+
+        public void ResetSelectionMgd() { }
+        public void SetNullSelectionMgd() { if (Model != null) foreach (PcSelection s in Model.Selections) s.Active = false; }
+
+        public void ActivateSelectionMgd(string name)
+        {
+            PcSelection s = Model?.Selections.FirstOrDefault(x => x.Name == name);
+            if (s != null) s.Active = true;
+        }
+
+        public void EraseSelectionMgd(string name) => Model?.Selections.RemoveAll(x => x.Name == name);
+
+        /// <summary>1 when renamed; 0 when the name is taken or the selection is not there.</summary>
+        public int ModifySelectionNameMgd(string oldName, string newName)
+        {
+            PcSelection s = Model?.Selections.FirstOrDefault(x => x.Name == oldName);
+            if (s == null || string.IsNullOrEmpty(newName) || Model.Selections.Any(x => x.Name == newName)) return 0;
+            s.Name = newName;
+            return 1;
+        }
+
+        public string[] GetSelectionNameMgd(string model) => PcStore.Get(model)?.Selections.Select(s => s.Name).ToArray() ?? new string[0];
+        public string[] GetSelectedSelectionNameMgd(string model) => PcStore.Get(model)?.Selections.Where(s => s.Active).Select(s => s.Name).ToArray() ?? new string[0];
+
+        /// <summary>The active selections' points, one "x y z" line each.</summary>
+        public void WriteASCIISelectionMgd(string file)
+        {
+            PcModel m = Model;
+            using (var w = new StreamWriter(file))
+                if (m != null)
+                    foreach (PcSelection s in m.Selections.Where(x => x.Active))
+                        foreach (int i in s.Indices) w.WriteLine(PointCloudLoader.CLoader.Xyz(m.World(m.Points[i]), 3));
+        }
+
+        public void SetMaxNumPointsInsideVport2DMgd(uint n) => max2D = n;
+        public uint GetMaxNumPointsInsideVport2DMgd() => max2D;
+        public void SetMaxNumPointsInsideVport3DMgd(uint n) => max3D = n;
+        public uint GetMaxNumPointsInsideVport3DMgd() => max3D;
+        public void SetDimPointsInsideVportMgd(double d) => dimPoints = d;
+        public double GetDimPointsInsideVportMgd() => dimPoints;
+        public void SetDynamicZoomMgd(bool on) => dynamicZoom = on;
+        public bool GetDynamicZoomMgd() => dynamicZoom;
+        public void SetPointTriModeMgd(int mode) => triMode = mode;
+        public int GetPointTriModeMgd() => triMode;
+        public void SetPointColorMgd(int c) => pointColor = c;
+        public int GetPointColorMgd() => pointColor;
+        public void SetTriangleColorMgd(int c) => triangleColor = c;
+        public int GetTriangleColorMgd() => triangleColor;
+
+        /// <summary>The model's 4x4 matrix by rows; 0 when no drawn cloud has that name.</summary>
+        public int GetRotTransMatrix(string model, double[] r1, double[] r2, double[] r3, double[] r4)
+        {
+            PcModel m = PcStore.Get(model);
+            if (m == null || PcStore.FindEntity(model) == null) return 0;
+            double[][] rows = { r1, r2, r3, r4 };
+            for (int r = 0; r < 4; r++) Array.Copy(m.Matrix, r * 4, rows[r], 0, 4);
+            return 1;
+        }
+
+        public int SetRotTransMatrix(string model, double[] r1, double[] r2, double[] r3, double[] r4)
+        {
+            PcModel m = PcStore.Get(model);
+            if (m == null || PcStore.FindEntity(model) == null) return 0;
+            m.Undo.Push(m.Matrix);
+            m.Matrix = r1.Concat(r2).Concat(r3).Concat(r4).ToArray();
+            return 1;
+        }
+
+        public void UndoRotTransMatrix(string model)
+        {
+            PcModel m = PcStore.Get(model);
+            if (m != null && m.Undo.Count > 0) m.Matrix = m.Undo.Pop();
+        }
+
+        public void GetDistance3D_mgd(double[] a, double[] b, ref double dist) =>
+            dist = Math.Sqrt((a[0] - b[0]) * (a[0] - b[0]) + (a[1] - b[1]) * (a[1] - b[1]) + (a[2] - b[2]) * (a[2] - b[2]));
+
+        static void NoScanReader() => Session.Log("point cloud: no Z+F/FARO scan reader here");
+
+        public void SetPC_RotTranslaMgd3(double horFrom, double[] l1, double[] l2, double[] target, double[] localTarget) => NoScanReader();
+        public void SetGeoRefinement2(double[] geodata, double[] target, string file) => NoScanReader();
+        public void GetPixFromWcsMgd2(double hf, double vf, double hp, double vp, double[] l1, double[] l2, double[] t, double cols, double rows, ref int x, ref int y) => NoScanReader();
+        public void GetFaroPixFromWcs3Pt(double hf, double vf, double hp, double vp, double[] l1, double[] l2, double[] t, double cols, double rows, ref int x, ref int y) => NoScanReader();
+        public void GetLocalPtFromzfsMgd(int line, int pixel, string file, double[] pt) => NoScanReader();
+        public void CreateRoTransMatrixMgd(double hor, double[] l1, double[] l2, int a, int b, double[] target, double[] localTarget) => NoScanReader();
+        public int AddEnt2CadMgd(int line, int pixel, string file, int cmd, int applyMatrix, int a, int b, double[] hit) { NoScanReader(); return 0; }
+        public int Get3PtFromScanFileMgd(int x, int y, string file, ref long entId, int coordType, int geodatum, int fromIdx, double[] xyz) { NoScanReader(); return 0; }
+    }
+}
+
+namespace PointCloudSelector
+{
+    /// <summary>The clipping boxes of the picked cloud: each a plane (3 points) with a thickness centred on it, moved
+    /// along its normal; a selection keeps the points inside the active box (and inside the 3 points' extent in X and Y).</summary>
+    public class CSelector : IDisposable
+    {
+        class Box { public double[] A, B, C; public double Depth = 1, Offset, Origin; }
+        static readonly Box[] boxes = { new Box(), new Box(), new Box() };
+        static int active;
+        static bool filterOn;
+
+        public void Dispose() { }
+        public void RefreshMgd() { }
+        public void SetDialogOnOffSelectionMgd(bool on) => filterOn = on;
+        public void SetActiveBoxMgd(int box) => active = box;
+
+        public void SelByPlaneSetId(long id)
+        {
+            Entity e = Drawing.Current.GetEntity(id.ToString("X"));
+            if (e != null && e.Type == PcStore.EntityType) PcStore.Current = (string)e.Data.Get(1);
+        }
+
+        public string SelectEntityMgd() => PcStore.PickEntity();
+        public void SetTrackBarBoxMgd(int box, int value, double range) => boxes[box].Offset = boxes[box].Origin + value * range;
+        public void SetBoxNewOriginMgd(int box, int value, double range) => boxes[box].Origin = boxes[box].Offset;
+        public void SetThicknessMgd(int box, double t) => boxes[box].Depth = t;
+
+        public void Set3PointForPlaneMgd(int dir, double[] a, double[] b, double[] c, double depth)
+        {
+            Box x = boxes[active];
+            x.A = a; x.B = b; x.C = c; x.Depth = depth; x.Offset = x.Origin = 0;
+        }
+
+        static double[] AskPoint(string prompt)
+        {
+            string s = Session.Answer(prompt);
+            if (string.IsNullOrEmpty(s)) return null;
+            string[] f = s.Split(',');
+            return new[] { PcStore.Parse(f[0]), PcStore.Parse(f[1]), f.Length > 2 ? PcStore.Parse(f[2]) : 0 };
+        }
+
+        public void Set3PointPlaneMgd(int box)
+        {
+            double[] a = AskPoint("Primo punto del piano:"), b = a == null ? null : AskPoint("Secondo punto:"), c = b == null ? null : AskPoint("Terzo punto:");
+            if (c != null) { active = box; Set3PointForPlaneMgd(0, a, b, c, boxes[box].Depth); }
+        }
+
+        public void Set2Point_zaxisPlaneMgd(int box)
+        {
+            double[] a = AskPoint("Primo punto del piano verticale:"), b = a == null ? null : AskPoint("Secondo punto:");
+            if (b != null) { active = box; Set3PointForPlaneMgd(0, a, b, new[] { a[0], a[1], a[2] + 1 }, boxes[box].Depth); }
+        }
+
+        static bool Inside(Box x, double[] p)
+        {
+            if (x.A == null) return true;
+            double[] u = Sub(x.B, x.A), v = Sub(x.C, x.A), n = Cross(u, v);
+            double len = Math.Sqrt(Dot(n, n));
+            if (len == 0) return true;
+            double d = Dot(Sub(p, x.A), n) / len - x.Offset;
+            if (Math.Abs(d) > x.Depth / 2) return false;
+            for (int k = 0; k < 2; k++)
+            {
+                double lo = Math.Min(x.A[k], Math.Min(x.B[k], x.C[k])), hi = Math.Max(x.A[k], Math.Max(x.B[k], x.C[k]));
+                if (hi - lo > 1e-9 && (p[k] < lo - 1e-9 || p[k] > hi + 1e-9)) return false;
+            }
+            return true;
+        }
+
+        static double[] Sub(double[] a, double[] b) => new[] { a[0] - b[0], a[1] - b[1], a[2] - b[2] };
+        static double Dot(double[] a, double[] b) => a[0] * b[0] + a[1] * b[1] + a[2] * b[2];
+        static double[] Cross(double[] a, double[] b) => new[] { a[1] * b[2] - a[2] * b[1], a[2] * b[0] - a[0] * b[2], a[0] * b[1] - a[1] * b[0] };
+
+        /// <summary>Saves the points inside the active box as a new selection "Selezione N" of the picked cloud.</summary>
+        public void SaveSelectionMgd(bool activate) => SaveSelectionMgd(activate, 0);
+
+        public void SaveSelectionMgd(bool activate, long entId)
+        {
+            if (entId != 0) SelByPlaneSetId(entId);
+            PcModel m = PcStore.Get(PcStore.Current);
+            if (m == null) return;
+            var sel = new PcSelection { Active = activate };
+            int n = m.Selections.Count + 1;
+            while (m.Selections.Any(s => s.Name == "Selezione " + n)) n++;
+            sel.Name = "Selezione " + n;
+            for (int i = 0; i < m.Points.Count; i++)
+                if (Inside(boxes[active], m.World(m.Points[i]))) sel.Indices.Add(i);
+            m.Selections.Add(sel);
+        }
+
+        public string[] GetSelectionNameMgd(string model) => PcStore.Get(model)?.Selections.Select(s => s.Name).ToArray() ?? new string[0];
+    }
+}
+
+namespace PointCloudTriangulator
+{
+    public class CTriangulator : IDisposable
+    {
+        public void Dispose() { }
+        public string SelectEntityDataMgd() => PcStore.PickEntity();
+
+        /// <summary>The cloud's extent in drawing coordinates: min (x, y), max (x, y), z (min, max); 1 when read.</summary>
+        public int Get3DBoundingBoxMgd(string model, double[] min, double[] max, double[] z)
+        {
+            PcModel m = PcStore.Get(model);
+            if (m == null || m.Points.Count == 0) return 0;
+            var w = m.Points.Select(m.World).ToList();
+            min[0] = w.Min(p => p[0]); min[1] = w.Min(p => p[1]);
+            max[0] = w.Max(p => p[0]); max[1] = w.Max(p => p[1]);
+            z[0] = w.Min(p => p[2]); z[1] = w.Max(p => p[2]);
+            return 1;
+        }
+
+        public string[] GetSelectionNameMgd(string model) => PcStore.Get(model)?.Selections.Select(s => s.Name).ToArray() ?? new string[0];
+        public string[] GetSelectedSelectionNameMgdW(string model) => PcStore.Get(model)?.Selections.Where(s => s.Active).Select(s => s.Name).ToArray() ?? new string[0];
+        public bool IsSelectionNameFromCad3DFACE(string model, string sel) => false;
+        public bool IsSelectionNameFromASC(string model, string sel) => false;
+        public bool IsSelectionTriangulated(string model, string sel) => PcStore.Get(model)?.Selections.FirstOrDefault(s => s.Name == sel)?.Triangles != null;
+    }
+}
+
+namespace PointCloudTriangulatorThread
+{
+    /// <summary>Delaunay triangulation (Bowyer-Watson, in plan) of a model's selections.</summary>
+    public class CTriangulatorThread
+    {
+        public void TriangulateSelectionMgd(string model, ArrayList selections)
+        {
+            PcModel m = PcStore.Get(model);
+            if (m == null) return;
+            foreach (PcSelection s in m.Selections.Where(x => selections.Contains(x.Name)))
+                s.Triangles = Delaunay(s.Indices.Select(i => m.World(m.Points[i])).ToList()).Select(t => t.Select(k => s.Indices[k]).ToArray()).ToList();
+        }
+
+        public void DestroyTriangulateSelectionMgd(string model, ArrayList selections)
+        {
+            PcModel m = PcStore.Get(model);
+            if (m != null) foreach (PcSelection s in m.Selections.Where(x => selections.Contains(x.Name))) s.Triangles = null;
+        }
+
+        static List<int[]> Delaunay(List<double[]> p)
+        {
+            int n = p.Count;
+            var tris = new List<int[]>();
+            if (n < 3) return tris;
+            double minX = p.Min(q => q[0]), minY = p.Min(q => q[1]), d = Math.Max(p.Max(q => q[0]) - minX, p.Max(q => q[1]) - minY) * 20 + 1;
+            var pts = p.Select(q => new[] { q[0], q[1] }).ToList();
+            pts.Add(new[] { minX - d, minY - d }); pts.Add(new[] { minX + 2 * d, minY - d }); pts.Add(new[] { minX - d, minY + 2 * d });
+            tris.Add(new[] { n, n + 1, n + 2 });
+            for (int i = 0; i < n; i++)
+            {
+                var bad = tris.Where(t => InCircle(pts, t, pts[i])).ToList();
+                var edges = new List<int[]>();
+                foreach (int[] t in bad)
+                    for (int k = 0; k < 3; k++)
+                    {
+                        int a = t[k], b = t[(k + 1) % 3];
+                        int shared = bad.Count(o => o != t && o.Contains(a) && o.Contains(b));
+                        if (shared == 0) edges.Add(new[] { a, b });
+                    }
+                tris.RemoveAll(bad.Contains);
+                foreach (int[] e in edges) tris.Add(new[] { e[0], e[1], i });
+            }
+            return tris.Where(t => t.All(k => k < n)).ToList();
+        }
+
+        static bool InCircle(List<double[]> p, int[] t, double[] q)
+        {
+            double[] a = p[t[0]], b = p[t[1]], c = p[t[2]];
+            double ax = a[0] - q[0], ay = a[1] - q[1], bx = b[0] - q[0], by = b[1] - q[1], cx = c[0] - q[0], cy = c[1] - q[1];
+            double det = (ax * ax + ay * ay) * (bx * cy - cx * by) - (bx * bx + by * by) * (ax * cy - cx * ay) + (cx * cx + cy * cy) * (ax * by - bx * ay);
+            double orient = (b[0] - a[0]) * (c[1] - a[1]) - (b[1] - a[1]) * (c[0] - a[0]);
+            return orient > 0 ? det > 0 : det < 0;
+        }
+    }
+}
+
+namespace PointCloudIsocurveThread
+{
+    /// <summary>Contour lines of a triangulated selection, drawn as 3D polylines (one segment a triangle and level).</summary>
+    public class CIsocurveThread
+    {
+        /// <summary>Levels every equidist from minElev to maxElev on layer; with major curves (princ 1) every passoA-th level goes
+        /// on layer+"A" and every passoB-th on layer+"B"; with colour ranges (colorPts 1) a legend of the ranges at legendPt.</summary>
+        public bool CreateIsoCurves(string model, string selection, string layer, double minElev, double maxElev, double equidist,
+            int princ, int drawA, int passoA, int drawB, int passoB, int colorPts, List<CDColorRangeMgd> colors, Point3DMgd legendPt)
+        {
+            PcModel m = PcStore.Get(model);
+            PcSelection s = m?.Selections.FirstOrDefault(x => x.Name == selection);
+            if (s?.Triangles == null || equidist <= 0) return false;
+            Drawing d = Drawing.Current;
+            if (princ != 0)
+            {
+                int k0 = (int)Math.Ceiling(minElev / equidist - 1e-9);
+                for (int k = k0; k * equidist <= maxElev + 1e-9; k++)
+                {
+                    double z = k * equidist;
+                    string lay = layer;
+                    if (princ == 1 && drawB == 1 && passoB > 0 && k % passoB == 0) lay = layer + "B";
+                    else if (princ == 1 && drawA == 1 && passoA > 0 && k % passoA == 0) lay = layer + "A";
+                    foreach (int[] t in s.Triangles)
+                    {
+                        var cut = new List<double[]>();
+                        for (int e = 0; e < 3; e++)
+                        {
+                            double[] a = m.World(m.Points[t[e]]), b = m.World(m.Points[t[(e + 1) % 3]]);
+                            if ((a[2] - z) * (b[2] - z) < 0 || (a[2] == z && b[2] != z))
+                            {
+                                double f = (z - a[2]) / (b[2] - a[2]);
+                                cut.Add(new[] { a[0] + f * (b[0] - a[0]), a[1] + f * (b[1] - a[1]), z });
+                            }
+                        }
+                        if (cut.Count == 2)
+                        {
+                            var line = new Entity("POLYLINE") { Data = { new Item(8, lay), new Item(70, 8) } };
+                            foreach (double[] c in cut) line.Vertices.Add(new Vertex(new Point3DMgd(c[0], c[1], c[2])));
+                            d.Add(line);
+                        }
+                    }
+                }
+            }
+            if (colorPts == 1)
+                for (int i = 0; i < colors.Count; i++)
+                {
+                    var text = new Entity("TEXT") { Data = { new Item(8, layer), new Item(10, new Point3DMgd(legendPt.x, legendPt.y - i, 0)), new Item(40, 0.5),
+                        new Item(1, colors[i].Min.ToString("F2", CultureInfo.InvariantCulture) + " - " + colors[i].Max.ToString("F2", CultureInfo.InvariantCulture)), new Item(420, colors[i].Color.ToArgb() & 0xFFFFFF) } };
+                    d.Add(text);
+                }
+            return true;
+        }
+    }
+}
+
+namespace PointCloudRotoTransla
+{
+    /// <summary>A homologous point: origin (or), destination (de), weight, and the residual (di) after the fit.</summary>
+    public class JoinPtData
+    {
+        public int _id;
+        public double _weight = 1;
+        public double _orx, _ory, _orz, _dex, _dey, _dez, _dix, _diy, _diz;
+    }
+
+    /// <summary>The weighted rigid motion (rotation and translation) taking the origin points onto the destination points.</summary>
+    public class RotoTrasla
+    {
+        /// <summary>level 3: any rotation (Kabsch, SVD); level 2: rotation about Z only. matrix gets the 16 values by rows;
+        /// each point gets its residual. 1 = done, 0 = fewer than 3 points or a weight not above 0.</summary>
+        public int CalcolaMatriceRotoTraRigidMotion(int level, ArrayList pts, ArrayList matrix, bool auto)
+        {
+            var p = pts.Cast<JoinPtData>().ToList();
+            if (p.Count < 3 || p.Any(x => x._weight <= 0)) return 0;
+            double w = p.Sum(x => x._weight);
+            double[] co = { p.Sum(x => x._weight * x._orx) / w, p.Sum(x => x._weight * x._ory) / w, p.Sum(x => x._weight * x._orz) / w };
+            double[] cd = { p.Sum(x => x._weight * x._dex) / w, p.Sum(x => x._weight * x._dey) / w, p.Sum(x => x._weight * x._dez) / w };
+            var r = new double[3, 3];
+            if (level == 2)
+            {
+                double sn = 0, cs = 0;
+                foreach (JoinPtData x in p)
+                {
+                    double ax = x._orx - co[0], ay = x._ory - co[1], bx = x._dex - cd[0], by = x._dey - cd[1];
+                    sn += x._weight * (ax * by - ay * bx); cs += x._weight * (ax * bx + ay * by);
+                }
+                double t = Math.Atan2(sn, cs);
+                r[0, 0] = Math.Cos(t); r[0, 1] = -Math.Sin(t); r[1, 0] = Math.Sin(t); r[1, 1] = Math.Cos(t); r[2, 2] = 1;
+            }
+            else
+            {
+                var h = MathNet.Numerics.LinearAlgebra.Matrix<double>.Build.Dense(3, 3);
+                foreach (JoinPtData x in p)
+                {
+                    double[] a = { x._orx - co[0], x._ory - co[1], x._orz - co[2] }, b = { x._dex - cd[0], x._dey - cd[1], x._dez - cd[2] };
+                    for (int i = 0; i < 3; i++) for (int j = 0; j < 3; j++) h[i, j] += x._weight * a[i] * b[j];
+                }
+                var svd = h.Svd(true);
+                var v = svd.VT.Transpose();
+                var ut = svd.U.Transpose();
+                var diag = MathNet.Numerics.LinearAlgebra.Matrix<double>.Build.DenseIdentity(3);
+                diag[2, 2] = Math.Sign((v * ut).Determinant());
+                var rm = v * diag * ut;
+                for (int i = 0; i < 3; i++) for (int j = 0; j < 3; j++) r[i, j] = rm[i, j];
+            }
+            double[] tr = new double[3];
+            for (int i = 0; i < 3; i++) tr[i] = cd[i] - (r[i, 0] * co[0] + r[i, 1] * co[1] + r[i, 2] * co[2]);
+            matrix.Clear();
+            for (int i = 0; i < 3; i++) { matrix.Add(r[i, 0]); matrix.Add(r[i, 1]); matrix.Add(r[i, 2]); matrix.Add(tr[i]); }
+            matrix.Add(0.0); matrix.Add(0.0); matrix.Add(0.0); matrix.Add(1.0);
+            foreach (JoinPtData x in p)
+            {
+                double[] o = { x._orx, x._ory, x._orz }, q = new double[3];
+                for (int i = 0; i < 3; i++) q[i] = r[i, 0] * o[0] + r[i, 1] * o[1] + r[i, 2] * o[2] + tr[i];
+                x._dix = x._dex - q[0]; x._diy = x._dey - q[1]; x._diz = x._dez - q[2];
+            }
+            return 1;
+        }
+    }
+}
+
+namespace PCFormat_Management
+{
+    /// <summary>A scan-format reader (the E57 one).</summary>
+    public interface IPCFormatMgd
+    {
+        int GetImage(string dir, string name, string outFile, int nImage, int typeImage, double[] range);
+    }
+
+    /// <summary>The FARO .fls reader needs the vendor's SDK, which is not here: every call returns 0 (not read).</summary>
+    public class FaroManagerMgd
+    {
+        public int GetGeneralData(string request, string file, int id, double[] data) => 0;
+        public void ReadSinglePoint(string file, int id, int pointType, int x, int y, int excludeOut, int outSys, double[] data) { }
+        public int GetFaroBitmap(string op, string dir, string name, string outDir, int minRg, int minIt, int type, double[] range) => 0;
+    }
+
+    /// <summary>The E57 reader is not here: no image is written (0).</summary>
+    public class E57ManagerMgd : IPCFormatMgd
+    {
+        int IPCFormatMgd.GetImage(string dir, string name, string outFile, int nImage, int typeImage, double[] range) => 0;
+    }
+}
+
+namespace Quatania.GenericDatoMgd
+{
+    /// <summary>A colour for the elevations from Min to Max.</summary>
+    public class CDColorRangeMgd
+    {
+        public Color Color;
+        public double Max;
+        public double Min;
+    }
+}
