@@ -56,6 +56,8 @@ namespace Quatania.cdrilievo
             Text = _diz.TrMsg("Rilievo");
             ClientSize = new Size(760, 360);
             StartPosition = FormStartPosition.CenterScreen;
+            // The closed window is not laid out again (Mono lays out an owner when its finalized dialogs let go of it).
+            FormClosed += (s, e) => SuspendLayout();
         }
 
         private Button Aggiungi(Control parent, string nome, string testo, EventHandler click)
