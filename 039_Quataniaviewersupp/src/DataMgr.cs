@@ -112,7 +112,7 @@ namespace Quatania.viewersupp
             result = utilE.SSGetEntity(entList, "_X", null, null, filterList, 10000);
             if (result == (int)CDTranslatorMgd.IDizionarioMgd.esito.OK)
             {
-                foreach (var ent in entList)
+                foreach (CADDatoArrayMgd.CADDato ent in entList)
                 {
                     IEntityIDMgd idMgd = ent.GetEntityID();
                     CADDatoArrayMgd extDataMgd = new CADDatoArrayMgd();
