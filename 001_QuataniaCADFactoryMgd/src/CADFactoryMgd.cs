@@ -12,5 +12,11 @@ namespace Quatania.CADFactoryMgd
             DXF_POINT = 10029,
             DXF_BLOCK_REFERENCE = 10032
         }
+
+        /// <summary>Answers of the point and selection prompts: RET_ESCAPE the user cancelled (GetPoint's -1).</summary>
+        public enum REQUEST_ERROR
+        {
+            RET_ESCAPE = -1
+        }
     }
 }

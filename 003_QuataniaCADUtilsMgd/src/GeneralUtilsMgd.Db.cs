@@ -209,6 +209,14 @@ namespace Quatania.CADUtilsMgd
 
         public virtual string GetCDPath() => Session.CDPath;
 
+        /// <summary>The suite's object kind: 1300 (CDTipoOBJ.CLOTO) for an alignment (a CDTRACCIATO entity, or a polyline
+        /// holding the CD-CIVIL_DESIGN-CD-PD data), 0 for any other entity.</summary>
+        public virtual int Cd_isA(IEntityIDMgd id)
+        {
+            Entity e = (id as EntityIDMgd)?.Ent;
+            return e != null && !e.Erased && (e.Type == "CDTRACCIATO" || e.GetXData("CD-CIVIL_DESIGN-CD-PD") != null) ? 1300 : 0;
+        }
+
         public virtual int GetSym(string name, CADDatoArrayMgd sym)
         {
             if (name == null || sym == null || !_symbols.TryGetValue(name, out List<Item> v)) return Cv.KO;

@@ -1,5 +1,4 @@
 using Quatania.CDBIM_Materials;
-using Quatania.CDEngineeringMgd;
 using Quatania.ProjectManager;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using Quatania.CADFactoryMgd;
 using Quatania.CADInterfaceMgd;
-using Quatania.CdProject.Core;
 using Quatania.CDTranslatorMgd;
 using System;
 using System.Collections.Generic;

@@ -18,7 +18,6 @@ using Quatania.CDBIM_Classifications;
 using Quatania.CDBIM_Materials;
 using Quatania.GenericDatoMgd;
 using Quatania.CDTranslatorMgd;
-using Quatania.CDFoundationMgd;
 
 namespace TALVIVIO
 {

@@ -1,9 +1,7 @@
 using Quatania.CAD2DInterface;
 using Quatania.CADInterfaceMgd;
-using Quatania.CDBIMOBJECTS;
 using Quatania.CDEngineeringMix;
 using Quatania.CDEngineeringMix.Tracciato;
-using Quatania.CdProgress;
 using Quatania.CDFoundationMix;
 using Quatania.GenericDatoMgd;
 using Quatania.ProjectManager;

@@ -391,7 +391,7 @@ namespace TALVIVIO
                 //lettura oggetto correntemente definito:
                 string errMsg = "";
 
-                if (CadUtility.LoadObjects3D(ref singleObjs, clsMan, matMan, ref errMsg, loadSingle: true) == 0)
+                if (CadUtility.LoadObjects3D(ref singleObjs, clsMan, matMan, ref errMsg, isSingle: true) == 0)
                 {
                     MessageBox.Show(null, diz.TrMsg(errMsg), "CIVIL Design");
                     return;
@@ -450,7 +450,7 @@ namespace TALVIVIO
                             otherObj.EntId = id2;
                             otherObjs.Objs3D.Add(otherObj);
 
-                            CadUtility.LoadObjects3D(ref otherObjs, clsMan, matMan, ref errMsg, loadSingle: true);
+                            CadUtility.LoadObjects3D(ref otherObjs, clsMan, matMan, ref errMsg, isSingle: true);
                             otherObj = otherObjs.Objs3D[0];
 
                             if (type2 > 0 && type2 < 6)
@@ -541,7 +541,7 @@ namespace TALVIVIO
                     // The document is locked only around the write of the definitions.
                     CADFactory.GetGeneralUtils().LockCurDoc(true);
 
-                    int defRet = CadUtility.DefineObjects3D(singleObjs, clsMan, ref errMsg, loadSingle: true);
+                    int defRet = CadUtility.DefineObjects3D(singleObjs, clsMan, ref errMsg, ForceAlignmnetRedef: true);
 
                     CADFactory.GetGeneralUtils().LockCurDoc(false);
 
@@ -2087,7 +2087,7 @@ namespace TALVIVIO
                         
              // The spaces load passes no classification or material managers, unlike the
              // definition commands.
-             if (CadUtility.LoadObjects3D(ref objs, null, null,ref errMsg, loadSingle: false) == 0)
+             if (CadUtility.LoadObjects3D(ref objs, null, null,ref errMsg, isSingle: false) == 0)
              {                 
                  wait.Close();
                  MessageBox.Show(null, diz.TrMsg(errMsg), "CIVIL Design");

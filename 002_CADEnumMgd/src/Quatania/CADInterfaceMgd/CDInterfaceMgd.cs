@@ -251,6 +251,8 @@ namespace Quatania.CADInterfaceMgd
         
         string GetCurDocFullFileName();
 
+        int Cd_isA(IEntityIDMgd id);
+
         int GetAmbienteAttivo();
 
         IEntityIDMgd GetOggettoAttivo();
