@@ -84,7 +84,7 @@ namespace Quatania.BimTests
             MethodInfo m = o.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
             if (m == null) throw new MissingMethodException(o.GetType().Name, handler);
             try { return m.Invoke(o, args); }
-            catch (TargetInvocationException e) { throw e.InnerException; }
+            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
         }
 
         public static void Protected(Control c, string method, EventArgs args)
