@@ -25,7 +25,7 @@ namespace Quatania.GenericForms
 			trackBar1 = new TrackBar();
 			SuspendLayout();
 			textBox1.Dock = DockStyle.Top;
-			textBox1.TextChanged += (s, e) => { if (!_moving) PlaceBar(); OnTextChanged(e); };
+			textBox1.TextChanged += (s, e) => { if (!_moving) PlaceBar(); if (Attached) OnTextChanged(e); };
 			trackBar1.Dock = DockStyle.Fill;
 			trackBar1.TickStyle = TickStyle.BottomRight;
 			trackBar1.Scroll += trackBar1_Scroll;
@@ -33,6 +33,15 @@ namespace Quatania.GenericForms
 			Controls.Add(textBox1);
 			Size = new Size(120, 48);
 			ResumeLayout(false);
+		}
+
+		/// <summary>
+		/// Mono hands an editing control its grid only after the cell has put its value in: until then
+		/// text changes are not handed on (the editing controls built on this one tell the grid).
+		/// </summary>
+		private bool Attached
+		{
+			get { IDataGridViewEditingControl ec = this as IDataGridViewEditingControl; return ec == null || ec.EditingControlDataGridView != null; }
 		}
 
 		/// <summary>Sets the bar to Min..Max in NStep steps and places it at the text's value.</summary>

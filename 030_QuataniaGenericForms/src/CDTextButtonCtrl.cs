@@ -22,11 +22,20 @@ namespace Quatania.GenericForms
 			button1.Click += (s, e) => OnButtonClick();
 			textBox1.Dock = DockStyle.Fill;
 			textBox1.BorderStyle = BorderStyle.None;
-			textBox1.TextChanged += (s, e) => OnTextChanged(e);
+			textBox1.TextChanged += (s, e) => { if (Attached) OnTextChanged(e); };
 			Controls.Add(textBox1);
 			Controls.Add(button1);
 			Size = new Size(120, 20);
 			ResumeLayout(false);
+		}
+
+		/// <summary>
+		/// Mono hands an editing control its grid only after the cell has put its value in: until then
+		/// text changes are not handed on (the editing controls built on this one tell the grid).
+		/// </summary>
+		private bool Attached
+		{
+			get { IDataGridViewEditingControl ec = this as IDataGridViewEditingControl; return ec == null || ec.EditingControlDataGridView != null; }
 		}
 
 		protected virtual void OnButtonClick()

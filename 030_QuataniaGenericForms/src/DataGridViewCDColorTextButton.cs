@@ -235,7 +235,7 @@ namespace Quatania.GenericForms
     public override void InitializeEditingControl(int rowIndex, object initialFormattedValue,
         DataGridViewCellStyle dataGridViewCellStyle)
     {
-      base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+      TextCellEditing.Initialize(this, rowIndex, initialFormattedValue, dataGridViewCellStyle, base.InitializeEditingControl);
 
       // The editing control is shared by the grid; it is loaded from this cell's value, and a null
       // value leaves whatever the last edit showed.

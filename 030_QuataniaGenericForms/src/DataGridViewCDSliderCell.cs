@@ -36,7 +36,7 @@ namespace Quatania.GenericForms
 
         public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
         {
-            base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+            TextCellEditing.Initialize(this, rowIndex, initialFormattedValue, dataGridViewCellStyle, base.InitializeEditingControl);
             CDSliderEditingControl ctl = DataGridView.EditingControl as CDSliderEditingControl;
             // Cast needs a string value; a non-string value throws here.
             ctl.Value = ((string)this.Value);

@@ -17,7 +17,7 @@ namespace Quatania.GenericForms
 
 		public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
 		{
-			base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+			TextCellEditing.Initialize(this, rowIndex, initialFormattedValue, dataGridViewCellStyle, base.InitializeEditingControl);
 			DataGridViewCDTextButtonEditingControl ctl = DataGridView.EditingControl as DataGridViewCDTextButtonEditingControl;
 			if (this.Value != null)
 			{

@@ -13,7 +13,7 @@ namespace Quatania.GenericDatoMgd
         public double reale;
         public string stringa;
         public bool booleano;
-        public Point3DMgd punto;
+        public Point3DMgd punto = new Point3DMgd();
         /// <summary>An object carried with the value (a group, a range, a list, a grid cell).</summary>
         public object cdObj;
 

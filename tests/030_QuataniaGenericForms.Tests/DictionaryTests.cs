@@ -48,4 +48,50 @@ public class DictionaryTests
             }
         });
     }
+
+    /// <summary>An object whose name is edited in a text cell with a button.</summary>
+    class ConBottone : CDObjectMgd
+    {
+        public ConBottone() : base(5000, 1505, "tratto")
+        {
+            addCodice(Ui.NOME, "Nome", DatoMgd.tipi.STRINGA);
+            setDato(new DatoMgd(Ui.NOME) { stringa = "A" });
+        }
+
+        public override int getDato(int tipo_dato, DatoMgd datoMgd)
+        {
+            return base.getDato(tipo_dato, datoMgd) | (int)DatoMgd.RES.TIPO_COSTO_AUXOUT_TEXT;
+        }
+    }
+
+    [Fact]
+    public void TheButtonOfATextFieldAsksTheCallerForTheValue()
+    {
+        Ui.Run(() =>
+        {
+            var o = new ConBottone();
+            var dict = new CDDictionaryControl();
+            var chiesti = new System.Collections.Generic.List<string>();
+            dict.CDButtonClick += (s, e) => { chiesti.Add(e.Dato.stringa); e.Dato.stringa = "scelto"; };
+            using (Form f = Ui.Finestra(dict))
+            {
+                dict.setDictionaryData(o, 0);
+                var grid = (DataGridView)dict.Controls[0];
+                Assert.IsType<DataGridViewCDTextButtonCell>(grid[1, 0]);
+                grid.CurrentCell = grid[1, 0];
+                Assert.True(grid.BeginEdit(true));
+                var editor = (DataGridViewCDTextButtonEditingControl)grid.EditingControl;
+                foreach (Control c in editor.Controls)
+                    if (c is Button b)
+                        b.PerformClick();
+                Assert.Equal(new[] { "A" }, chiesti);
+                Assert.Equal("scelto", editor.Value);
+                grid.EndEdit();
+                Ui.Pump();
+                var d = new DatoMgd();
+                o.getDato(Ui.NOME, d);
+                Assert.Equal("scelto", d.stringa);
+            }
+        });
+    }
 }
