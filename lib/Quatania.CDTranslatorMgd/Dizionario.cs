@@ -11,6 +11,9 @@ namespace Quatania.CDTranslatorMgd
     public interface IDizionarioMgd
     {
         string TrMsg(string msg);
+
+        /// <summary>Results that callers compare the CAD layer's return codes with: 1 = done.</summary>
+        enum esito { KO = 0, OK = 1 }
     }
 
     /// <summary>Gives each module (named by its dll) its dictionary.</summary>
