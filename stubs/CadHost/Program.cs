@@ -28,6 +28,8 @@ namespace CadHost
             string folder = AppDomain.CurrentDomain.BaseDirectory;
             Session.CDPath = InstallFolder(folder);
             var host = new Host(folder, Path.Combine(folder, "commands.txt"));
+            // The suite's native .arx modules forward to their managed stand-ins.
+            Arx.StandIns.Register();
             // The suite's AutoLISP variables, set when the CAD program starts.
             string startup = Session.CDPath + "startup.lsp";
             if (File.Exists(startup))
