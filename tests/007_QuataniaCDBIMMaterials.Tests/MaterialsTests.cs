@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using CadDrawing;
 using Newtonsoft.Json.Linq;
 using Quatania.BimTests;
@@ -80,11 +81,13 @@ namespace Quatania.CDBIM_Materials.Tests
                 Assert.Contains(ui.Seen, m => m.Contains("Materiale CAD creato"));
                 Assert.True(Drawing.Current.Dictionaries.ContainsKey("MATERIAL:Calcestruzzo drenante"));
 
-                JArray file = JArray.Parse(File.ReadAllText(s.File_("CDBIM\\Materials.json")));
-                JToken saved = file.Single(m => (string)m["Name"] == "Calcestruzzo drenante");
-                Assert.Equal(Road, (string)saved["Category"]);
-                Assert.Equal("Strato drenante", (string)saved["Descriprion"]);
-                Assert.Equal(new[] { "BIM_PAV" }, saved["Layers"].Select(l => (string)l));
+                string xml = File.ReadAllText(s.File_("CDBIM\\Materials.xml"));
+                XElement saved = XDocument.Parse(xml).Root.Elements("CDMaterial").Single(m => (string)m.Element("Name") == "Calcestruzzo drenante");
+                Assert.Equal(Road, (string)saved.Element("Category"));
+                Assert.Equal("Strato drenante", (string)saved.Element("Descriprion"));
+                Assert.Equal(new[] { "BIM_PAV" }, saved.Element("Layers").Elements().Select(l => (string)l));
+                JObject psets = JObject.Parse(File.ReadAllText(s.File_("CDBIM\\Materials.pset")));
+                Assert.Equal("2100", (string)psets[Road + "|Calcestruzzo drenante"].First.First[0]["Value"]);
 
                 var again = new CDMaterialManager("CDBIM");
                 Assert.Equal(1, again.LoadMaterials());
@@ -102,11 +105,11 @@ namespace Quatania.CDBIM_Materials.Tests
                     f.DialogResult = DialogResult.Cancel;
                 });
                 Assert.Equal(1, cancel.Run(() => new CDMaterialManager("CDBIM").ShowMaterialsDialog()));
-                Assert.Equal(file.ToString(), JArray.Parse(File.ReadAllText(s.File_("CDBIM\\Materials.json"))).ToString());
-                File.WriteAllText(s.File_("CDBIM\\Materials.json"), "[ {");
+                Assert.Equal(xml, File.ReadAllText(s.File_("CDBIM\\Materials.xml")));
+                File.WriteAllText(s.File_("CDBIM\\Materials.xml"), "<ArrayOfCDMaterial><CDMaterial>");
                 var broken = new CDMaterialManager("CDBIM");
                 Assert.Equal(0, broken.ShowMaterialsDialog());
-                Assert.Contains("Materials.json", broken.ErrMsg);
+                Assert.Contains("Materials.xml", broken.ErrMsg);
             }
         }
     }
