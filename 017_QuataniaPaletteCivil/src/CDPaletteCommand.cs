@@ -1,7 +1,6 @@
 using System;
 
 using Teigha.DatabaseServices; // Database, Transaction, BlockTable, BlockTableRecord, Entity
-using Teigha.Geometry; // Point3d, Vector3d
 using BrxApp = Bricscad.ApplicationServices.Application;
 using BrDocument = Bricscad.ApplicationServices.Document;
 using System.Windows.Forms;

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -7,15 +8,10 @@ using Quatania.CADFactoryMgd;
 using Quatania.CDEngineeringMix.GestOggetto;
 using Quatania.CDEngineeringMix.Tracciato;
 using Quatania.CDFoundationMix;
-using Quatania.CDFoundationMix.EnhancedTypedParams;
-using Quatania.CDFoundationMix.Scanner;
 using Quatania.GenericDatoMgd;
 using Quatania.ProjectManager;
 using Quatania.CDPalette;
 using Quatania.CDPlSez;   // per il comando cdplsez1
-using Quatania.CDPalette.GenericDati;
-using Quatania.CDFoundationMix.Profili;
-using Quatania.CDFoundationMix.CategorieCalcolo;
 using System.Collections.Generic;
 using Quatania.CDEngineeringMix.Sezione;
 
@@ -991,6 +987,30 @@ namespace Quatania.PaletteCivil
                 }
             }
             return ret;
+        }
+        // carica nella listview le sezioni planimetriche del tracciato corrente (nome, progressiva)
+        private void LoadSezioniPlanimetriche()
+        {
+            lv_sez.Items.Clear();
+            if (currentTr == null)
+                return;
+            if (currentSez != null)
+                currentSez.liberaPtr();
+            currentSez = (ISezioniMgd)Quatania.CDEngineeringMix.CDEngineeringFactory.allocaICDObject((int)ICDObjectMgd.CdInterfaceTypes.CDINTERFACE_SEZIONITR);
+            currentSez.Inizializza((int)Quatania.CDEngineeringMix.CDIdEntita.CDIDENT_SEZIONITR);
+            if (currentTr.caricaSezioniPlanimetriche(currentSez) == 0)
+                return;
+            foreach (var m in currentSez.getSezioniGroup())
+            {
+                ICDObjectMgd sez = ((Quatania.CDFoundationMix.Group.IGroupMember)m).getContenuto();
+                DatoMgd nome = new DatoMgd();
+                sez.getDato((int)CDObjectDataKeyMgd.DATA_SECTION_NAME, nome);
+                DatoMgd prog = new DatoMgd();
+                sez.getDato((int)CDObjectDataKeyMgd.DATA_SECTION_PROG, prog);
+                ListViewItem item = new ListViewItem(nome.stringa, 0);
+                item.SubItems.Add(prog.reale.ToString("N3"));
+                lv_sez.Items.Add(item);
+            }
         }
         #endregion
     }

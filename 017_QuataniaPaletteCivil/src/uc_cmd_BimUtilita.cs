@@ -12,7 +12,7 @@ namespace Quatania.PaletteCivil
         /// </summary>
         public LaunchCommandDelegate LaunchCommandCallBack;
 
-        public uc_cmd_BimUtilita(Quatania.PaletteMixBase.TranslationManager diz)
+        public uc_cmd_BimUtilita(TranslationManager diz)
         {
             InitializeComponent();
             b_cd3dftosolidthick.Click += new System.EventHandler(B_cd3dftosolidthick_Click);

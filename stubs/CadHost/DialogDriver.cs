@@ -58,6 +58,23 @@ namespace CadHost
             }
         }
 
+        /// <summary>A script line naming a control or item of an open palette set window (the API stand-in's "PaletteSet"
+        /// windows: modeless) acts on it as on a dialog: "name" clicks it, "name=value" sets it (a tree node by its path).</summary>
+        public bool ActOnPalette(string line)
+        {
+            int eq = line.IndexOf('=');
+            string name = eq > 0 ? line.Substring(0, eq) : line;
+            foreach (Form f in Application.OpenForms)
+            {
+                if (f.Name != "PaletteSet" || !f.Visible || (Find(f, name) == null && FindItem(f, name) == null)) continue;
+                Session.Log("palette " + f.Text + ": " + line);
+                try { Act(f, line); }
+                catch (Exception ex) { Session.Log("  palette action failed: " + ex.Message); }
+                return true;
+            }
+            return false;
+        }
+
         static void Act(Form form, string line)
         {
             if (line == null)
@@ -75,6 +92,13 @@ namespace CadHost
             int eq = line.IndexOf('=');
             string name = eq > 0 ? line.Substring(0, eq) : line;
             Control control = Find(form, name);
+            if (control == null && FindItem(form, name) is ToolStripItem item)
+            {
+                if (item is ToolStripComboBox box)
+                    box.SelectedIndex = box.Items.IndexOf(line.Substring(eq + 1)) is int k && k >= 0 ? k : throw new ArgumentException(name + " has no item " + line.Substring(eq + 1));
+                else item.PerformClick();
+                return;
+            }
             if (control == null) throw new ArgumentException("no control " + name);
             if (eq < 0) { Click(control); return; }
             string value = line.Substring(eq + 1);
@@ -99,6 +123,12 @@ namespace CadHost
                     string[] cell = value.Split(',');
                     grid.CurrentCell = grid[int.Parse(cell[0], CultureInfo.InvariantCulture), int.Parse(cell[1], CultureInfo.InvariantCulture)];
                     break;
+                case TreeView tree:
+                    tree.SelectedNode = FindNode(tree.Nodes, value) ?? throw new ArgumentException(name + " has no node " + value);
+                    break;
+                case ListView view:
+                    foreach (ListViewItem i in view.Items) i.Selected = i.Text == value;
+                    break;
                 case NumericUpDown number:
                     number.Value = decimal.Parse(value, CultureInfo.InvariantCulture);
                     break;
@@ -122,6 +152,33 @@ namespace CadHost
             {
                 if (c is IButtonControl b) return b;
                 IButtonControl inner = FirstButton(c);
+                if (inner != null) return inner;
+            }
+            return null;
+        }
+
+        static TreeNode FindNode(TreeNodeCollection nodes, string path)
+        {
+            foreach (TreeNode n in nodes)
+            {
+                if (n.FullPath == path) return n;
+                TreeNode inner = FindNode(n.Nodes, path);
+                if (inner != null) return inner;
+            }
+            return null;
+        }
+
+        /// <summary>A tool strip item (button, combo, menu item) by name: in the tool strips, or a field of a control
+        /// (context menu items).</summary>
+        static ToolStripItem FindItem(Control parent, string name)
+        {
+            if (parent is ToolStrip strip)
+                foreach (ToolStripItem i in strip.Items)
+                    if (i.Name == name) return i;
+            if (parent.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance)?.GetValue(parent) is ToolStripItem field) return field;
+            foreach (Control c in parent.Controls)
+            {
+                ToolStripItem inner = FindItem(c, name);
                 if (inner != null) return inner;
             }
             return null;

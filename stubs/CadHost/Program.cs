@@ -49,7 +49,7 @@ namespace CadHost
             while (lines.Count > 0)
             {
                 string line = lines.Dequeue();
-                if (line.Trim().Length > 0 && line != Host.Cancel) host.Execute(line);
+                if (line.Trim().Length > 0 && line != Host.Cancel && !driver.ActOnPalette(line)) host.Execute(line);
             }
             if (save != null) Drawing.Current.Save(save);
             return host.Errors > 0 ? 1 : 0;
