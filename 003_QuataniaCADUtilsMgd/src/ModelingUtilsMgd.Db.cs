@@ -149,6 +149,7 @@ namespace Quatania.CADUtilsMgd
         public virtual int AddMaterial(string name, string description, int res, int green, int blue, double opacity, double refraction, double reflectivity)
         {
             if (string.IsNullOrEmpty(name)) return Cv.KO;
+            if (Drawing.Current.Dictionaries.ContainsKey("MATERIAL:" + name)) return -1;
             Drawing.Current.Dictionaries["MATERIAL:" + name] = new List<Item>
             {
                 new Item(10010, name), new Item(10011, description ?? ""), new Item(10012, res), new Item(10013, green),
