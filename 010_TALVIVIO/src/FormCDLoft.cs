@@ -25,6 +25,7 @@ namespace TALVIVIO
         public FormCDLoft(IDizionarioMgd diz, SortedDictionary<string, bool> layerCheckList)
         {
             layers = layerCheckList;
+            Name = "FormCDLoft";
             Text = diz.TrMsg("Loft da sezioni");
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = MinimizeBox = false;

@@ -26,6 +26,7 @@ namespace TALVIVIO
         public FormInsert3dobj(IDizionarioMgd diz, PointObjects objs)
         {
             objsMan = objs;
+            Name = "FormInsert3dobj";
             Text = diz.TrMsg("Inserimento oggetti 3D");
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = MinimizeBox = false;
