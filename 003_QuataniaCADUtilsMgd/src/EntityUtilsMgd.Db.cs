@@ -204,7 +204,7 @@ namespace Quatania.CADUtilsMgd
                 n++;
             }
             _previous = sel;
-            return n;
+            return n > 0 ? Cv.OK : Cv.KO;
         }
 
         private static bool InWindow(Entity e, Point3DMgd a, Point3DMgd b, bool crossing)

@@ -96,14 +96,19 @@ namespace CadLayer.Tests
             f.Add(1001, "CD*");
             f.Add(-4, "or>");
             var sel = new CADDatoArrayMgd();
-            Assert.Equal(2, Eu.SSGetEntity(sel, "_X", null, null, f));
+            Assert.Equal(1, Eu.SSGetEntity(sel, "_X", null, null, f));
+            Assert.Equal(2, sel.GetCount());
             Assert.Equal(new[] { Handle(block), Handle(marked) }, new[] { Handle(sel[0].GetEntityID()), Handle(sel[1].GetEntityID()) });
             Assert.IsAssignableFrom<IBlockRefIDMgd>(sel[0].GetEntityID());
 
             // negated pattern, and only block references for kind 10002
             var g = new CADDatoArrayMgd(8, "~CD-PX-*");
-            Assert.Equal(1, Eu.SSGetEntity(new CADDatoArrayMgd(), "X", null, null, g, 10000));
-            Assert.Equal(2, Eu.SSGetEntity(new CADDatoArrayMgd(), "X", null, null, new CADDatoArrayMgd(), 10002));
+            var byLayer = new CADDatoArrayMgd();
+            Assert.Equal(1, Eu.SSGetEntity(byLayer, "X", null, null, g, 10000));
+            Assert.Equal(1, byLayer.GetCount());
+            var blocks = new CADDatoArrayMgd();
+            Assert.Equal(1, Eu.SSGetEntity(blocks, "X", null, null, new CADDatoArrayMgd(), 10002));
+            Assert.Equal(2, blocks.GetCount());
         }
 
         [Fact]
