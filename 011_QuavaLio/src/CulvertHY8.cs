@@ -180,6 +180,23 @@ namespace QuavaLio
             BEVELED_W_45_90
         }
 
+        // The names HY8_IO reads and writes the file codes under; each value is the 1-based position of the matching
+        // enum above (shape, circular material, circular configuration, inlet; box inlets 6-8 are the orifice and
+        // bullnosed entries of the box tables).
+        public enum CIVIL_CROSS_SECTION { HORIZONTAL_ELLIPSE = CULVERT_SHAPE.CIRCULAR, BOX = CULVERT_SHAPE.CONCRETE_BOX }
+
+        public enum CIVIL_CULVERT_MATERIAL_NEW { CONCRETE2 = 1, CORRUGATED_STEEL, ALUMINIUM, PVC, CORRUGATED_HDPE, POLYETHYLENE }
+
+        public enum CIVIL_CULVERT_TYPE { Unsubmerged = 1, Inlet_control, Outlet_control_HW, Outlet_control_TW, Mild_slope, Steep_slope }
+
+        public enum CIVIL_CULVERT_INLET_TYPE
+        {
+            SCREWED_OR_WALL = 1, PROJECTING, MITERED, THIN_EDGE, INWARD_PROJECTING, BEVELED_OR_GRADUAL,
+            ORIFICE_T1 = 6, ORIFICE_T2, BULLNOSED_OR_TAPERED
+        }
+
+        public enum CIVIL_TW_SECTION_TYPE_NEW { CIVIL_IRREGULAR = CHANNEL_TYPE.IRREG }
+
         IDizionarioMgd diz;
 
         internal void SetDizionario(IDizionarioMgd _diz)

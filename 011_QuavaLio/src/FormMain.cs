@@ -353,7 +353,7 @@ namespace QuavaLio
             DGV_Culvert[1, row].Value = hy8.D_H.ToString("N3", ci);
             row++;
             //
-            if (hy8.Forma == (int)CulvertHY8.CULVERT_SHAPE.CIRCOLARE)
+            if (hy8.Forma == (int)CulvertHY8.CULVERT_SHAPE.CIRCULAR)
             {
                 // Circular barrels have no width. The placeholder "-" is locked, and
                 // CellValidating skips row 5 while it is read-only, so the dash is never parsed.
@@ -899,8 +899,8 @@ namespace QuavaLio
             DGV_Site[1, row].Value = hy8.GetChannelType();
 
             row++;
-            // Double-trapezoid sections have no single base width, so the cell is locked with "-".
-            if (hy8.TWsectionType == (int)CulvertHY8.TAILSECTION_SHAPES.DOPPIA_TRAPEZIA || hy8.TWsectionType == (int)CulvertHY8.TAILSECTION_SHAPES.DOPPIA_TRAPEZIA_VINCOLATA)
+            // Triangular and irregular sections have no single base width, so the cell is locked with "-".
+            if (hy8.TWsectionType == (int)CulvertHY8.CHANNEL_TYPE.TRIANG || hy8.TWsectionType == (int)CulvertHY8.CHANNEL_TYPE.IRREG)
             {
                 DGV_Site[1, row].Value = "-";
                 DGV_Site[1, row].ReadOnly = true;
@@ -915,7 +915,7 @@ namespace QuavaLio
 
             row++;
             // Side slope is locked for a rectangular channel or a box culvert.
-            if (hy8.TWsectionType == (int)CulvertHY8.TAILSECTION_SHAPES.RETTANGOLARE || hy8.Forma == (int)CulvertHY8.CULVERT_SHAPE.SCATOLARE)
+            if (hy8.TWsectionType == (int)CulvertHY8.CHANNEL_TYPE.RECT || hy8.Forma == (int)CulvertHY8.CULVERT_SHAPE.CONCRETE_BOX)
             {
                 DGV_Site[1, row].Value = "-";
                 DGV_Site[1, row].ReadOnly = true;
@@ -932,8 +932,8 @@ namespace QuavaLio
             DGV_Site[1, row].Value = hy8.TW_slope.ToString("N6", ci);
 
             row++;
-            // Manning and invert are locked for the constrained double trapezoid.
-            if (hy8.TWsectionType == (int)CulvertHY8.TAILSECTION_SHAPES.DOPPIA_TRAPEZIA_VINCOLATA)
+            // Manning and invert are locked for an irregular section (its points carry them).
+            if (hy8.TWsectionType == (int)CulvertHY8.CHANNEL_TYPE.IRREG)
             {
                 DGV_Site[1, row].Value = "-";
                 DGV_Site[1, row].ReadOnly = true;
@@ -947,7 +947,7 @@ namespace QuavaLio
             }
 
             row++;
-            if (hy8.TWsectionType == (int)CulvertHY8.TAILSECTION_SHAPES.DOPPIA_TRAPEZIA_VINCOLATA)
+            if (hy8.TWsectionType == (int)CulvertHY8.CHANNEL_TYPE.IRREG)
             {
                 DGV_Site[1, row].Value = "-";
                 DGV_Site[1, row].ReadOnly = true;
@@ -966,8 +966,8 @@ namespace QuavaLio
             row++;
             DGV_Site[1, row].Value = hy8.Angolo.ToString("N3", ci);
             row++;
-            // Road elevation and crest length are editable only for a parabolic road profile.
-            if (hy8.RW_profilo == (int)CulvertHY8.ROAD_PROFILO.PARABOLICO) //PARABOLA
+            // Road elevation and crest length are editable only for a constant road profile.
+            if (hy8.RW_profilo == (int)CulvertHY8.ROADWAY_PROFILE.CONSTANT)
             {
                 DGV_Site[1, row].Value = hy8.RW_quota.ToString("N3", ci);
                 DGV_Site[1, row].ReadOnly = false;
@@ -982,7 +982,7 @@ namespace QuavaLio
             row++;
             DGV_Site[1, row].Value = hy8.RW_W.ToString("N3", ci);
             row++;
-            if (hy8.RW_profilo == (int)CulvertHY8.ROAD_PROFILO.PARABOLICO) //PARABOLA
+            if (hy8.RW_profilo == (int)CulvertHY8.ROADWAY_PROFILE.CONSTANT)
             {
                 DGV_Site[1, row].Value = hy8.RW_L.ToString("N3", ci);
                 DGV_Site[1, row].ReadOnly = false;

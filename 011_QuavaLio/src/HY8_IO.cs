@@ -785,7 +785,7 @@ namespace QuavaLio
 		private int WriteHY8FileAfterReading(string hy8_red)
 		{
 			//0: ATTRIBUTI DI LAVORO
-			string[] strSep = { "\r\n" };
+			string[] strSep = { "\r\n", "\n" };
 
 			//1: suddivido la matrice per tutti le snippet del codice scritte su una riga
 			string[] strRead = hy8_red.Split(strSep, StringSplitOptions.RemoveEmptyEntries);

@@ -8,7 +8,7 @@ using CadDrawing;
 namespace CadHost
 {
     /// <summary>While a modal dialog is open, each script line is one action on it: "name=value" sets a control
-    /// (text, list item, check box, number, grid cell "column,row"), "name" clicks a button or control (by name or by its text), an empty line
+    /// (text, list item, check box, number, grid cell "column,row" [",text" typed into it | ",*dblclick*"]), "name" clicks a button or control (by name or by its text), an empty line
     /// presses the accept button (a message box's default), "*cancel*" or the end of the script closes it.</summary>
     public class DialogDriver
     {
@@ -120,8 +120,12 @@ namespace CadHost
                     radio.Checked = IsTrue(value);
                     break;
                 case DataGridView grid:
-                    string[] cell = value.Split(',');
+                    string[] cell = value.Split(new[] { ',' }, 3);
                     grid.CurrentCell = grid[int.Parse(cell[0], CultureInfo.InvariantCulture), int.Parse(cell[1], CultureInfo.InvariantCulture)];
+                    if (cell.Length > 2 && cell[2] == "*dblclick*")
+                        typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                            .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.CurrentCell.ColumnIndex, grid.CurrentCell.RowIndex) });
+                    else if (cell.Length > 2) grid.CurrentCell.Value = cell[2];
                     break;
                 case TreeView tree:
                     tree.SelectedNode = FindNode(tree.Nodes, value) ?? throw new ArgumentException(name + " has no node " + value);

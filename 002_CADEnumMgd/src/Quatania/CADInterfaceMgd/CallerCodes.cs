@@ -91,6 +91,18 @@ namespace Quatania.CADInterfaceMgd
         }
     }
 
+    /// <summary>Prompt results and selection kinds of 011: GET_ARG_OK is the RTNORM a prompt gives on an answer;
+    /// GATE|LOCK is the id kind SSGetEntity takes for block references (10002).</summary>
+    public class CADGUGET
+    {
+        public enum CADGetArg
+        {
+            GET_ARG_OK = 5100,
+            GET_ARG_GATE = 10000,
+            GET_ARG_LOCK = 2
+        }
+    }
+
     /// <summary>DXF codes of 020.</summary>
     public enum eDxfCodes
     {
