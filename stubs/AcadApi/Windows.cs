@@ -48,11 +48,11 @@ namespace Autodesk.AutoCAD.Windows
             if (window != null) window.Text = Name + " - " + palettes[index].Key;
         }
 
+        /// <summary>Takes the palette out of the set: it is hidden (and stays in the window, which disposes it).</summary>
         public void Remove(int index)
         {
-            Control c = palettes[index].Value;
+            palettes[index].Value.Visible = false;
             palettes.RemoveAt(index);
-            window?.Controls.Remove(c);
             if (palettes.Count == 0) Visible = false;
         }
 

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using CadDrawing;
 
@@ -52,6 +53,8 @@ namespace CadHost
                 if (line.Trim().Length > 0 && line != Host.Cancel && !driver.ActOnPalette(line)) host.Execute(line);
             }
             if (save != null) Drawing.Current.Save(save);
+            // Windows left open (palettes) are disposed here, not by Mono's finalizers at exit.
+            foreach (Form f in new List<Form>(Application.OpenForms.Cast<Form>())) f.Dispose();
             return host.Errors > 0 ? 1 : 0;
         }
 
