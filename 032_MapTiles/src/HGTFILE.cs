@@ -91,5 +91,9 @@ namespace MapTiles
             LocalFileNamePath = saveFolder + @"\" + FileName;
         }
 
+        // Two entries for the same tile file are one file to download.
+        public override bool Equals(object obj) { return obj is HGTFILE h && h.LocalFileNamePath == LocalFileNamePath; }
+        public override int GetHashCode() { return LocalFileNamePath.GetHashCode(); }
+
     }
 }

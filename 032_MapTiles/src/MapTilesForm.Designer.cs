@@ -48,6 +48,7 @@ namespace MapTiles
         private System.Windows.Forms.ToolStripButton b_searchGO;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
         private System.Windows.Forms.ToolStripButton b_elev;
+        private System.Windows.Forms.ToolStripButton b_GetCurretViewBounds;
 
         /// <summary>
         /// Clean up any resources being used.
@@ -92,6 +93,7 @@ namespace MapTiles
             this.b_searchGO = new System.Windows.Forms.ToolStripButton();
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.b_elev = new System.Windows.Forms.ToolStripButton();
+            this.b_GetCurretViewBounds = new System.Windows.Forms.ToolStripButton("Select current view", null, this.b_GetCurretViewBounds_Click, "b_GetCurretViewBounds");
             this.groupBox4 = new System.Windows.Forms.GroupBox();
             this.l_imgNumber = new System.Windows.Forms.Label();
             this.l_AreaTiles = new System.Windows.Forms.Label();
@@ -259,7 +261,8 @@ namespace MapTiles
             this.tb_search,
             this.b_searchGO,
             this.toolStripSeparator2,
-            this.b_elev});
+            this.b_elev,
+            this.b_GetCurretViewBounds});
             this.toolStrip1.Location = new System.Drawing.Point(0, 0);
             this.toolStrip1.Name = "toolStrip1";
             this.toolStrip1.Size = new System.Drawing.Size(1008, 39);

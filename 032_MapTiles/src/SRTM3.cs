@@ -119,9 +119,9 @@ namespace MapTiles
         /// </summary>
         public static string GetHGTfilename(GMap.NET.PointLatLng pt)
         {
-            // The cast truncates toward zero, so 45.7 gives 45 and -3.5 gives -3.
-            int LatInt = (int)pt.Lat;
-            int LongInt = (int)pt.Lng;
+            // A tile is named by its south-west corner, so 45.7 gives 45 and -3.5 gives -4.
+            int LatInt = (int)Math.Floor(pt.Lat);
+            int LongInt = (int)Math.Floor(pt.Lng);
 
             string StrIntLat = "";
             // Latitude is padded to two digits and longitude to three, so 45.7, 8.2 gives
@@ -135,7 +135,7 @@ namespace MapTiles
             }
             else
             {
-                // The sign moves into the S/W prefix, so -3.5 becomes "S03".
+                // The sign moves into the S/W prefix, so -3.5 becomes "S04".
                 LatInt = Math.Abs(LatInt);
                 if (LatInt < 10)
                     StrIntLat += "S0" + LatInt.ToString();
