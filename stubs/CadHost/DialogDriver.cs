@@ -125,7 +125,7 @@ namespace CadHost
                     if (cell.Length > 2 && cell[2] == "*dblclick*")
                         typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
                             .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.CurrentCell.ColumnIndex, grid.CurrentCell.RowIndex) });
-                    else if (cell.Length > 2) grid.CurrentCell.Value = cell[2];
+                    else if (cell.Length > 2 && grid.BeginEdit(true) && grid.EditingControl != null) grid.EditingControl.Text = cell[2];
                     break;
                 case TreeView tree:
                     tree.SelectedNode = FindNode(tree.Nodes, value) ?? throw new ArgumentException(name + " has no node " + value);

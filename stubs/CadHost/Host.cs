@@ -120,6 +120,16 @@ namespace CadHost
             Type type = Assembly.LoadFrom(file).GetType(entry.Type, false);
             Type[] parameters = entry.Argument.HasValue ? new[] { typeof(int) } : Type.EmptyTypes;
             MethodInfo method = type?.GetMethod(entry.Method, BindingFlags.Public | BindingFlags.Static, null, parameters, null);
+            object[] arguments = entry.Argument.HasValue ? new object[] { entry.Argument.Value } : new object[0];
+            // A method taking an entity id (an engine's notification that an object changed): the entity is asked for.
+            MethodInfo onEntity = method == null && !entry.Argument.HasValue
+                ? type?.GetMethod(entry.Method, BindingFlags.Public | BindingFlags.Static, null, new[] { typeof(Quatania.CADInterfaceMgd.IEntityIDMgd) }, null) : null;
+            if (onEntity != null)
+            {
+                if (Quatania.CADFactoryMgd.CADFactory.GetEntityUtils().SelEntity("Select object: ", out Quatania.CADInterfaceMgd.IEntityIDMgd id, out _) <= 0 || id == null) return;
+                method = onEntity;
+                arguments = new object[] { id };
+            }
             if (method == null)
             {
                 Session.Log(entry.Name + ": no public static " + entry.Type + "." + entry.Method + " in " + entry.Assembly);
@@ -128,7 +138,7 @@ namespace CadHost
             running++;
             try
             {
-                method.Invoke(null, entry.Argument.HasValue ? new object[] { entry.Argument.Value } : new object[0]);
+                method.Invoke(null, arguments);
             }
             catch (TargetInvocationException ex)
             {
