@@ -20,3 +20,32 @@ namespace Quatania.CDChartElements
 	{
 	}
 }
+
+namespace Quatania.CDChartElements
+{
+	/// <summary>How a procedure is drawn in a chart.</summary>
+	public enum CDChartType
+	{
+		/// <summary>A band: one row of the chart along the chainage.</summary>
+		CD_BAND_TYPE,
+	}
+
+	/// <summary>Which text style a band's labels use.</summary>
+	public enum ChartTextStyle
+	{
+		/// <summary>The chart's own font and text colour.</summary>
+		CUSTOM_TEXT_STYLE,
+	}
+
+	/// <summary>A procedure that a chart draws: how it is drawn (band), whether its description is written, its height
+	/// in chart rows (pixels) and text style, and the chainages it covers.</summary>
+	public interface IChartProcedure
+	{
+		CDChartType ChartType { get; set; }
+		bool ShowDescription { get; set; }
+		int Height { get; set; }
+		ChartTextStyle TextStyle { get; set; }
+		double IniProg { get; }
+		double EndProg { get; }
+	}
+}

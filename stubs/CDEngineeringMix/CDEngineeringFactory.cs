@@ -95,6 +95,9 @@ namespace Quatania.CDEngineeringMix
                     return new[] { prog, ((int)Piattaforma.PENDENZATRASVERSALESX, "Pendenza SX [%]", R), ((int)Piattaforma.PENDENZATRASVERSALEDX, "Pendenza DX [%]", R) };
                 case (int)ICDObjectMgd.CdIstanceTypes.IS_CASSECPOINT_ALLARGAMENTI_STRADA:
                     return new[] { prog, ((int)Piattaforma.ALLARGAMENTO_TOTALE_SX_E, "Allargamento SX", R), ((int)Piattaforma.ALLARGAMENTO_TOTALE_DX_E, "Allargamento DX", R) };
+                case (int)ICDObjectMgd.CdIstanceTypes.IS_CASSECPOINT_PIATTAFORMA_STRADA:
+                    return new[] { prog, ((int)Piattaforma.LARGHEZZASX, "Larghezza SX", R), ((int)Piattaforma.LARGHEZZADX, "Larghezza DX", R),
+                        ((int)Piattaforma.PENDENZATRASVERSALESX, "Pendenza SX [%]", R), ((int)Piattaforma.PENDENZATRASVERSALEDX, "Pendenza DX [%]", R) };
                 case (int)ICDObjectMgd.CdIstanceTypes.IS_CASSECPOINT_BANCHINE:
                     return new[] { prog, ((int)Piattaforma.BANCHINASX, "Banchina SX", R), ((int)Piattaforma.BANCHINADX, "Banchina DX", R) };
                 case (int)CDTRACCIATO.SPAZILONGITUDINALI:
