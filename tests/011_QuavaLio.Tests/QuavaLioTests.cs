@@ -128,6 +128,21 @@ public class QuavaLioTests : IDisposable
     }
 
     [Fact]
+    public void BrokenBackConfiguration_AsksForTheBreak_AndWritesIt()
+    {
+        Drawing d = Run(NewDrawing(out string[] make, out string trac), make.Concat(NewCulvert(trac,
+            "DGV_Culvert=1,8,Broken-Back singolo", "tb_L1=20", "tb_Q1=10.2", "", "DGV_Culvert=1,12", "b_save")).ToArray());
+
+        Assert.Equal("1", Hy8Key(Hy8File, "BROKENCULVERT"));
+        Assert.Equal("65.6168 33.464568", Hy8Key(Hy8File, "BREAK"));
+        // The break point lies 20 m along the culvert from its inlet (25 m below the alignment), at its invert.
+        var xdata = Assert.Single(Blocks(d, "quavalio")).GetXData("CD-C_CULVERTHY8");
+        var brk = (Point3DMgd)xdata.Get(1010, 2);
+        Assert.Equal(-5, brk.y, 6);
+        Assert.Equal(10.2, brk.z, 6);
+    }
+
+    [Fact]
     public void LaunchHy8_RunsTheProgramOnTheFileAndReadsItBack_WithTheSettingsChosen()
     {
         string exe = Path.Combine(Repo, "bin", "hy8.exe");
