@@ -1,4 +1,3 @@
-using Quatania.CDFoundation;
 using Quatania.CADFactoryMgd;
 using Quatania.CADInterfaceMgd;
 using Quatania.GenericDatoMgd;

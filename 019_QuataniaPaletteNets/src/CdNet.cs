@@ -612,8 +612,8 @@ namespace Quatania.PaletteNets
                     nodi.Add(IN);
 
                     // ridisegno i testi
-                    List<CdJunction> _nodi = new List<CdJunction>() { IN };
-                    DisegnaTesti(ns,ndec, partialNodi: _nodi);
+                    List<CdJunction> _nodiIn = new List<CdJunction>() { IN };
+                    DisegnaTesti(ns,ndec, partialNodi: _nodiIn);
 
 
                     iGenUtils.LockCurDoc(false);

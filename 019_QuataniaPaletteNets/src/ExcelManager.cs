@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
+using Color = System.Drawing.Color;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -218,7 +219,7 @@ namespace Quatania.PaletteNets
 
                 // Only manholes have dimensions and thicknesses; for other node types those four
                 // cells are empty and the fitting file name goes in the last column.
-                if (nodo.Tipo == CdJunction.Type.Manhole)
+                if (nodo.Tipo == CdJunction.JUNCTION_TYPE.MANHOLE)
                 {
                     xlsx.SetCellValueNumeric(i + 2, colNodi++, nodo.DimX.ToString(decString, US));
                     xlsx.SetCellValueNumeric(i + 2, colNodi++, nodo.DimY.ToString(decString, US));

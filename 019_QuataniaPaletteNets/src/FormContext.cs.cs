@@ -3,16 +3,9 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-using acc = Autodesk.AutoCAD.Colors;
 using acdb = Autodesk.AutoCAD.DatabaseServices;
-using acg = Autodesk.AutoCAD.Geometry;
 
 using acApp = Autodesk.AutoCAD.ApplicationServices.Application;
-using CAM;
-using CAM.CAD;
-using CDEngineering;
-using CDFoundation;
-using CDGeometry;
 using System.Globalization;
 
 namespace Quatania.PaletteNets

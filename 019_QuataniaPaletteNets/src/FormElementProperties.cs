@@ -288,7 +288,7 @@ namespace Quatania.PaletteNets
                 if (e.ColumnIndex == 0)
                 {
                     this.DialogResult = DialogResult.OK;
-                    link.LinkType = (((string)dgv[1, 0].Value == diz.TrMsg("Tubazione")) ? CdLink.LINK_TYPE.PIPE : CdLink.LINK_TYPE.UTILITY);
+                    link.LinkType = (((string)dgv[1, 0].Value == diz.TrMsg("Tubazione")) ? CdLink.LINK_TYPE.PIPE : CdLink.LINK_TYPE.CARRIER);
                     link.Material = (string)dgv[1, 1].Value;
                     // Displayed sizes are converted back to metres with the current fs, which the
                     // material or the section picker may have changed while the form was open.

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using Quatania.APIEngineering;
 
 using Quatania.CADFactoryMgd;
 namespace Quatania.PaletteNets
@@ -126,7 +125,7 @@ namespace Quatania.PaletteNets
                 CdJunction j = netman.NetJunctions[net.Tipo].FirstOrDefault(t => t.Blocco.ToLower().EndsWith((cb_blocco.Text + ".dwg").ToLower()));
                 if (j != null)
                 {
-                    if (j.Shape == CdJunction.JUNCTION_SHAPE.RECT)
+                    if (j.Shape == CdJunction.JUNCTION_SHAPE.RECTANGULAR)
                         cb_shape.SelectedIndex = 1;
                     else
                         cb_shape.SelectedIndex = 2;
@@ -258,11 +257,11 @@ namespace Quatania.PaletteNets
                     numChanged++;
                 }
 
-                // Non-empty text means index 1 or 2. Index 1 maps to RECT and anything else to
-                // ROUND.
+                // Non-empty text means index 1 or 2. Index 1 maps to RECTANGULAR and anything else to
+                // CIRCULAR.
                 if (cb_shape.Text != "" && calcType == 0)
                 {
-                    nodi.ForEach(t => t.Shape = cb_shape.SelectedIndex == 1 ? CdJunction.JUNCTION_SHAPE.RECT : CdJunction.JUNCTION_SHAPE.ROUND);
+                    nodi.ForEach(t => t.Shape = cb_shape.SelectedIndex == 1 ? CdJunction.JUNCTION_SHAPE.RECTANGULAR : CdJunction.JUNCTION_SHAPE.CIRCULAR);
                     numChanged++;
                 }
 

@@ -272,7 +272,7 @@ namespace Quatania.PaletteNets
                         {
                             // Index 0 is the blank entry and is skipped by the empty-text test, so
                             // only 1 (pipe) and 2 (infrastructure) reach this line.
-                            t.LinkType = this.cb_tipo.SelectedIndex == 1 ? CdLink.LINK_TYPE.TUBO : CdLink.LINK_TYPE.INFRASTRUTTURA;
+                            t.LinkType = this.cb_tipo.SelectedIndex == 1 ? CdLink.LINK_TYPE.PIPE : CdLink.LINK_TYPE.CARRIER;
                         });
                     ++count;
                 }

@@ -254,7 +254,7 @@ namespace Quatania.PaletteNets
                 dimY += 2 * junc.WallThick;
             }
 
-            if (junc.Tipo == CdJunction.JUNCTION_TYPE.CHAMBER)
+            if (junc.Tipo == CdJunction.JUNCTION_TYPE.MANHOLE)
             {
                 if (junc.Shape == CdJunction.JUNCTION_SHAPE.RECTANGULAR)
                 {
@@ -320,7 +320,7 @@ namespace Quatania.PaletteNets
             entAttr.Add(8, layer);
 
 
-            if (junc.Tipo == CdJunction.JUNCTION_TYPE.CHAMBER)
+            if (junc.Tipo == CdJunction.JUNCTION_TYPE.MANHOLE)
                 output = imu.CreateSolid3dFromSectionAndPath(out solid, cad2DArr, new CADInterfaceMgd.CADDatoArrayMgd(), cadPaths, layer);
             else
             {
@@ -360,7 +360,7 @@ namespace Quatania.PaletteNets
                 // The BIM element type depends on the connected link type: pipe fittings are flow
                 // fittings, and anything else is a carrier fitting.
                 appXData.Add(1001, BIM_REGAPPS_MGD.BimRegApps.CD_BIM);
-                if (junc.Tipo == CdJunction.JUNCTION_TYPE.CHAMBER) 
+                if (junc.Tipo == CdJunction.JUNCTION_TYPE.MANHOLE) 
                     appXData.Add(1070, (int)BIM_REGAPPS_MGD.BimEleType.SPACE);
                 else
                 {
@@ -379,14 +379,14 @@ namespace Quatania.PaletteNets
 
                 appXData.Add(1001, BIM_REGAPPS_MGD.BimRegApps.CD_BIM_PSET);
                 appXData.Add(1000, "pset");
-                if (junc.Tipo == CdJunction.JUNCTION_TYPE.CHAMBER) appXData.Add(1000, "Pset_DistributionChamberElementCommon");
+                if (junc.Tipo == CdJunction.JUNCTION_TYPE.MANHOLE) appXData.Add(1000, "Pset_DistributionChamberElementCommon");
                 else
                 {
                     if (linkType == CdLink.LINK_TYPE.PIPE) appXData.Add(1000, "Pset_PipeFittingTypeCommon");
                     else if (linkType == CdLink.LINK_TYPE.CARRIER) appXData.Add(1000, "Pset_CableCarrierFittingTypeCommon");
                 }
                 appXData.Add(1000, "Reference");
-                if (junc.Tipo == CdJunction.JUNCTION_TYPE.CHAMBER)
+                if (junc.Tipo == CdJunction.JUNCTION_TYPE.MANHOLE)
                 {
                     string des = "";
                     if (junc.Descrizione != "") des = " - " + junc.Descrizione;
@@ -416,7 +416,7 @@ namespace Quatania.PaletteNets
                 }
                 solid.SetXData(appXData);
 
-                if (junc.Tipo == CdJunction.JUNCTION_TYPE.CHAMBER)
+                if (junc.Tipo == CdJunction.JUNCTION_TYPE.MANHOLE)
                 {
                     appXData.Clear();
                     double grossArea = 0;
