@@ -26,10 +26,10 @@ namespace Quatania.PaletteHyd
             tt.InitialDelay = 500;
             tt.IsBalloon = false;
 
-            Translate.Form.TranslateForm.Translate(this.Controls, diz);
+            TranslateForm.Translate(this.Controls, diz);
             // ToolStrip items are not part of Controls, so the strip has to be translated on its
             // own.
-            Translate.Form.TranslateForm.Translate(this.toolStripUp, diz);
+            TranslateForm.Translate(this.toolStripUp, diz);
             SetTooltip();
 
             this.Paint += new PaintEventHandler(Element_Paint);

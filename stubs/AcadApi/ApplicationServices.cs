@@ -77,6 +77,10 @@ namespace Autodesk.AutoCAD.ApplicationServices
         public Database Database { get; }
         public Editor Editor { get; }
 
+        /// <summary>The drawing's file path ("Drawing1.dwg" for a drawing never saved) and whether it has one.</summary>
+        public string Name => Drawing.FileName ?? "Drawing1.dwg";
+        public bool IsNamedDrawing => Drawing.FileName != null;
+
         /// <summary>Queues a command string to the CAD program (the host runs it after the running command).</summary>
         public void SendStringToExecute(string command, bool activate, bool wrapUpInactiveDoc, bool echoCommand)
         {

@@ -1,4 +1,3 @@
-using Autodesk.AutoCAD.Geometry;
 
 namespace CDPaletteHyd
 {
