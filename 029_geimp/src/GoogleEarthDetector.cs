@@ -1,9 +1,6 @@
-using CADFactoryMgd;
-using CADInterfaceMgd;
-using CDTranslatorMix;
-using DotSpatial.Data;
-using DotSpatial.Projections;
-using DotSpatial.Topology;
+using Quatania.CADFactoryMgd;
+using Quatania.CADInterfaceMgd;
+using Quatania.CDTranslatorMix;
 using System.Diagnostics;
 using System.Security.Cryptography;
 using System.Windows.Forms;

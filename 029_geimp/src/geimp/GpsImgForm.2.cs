@@ -5,8 +5,7 @@ using System.Windows.Forms;
 public partial class GpsImgForm : Form
 {
 	/// <summary>
-	/// Handles the "image", "DTM" and "image + DTM" modes. Plain "DTM" returns right after the
-	/// Google Earth check and library load.
+	/// Handles the "image", "DTM" and "image + DTM" modes; plain "DTM" inserts no image.
 	/// </summary>
 	void RunProcess(string s)
 	{
@@ -31,7 +30,7 @@ public partial class GpsImgForm : Form
 		}
 		if (LoadTrasLibs() != 1)
 			return;
-		if (s == "image + DTM")
+		if (s == "image + DTM" || s == "DTM")
 		{
 			StatusProgressBar.Visible = true;
 			statusLabel.Text = translator.TrMsg("Attendere...inserimento immagine in corso");
@@ -57,7 +56,9 @@ public partial class GpsImgForm : Form
 		points = new Point3D[] { first, middle, last };
 		// A zero return means the transformation failed. The stored point fields then keep their
 		// source coordinates and no image is inserted.
-		if (TrasformaPtArray(SourceCoordinateSystem, TargetCoordinateSystem, 3, points) != 0)
+		if (s == "DTM")
+			result = true;
+		else if (TrasformaPtArray(SourceCoordinateSystem, TargetCoordinateSystem, 3, points) != 0)
 		{
 			first = points[0];
 			middle = points[1];

@@ -118,9 +118,9 @@ namespace geimp
 			{
 				pointGrid.Rows.Add();
 			}
-			pointGrid[Column1.Index, 0].Value = translator.TrMsg("Vertice in basso a sinistra");
-			pointGrid[Column1.Index, 1].Value = translator.TrMsg("Vertice in basso a destra");
-			pointGrid[Column1.Index, 2].Value = translator.TrMsg("Vertice in alto a sinistra");
+			pointGrid[pointColumn.Index, 0].Value = translator.TrMsg("Vertice in basso a sinistra");
+			pointGrid[pointColumn.Index, 1].Value = translator.TrMsg("Vertice in basso a destra");
+			pointGrid[pointColumn.Index, 2].Value = translator.TrMsg("Vertice in alto a sinistra");
 			// The window starts shorter by the grid's height; originalHeight, taken first, keeps
 			// the full height.
 			Height -= pointGrid.Height;
