@@ -148,7 +148,7 @@ namespace Quatania.PaletteNets
 			string gspath;
 			foreach (string cartellaRete in System.IO.Directory.GetDirectories(netFolder))
 			{
-				int p1 = cartellaRete.LastIndexOf('\\');
+				int p1 = cartellaRete.LastIndexOfAny(new[] { '\\', '/' });
 				// The network type is the last folder name. That name also names the icon file,
 				// the .set file and, through LAYER_NET_PREFIX, the layer.
 				string tiporete = cartellaRete.Substring(p1 + 1, cartellaRete.Length - p1 - 1);
@@ -166,9 +166,9 @@ namespace Quatania.PaletteNets
 					if (!NetJunctions.ContainsKey(tiporete)) {
 						List<CdJunction> splist = new List<CdJunction>();
 						foreach (string f in files) {
-							// The block path is stored in lower case, and its side .xml file is
+							// The block's file name is stored in lower case, and its side .xml file is
 							// looked up under the same lower-cased name.
-							string f1 = f.ToLower();
+							string f1 = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(f), System.IO.Path.GetFileName(f).ToLower());
 							string f2 = f1.Replace(".dwg", ".xml");
 							CdJunction sp = null;
 							if (System.IO.File.Exists(f2)) {

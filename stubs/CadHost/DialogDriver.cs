@@ -96,7 +96,12 @@ namespace CadHost
             {
                 if (item is ToolStripComboBox box)
                     box.SelectedIndex = box.Items.IndexOf(line.Substring(eq + 1)) is int k && k >= 0 ? k : throw new ArgumentException(name + " has no item " + line.Substring(eq + 1));
-                else item.PerformClick();
+                else
+                {
+                    // A click presses the button first: items that act on MouseDown get it as well.
+                    typeof(ToolStripItem).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(item, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+                    item.PerformClick();
+                }
                 return;
             }
             if (control == null) throw new ArgumentException("no control " + name);
