@@ -3,14 +3,13 @@ using Quatania.CADInterfaceMgd;
 using Quatania.CDEngineeringMix.GestOggetto;
 using Quatania.CDFoundationMix;
 using Quatania.CDFoundationMix.Group;
-using Quatania.CDGeometryMix.GestGrafICP;
 using Quatania.CDManufatti;
 using Quatania.GenericDatoMgd;
 using Quatania.CCDManufatti;
 
 namespace Quatania.CDManufatti
 {
-	unsafe class CDManufatto : CDObjectMgd, ICDManufatto
+	unsafe partial class CDManufatto : CDObjectMgd, ICDManufatto
 	{
 		/// <summary>
 		/// Reinterprets the untyped native handle; valid only while this wrapper is alive.
@@ -20,7 +19,7 @@ namespace Quatania.CDManufatti
 
 		public override int getDato(int tipo, DatoMgd dato)
 		{
-			int t = base.getDato( tipo, dato );
+			int t = base.getDato( tipo, dato ) | calcola( tipo, dato );
 
 			// Only the pile group gets this factory, so members built through the group come back
 			// as bridge-structure wrappers rather than generic objects.
@@ -37,7 +36,7 @@ namespace Quatania.CDManufatti
 		{ return new CDManufattoFactory(); }
 	}
 
-	class CDPila : CDObjectMgd
+	partial class CDPila : CDObjectMgd
 	{
 		public override ICDFactory getCDObjectFactory() 
 		{ return new CDManufattoFactory(); }

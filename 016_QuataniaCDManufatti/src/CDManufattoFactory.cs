@@ -10,7 +10,7 @@ using Quatania.GenericDatoMgd;
 
 namespace Quatania.CDManufatti 
 {
-	public unsafe class CDManufattoFactory : CDEngineeringFactory, IDisposable 
+	public unsafe partial class CDManufattoFactory : CDEngineeringFactory, IDisposable 
 	{
 		public
 		CDManufattoFactory()

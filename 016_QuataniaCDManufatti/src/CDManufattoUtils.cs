@@ -123,7 +123,7 @@ namespace Quatania.CDManufatti
 	};
 
 
-	public unsafe class CDManufattiUtils
+	public unsafe partial class CDManufattiUtils
 	{
 		/// <summary>
 		/// strMgd is never read, and the converted string stays local, so callers get nothing back.
