@@ -1,5 +1,6 @@
 // Stand-in for the user at the CAD program's dialogs in script mode: each script line acts on the dialog on top.
 using System;
+using System.ComponentModel;
 using System.Globalization;
 using System.Reflection;
 using System.Windows.Forms;
@@ -8,7 +9,7 @@ using CadDrawing;
 namespace CadHost
 {
     /// <summary>While a modal dialog is open, each script line is one action on it: "name=value" sets a control
-    /// (text, list item, check box, number, grid cell "column,row" [",text" typed into it | ",*dblclick*"]), "name" clicks a button or control (by name or by its text), an empty line
+    /// (text, list item, check box, number, grid cell "column,row" [",text" typed into it | ",*dblclick*"], property grid row "label,value"), "name" clicks a button or control (by name or by its text), an empty line
     /// presses the accept button (a message box's default), "*cancel*" or the end of the script closes it.</summary>
     public class DialogDriver
     {
@@ -138,6 +139,19 @@ namespace CadHost
                 case ListView view:
                     foreach (ListViewItem i in view.Items) i.Selected = i.Text == value;
                     break;
+                case PropertyGrid props:
+                    // "Label,value": the row of that label gets the value (typed as the grid's editor does) and the grid tells of the change.
+                    int comma = value.IndexOf(',');
+                    string label = value.Substring(0, comma);
+                    PropertyDescriptor row = null;
+                    foreach (PropertyDescriptor pd in TypeDescriptor.GetProperties(props.SelectedObject))
+                        if (pd.DisplayName == label) row = pd;
+                    if (row == null) throw new ArgumentException(name + " has no row " + label);
+                    object old = row.GetValue(props.SelectedObject);
+                    row.SetValue(props.SelectedObject, row.Converter.ConvertFromInvariantString(value.Substring(comma + 1)));
+                    typeof(PropertyGrid).GetMethod("OnPropertyValueChanged", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(props, new object[] { new PropertyValueChangedEventArgs(new Row(row, row.GetValue(props.SelectedObject)), old) });
+                    break;
                 case NumericUpDown number:
                     number.Value = decimal.Parse(value, CultureInfo.InvariantCulture);
                     break;
@@ -145,6 +159,21 @@ namespace CadHost
                     control.Text = value;
                     break;
             }
+        }
+
+        /// <summary>The grid row a script line changed, as a property grid's change event carries it.</summary>
+        class Row : GridItem
+        {
+            readonly PropertyDescriptor descriptor;
+            readonly object value;
+            public Row(PropertyDescriptor descriptor, object value) { this.descriptor = descriptor; this.value = value; }
+            public override GridItemCollection GridItems => null;
+            public override GridItemType GridItemType => GridItemType.Property;
+            public override string Label => descriptor.DisplayName;
+            public override GridItem Parent => null;
+            public override PropertyDescriptor PropertyDescriptor => descriptor;
+            public override object Value => value;
+            public override bool Select() => false;
         }
 
         static bool IsTrue(string value) => value == "1" || value.Equals("true", StringComparison.OrdinalIgnoreCase);

@@ -130,6 +130,18 @@ namespace CadHost
                 method = onEntity;
                 arguments = new object[] { id };
             }
+            // A palette's event router (Update(entity, event, command), called by the engine after a command or a pick): the entity (Enter: none),
+            // the event code and the command name are asked for.
+            MethodInfo onEvent = method == null && onEntity == null && !entry.Argument.HasValue
+                ? type?.GetMethod(entry.Method, BindingFlags.Public | BindingFlags.Static, null, new[] { typeof(Quatania.CADInterfaceMgd.IEntityIDMgd), typeof(int), typeof(string) }, null) : null;
+            if (onEvent != null)
+            {
+                if (Quatania.CADFactoryMgd.CADFactory.GetEntityUtils().SelEntity("Select object or <none>: ", out Quatania.CADInterfaceMgd.IEntityIDMgd id, out _) <= 0) id = null;
+                string code = Session.Answer("Event code: "), command = Session.Answer("Command name: ");
+                if (code == null || command == null) return;
+                method = onEvent;
+                arguments = new object[] { id, int.Parse(code, CultureInfo.InvariantCulture), command };
+            }
             if (method == null)
             {
                 Session.Log(entry.Name + ": no public static " + entry.Type + "." + entry.Method + " in " + entry.Assembly);

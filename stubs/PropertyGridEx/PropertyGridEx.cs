@@ -36,6 +36,10 @@ namespace PropertyGridEx
         public Label DocCommentDescription { get; } = new Label();
         public Image DocCommentImage { get; set; }
 
+        /// <summary>Colours and glyph style the framework's grid has and Mono's does not: kept, the grid draws with its own.</summary>
+        public new Color CategorySplitterColor { get; set; }
+        public new bool CanShowVisualStyleGlyphs { get; set; }
+
         /// <summary>When set, the grid shows the custom properties (the visible ones, read anew on Refresh).</summary>
         public bool ShowCustomProperties
         {

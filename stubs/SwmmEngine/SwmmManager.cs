@@ -178,7 +178,7 @@ namespace SwmmEngine
             }
 
             var inflow = nodes.Keys.ToDictionary(n => n, n => 0.0);
-            foreach (string[] f in Rows("INFLOWS")) if (inflow.ContainsKey(f[0])) inflow[f[0]] += D(f, 5);
+            foreach (string[] f in Rows("INFLOWS")) if (inflow.ContainsKey(f[0])) inflow[f[0]] += D(f, 6);
             foreach (string[] f in Rows("DWF")) if (inflow.ContainsKey(f[0])) inflow[f[0]] += D(f, 2);
             // Nodes in upstream order (a node is taken once all links into it are): total inflow = its own + what the links bring.
             var total = new Dictionary<string, double>(inflow);
@@ -209,9 +209,10 @@ namespace SwmmEngine
                 double slope = Math.Max(1e-6, (nodes[c[1]] + D(c, 5) - nodes[c[2]] - D(c, 6)) / length);
                 double full = Hydraulics.FullFlow(x[1], D(x, 2), D(x, 3), n, slope);
                 double q = linkFlow.TryGetValue(c[0], out double lq) ? lq : 0;
-                double ratio = full > 0 ? q / full : 0;
+                // Flows in l/s (the project's FLOW_UNITS LPS), capacity in m³/s.
+                double ratio = full > 0 ? q / 1000 / full : 0;
                 double area = Hydraulics.FullArea(x[1], D(x, 2), D(x, 3));
-                report.Add("  " + c[0] + "  " + q.ToString("0.000", Inv) + "  " + (area > 0 ? q / area : 0).ToString("0.000", Inv) + "  "
+                report.Add("  " + c[0] + "  " + q.ToString("0.000", Inv) + "  " + (area > 0 ? q / 1000 / area : 0).ToString("0.000", Inv) + "  "
                            + ratio.ToString("0.000", Inv) + "  " + Hydraulics.DepthRatio(ratio).ToString("0.000", Inv));
             }
             File.WriteAllLines(rpt, report);

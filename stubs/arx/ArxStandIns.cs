@@ -47,6 +47,8 @@ namespace Arx
             Hand(RegisterSewer, "Create3DSewer", new TextFlags(Create3DSewer));
             Hand(RegisterCulvert, "Create3DCulvert", new OneText(Create3DCulvert));
             Hand(RegisterCulvert, "Delete3DCulverts", new NoArgs(Delete3DCulverts));
+            SewerNetwork.Register();
+            EpaCd.Register();
         }
 
         private const int FaceCode = 10703;
