@@ -107,7 +107,7 @@ namespace Quatania.CADUtilsMgd
         }
 
         /// <summary>Joins the second solid into the first (mode 1: subtracts it, its faces turned inside out; other modes:
-        /// adds it); the second solid is consumed. CD_KO when they do not overlap.</summary>
+        /// adds it); the second solid stays in the drawing (callers erase it when it was only a cutter). CD_KO when they do not overlap.</summary>
         public virtual int ManageInterference(IEntityIDMgd solidID1, IEntityIDMgd solidID2, int manageInterference)
         {
             Entity a = Ent(solidID1), b = Ent(solidID2);
@@ -117,7 +117,6 @@ namespace Quatania.CADUtilsMgd
                 var pts = manageInterference == 1 ? Enumerable.Reverse(f).ToList() : f;
                 a.Data.Add(new Item(FaceCode, pts.Select(p => new Item(10, new Point3DMgd(p.x, p.y, p.z))).ToList()));
             }
-            b.Drawing.Erase(b);
             return Cv.OK;
         }
 
@@ -198,6 +197,9 @@ namespace Quatania.CADUtilsMgd
         {
             solidId = null;
             var sec = Points(section);
+            // A section given as one number is a circle of that radius (as 16 chords).
+            if (sec.Count == 0 && Cv.ToItems(section).Count() == 1 && Cv.ToItems(section).First().Value is double radius && radius > 0)
+                sec = Enumerable.Range(0, 16).Select(i => new Point3DMgd(radius * Math.Cos(i * Math.PI / 8), radius * Math.Sin(i * Math.PI / 8), 0)).ToList();
             var pth = Points(path);
             if (sec.Count < 3 || pth.Count < 2) return Cv.KO;
             var loops = new List<List<Point3DMgd>> { sec };
