@@ -39,6 +39,7 @@ namespace CadHost
             foreach (Form f in Application.OpenForms)
                 if (f.Modal && f.Visible) top = f;
             if (top == null || top == acting) return;
+            if (top.UseWaitCursor) return; // busy (the hourglass): the user waits
             if (top != announced)
             {
                 announced = top;
@@ -105,6 +106,7 @@ namespace CadHost
                 }
                 return;
             }
+            if (control == null && name == "fileName") control = FileNameBox(form);
             if (control == null) throw new ArgumentException("no control " + name);
             if (eq < 0) { Click(control); return; }
             string value = line.Substring(eq + 1);
@@ -159,6 +161,13 @@ namespace CadHost
                     control.Text = value;
                     break;
             }
+        }
+
+        /// <summary>The file name box of a file dialog ("fileName=PATH"): Mono's file dialog names none of its controls.</summary>
+        static Control FileNameBox(Form form)
+        {
+            const BindingFlags any = BindingFlags.NonPublic | BindingFlags.Instance;
+            return form.GetType().GetField("owner", any)?.GetValue(form) is FileDialog d ? typeof(FileDialog).GetField("fileNameComboBox", any)?.GetValue(d) as Control : null;
         }
 
         /// <summary>The grid row a script line changed, as a property grid's change event carries it.</summary>
