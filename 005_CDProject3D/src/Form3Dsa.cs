@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
@@ -866,9 +867,9 @@ namespace CDProject3D
             DatoMgd d = new DatoMgd();
             cd3dsa.getDato(7, d);
             bool flagElMarg = d.booleano;
-            // The enumerator is used as the first member. Null means the group has no rows, and a
+            // The first member. Null means the group has no rows, and a
             // missing next member means there is only one row, so there is no final chainage.
-            IGroupMember member = (IGroupMember)scGroup.GetEnumerator();
+            IGroupMember member = scGroup.Cast<IGroupMember>().FirstOrDefault();
             if (member == null)
             {
                MessageBox.Show(null, diz.TrMsg("Sezione centrale mancante!"), "CIVIL Design");
@@ -920,7 +921,7 @@ namespace CDProject3D
                   }
                }
             }
-            member = (IGroupMember)emSXGroup.GetEnumerator();
+            member = emSXGroup.Cast<IGroupMember>().FirstOrDefault();
             // Edge elements may be empty, but when flag 7 of cd3dsa is set, a non-empty list needs
             // at least two rows.
             if (member != null && member.getNext() == null && flagElMarg)
@@ -929,7 +930,7 @@ namespace CDProject3D
                e.Cancel = true;
                return;
             }
-            member = (IGroupMember)emDXGroup.GetEnumerator();
+            member = emDXGroup.Cast<IGroupMember>().FirstOrDefault();
             if (member != null && member.getNext() == null && flagElMarg)
             {
                MessageBox.Show(null, diz.TrMsg("El. marginale DX: manca la progressiva finale!"), "CIVIL Design");

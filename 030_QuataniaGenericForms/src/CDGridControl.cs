@@ -146,7 +146,7 @@ namespace Quatania.GenericForms
         /// <summary>
         /// A null table leaves the grid empty and still returns true.
         /// </summary>
-        public bool setDatiTable(IDatiTable table, int command)
+        public bool setDatiTable(IDatiTable table, int command = 0)
 		{
 			dataGridView1.Rows.Clear();
 		
@@ -663,7 +663,7 @@ namespace Quatania.GenericForms
 			}
 			return false;
 		}
-		public bool aggiornaRighe(bool update,int currentRow)
+		public bool aggiornaRighe(bool update = false, int currentRow = -1)
 		{
 			if(dataTable!=null)
 			{
