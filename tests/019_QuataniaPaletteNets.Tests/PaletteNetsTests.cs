@@ -1,0 +1,221 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using CadDrawing;
+using DocumentFormat.OpenXml.Packaging;
+using Quatania.GenericDatoMgd;
+using Xunit;
+
+/// <summary>The utility networks palette runs as the CAD program runs it: STARTNETS through Start/commands.txt and CadHost's
+/// script mode on the sample network types of Start/CD/GenericNets; script lines act on the open palette and its dialogs.</summary>
+public class PaletteNetsTests : IDisposable
+{
+    static readonly string Repo = FindRepo();
+    readonly string dir = Path.Combine(Path.GetTempPath(), "palnets-" + Guid.NewGuid().ToString("N"));
+    string Cd => Path.Combine(dir, "CD") + Path.DirectorySeparatorChar;
+    string Saved => Path.Combine(dir, "out.txt");
+    const string App = "CD-C_NETWORKS";
+
+    /// <summary>Network RETE1 (water) with junction J1 at (0,0) top level 100 (handle 10C), J2 at (50,0) level 99 (10E)
+    /// and link R1 between them (10F).</summary>
+    static readonly string[] Network =
+    {
+        "STARTNETS", @"tvNet=ELENCO RETI\ACQUEDOTTO", "cms_addRete", "tb_nome=RETE1", "",
+        @"tvNet=ELENCO RETI\ACQUEDOTTO\RETE1", "b_addLink", "*cancel*", "0,0,100", "*cancel*", "50,0,99", "",
+        "cb_blocco_IN=pozzetto", "cb_blocco_OUT=pozzetto", "",
+    };
+
+    public PaletteNetsTests()
+    {
+        // The install folder as shipped (its links between folder spellings kept).
+        Directory.CreateDirectory(dir);
+        using (Process cp = Process.Start("cp", $"-a \"{Path.Combine(Repo, "Start", "CD")}\" \"{dir}\""))
+            cp.WaitForExit();
+    }
+
+    public void Dispose() => Directory.Delete(dir, true);
+
+    static string FindRepo()
+    {
+        string d = AppDomain.CurrentDomain.BaseDirectory;
+        while (!File.Exists(Path.Combine(d, "Quatania.sln"))) d = Path.GetDirectoryName(d.TrimEnd('/'));
+        return d;
+    }
+
+    /// <summary>Runs CadHost in the test's folder with the script (on the saved drawing when open) and returns its log;
+    /// the drawing is saved again.</summary>
+    string Run(bool open, params string[] script)
+    {
+        string input = Path.Combine(dir, "in.txt"), scr = Path.Combine(dir, "run.scr");
+        if (open) File.Copy(Saved, input, true);
+        File.WriteAllLines(scr, script);
+        string args = $"\"{Path.Combine(Repo, "bin", "CadHost.exe")}\"" + (open ? $" --open \"{input}\"" : "") + $" --script \"{scr}\" --save \"{Saved}\"";
+        var psi = new ProcessStartInfo("mono", args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = dir };
+        psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+        psi.EnvironmentVariables["QUATANIA_CDPATH"] = Cd;
+        using (Process p = Process.Start(psi))
+        {
+            var err = p.StandardError.ReadToEndAsync();
+            string log = p.StandardOutput.ReadToEnd();
+            Assert.True(p.WaitForExit(120000), "CadHost did not end");
+            Assert.True(p.ExitCode == 0, log + err.Result);
+            Assert.DoesNotContain("action failed", log);
+            return log;
+        }
+    }
+
+    string RunOnNetwork(params string[] script) => Run(false, Network.Concat(script).ToArray());
+
+    Drawing Drawing => Drawing.Load(Saved);
+    static List<Entity> Of(Drawing d, string type) => d.Entities.Where(e => e.Type == type && !e.Erased).ToList();
+    static Entity Element(Drawing d, string name) => d.Entities.First(e => !e.Erased && e.GetXData(App) is List<Item> x && x.Count > 0 && (string)x.Get(1000) == name);
+
+    [Fact]
+    public void AddLink_DrawsBothJunctionsTheLinkAndLabels_AndSavesTheNetwork()
+    {
+        RunOnNetwork();
+        Drawing d = Drawing;
+
+        Entity carrier = Of(d, "CIRCLE").Single(e => e.Layer == "CD-NETWORKS");
+        Assert.Equal(new object[] { "{", "RETE1", "ACQUEDOTTO", "}" }, carrier.GetXData(App).Select(i => i.Value).ToArray());
+        Entity j1 = Element(d, "J1"), j2 = Element(d, "J2"), link = Of(d, "POLYLINE").Single();
+        Assert.Equal(("INSERT", "pozzetto", "CD-NET-RETE1"), (j1.Type, j1.BlockName, j1.Layer));
+        Assert.Equal(100.0, j1.GetXData(App).Get(1040));
+        Assert.Equal(99.0, j2.GetXData(App).Get(1040));
+        // The junction's defaults come from the block's side file pozzetto.xml.
+        Assert.Equal("Pozzetto 100x80", j1.GetXData(App).Get(1000, 2));
+        Assert.Equal(new[] { "J1", "J2" }, new[] { link.GetXData(App).Get(1000, 1), link.GetXData(App).Get(1000, 2) });
+        Assert.Equal(new[] { 0.0, 50.0 }, link.Vertices.Select(v => v.Point.x).ToArray());
+        Assert.Contains(Of(d, "MTEXT"), t => t.Layer == "CD-NET-RETE1-TEXT");
+    }
+
+    [Fact]
+    public void ReopenedDrawing_ListsTheNetwork_AddsAJunction_AndZoomsOnIt()
+    {
+        RunOnNetwork();
+        string log = Run(true, "STARTNETS", @"tvNet=ELENCO RETI\ACQUEDOTTO\RETE1", "b_addJunc", "20,30,98", "cb_blocco_IN=pozzetto", "",
+            @"tvJunkLink=RETE1\NODI\J3", "tsmi_zoom_nodo");
+
+        Entity j3 = Element(Drawing, "J3");
+        Assert.Equal(new Point3DMgd(20, 30, 0).ToString(), j3.Data.Get(10).ToString());
+        Assert.Equal(98.0, j3.GetXData(App).Get(1040));
+        Assert.Contains(@"sent to the CAD program: _zoom\n_w\n19.5,29.5\n20.5,30.5\n", log);
+    }
+
+    [Fact]
+    public void AddingANetworkUnderAnExistingName_IsRefused()
+    {
+        string log = RunOnNetwork(@"tvNet=ELENCO RETI\ACQUEDOTTO", "cms_addRete", "tb_nome=RETE1", "", "", "*cancel*");
+
+        Assert.Contains("Esiste già una rete con questo nome!", log);
+        Assert.Equal(4, Of(Drawing, "CIRCLE").Single().GetXData(App).Count);
+    }
+
+    [Fact]
+    public void EditJunction_WritesTheNewDepth()
+    {
+        RunOnNetwork("b_edit", "10C", "tb_H_IN=2.5", "");
+
+        Assert.Equal(2.5, Element(Drawing, "J1").GetXData(App).Get(1040, 1));
+    }
+
+    [Fact]
+    public void SplitLinkByStep_PutsJunctionsAlongTheLink()
+    {
+        RunOnNetwork("tsmi_DividiRamoPasso", "10F", "20");
+        Drawing d = Drawing;
+
+        var junctions = Of(d, "INSERT").Select(e => ((Point3DMgd)e.Data.Get(10)).x).OrderBy(x => x).ToArray();
+        Assert.Equal(new[] { 0.0, 20.0, 40.0, 50.0 }, junctions);
+        Assert.Equal(3, Of(d, "POLYLINE").Count);
+    }
+
+    [Fact]
+    public void Labels_FollowTheTextSettings_AndAreDeletedAndRedrawn()
+    {
+        RunOnNetwork("tsmi_ImpostaTesti", "tb_altezza=2", "", "tsmi_CancellaTesti");
+        Assert.Empty(Of(Drawing, "MTEXT"));
+        Run(true, "STARTNETS", @"tvNet=ELENCO RETI\ACQUEDOTTO\RETE1", "tsmi_DisegnaTesti");
+
+        List<Entity> texts = Of(Drawing, "MTEXT");
+        Assert.NotEmpty(texts);
+        Assert.All(texts, t => Assert.Equal(2.0, t.Data.Get(40)));
+        Assert.Contains("<TXT_HText>2</TXT_HText>", File.ReadAllText(Cd + "GenericNets/ACQUEDOTTO/ACQUEDOTTO.set"));
+    }
+
+    [Fact]
+    public void ExcelSchedule_ListsJunctionsAndLinks()
+    {
+        RunOnNetwork("tsmi_excel", "", "");
+
+        using (var doc = SpreadsheetDocument.Open(Path.Combine(dir, "Abaco-RETE1.xlsx"), false))
+        {
+            var sheets = doc.WorkbookPart.Workbook.Sheets.Elements<DocumentFormat.OpenXml.Spreadsheet.Sheet>().Select(s => s.Name.Value).ToArray();
+            Assert.Equal(new[] { "NODI", "RAMI" }, sheets);
+            string all = "|" + string.Join("|", doc.WorkbookPart.WorksheetParts.SelectMany(w => w.Worksheet.Descendants<DocumentFormat.OpenXml.Spreadsheet.Cell>()).Select(c => c.InnerText)) + "|";
+            Assert.Contains("|J1|", all);
+            Assert.Contains("|J2|", all);
+        }
+    }
+
+    [Fact]
+    public void Network3D_IsBuiltWithBimData_AndDeleted()
+    {
+        RunOnNetwork("tsmi_imposta3D", "ck_RamiAsse=1", "", "tsmi_rete3D");
+        List<Entity> solids = Of(Drawing, "3DSOLID");
+        var types = solids.Select(s => s.GetXData("CD-BIM")).Where(x => x.Count > 0).Select(x => Convert.ToInt32(x.Get(1070))).Distinct().OrderBy(t => t).ToArray();
+        Assert.Equal(new[] { (int)BIM_OBJ.Type.MANHOLE, (int)BIM_OBJ.Type.PIPE }, types);
+        Assert.All(solids, s => Assert.StartsWith("BIM_NET-RETE1-", s.Layer));
+        Assert.Contains("<NET3D_ExtendLink>true</NET3D_ExtendLink>", File.ReadAllText(Cd + "GenericNets/ACQUEDOTTO/ACQUEDOTTO.set"));
+
+        Run(true, "STARTNETS", @"tvNet=ELENCO RETI\ACQUEDOTTO\RETE1", "tsmi_cancella3D");
+        Assert.Empty(Of(Drawing, "3DSOLID"));
+    }
+
+    [Fact]
+    public void NetworkOff_TurnsItsLayersOff()
+    {
+        RunOnNetwork("cms_Off");
+
+        TableRecord layer = Drawing.GetRecord(Drawing.LayerTable, "CD-NET-RETE1");
+        Assert.Equal(1, Convert.ToInt32(layer.Data.Get(10209)));
+        Assert.Equal(1, Convert.ToInt32(layer.Data.Get(10208)));
+    }
+
+    [Fact]
+    public void DeleteNetwork_ErasesItsElements_AndDropsItFromTheDrawingList()
+    {
+        RunOnNetwork("cms_deleteRete", "");
+        Drawing d = Drawing;
+
+        Assert.Empty(Of(d, "INSERT"));
+        Assert.Empty(Of(d, "POLYLINE"));
+        Assert.DoesNotContain("RETE1", (Of(d, "CIRCLE").Single().GetXData(App) ?? new List<Item>()).Select(i => i.Value));
+    }
+
+    [Fact]
+    public void Settings_AreWrittenToTheirFiles_AndTheNodePrefixNamesNewJunctions()
+    {
+        RunOnNetwork("tsb_generalSettings", "nud_numDec=2", "ck_quickEdit=1", "",
+            @"tvNet=ELENCO RETI\ACQUEDOTTO", "cms_impostazioni_rete", "tb_prefisso=N", "",
+            @"tvNet=ELENCO RETI\ACQUEDOTTO\RETE1", "b_addJunc", "20,30,98", "cb_blocco_IN=pozzetto", "");
+
+        string general = File.ReadAllText(Cd + "GenericNets/GeneralSettings.set");
+        Assert.Contains("<NumDec>2</NumDec>", general);
+        Assert.Contains("<QuickEdit>1</QuickEdit>", general);
+        // Quick edit takes the place of the CAD program's quick properties, which it turns off.
+        Assert.Equal(0, Convert.ToInt32(Drawing.GetVar("QPMODE")));
+        Assert.Contains("<NodePrefix>N</NodePrefix>", File.ReadAllText(Cd + "GenericNets/ACQUEDOTTO/ACQUEDOTTO.set"));
+        Element(Drawing, "N3");
+    }
+
+    [Fact]
+    public void ErasingAJunction_RemovesItsLinksFromTheDrawing()
+    {
+        RunOnNetwork("NETSPALETTEUPDATE", "10C", "0", "ERASE");
+
+        Assert.Empty(Of(Drawing, "POLYLINE"));
+    }
+}
