@@ -2,6 +2,7 @@
 using System;
 using System.ComponentModel;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using CadDrawing;
@@ -16,6 +17,8 @@ namespace CadHost
         readonly Host host;
         Form announced;
         Form acting;
+        string pending;
+        int waits;
 
         public DialogDriver(Host host)
         {
@@ -46,7 +49,15 @@ namespace CadHost
                 string message = top.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(top) as string;
                 Session.Log("dialog " + top.Name + " \"" + top.Text + "\"" + (message != null ? ": " + message : ""));
             }
-            string line = host.Next("dialog " + top.Name);
+            string line = pending ?? host.Next("dialog " + top.Name);
+            pending = null;
+            // A button still disabled while its dialog finishes some work: the user waits for it (up to 3 s).
+            if (line != null && line.Length > 0 && line.IndexOf('=') < 0 && Find(top, line) is Control b && b is IButtonControl && !b.Enabled && waits++ < 100)
+            {
+                pending = line;
+                return;
+            }
+            waits = 0;
             Session.Log("  " + (line ?? Host.Cancel));
             Form outer = acting;
             acting = top;
@@ -134,6 +145,10 @@ namespace CadHost
                         typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
                             .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.CurrentCell.ColumnIndex, grid.CurrentCell.RowIndex) });
                     else if (cell.Length > 2 && grid.BeginEdit(true) && grid.EditingControl != null) grid.EditingControl.Text = cell[2];
+                    break;
+                case TabControl tabs:
+                    int page = tabs.TabPages.Cast<TabPage>().ToList().FindIndex(t => t.Text == value);
+                    tabs.SelectedIndex = page >= 0 ? page : int.Parse(value, CultureInfo.InvariantCulture);
                     break;
                 case TreeView tree:
                     tree.SelectedNode = FindNode(tree.Nodes, value) ?? throw new ArgumentException(name + " has no node " + value);
