@@ -1,0 +1,173 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using CadDrawing;
+using Quatania.GenericDatoMgd;
+using Xunit;
+
+/// <summary>The sewer, water-supply and watershed palettes run as the CAD program runs them: STARTSEWER/STARTACQ/STARTWATERSHED through
+/// Start/commands.txt and CadHost's script mode; a pick reaches the palette through HYDPALETTEUPDATE; the drawing saved is read back.</summary>
+public class PaletteHydTests : IDisposable
+{
+    static readonly string Repo = FindRepo();
+    readonly string dir = Path.Combine(Path.GetTempPath(), "palhyd-" + Guid.NewGuid().ToString("N"));
+    string Cd => Path.Combine(dir, "CD") + Path.DirectorySeparatorChar;
+    string Input => Path.Combine(dir, "net.dwg");
+    string Saved => Path.Combine(dir, "out.txt");
+
+    public PaletteHydTests()
+    {
+        string src = Path.Combine(Repo, "Start", "CD");
+        foreach (string f in Directory.GetFiles(src).Concat(Directory.GetFiles(Path.Combine(src, "cdsewer"), "*", SearchOption.AllDirectories)))
+        {
+            string to = Path.Combine(Cd, f.Substring(src.Length + 1));
+            Directory.CreateDirectory(Path.GetDirectoryName(to));
+            File.Copy(f, to);
+        }
+    }
+
+    public void Dispose() => Directory.Delete(dir, true);
+
+    static string FindRepo()
+    {
+        string d = AppDomain.CurrentDomain.BaseDirectory;
+        while (!File.Exists(Path.Combine(d, "Quatania.sln"))) d = Path.GetDirectoryName(d.TrimEnd('/'));
+        return d;
+    }
+
+    /// <summary>Runs CadHost on the drawing (saved as net.dwg, so .inp/.rpt files go beside it) with the script; saves to out.txt; returns the log.</summary>
+    string Run(Drawing drawing, params string[] script)
+    {
+        string scr = Path.Combine(dir, "run.scr");
+        drawing.Save(Input);
+        File.WriteAllLines(scr, script);
+        string args = $"\"{Path.Combine(Repo, "bin", "CadHost.exe")}\" --open \"{Input}\" --script \"{scr}\" --save \"{Saved}\"";
+        var psi = new ProcessStartInfo("mono", args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+        psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+        psi.EnvironmentVariables["QUATANIA_CDPATH"] = Cd;
+        using (Process p = Process.Start(psi))
+        {
+            var err = p.StandardError.ReadToEndAsync();
+            string log = p.StandardOutput.ReadToEnd();
+            Assert.True(p.WaitForExit(120000), "CadHost did not end");
+            Assert.True(p.ExitCode == 0, log + err.Result);
+            return log;
+        }
+    }
+
+    static Item S(string v) => new Item(1000, v);
+    static Item I(int v) => new Item(1070, v);
+    static Item R(double v) => new Item(1040, v);
+
+    /// <summary>A sewer network's settings record: name, simulation 01/01/2024 00:00 - 06:00 by 1 hour, default flag, geometry check off.</summary>
+    static void SewerSettings(Drawing d, string net, int isDefault)
+    {
+        var x = Enumerable.Range(0, 30).Select(i => S("")).ToList();
+        x[1] = S(net); x[4] = S("01/01/2024"); x[5] = S("00:00"); x[8] = S("01/01/2024"); x[9] = S("06:00"); x[11] = S("01:00");
+        x[22] = I(isDefault); x[23] = I(0); x[26] = I(0); x[27] = I(0);
+        d.Add(new Entity("POINT") { Layer = "CD-RISERVATO" }).SetXData("CD-C_SEWER_IMPOSTAZIONI", x);
+    }
+
+    /// <summary>A manhole block of network N1: top at z, invert at z - depth, base inflow in l/s.</summary>
+    static Entity Manhole(Drawing d, string name, double x, double z, double depth, double inflow)
+    {
+        Entity e = d.Add(new Entity("INSERT") { Layer = "SEW-N1", Data = { new Item(2, "POZZETTO"), new Item(10, new Point3DMgd(x, 0, z)) } });
+        e.AddAttribute("NOME", name);
+        e.SetXData("CD-C_SEWER_DATI_NODI", new List<Item> { I(1), new Item(1010, new Point3DMgd(x, 0, z)), R(0), R(depth), R(0), R(0), R(inflow), S(""),
+            R(1), R(0), R(0), R(1), R(1), R(0), R(0), S(""), R(0), R(0) });
+        return e;
+    }
+
+    /// <summary>Network N1: manholes M1 (invert 100) and M2 (invert 99.5), conduit C1 of 50 m, circular 0.3 m, n 0.013, slope 0.01.</summary>
+    static Drawing Sewer(out Entity conduit)
+    {
+        var d = new Drawing();
+        SewerSettings(d, "N1", 1);
+        Entity m1 = Manhole(d, "M1", 0, 102, 2, 5), m2 = Manhole(d, "M2", 50, 101.5, 2, 0);
+        conduit = d.Add(new Entity("POLYLINE") { Layer = "SEW-N1", Data = { new Item(70, 8) } });
+        conduit.SetXData("CD-C_SEWER_DATI_RAMI", new List<Item> { S("C1"), S("M1"), S("M2"), S(m1.Handle), S(m2.Handle), R(50), R(0.01), R(0.013), S("CLS"),
+            R(0), R(0), R(0), S("CIRCOLARE"), R(0.3), R(0), R(0), R(0), I(1), S(""), R(0.05) });
+        return d;
+    }
+
+    static List<Item> X(Drawing d, string handle, string app) => d.GetEntity(handle).GetXData(app);
+
+    [Fact]
+    public void StartSewer_ListsTheNetworks_AndChoosingOneMakesItTheDefault()
+    {
+        var d = new Drawing();
+        SewerSettings(d, "N1", 1);
+        SewerSettings(d, "N2", 0);
+        Run(d, "STARTSEWER", "cb_reti=N2");
+
+        var flags = Drawing.Load(Saved).Entities.Select(e => e.GetXData("CD-C_SEWER_IMPOSTAZIONI")).Where(x => x != null).ToDictionary(x => (string)x[1].Value, x => x[22].Value);
+        Assert.Equal(0, Convert.ToInt32(flags["N1"]));
+        Assert.Equal(1, Convert.ToInt32(flags["N2"]));
+    }
+
+    [Fact]
+    public void PanelButtons_SendTheirCommands()
+    {
+        string log = Run(new Drawing(), "STARTSEWER", "b_Add", "b_junc", "b_Calc", "b_cdcs", "b_Manage", "b_cdsetsew", "tsb_cdmodsew",
+            "STARTWATERSHED", "b_gumbel");
+
+        foreach (string c in new[] { "cdsjunc", "cdcs", "cdsetsew", "cdmodsew", "gumb" })
+            Assert.Contains("sent to the CAD program: " + c + "\\n", log);
+    }
+
+    [Fact]
+    public void EditingAConduitsSlope_MovesItsOutletOffset_AndAnOutletBelowItsNodeIsRefused()
+    {
+        Drawing d = Sewer(out Entity c);
+        string[] pick = { "HYDPALETTEUPDATE", c.Handle, "802", "SELECT" };
+        Run(d, new[] { "STARTSEWER", "b_Edit" }.Concat(pick).Concat(new[] { "pGrid=Pendenza,0.005" }).ToArray());
+
+        // The upstream invert stays (100): 100 - 50 * 0.005 - 99.5 = 0.25 m above the downstream invert.
+        List<Item> x = X(Drawing.Load(Saved), c.Handle, "CD-C_SEWER_DATI_RAMI");
+        Assert.Equal(0.25, Convert.ToDouble(x[10].Value), 6);
+        Assert.Equal(0.005, Convert.ToDouble(x[6].Value), 6);
+
+        // 0.02 would put the outlet 0.5 m below M2's invert: the edit is refused and nothing is written.
+        Run(Sewer(out c), new[] { "STARTSEWER", "b_Edit" }.Concat(new[] { "HYDPALETTEUPDATE", c.Handle, "802", "SELECT" }).Concat(new[] { "pGrid=Pendenza,0.02" }).ToArray());
+        x = X(Drawing.Load(Saved), c.Handle, "CD-C_SEWER_DATI_RAMI");
+        Assert.Equal(0.0, Convert.ToDouble(x[10].Value), 6);
+        Assert.Equal(0.01, Convert.ToDouble(x[6].Value), 6);
+    }
+
+    [Fact]
+    public void SwmmRun_WritesTheInputFromTheDrawing_RunsIt_AndImportsTheResults()
+    {
+        Drawing d = Sewer(out Entity c);
+        string log = Run(d, "STARTSEWER", "tsmi_run");
+
+        Assert.Contains("[CONDUITS]", File.ReadAllText(Path.Combine(dir, "net.inp")));
+        Assert.True(File.Exists(Path.Combine(dir, "net.rpt")), log);
+        // M1's 5 l/s flow through C1; Manning full flow of a 0.3 m circle at n 0.013, S 0.01: 96.7 l/s, so 5.2 % full.
+        List<Item> r = X(Drawing.Load(Saved), c.Handle, "CD-C_SEWER_RISULTATI_RAMI");
+        Assert.Equal(5.0, Convert.ToDouble(r[0].Value), 3);
+        Assert.Equal(0.052, Convert.ToDouble(r[2].Value), 3);
+    }
+
+    [Fact]
+    public void AcqCalc_WritesTheEpanetInput_RunsIt_AndImportsThePressures()
+    {
+        var d = new Drawing();
+        d.Add(new Entity("POINT") { Layer = "CD-RISERVATO" }).SetXData("CD-C_EPA_IMPOSTAZIONI", new List<Item> { S("W1"), S(""), S("H-W") });
+        Entity r1 = d.Add(new Entity("INSERT") { Layer = "RESV-W1", Data = { new Item(2, "Resv"), new Item(10, new Point3DMgd(0, 0, 0)) } });
+        r1.AddAttribute("ID", "R1"); r1.AddAttribute("TH", "50");
+        Entity j1 = d.Add(new Entity("INSERT") { Layer = "JUNC-W1", Data = { new Item(2, "Junc"), new Item(10, new Point3DMgd(1000, 0, 0)) } });
+        j1.AddAttribute("ID", "J1"); j1.AddAttribute("EL", "10"); j1.AddAttribute("BD", "2");
+        d.Add(new Entity("POLYLINE") { Layer = "PIPE-W1", Data = { new Item(70, 8) } })
+            .SetXData("CD-C_EPACDIMPORT", new List<Item> { S("P1"), R(1000), R(100), R(130), R(0), S("Open"), S("R1"), S("J1") });
+
+        string log = Run(d, "STARTACQ", "b_calc", "b_calc", "b_close");
+
+        Assert.Contains("[PIPES]", File.ReadAllText(Path.Combine(dir, "W1.inp")));
+        // Hazen-Williams: 2 l/s over 1000 m of DN100, C 130, lose 0.97 m: 50 - 0.97 - 10 = 39.03 m of pressure at J1.
+        List<Item> res = X(Drawing.Load(Saved), j1.Handle, "CD-C_NODE_RESULT");
+        Assert.True(res != null, log);
+        Assert.Equal(39.03, Convert.ToDouble(res[2].Value), 2);
+    }
+}
