@@ -29,7 +29,7 @@ namespace geimp
             new[] { "LOC", "Quote locali" },
         };
 
-        /// <summary>The system of a code; WGS84-UTM takes the zone of the longitude given.</summary>
+        /// <summary>The system of a code; WGS84-UTM takes the zone of the longitude given, WGS84-UTMnn zone nn.</summary>
         static CoordinateSystem Sistema(string code, double lon)
         {
             var f = new CoordinateSystemFactory();
@@ -39,7 +39,10 @@ namespace geimp
                 case "WGS84-UTM": return ProjectedCoordinateSystem.WGS84_UTM((int)Math.Floor((lon + 180) / 6) % 60 + 1, true);
                 case "ITALY-W": return GaussBoaga(f, 9, 1500000);
                 case "ITALY-E": return GaussBoaga(f, 15, 2520000);
-                default: return null;
+                default:
+                    // WGS84-UTMnn: UTM zone nn north, as a source as well
+                    return code.StartsWith("WGS84-UTM") && int.TryParse(code.Substring(9), out int zone) && zone >= 1 && zone <= 60
+                        ? ProjectedCoordinateSystem.WGS84_UTM(zone, true) : null;
             }
         }
 
