@@ -150,18 +150,26 @@ public class PaletteHydTests : IDisposable
         Assert.Equal(0.052, Convert.ToDouble(r[2].Value), 3);
     }
 
-    [Fact]
-    public void AcqCalc_WritesTheEpanetInput_RunsIt_AndImportsThePressures()
+    static Drawing Water(out Entity j1)
     {
         var d = new Drawing();
+        d.AddRecord(Drawing.BlockTable, "Resv");
+        d.AddRecord(Drawing.BlockTable, "Junc");
         d.Add(new Entity("POINT") { Layer = "CD-RISERVATO" }).SetXData("CD-C_EPA_IMPOSTAZIONI", new List<Item> { S("W1"), S(""), S("H-W") });
         Entity r1 = d.Add(new Entity("INSERT") { Layer = "RESV-W1", Data = { new Item(2, "Resv"), new Item(10, new Point3DMgd(0, 0, 0)) } });
         r1.AddAttribute("ID", "R1"); r1.AddAttribute("TH", "50");
-        Entity j1 = d.Add(new Entity("INSERT") { Layer = "JUNC-W1", Data = { new Item(2, "Junc"), new Item(10, new Point3DMgd(1000, 0, 0)) } });
+        j1 = d.Add(new Entity("INSERT") { Layer = "JUNC-W1", Data = { new Item(2, "Junc"), new Item(10, new Point3DMgd(1000, 0, 0)) } });
         j1.AddAttribute("ID", "J1"); j1.AddAttribute("EL", "10"); j1.AddAttribute("BD", "2");
         d.Add(new Entity("POLYLINE") { Layer = "PIPE-W1", Data = { new Item(70, 8) } })
             .SetXData("CD-C_EPACDIMPORT", new List<Item> { S("P1"), R(1000), R(100), R(130), R(0), S("Open"), S("R1"), S("J1") });
+        j1.SetXData("CD-C_EPACDIMPORT", new List<Item> { S("J1"), R(0), S("") });
+        return d;
+    }
 
+    [Fact]
+    public void AcqCalc_WritesTheEpanetInput_RunsIt_AndImportsThePressures()
+    {
+        Drawing d = Water(out Entity j1);
         string log = Run(d, "STARTACQ", "b_calc", "b_calc", "b_close");
 
         Assert.Contains("[PIPES]", File.ReadAllText(Path.Combine(dir, "W1.inp")));
@@ -169,5 +177,14 @@ public class PaletteHydTests : IDisposable
         List<Item> res = X(Drawing.Load(Saved), j1.Handle, "CD-C_NODE_RESULT");
         Assert.True(res != null, log);
         Assert.Equal(39.03, Convert.ToDouble(res[2].Value), 2);
+    }
+
+    [Fact]
+    public void AcqEdit_APickedJunctionsElevationIsWrittenToItsBlock()
+    {
+        Drawing d = Water(out Entity j1);
+        Run(d, "STARTACQ", "HYDPALETTEUPDATE", j1.Handle, "0", "SELECT", "pGrid=Quota [m],12.5");
+
+        Assert.Equal("12.5", Drawing.Load(Saved).GetEntity(j1.Handle).GetAttribute("EL").Data.Get(1));
     }
 }
