@@ -49,6 +49,7 @@ namespace Arx
             Hand(RegisterCulvert, "Delete3DCulverts", new NoArgs(Delete3DCulverts));
             SewerNetwork.Register();
             EpaCd.Register();
+            IfcRepository.Register();
         }
 
         private const int FaceCode = 10703;
