@@ -54,7 +54,7 @@ namespace Quatania.PaletteNormativaTracciato
 		private readonly int _codiceGruppo;
 		private readonly ComboBox norma;
 		private readonly Button prog;
-		private readonly CDGridControl griglia;
+		private CDGridControl griglia;
 		private ITracciato _tracciato;
 		private IGroup _gruppo;
 
@@ -74,10 +74,6 @@ namespace Quatania.PaletteNormativaTracciato
 			prog = new Button { Name = "prog", Text = _diz.TrMsg("Progressiva da punto"), AutoSize = true };
 			prog.Click += Prog_Click;
 			barra.Controls.Add(prog);
-			griglia = new CDGridControl { Dock = DockStyle.Fill };
-			griglia.CDGridControlInitChange += (s, e) => PiattaformaInitChange?.Invoke(this, e);
-			griglia.CDGridControlEndChange += (s, e) => PiattaformaEndChange?.Invoke(this, e);
-			Controls.Add(griglia);
 			Controls.Add(barra);
 		}
 
@@ -98,7 +94,19 @@ namespace Quatania.PaletteNormativaTracciato
 				_gruppo.RecordChanged += Gruppo_RecordChanged;
 				_gruppo.RecordRemoved += Gruppo_RecordRemoved;
 			}
-			griglia.setDatiTable(_gruppo, 7000);
+			if (griglia != null) Controls.Remove(griglia);
+			griglia = new CDGridControl(_gruppo, 7000) { Dock = DockStyle.Fill };
+			griglia.CDGridControlInitChange += (s, e) => PiattaformaInitChange?.Invoke(this, e);
+			griglia.CDGridControlEndChange += (s, e) => PiattaformaEndChange?.Invoke(this, e);
+			Controls.Add(griglia);
+			griglia.BringToFront();
+		}
+
+		/// <summary>The grid is filled when the page shows, as the dialog fills its other grids.</summary>
+		protected override void OnVisibleChanged(EventArgs e)
+		{
+			base.OnVisibleChanged(e);
+			if (Visible) griglia?.aggiorna();
 		}
 
 		private void Gruppo_RecordAdded(object sender, DatiTableEventArgs e) => PiattaformaAdded?.Invoke(this, e);
