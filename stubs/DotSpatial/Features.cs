@@ -23,7 +23,7 @@ namespace DotSpatial.Data
         Nts.Geometry Geometry { get; }
     }
 
-    public class Feature : IFeature
+    public partial class Feature : IFeature
     {
         public Nts.Geometry Geometry { get; internal set; }
         public DataRow DataRow { get; set; }
@@ -45,14 +45,14 @@ namespace DotSpatial.Data
         Extent Extent { get; }
     }
 
-    public class FeatureSet : IFeatureSet
+    public partial class FeatureSet : IFeatureSet
     {
         public string Name { get; set; } = "";
         public string Filename { get; set; } = "";
         public FeatureType FeatureType { get; private set; }
         public ProjectionInfo Projection { get; set; } = new ProjectionInfo();
         public DataTable DataTable { get; set; } = new DataTable();
-        public IList<IFeature> Features { get; } = new List<IFeature>();
+        public IList<IFeature> Features => features ?? (features = new FeatureList(this));
 
         public FeatureSet() : this(FeatureType.Unspecified) { }
         public FeatureSet(FeatureType type) { FeatureType = type; }
