@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
-using Quatania.CGenericDatoMgd;
-using Quatania.CDGeometryMgd;
 using System.Xml.Serialization;
 using DotSpatial.Data;
 using Quatania.CADInterfaceMgd;

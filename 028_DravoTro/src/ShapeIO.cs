@@ -3,7 +3,6 @@ using DotSpatial.Projections;
 using DotSpatial.Topology;
 using Quatania.CADInterfaceMgd;
 using Quatania.CDTranslatorMgd;
-using Quatania.CDFoundationMgd;
 using Quatania.CADFactoryMgd;
 using Quatania.GenericDatoMgd;
 using Quatania.ProjectManager;
