@@ -134,7 +134,7 @@ namespace Quatania.CADInterfaceMgd
     {
         public static class GROUP_COD
         {
-            public const int EXT_DATA = -3;
+            public const int EXT_DATA = 1000;
             public const int X = 10;
             public const int INSERT = 10;
             public const int END_POINT = 11;
@@ -144,7 +144,7 @@ namespace Quatania.CADInterfaceMgd
             public const int START_ANGLE = 50;
             public const int END_ANGLE = 51;
             public const int EXT_DATA_APP = 1001;
-            public const int EXT_DATA_LIST = 1002;
+            public const int EXT_DATA_LIST = -3;
             public const int VERSION = 1070;
             public const int CLOSED_FLAG = 10204;
         }
