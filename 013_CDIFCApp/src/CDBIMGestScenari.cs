@@ -76,8 +76,7 @@ namespace CDIFCApp
                 List<string> temp = Directory.GetFiles(classSystem, "*.clsu").ToList();
                 // The key is the last path segment, e.g. "...\ObjClassifications\Omniclass" gives
                 // "Omniclass".
-                int index = classSystem.LastIndexOf("\\");
-                Clas_dft.Add(classSystem.Substring(index + 1), temp);
+                Clas_dft.Add(Path.GetFileName(classSystem), temp);
             }
 
             string directoryPath2 = this.cdbimpath + "ObjDefinitionStyles\\";
@@ -110,7 +109,7 @@ namespace CDIFCApp
             // them.
             foreach (string scenDir in Directory.GetDirectories(scenarioFolder))
             {
-                Scenario scen = new Scenario() { Name = scenDir.Substring(scenDir.LastIndexOf("\\") + 1) };
+                Scenario scen = new Scenario() { Name = Path.GetFileName(scenDir) };
                 scenari.Add(scen);
             }
         }

@@ -54,7 +54,7 @@ namespace CDIFCApp
             ck_offset = new CheckBox { Name = "ck_offset", Text = diz.TrMsg("Offset sul tracciato"), Checked = settings.Alignment_offset, Location = new Point(10, y), Width = 380 };
             y += 36;
             b_scenari = new Button { Name = "b_scenari", Text = diz.TrMsg("Scenari..."), Location = new Point(10, y), Width = 100 };
-            b_scenari.Click += (s, e) => new FormScenario(diz, new ScenarioManager()).ShowDialog(this);
+            b_scenari.Click += B_scenari_Click;
             b_ok = new Button { Name = "b_ok", Text = "OK", Location = new Point(220, y), Width = 80 };
             b_ok.Click += B_ok_Click;
             b_annulla = new Button { Name = "b_annulla", Text = diz.TrMsg("Annulla"), Location = new Point(310, y), Width = 80, DialogResult = DialogResult.Cancel };
@@ -70,6 +70,14 @@ namespace CDIFCApp
             control.Width = 195;
             Controls.Add(control);
             y += 30;
+        }
+
+        /// <summary>The scenario manager, with the installation's defaults loaded for new scenarios.</summary>
+        private void B_scenari_Click(object sender, EventArgs e)
+        {
+            ScenarioManager sm = new ScenarioManager();
+            sm.LoadDefaults();
+            new FormScenario(diz, sm).ShowDialog(this);
         }
 
         private void B_ok_Click(object sender, EventArgs e)

@@ -179,6 +179,16 @@ public class IfcAppTests : IDisposable
     }
 
     [Fact]
+    public void BimSet_ScenarioManagerMakesANewScenarioFromTheDefaults()
+    {
+        Run(new Drawing(), "BIMSET", "b_scenari", "b_nuovo", "tb_nome=Prova", "ck_mat=1", "b_okNuovo", "*cancel*", "*cancel*");
+
+        string scenario = Path.Combine(CD, "CDBIM", "Scenarios", "Prova");
+        Assert.True(File.Exists(Path.Combine(scenario, "Materials.xml")), log);
+        Assert.True(File.Exists(Path.Combine(scenario, "cdifcobj43.set")), log);
+    }
+
+    [Fact]
     public void TestCreateBlock_InsertsTheTwoLineBlockTwice()
     {
         Drawing r = Run(new Drawing(), "TESTCREATEBLOCK");
