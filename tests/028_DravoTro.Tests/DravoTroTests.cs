@@ -1,0 +1,179 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using CadDrawing;
+using DocumentFormat.OpenXml.Packaging;
+using Quatania.GenericDatoMgd;
+using Xunit;
+using W = DocumentFormat.OpenXml.Wordprocessing;
+
+/// <summary>The shapefile and data-table commands run as the CAD program runs them: through Start/commands.txt and
+/// CadHost's script mode on a drawing built here; the saved drawing and the files written are read back.</summary>
+public class DravoTroTests : IDisposable
+{
+    static readonly string Repo = FindRepo();
+    const string Values = "CD-C_GENERIC_DATA_VALUE", TableName = "CD-C_DATA_TABLE_NAME";
+    readonly string dir = Path.Combine(Path.GetTempPath(), "dravotro-" + Guid.NewGuid().ToString("N"));
+    string log;
+
+    public DravoTroTests()
+    {
+        Directory.CreateDirectory(Path.Combine(dir, "CD", "DataTable"));
+        foreach (string f in Directory.GetFiles(Path.Combine(Repo, "Start", "CD")))
+            File.Copy(f, Path.Combine(dir, "CD", Path.GetFileName(f)));
+        File.WriteAllText(Path.Combine(dir, "CD", "DataTable", "PALI.xgdt"),
+            "<?xml version=\"1.0\"?><GenericDataTable><Rows>" +
+            "<GenericDataRow><Name>NOME</Name><TypeStr>String</TypeStr><Length>255</Length><IsTagField>true</IsTagField></GenericDataRow>" +
+            "<GenericDataRow><Name>QUOTA</Name><TypeStr>Double</TypeStr><Length>20</Length><IsTagField>false</IsTagField></GenericDataRow>" +
+            "<GenericDataRow><Name>IMG_FOLDER</Name><TypeStr>String</TypeStr><Length>255</Length><IsTagField>false</IsTagField></GenericDataRow>" +
+            "</Rows></GenericDataTable>");
+    }
+
+    public void Dispose() => Directory.Delete(dir, true);
+
+    static string FindRepo()
+    {
+        string d = AppDomain.CurrentDomain.BaseDirectory;
+        while (!File.Exists(Path.Combine(d, "Quatania.sln"))) d = Path.GetDirectoryName(d.TrimEnd('/'));
+        return d;
+    }
+
+    Drawing Run(Drawing drawing, params string[] script)
+    {
+        string input = Path.Combine(dir, "disegno.txt"), output = Path.Combine(dir, "out.txt"), scr = Path.Combine(dir, "run.scr");
+        drawing.Save(input);
+        File.WriteAllLines(scr, script);
+        var psi = new ProcessStartInfo("mono", $"\"{Path.Combine(Repo, "bin", "CadHost.exe")}\" --open \"{input}\" --script \"{scr}\" --save \"{output}\"")
+        {
+            UseShellExecute = false,
+            RedirectStandardOutput = true,
+            RedirectStandardError = true,
+        };
+        psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+        psi.EnvironmentVariables["QUATANIA_CDPATH"] = Path.Combine(dir, "CD") + Path.DirectorySeparatorChar;
+        using (Process p = Process.Start(psi))
+        {
+            var err = p.StandardError.ReadToEndAsync();
+            log = p.StandardOutput.ReadToEnd();
+            Assert.True(p.WaitForExit(120000), "CadHost did not end");
+            Assert.True(p.ExitCode == 0, log + err.Result);
+        }
+        return Drawing.Load(output);
+    }
+
+    static Point3DMgd P(double x, double y, double z = 0) => new Point3DMgd(x, y, z);
+
+    /// <summary>Version-12 attribute xdata: FIELD, VALUE, TYPE triples.</summary>
+    static List<Item> Attributes(params string[] triples) =>
+        new[] { new Item(1070, 12) }.Concat(triples.Select(t => new Item(1000, t))).ToList();
+
+    /// <summary>Two pipes holding table PALI (a closed polyline with an arc, and a line).</summary>
+    static Drawing Pipes()
+    {
+        var d = new Drawing();
+        Entity pl = d.Add(new Entity("LWPOLYLINE") { Data = { new Item(10204, 1) } });
+        pl.Vertices.AddRange(new[] { new Vertex(P(0, 0), 1.0), new Vertex(P(10, 0)), new Vertex(P(10, 10)) });
+        Entity line = d.Add(new Entity("LINE") { Data = { new Item(10, P(0, 20)), new Item(11, P(30, 20)) } });
+        int n = 1;
+        foreach (Entity e in new[] { pl, line })
+        {
+            e.SetXData(TableName, new List<Item> { new Item(1000, "PALI"), new Item(1070, 1) });
+            e.SetXData(Values, Attributes("NOME", "P" + n, "string", "QUOTA", (12.5 * n).ToString(System.Globalization.CultureInfo.InvariantCulture), "double", "IMG_FOLDER", "foto", "string"));
+            n++;
+        }
+        return d;
+    }
+
+    [Fact]
+    public void ShpExpWritesLinesWithTheirAttributesAndOpensClosedPolylines()
+    {
+        string shp = Path.Combine(dir, "tubi.shp");
+        Drawing start = Pipes();
+        Drawing d = Run(start, "SHPEXP", "Linea", string.Join(" ", start.Entities.Select(e => e.Handle)), shp, "32632");
+
+        var fs = DotSpatial.Data.FeatureSet.Open(shp);
+        Assert.Equal(2, fs.Features.Count);
+        Assert.Equal(new[] { "P1", "P2" }, fs.Features.Select(f => (string)f.DataRow["NOME"]).ToArray());
+        Assert.Equal(25.0, (double)fs.Features[1].DataRow["QUOTA"]);
+        Assert.Contains("UTM_Zone_32N", File.ReadAllText(Path.ChangeExtension(shp, ".prj")));
+        // The half circle (bulge 1) from 0,0 to 10,0 comes as points a unit (PassoArchi) apart on it.
+        IList<DotSpatial.Topology.Coordinate> c = fs.Features[0].Coordinates;
+        Assert.True(c.Count > 15);
+        Assert.All(c.Take(15).Skip(1), p => Assert.Equal(5.0, Math.Sqrt((p.X - 5) * (p.X - 5) + p.Y * p.Y), 6));
+        // The closed polyline is rewritten open, its first vertex repeated at the end.
+        Entity pl = d.Entities.Single(e => e.Type == "LWPOLYLINE");
+        Assert.Equal(0, Convert.ToInt32(pl.Data.Get(10204)));
+        Assert.Equal(4, pl.Vertices.Count);
+        Assert.Equal(0.0, pl.Vertices[3].Point.x);
+    }
+
+    [Fact]
+    public void ShpExpReportsAnIncompleteTableAndWritesNoAttributes()
+    {
+        Drawing start = Pipes();
+        start.Entities.First().SetXData(Values, Attributes("NOME", "P1"));
+        string shp = Path.Combine(dir, "tubi.shp");
+        Run(start, "SHPEXP", "Linea", start.Entities.First().Handle, shp, "0");
+
+        Assert.Contains("Errori nella tabella associata al file shape.", log);
+        Assert.Single(DotSpatial.Data.FeatureSet.Open(shp).Features);
+    }
+
+    [Fact]
+    public void DtAssociaWritesTheTableAndSetsThePolylineElevation()
+    {
+        var start = new Drawing();
+        Entity pl = start.Add(new Entity("LWPOLYLINE"));
+        pl.Vertices.AddRange(new[] { new Vertex(P(0, 0)), new Vertex(P(5, 0)) });
+        Drawing d = Run(start, "DTASSOCIA", "PALI", pl.Handle, "P7", "31.5", "foto");
+
+        Entity e = d.Entities.Single();
+        Assert.Equal(new object[] { "PALI", 1 }, e.GetXData(TableName).Select(i => i.Value).ToArray());
+        Assert.Equal(new object[] { 12, "NOME", "P7", "string", "QUOTA", "31.5", "double", "IMG_FOLDER", "foto", "string" }, e.GetXData(Values).Select(i => i.Value).ToArray());
+        Assert.Equal(31.5, Convert.ToDouble(e.Data.Get(30)));
+    }
+
+    [Fact]
+    public void DtEliminaWithTutteClearsEveryEntityOfTheTable()
+    {
+        Drawing start = Pipes();
+        Drawing d = Run(start, "DTELIMINA", start.Entities.First().Handle, "Tutte");
+
+        Assert.All(d.Entities, e => Assert.Null(e.GetXData(TableName)));
+    }
+
+    [Fact]
+    public void DtXlsWritesAHeaderAndARowPerEntity()
+    {
+        string xls = Path.Combine(dir, "pali.xlsx");
+        Run(Pipes(), "DTXLS", "PALI", xls);
+
+        var sl = new SpreadsheetLight.SLDocument(xls);
+        Assert.Equal("PALI", sl.GetSheetNames().Single());
+        Assert.Equal(new[] { "Handle Entità", "NOME", "QUOTA", "IMG_FOLDER" }, Enumerable.Range(1, 4).Select(c => sl.GetCellValueAsString(1, c)).ToArray());
+        // The first entity's values stand nowhere (row 1 holds the header); the second's are in row 2.
+        Assert.Equal("P2", sl.GetCellValueAsString(2, 2));
+        Assert.Equal(25.0, sl.GetCellValueAsDouble(2, 3));
+    }
+
+    [Fact]
+    public void DtDocxWritesADocumentPerEntityNamedByItsTag()
+    {
+        string model = Path.Combine(dir, "modello.docx");
+        using (var doc = WordprocessingDocument.Create(model, DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
+        {
+            doc.AddMainDocumentPart().Document = new W.Document(new W.Body(
+                new W.Paragraph(new W.Run(new W.Text("Palo <#NOME#>, quota "), new W.Text("<#QUOTA#>"))),
+                new W.Paragraph(new W.Run(new W.Text("<#IMG_1#>")))));
+        }
+        string outDir = Path.Combine(dir, "schede");
+        Directory.CreateDirectory(outDir);
+        Run(Pipes(), "DTDOCX", "PALI", model, outDir);
+
+        Assert.Equal(new[] { "P1.docx", "P2.docx" }, Directory.GetFiles(outDir).Select(Path.GetFileName).OrderBy(f => f).ToArray());
+        using (var doc = WordprocessingDocument.Open(Path.Combine(outDir, "P2.docx"), false))
+            Assert.Equal("Palo P2, quota 25", doc.MainDocumentPart.Document.Body.Elements<W.Paragraph>().First().InnerText);
+    }
+}
