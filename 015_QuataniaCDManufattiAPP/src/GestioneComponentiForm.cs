@@ -64,7 +64,9 @@ namespace Quatania.CDManufattiAPP
 			buttonOK.Click += buttonOK_Click;
 			griglia.CDButtonClick += griglia_CDButtonClick;
 			griglia.setDatiTable(componenti, (int)TABELLA_RICHIEDENTE.GESTIONE_COMPONENTI);
+			// New components come from Nuovo only, as in the list of structures.
 			griglia.DataGridView1.AllowUserToAddRows = false;
+			griglia.DataGridView1.AllowUserToAddRowsChanged += (s, e) => griglia.DataGridView1.AllowUserToAddRows = false;
 		}
 
 		public IGroup Componenti
@@ -80,11 +82,12 @@ namespace Quatania.CDManufattiAPP
 		/// <summary>A new component halfway along the structure.</summary>
 		private void buttonNuovo_Click(object sender, EventArgs e)
 		{
-			IDatiRecord record = componenti.addNew(null);
+			ICDObjectMgd pila = componenti.CDObjectFactory.AllocaICDObject(componenti.getTipo());
 			DatoMgd ini = new DatoMgd(), fin = new DatoMgd();
 			manufatto.getDato((int)GISGenericType.CDGIS_PROGINIZIALE, ini);
 			manufatto.getDato((int)GISGenericType.CDGIS_PROGFINALE, fin);
-			(record as IGroupMember).getContenuto().setDato(new DatoMgd((int)DATO_PILA.PROGRESSIVA) { reale = (ini.reale + fin.reale) / 2 });
+			pila.setDato(new DatoMgd((int)DATO_PILA.PROGRESSIVA) { reale = (ini.reale + fin.reale) / 2 });
+			componenti.addRiferimento(pila, null);
 			griglia.aggiorna();
 		}
 

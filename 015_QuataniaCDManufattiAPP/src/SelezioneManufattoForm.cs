@@ -281,8 +281,9 @@ namespace Quatania.CDManufattiAPP
             manufattoComboBox.TabIndex = 2;
             manufattoComboBox.ValueMember = "Tipo";
             // manufattoBindingSource
-            manufattoBindingSource.DataMember = "Categoria_Manufatto";
+            // Under Mono a data member set before its data source is dropped.
             manufattoBindingSource.DataSource = categoriaBindingSource;
+            manufattoBindingSource.DataMember = "Categoria_Manufatto";
             // categoriaBindingSource
             categoriaBindingSource.AllowNew = false;
             categoriaBindingSource.DataMember = "Categoria";

@@ -54,5 +54,19 @@ namespace Quatania.CDEngineeringMix.Tracciato
             t.getDato((int)Quatania.CDFoundationMix.Geometria.LUNGHEZZA, l);
             Session.Log(string.Format(CultureInfo.InvariantCulture, "Tracciato {0}: entita' {1}, lunghezza {2:F3}", ((Tracciato)t).Nome, ((Tracciato)t).Entita.Handle, l.reale));
         }
+
+        /// <summary>Makes a title block the active environment (a profile's or a section's; an alignment's plan), as the
+        /// suite's own command does when the user opens it. Prompt: the title block's (or alignment's) handle.</summary>
+        public static void AttivaCartiglio()
+        {
+            if (CADFactory.GetGeneralUtils().GetString(1, "Cartiglio da attivare: ", out string h) < 0) return;
+            var c = new GestOggetto.Cartiglio();
+            if (c.Carica(Drawing.Current.GetEntity(h.Trim())) == 0 || c.Attiva() == 0)
+            {
+                Session.Log("Nessun cartiglio con handle " + h + ".");
+                return;
+            }
+            Session.Log("Attivo: " + c.getNome());
+        }
     }
 }

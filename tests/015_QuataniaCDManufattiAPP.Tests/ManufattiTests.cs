@@ -1,0 +1,132 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using CadDrawing;
+using Quatania.CDEngineeringMix.GestOggetto;
+using Quatania.CDEngineeringMix.Profilo;
+using Quatania.CDEngineeringMix.Tracciato;
+using Quatania.GenericDatoMgd;
+using Xunit;
+
+/// <summary>The structures command CDMANUFATTI runs as the CAD program runs it: through Start/commands.txt and CadHost's
+/// script mode, on a drawing built here (an alignment made with CDTRACCIATODAPOLI, its profile title block with the
+/// design and terrain profiles); the saved drawing and files are read back.</summary>
+public class ManufattiTests : IDisposable
+{
+    static readonly string Repo = FindRepo();
+    readonly string dir = Path.Combine(Path.GetTempPath(), "cdmanuf-" + Guid.NewGuid().ToString("N"));
+    string log;
+    // The title block: origin (1000, 500), chainage 0-200, scale X 1, scale Y 10, reference elevation 100.
+    string cartiglio, progetto, terreno, linea;
+
+    public ManufattiTests()
+    {
+        Directory.CreateDirectory(Path.Combine(dir, "CD"));
+        foreach (string f in Directory.GetFiles(Path.Combine(Repo, "Start", "CD")))
+            File.Copy(f, Path.Combine(dir, "CD", Path.GetFileName(f)));
+    }
+
+    public void Dispose() => Directory.Delete(dir, true);
+
+    static string FindRepo()
+    {
+        string d = AppDomain.CurrentDomain.BaseDirectory;
+        while (!File.Exists(Path.Combine(d, "Quatania.sln"))) d = Path.GetDirectoryName(d.TrimEnd('/'));
+        return d;
+    }
+
+    /// <summary>The alignment (0,0)-(200,0) from CDTRACCIATODAPOLI; its profile: design 110 to 130, terrain 105, 90, 110.</summary>
+    Drawing Profile()
+    {
+        Drawing.Current = Run(new Drawing(), "CDTRACCIATODAPOLI", "0,0,0", "200,0,0", "", "T1", "2", "0");
+        Entity asse = Drawing.Current.Entities.Single(e => e.Type == "CDTRACCIATO");
+        Session.Answer = prompt => asse.Handle;
+        ITracciato t = ITracciatoFactoryMgd.getFactory(0).selezionaTracciato("", 1, 1);
+        IGestioneOggettoMgd c = Cartiglio.Crea(t, Cartiglio.PROFILO, "Profilo T1", new Point3DMgd(1000, 500, 0), 1, 10, 0, 200, 100);
+        Profilo.Disegna(c, new[] { new Point3DMgd(0, 110, 0), new Point3DMgd(200, 130, 0) });
+        Profilo.Disegna(c, new[] { new Point3DMgd(0, 105, 0), new Point3DMgd(100, 90, 0), new Point3DMgd(200, 110, 0) });
+        Entity[] pl = Drawing.Current.Entities.Where(e => e.GetXData(Cartiglio.APP_PROFILO) != null).ToArray();
+        (pl[0].Layer, pl[1].Layer) = ("CD-RR-PROGETTO", "CD-RR-TERRENO");
+        cartiglio = Drawing.Current.Entities.Single(e => e.BlockName == Cartiglio.BLOCCO).Handle;
+        (progetto, terreno) = (pl[0].Handle, pl[1].Handle);
+        linea = Drawing.Current.Add(new Entity("LWPOLYLINE") { Vertices = { new Vertex(new Point3DMgd(1000, 0, 0)), new Vertex(new Point3DMgd(1200, 0, 0)) } }).Handle;
+        return Drawing.Current;
+    }
+
+    /// <summary>Runs CadHost on the drawing with the script and returns the saved drawing.</summary>
+    Drawing Run(Drawing drawing, params string[] script)
+    {
+        string input = Path.Combine(dir, "in.txt"), output = Path.Combine(dir, "out.txt"), scr = Path.Combine(dir, "run.scr");
+        drawing.Save(input);
+        File.WriteAllLines(scr, script);
+        var psi = new ProcessStartInfo("mono", $"\"{Path.Combine(Repo, "bin", "CadHost.exe")}\" --open \"{input}\" --script \"{scr}\" --save \"{output}\"")
+        {
+            UseShellExecute = false,
+            RedirectStandardOutput = true,
+            RedirectStandardError = true,
+        };
+        psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+        psi.EnvironmentVariables["QUATANIA_CDPATH"] = Path.Combine(dir, "CD") + Path.DirectorySeparatorChar;
+        using (Process p = Process.Start(psi))
+        {
+            var err = p.StandardError.ReadToEndAsync();
+            log = p.StandardOutput.ReadToEnd();
+            Assert.True(p.WaitForExit(120000), "CadHost did not end");
+            Assert.True(p.ExitCode == 0, log + err.Result);
+        }
+        return Drawing.Load(output);
+    }
+
+    /// <summary>The script lines that add a structure of the list and pick its design and terrain profiles
+    /// (dictionary rows 4 and 5).</summary>
+    string[] Nuovo(string categoria, string tipo) => new[]
+    {
+        // Under Mono the structures of a category follow only a change of category.
+        "buttonNew", "categoriaComboBox=Blocchi", "categoriaComboBox=" + categoria, "manufattoComboBox=" + tipo, "buttonOK",
+        "_grid=1,4,", "...", progetto,
+        "_grid=1,5,", "...", terreno,
+    };
+
+    static Entity[] Drawn(Drawing d) => d.Entities.Where(e => !e.Erased && e.GetXData("CD-MANUFATTO") != null).ToArray();
+
+    static double[] Ys(Entity e) => e.Vertices.Select(v => Math.Round(v.Point.y, 6)).ToArray();
+
+    [Fact]
+    public void Cdmanufatti_DrawsABridgeDeckInTheProfile()
+    {
+        Drawing d = Run(Profile(), new[] { "CDATTIVACARTIGLIO", cartiglio, "CDMANUFATTI" }
+            .Concat(Nuovo("Ponti", "Ponte"))
+            .Concat(new[] { "buttonOK" }).ToArray());
+
+        Entity[] drawn = Drawn(d);
+        Assert.True(drawn.Length == 1, log);
+        // The deck: the design profile from chainage 0 to 200 (y 600 to 800) and 1.5 m below it (x 10: 15 units).
+        Entity deck = drawn[0];
+        Assert.Equal(new[] { 600.0, 800.0, 785.0, 585.0 }, Ys(deck));
+        Assert.Contains("<Manufatto tipo=\"28000\"", deck.GetXData("CD-MANUFATTO").Last().Value as string);
+        Assert.All(drawn, e => Assert.Equal("CD-RR-MANUFATTI", e.Layer));
+    }
+
+    [Fact]
+    public void Cdmanufatti_NeedsAnActiveProfile()
+    {
+        Drawing d = Run(Profile(), "CDMANUFATTI", "");
+        Assert.Contains("e' necessario attivare un profilo", log);
+        Assert.DoesNotContain("CDManufattiApp_Form", log);
+        Assert.Empty(Drawn(d));
+    }
+
+    [Fact]
+    public void Cdmanufatti_RefusesAPolylineThatIsNotAProfileOfTheTitleBlock()
+    {
+        Drawing d = Run(Profile(), "CDATTIVACARTIGLIO", cartiglio, "CDMANUFATTI",
+            "buttonNew", "categoriaComboBox=Ponti", "categoriaComboBox=Gallerie", "manufattoComboBox=Galleria", "buttonOK",
+            "_grid=1,4,", "...", linea, progetto, "_grid=1,5,", "...", terreno, "buttonOK");
+
+        Assert.Contains("Entita' selezionata non valida.", log);
+        // The tunnel: the ground between the design profile (600 to 800) and the terrain (550, 400, 600).
+        Entity tunnel = Assert.Single(Drawn(d));
+        Assert.Equal(new[] { 600.0, 800.0, 600.0, 400.0, 550.0 }, Ys(tunnel));
+    }
+}
