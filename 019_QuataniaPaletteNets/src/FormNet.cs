@@ -36,6 +36,14 @@ namespace Quatania.PaletteNets
             TranslateForm.Translate(Controls, diz);
         }
 
+        /// <summary>The message boxes shown over this form are let go of while its font is alive (Mono lays the owner out again when
+        /// they are finalized).</summary>
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            foreach (Form owned in OwnedForms) owned.Owner = null;
+            base.OnFormClosed(e);
+        }
+
         private void B_ok_Click(object sender, EventArgs e)
         {
             string nome = tb_nome.Text.Trim();

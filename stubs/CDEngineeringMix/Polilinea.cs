@@ -130,11 +130,11 @@ namespace Quatania.CDGeometryMix
             return prog < -1e-9 || prog > _asse.Lunghezza + 1e-9 ? 0 : 1;
         }
 
-        /// <summary>The nearest point of the polyline (in space when in3D is 1 and the polyline is 3D): the distance to it,
-        /// the point and its distance from the start.</summary>
+        /// <summary>The nearest point of the polyline in plan, with the polyline's level there (the callers' points lie at
+        /// level 0, in3D or not): the distance to it, the point and its distance from the start.</summary>
         public int DistPtPoly(Point3DMgd punto, ref ValueType distanza, Point3DMgd piede, ref ValueType prog, int in3D)
         {
-            if (!isValido() || punto == null || !_asse.Proietta(punto, in3D != 0 && Is3D, out double s, out Point3DMgd f, out double d, out _)) return 0;
+            if (!isValido() || punto == null || !_asse.Proietta(punto, false, out double s, out Point3DMgd f, out double d, out _)) return 0;
             distanza = d;
             prog = s;
             if (piede != null) { piede.x = f.x; piede.y = f.y; piede.z = f.z; }

@@ -218,4 +218,52 @@ public class PaletteNetsTests : IDisposable
 
         Assert.Empty(Of(Drawing, "POLYLINE"));
     }
+
+    /// <summary>Adds a polyline (3D when is3D) to the saved drawing and returns its handle.</summary>
+    string AddPolyline(bool is3D, params Point3DMgd[] points)
+    {
+        Drawing d = Drawing;
+        Entity e = d.Add(new Entity(is3D ? "POLYLINE" : "LWPOLYLINE") { Data = { new Item(8, "0") } });
+        if (is3D) e.Data.Add(new Item(70, 8));
+        e.Vertices.AddRange(points.Select(p => new Vertex(p)));
+        d.Save(Saved);
+        return e.Handle;
+    }
+
+    [Fact]
+    public void LinkFromPolyline_FollowsThePolylineBetweenTheJunctions()
+    {
+        RunOnNetwork();
+        string poly = AddPolyline(false, new Point3DMgd(0, 0, 0), new Point3DMgd(25, 20, 0), new Point3DMgd(50, 0, 0));
+        Run(true, "STARTNETS", @"tvNet=ELENCO RETI\ACQUEDOTTO\RETE1", "tsmi_RamoDaPoly", "10C", "10E", poly, "");
+
+        Entity link = Of(Drawing, "POLYLINE").Single(e => e.Handle != "10F");
+        Assert.Equal(new[] { "J1", "J2" }, new[] { link.GetXData(App).Get(1000, 1), link.GetXData(App).Get(1000, 2) });
+        Assert.Equal(new[] { "0,0", "25,20", "50,0" }, link.Vertices.Select(v => v.Point.x + "," + v.Point.y).ToArray());
+    }
+
+    [Fact]
+    public void TopLevels_AreTakenFromA3DPolyline_AlongItsSlope()
+    {
+        RunOnNetwork();
+        string poly = AddPolyline(true, new Point3DMgd(-5, 0, 101), new Point3DMgd(60, 0, 98));
+        string log = Run(true, "STARTNETS", @"tvNet=ELENCO RETI\ACQUEDOTTO\RETE1", "tsmi_RicalcolaQt", "10C 10E", poly, "");
+        Drawing d = Drawing;
+
+        Assert.Contains("Quote aggiornate!", log);
+        // 101 - 3 * 5/65 at J1 (raised: the depth grows, the bottom stays at 99); 101 - 3 * 55/65 at J2.
+        Assert.Equal(100.769, (double)Element(d, "J1").GetXData(App).Get(1040), 3);
+        Assert.Equal(1.769, (double)Element(d, "J1").GetXData(App).Get(1040, 1), 3);
+        Assert.Equal(98.462, (double)Element(d, "J2").GetXData(App).Get(1040), 3);
+    }
+
+    [Fact]
+    public void GroupEdit_ChangesTheSelectedJunctionsAndLinks()
+    {
+        RunOnNetwork("tsmi_multieditJunc", "10C 10E", "tb_desc=NUOVO", "", "tsmi_multieditLink", "10F", "tb_diametro=0.3", "");
+        Drawing d = Drawing;
+
+        Assert.All(new[] { "J1", "J2" }, j => Assert.Equal("NUOVO", Element(d, j).GetXData(App).Get(1000, 2)));
+        Assert.Equal(0.3, (double)Element(d, "J1 - J2").GetXData(App).Get(1040, 2), 6);
+    }
 }
