@@ -1045,6 +1045,8 @@ namespace Quatania.GenericForms
 		/// </summary>
 		private void dataGridView1_UserAddedRow(object sender, DataGridViewRowEventArgs e)
 		{
+			// Mono raises this when its new grid takes the current cell, with no row for the record yet.
+			if (dataGridView1.Rows.Count <= arrayRows.Count) return;
 			if(this.CDGridControlUserAddedRow != null)
 			{
 				this.CDGridControlUserAddedRow(this,this.dataGridEvent);
