@@ -55,6 +55,8 @@ public class PaletteNetsTests : IDisposable
         var psi = new ProcessStartInfo("mono", args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = dir };
         psi.EnvironmentVariables["MONO_IOMAP"] = "all";
         psi.EnvironmentVariables["QUATANIA_CDPATH"] = Cd;
+        // A home of its own: the file dialogs open in the working folder, not where an earlier run left them.
+        psi.EnvironmentVariables["HOME"] = dir;
         using (Process p = Process.Start(psi))
         {
             var err = p.StandardError.ReadToEndAsync();
