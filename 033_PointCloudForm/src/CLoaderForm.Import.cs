@@ -41,6 +41,7 @@ namespace PointCloudForm
 			else if (format == FormatType.e57)
 				importForm.SetDataFormatE57(new List<PCDataFormatMgd> { new PCDataFormatMgd { _inImport = 1 } });
 			importForm.ShowDialog(this);
+			importForm.Dispose();
 		}
 	}
 }

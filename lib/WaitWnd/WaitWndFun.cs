@@ -55,6 +55,10 @@ namespace WaitWnd
             base.Show(owner);
             Refresh();
         }
+
+        /// <summary>Hides the window, so that the same window can be shown again for the next job (033's exports
+        /// show and close one window again and again); Dispose frees it.</summary>
+        public new void Close() => Hide();
     }
 
     /// <summary>

@@ -11,12 +11,14 @@ namespace CadHost
 {
     /// <summary>While a modal dialog is open, each script line is one action on it: "name=value" sets a control
     /// (text, list item, check box, number, grid cell "column,row" [",text" typed into it | ",*dblclick*"], property grid row "label,value"), "name" clicks a button or control (by name or by its text), an empty line
-    /// presses the accept button (a message box's default), "*cancel*" or the end of the script closes it.</summary>
+    /// presses the accept button (a message box's default), "*wait*" leaves it to work until another dialog is on top
+    /// (a progress window), "*cancel*" or the end of the script closes it.</summary>
     public class DialogDriver
     {
         readonly Host host;
         Form announced;
         Form acting;
+        Form waiting;
         string pending;
         int waits;
 
@@ -41,7 +43,7 @@ namespace CadHost
             Form top = null;
             foreach (Form f in Application.OpenForms)
                 if (f.Modal && f.Visible) top = f;
-            if (top == null || top == acting) return;
+            if (top == null || top == acting || top == waiting) return;
             if (top.UseWaitCursor) return; // busy (the hourglass): the user waits
             if (top != announced)
             {
@@ -51,6 +53,7 @@ namespace CadHost
             }
             string line = pending ?? host.Next("dialog " + top.Name);
             pending = null;
+            if (line == "*wait*") { Session.Log("  " + line); waiting = top; return; }
             // A button still disabled while its dialog finishes some work: the user waits for it (up to 3 s).
             if (line != null && line.Length > 0 && line.IndexOf('=') < 0 && Find(top, line) is Control b && b is IButtonControl && !b.Enabled && waits++ < 100)
             {
@@ -117,7 +120,7 @@ namespace CadHost
                 }
                 return;
             }
-            if (control == null && name == "fileName") control = FileNameBox(form);
+            if (control == null && (name == "fileName" || name == "fileType")) control = FileNameBox(form, name + "ComboBox");
             if (control == null) throw new ArgumentException("no control " + name);
             if (eq < 0) { Click(control); return; }
             string value = line.Substring(eq + 1);
@@ -178,11 +181,12 @@ namespace CadHost
             }
         }
 
-        /// <summary>The file name box of a file dialog ("fileName=PATH"): Mono's file dialog names none of its controls.</summary>
-        static Control FileNameBox(Form form)
+        /// <summary>The file name box of a file dialog ("fileName=PATH"), or its file type list ("fileType=text of a filter"):
+        /// Mono's file dialog names none of its controls.</summary>
+        static Control FileNameBox(Form form, string field)
         {
             const BindingFlags any = BindingFlags.NonPublic | BindingFlags.Instance;
-            return form.GetType().GetField("owner", any)?.GetValue(form) is FileDialog d ? typeof(FileDialog).GetField("fileNameComboBox", any)?.GetValue(d) as Control : null;
+            return form.GetType().GetField("owner", any)?.GetValue(form) is FileDialog d ? typeof(FileDialog).GetField(field, any)?.GetValue(d) as Control : null;
         }
 
         /// <summary>The grid row a script line changed, as a property grid's change event carries it.</summary>

@@ -1,16 +1,31 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
+using System.Linq;
+using CadDrawing;
 using PointCloudForm;
 using Xunit;
 
-/// <summary>The point-cloud commands run through Start/commands.txt and CadHost's script mode; the forms' file rules directly.</summary>
+/// <summary>The point-cloud commands run through Start/commands.txt and CadHost's script mode on small point files
+/// written here; the drawing and the files they write are read back. The forms' file rules directly.</summary>
 public class PointCloudTests : IDisposable
 {
     static readonly string Repo = FindRepo();
     readonly string dir = Path.Combine(Path.GetTempPath(), "pcl-" + Guid.NewGuid().ToString("N"));
+    string log;
 
-    public PointCloudTests() => Directory.CreateDirectory(dir);
+    /// <summary>The handle of the first entity drawn in a new drawing: the cloud drawn by Draw(name).</summary>
+    const string Cloud = "107";
+
+    public PointCloudTests()
+    {
+        Directory.CreateDirectory(Path.Combine(dir, "Desktop"));
+        // A tilted plane z = x + 2y on a 5 x 5 grid, and a second small cloud.
+        File.WriteAllLines(F("a.xyz"), from i in Enumerable.Range(0, 5) from j in Enumerable.Range(0, 5) select $"{i} {j} {i + 2 * j}");
+        File.WriteAllLines(F("b.xyz"), new[] { "10 10 1", "11 10 1", "10 11 1" });
+    }
+
     public void Dispose() => Directory.Delete(dir, true);
 
     static string FindRepo()
@@ -20,34 +35,120 @@ public class PointCloudTests : IDisposable
         return d;
     }
 
-    string Run(params string[] script)
+    string F(string name) => Path.Combine(dir, name);
+
+    /// <summary>The same path as the suite's Windows paths are written (the forms split paths at backslashes).</summary>
+    string Win(string name) => F(name).Replace('/', '\\');
+
+    /// <summary>Runs CadHost with the script on a new drawing and returns the saved drawing.</summary>
+    Drawing Run(params string[] script)
     {
-        string scr = Path.Combine(dir, "run.scr");
+        string scr = F("run.scr"), output = F("out.dwg.txt");
         File.WriteAllLines(scr, script);
-        var psi = new ProcessStartInfo("mono", $"\"{Path.Combine(Repo, "bin", "CadHost.exe")}\" --script \"{scr}\"")
+        var psi = new ProcessStartInfo("mono", $"\"{Path.Combine(Repo, "bin", "CadHost.exe")}\" --script \"{scr}\" --save \"{output}\"")
         { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
         psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+        // Mono 6.8 on this platform crashes when a thread ends by Thread.Abort unless threads are suspended cooperatively.
+        psi.EnvironmentVariables["MONO_THREADS_SUSPEND"] = "hybrid";
+        psi.EnvironmentVariables["HOME"] = dir;
         using (Process p = Process.Start(psi))
         {
             var err = p.StandardError.ReadToEndAsync();
-            string log = p.StandardOutput.ReadToEnd();
+            log = p.StandardOutput.ReadToEnd();
             Assert.True(p.WaitForExit(120000), "CadHost did not end");
             Assert.True(p.ExitCode == 0, log + err.Result);
-            return log;
+        }
+        return Drawing.Load(output);
+    }
+
+    /// <summary>cd_pcl: the import of a file through the progress window (it works, then says it is done).</summary>
+    string[] Import(string file) => new[] { "button_LoadAsciiFile", "fileName=" + F(file), "", "*wait*", "" };
+
+    /// <summary>cd_pcl with the file imported and drawn as the cloud entity, then the script's further lines.</summary>
+    string[] Drawn(string file, params string[] more) =>
+        new[] { "CD_PCL" }.Concat(Import(file)).Concat(new[] { "listView_Models=" + Path.GetFileNameWithoutExtension(file), "button_Draw" }).Concat(more).ToArray();
+
+    static int BpcCount(string file)
+    {
+        using (var r = new BinaryReader(File.OpenRead(file)))
+        {
+            Assert.Equal("BPC1", r.ReadString());
+            return r.ReadInt32();
         }
     }
 
     [Fact]
-    public void CdPcl_OpensTheModelManager()
+    public void CdPcl_ImportsAnXyzFileAndDrawsTheCloud()
     {
-        string log = Run("CD_PCL", "button_Ok");
-        Assert.Contains("dialog CLoaderForm", log);
+        Drawing d = Run(Drawn("a.xyz"));
+        Assert.Contains("Importazione terminata!", log);
+        Entity cloud = d.GetEntity(Cloud);
+        Assert.Equal("POINTCLOUD", cloud.Type);
+        Assert.Equal("a", cloud.Data.Get(1));
+        Assert.Equal(25, cloud.Data.Get(90));
+    }
+
+    [Fact]
+    public void CdPcl_ExportsXyzPlyWithTheChosenDecimalsAndLas()
+    {
+        Run(new[] { "CD_PCL" }.Concat(Import("a.xyz")).Concat(new[] {
+            "listView_Models=a",
+            "button_SaveAsciiFile", "fileName=" + F("e.xyz"), "", "",
+            "button_SaveAsciiFile", "fileType=PLY Files (*.ply)", "fileName=" + F("e.ply"), "", "numeric_precision=2", "button_Ok", "",
+            "button_SaveAsciiFile", "fileType=LAS Files (*.las;*.laz)", "fileName=" + F("e.las"), "", "",
+            "button_Ok" }).ToArray());
+        string[] xyz = File.ReadAllLines(F("e.xyz"));
+        Assert.Equal(25, xyz.Length);
+        Assert.Equal("4.000 4.000 12.000", xyz[24]);
+        string[] ply = File.ReadAllLines(F("e.ply"));
+        Assert.Equal(new[] { "ply", "format ascii 1.0", "element vertex 25" }, ply.Take(3));
+        Assert.Equal("4.00 4.00 12.00", ply.Last());
+        using (var r = new BinaryReader(File.OpenRead(F("e.las"))))
+        {
+            Assert.Equal("LASF", new string(r.ReadChars(4)));
+            r.BaseStream.Position = 107;
+            Assert.Equal(25u, r.ReadUInt32());
+        }
+    }
+
+    [Fact]
+    public void CdPcl_SavesABinaryFileLoadsItBackAndMergesTheClouds()
+    {
+        Drawing d = Run(new[] { "CD_PCL" }.Concat(Import("a.xyz")).Concat(Import("b.xyz")).Concat(new[] {
+            "listView_Models=a", "button_WriteBinaryFileAs", "fileName=" + F("copy.bpc"), "",
+            "button_LoadBinaryFile", "fileName=" + Win("copy.bpc"), "",
+            "button_CloudMerge", "fileName=" + Win("all.bpc"), "", "",
+            "listView_Models=copy", "button_Draw" }).ToArray());
+        Assert.Equal(25, BpcCount(F("copy.bpc")));
+        Assert.Equal(25, d.GetEntity(Cloud).Data.Get(90));
+        Assert.Equal("copy", d.GetEntity(Cloud).Data.Get(1));
+        // The three clouds in memory (a, b, copy) in one file.
+        Assert.Equal(25 + 3 + 25, BpcCount(F("all.bpc")));
+    }
+
+    [Fact]
+    public void CdPcl_UnloadsTheChosenModelAndMergeWantsTwo()
+    {
+        Drawing d = Run(new[] { "CD_PCL" }.Concat(Import("a.xyz")).Concat(new[] {
+            "button_CloudMerge", "",
+            "listView_Models=a", "button_DeleteModel", "",
+            "listView_Models=a", "button_Draw", "button_Ok" }).ToArray());
+        Assert.Contains("E' necessario caricare un numero di modelli maggiore di 1", log);
+        Assert.DoesNotContain(d.Entities, e => e.Type == "POINTCLOUD");
+    }
+
+    [Fact]
+    public void CdPcl_AFileWithNoPointsEndsTheImportWithAnError()
+    {
+        File.WriteAllText(F("empty.xyz"), "x y z\n");
+        Run(new[] { "CD_PCL" }.Concat(Import("empty.xyz")).Concat(new[] { "button_Ok" }).ToArray());
+        Assert.Contains("Importazione terminata con errore!", log);
     }
 
     [Fact]
     public void ReadPointsFile_TakesLaser1Laser2TargetAfterTheHeader()
     {
-        string file = Path.Combine(dir, "pts.txt");
+        string file = F("pts.txt");
         File.WriteAllLines(file, new[] { "name;X;Y;Z", "L1;10.5;20;3", "L2\t11|21|4", "T*12,22,5" });
         string[] l1 = null, l2 = null, t = null;
         Assert.True(Util.ReadPointsFile(file, ref l1, ref l2, ref t));
