@@ -36,7 +36,7 @@ namespace WBTManager
                 return;
             }
 
-            if (_calc == WBT_CALC.ALL || _calc == WBT_CALC.STRAHLER)
+            if (_calc == WBT_CALC.WATERSHED || _calc == WBT_CALC.STRAHLER)
             {
                 WatershedForm bf = new WatershedForm(wm, dict);
                 bf.ShowDialog();
