@@ -476,6 +476,7 @@ namespace TALVIVIO
                                 else
                                 {
                                     otherObj.Layer = "BIM_" + layer;
+                                    id2.SetLayer(otherObj.Layer);   // DefineObjects3D moves only objects whose layer lacks the prefix
                                 }
 
                                 if (type2 == 1 || type2 == 2 || type2 == 5)
