@@ -179,6 +179,7 @@ namespace DotSpatial.Data
             string ext = Path.GetExtension(file).ToLowerInvariant();
             if (ext == ".png" || ext == ".jpg" || ext == ".jpeg" || ext == ".bmp") return true;
             if (ext != ".tif" && ext != ".tiff") return false;
+            Raster.RegisterGeoTiffTags();
             using (Tiff t = Tiff.Open(file, "r"))
             {
                 if (t == null) return false;

@@ -241,8 +241,33 @@ namespace DotSpatial.Data
         #endregion
 
         #region GeoTIFF
+        static Tiff.TiffExtendProc parentExtender;
+        static bool registered;
+        /// <summary>Makes LibTiff read and write the GeoTIFF and GDAL no-data tags (process wide, once).</summary>
+        public static void RegisterGeoTiffTags()
+        {
+            lock (typeof(Raster))
+            {
+                if (registered) return;
+                registered = true;
+                parentExtender = Tiff.SetTagExtender(tif =>
+                {
+                    var info = new[] {
+                        new TiffFieldInfo(TiffTag.GEOTIFF_MODELPIXELSCALETAG, -1, -1, TiffType.DOUBLE, FieldBit.Custom, false, true, "ModelPixelScale"),
+                        new TiffFieldInfo(TiffTag.GEOTIFF_MODELTIEPOINTTAG, -1, -1, TiffType.DOUBLE, FieldBit.Custom, false, true, "ModelTiepoint"),
+                        new TiffFieldInfo(TiffTag.GEOTIFF_MODELTRANSFORMATIONTAG, -1, -1, TiffType.DOUBLE, FieldBit.Custom, false, true, "ModelTransformation"),
+                        new TiffFieldInfo(TiffTag.GEOTIFF_GEOKEYDIRECTORYTAG, -1, -1, TiffType.SHORT, FieldBit.Custom, false, true, "GeoKeyDirectory"),
+                        new TiffFieldInfo(TiffTag.GDAL_NODATA, -1, -1, TiffType.ASCII, FieldBit.Custom, true, false, "GDALNoDataValue"),
+                    };
+                    tif.MergeFieldInfo(info, info.Length);
+                    parentExtender?.Invoke(tif);
+                });
+            }
+        }
+
         static Raster ReadTiff(string file)
         {
+            RegisterGeoTiffTags();
             using (Tiff t = Tiff.Open(file, "r"))
             {
                 if (t == null) throw new IOException("Cannot open " + file);
@@ -344,6 +369,7 @@ namespace DotSpatial.Data
         {
             Type t = DataType;
             int bytes = ByteSize;
+            RegisterGeoTiffTags();
             int fmt = (t == typeof(float) || t == typeof(double)) ? 3 : (t == typeof(short) || t == typeof(int)) ? 2 : 1;
             using (Tiff tif = Tiff.Open(Filename, "w"))
             {

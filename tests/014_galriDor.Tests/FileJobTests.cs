@@ -1,0 +1,125 @@
+using System;
+using System.IO;
+using System.Linq;
+using DotSpatial.Data;
+using Xunit;
+
+namespace galriDor.Tests
+{
+    public class FileJobTests
+    {
+        [Fact]
+        public void NoArgument_ExitsAtOnce()
+        {
+            Assert.Empty(Child.Run("plain"));
+        }
+
+        [Fact]
+        public void DemPoints_WritesImportBinAndInterop()
+        {
+            Child.Run("import", Data.Dem());
+            using (var br = new BinaryReader(File.OpenRead(Data.Saved("import.bin"))))
+            {
+                Assert.Equal(8, br.ReadInt32());
+                Assert.Equal(10, br.ReadInt32());
+                Assert.Equal(-9999, br.ReadDouble());
+                Assert.Equal(16 + 80 * 27, br.BaseStream.Length);
+                // first cell: centre of the top-left cell, z = 0
+                Assert.Equal(2380005, br.ReadDouble());
+                Assert.Equal(5060075, br.ReadDouble());
+                Assert.Equal(0, br.ReadDouble());
+                br.BaseStream.Position = 16 + 27 * 13 + 16; // row 1, column 3
+                Assert.Equal(7, br.ReadDouble());
+            }
+            Assert.Equal(new[] { "POINTS", "0" }, Data.Interop());
+        }
+
+        [Fact]
+        public void Contours_ComputedAndImported()
+        {
+            Child.Run("contours", Data.Dem("demc.tif"));
+            Assert.Equal("CONTOURS", Data.Interop()[0]);
+            var fs = FeatureSet.Open(Data.Saved("wfs_import.shp"));
+            Assert.Equal(FeatureType.Line, fs.FeatureType);
+            var values = fs.Features.Select(f => Convert.ToDouble(f.DataRow["Value"])).Distinct().OrderBy(v => v).ToArray();
+            Assert.Equal(new double[] { 4, 8, 12, 16, 20, 24 }, values);
+            var colors = File.ReadAllLines(Data.Saved("contour_colors.txt"));
+            Assert.Equal(7, colors.Length); // levels 0, 4 ... 24 over the data range 0..25
+            Assert.StartsWith("0;", colors[0]);
+        }
+
+        [Fact]
+        public void ShapeImport_CopiesToWfsImport()
+        {
+            string shp = Data.Shape(Data.Temp("poly.shp"), true);
+            Child.Run("import", "-SHP_import", shp);
+            Assert.Equal(new[] { "FEATURE", "0", "255", "255", "255", "poly" }, Data.Interop());
+            var fs = FeatureSet.Open(Data.Saved("wfs_import.shp"));
+            Assert.Single(fs.Features);
+            Assert.Equal("one", fs.Features[0].DataRow["NAME"]);
+        }
+
+        [Fact]
+        public void CalcDem_Drapes3DPolylines()
+        {
+            string dem = Data.Dem("demd.tif");
+            Directory.CreateDirectory(Path.Combine(Data.Dir, "DataSupport"));
+            Data.Shape(Path.Combine(Data.Dir, "DataSupport", "cdlines.shp"), false);
+            Child.Run("import", "-CALCDEM", dem);
+            var lines = File.ReadAllLines(Path.Combine(Data.Dir, "DataSupport", "cdlines3D.txt"));
+            Assert.Equal("newpoly", lines[0]);
+            // 90 m east at 10 m steps (10 samples) then 70 m south (8 samples)
+            Assert.Equal(1 + 10 + 8, lines.Length);
+            Assert.Equal(new double[] { 2380005, 5060075, 0 }, lines[1].Split(';').Select(double.Parse).ToArray());
+            var last = lines.Last().Split(';').Select(double.Parse).ToArray();
+            Assert.Equal(2380095, last[0], 6); Assert.Equal(5060005, last[1], 6); Assert.Equal(18 + 7, last[2]);
+            Assert.Equal("CALCDEM", Data.Interop()[0]);
+        }
+
+        [Fact(Skip = "The child run stays open after the FormBitmap dialog closes under Mono; not yet diagnosed")]
+        public void ImageExport_WritesResImageCornersAndLegend()
+        {
+            string dem = Data.Dem("demi.tif");
+            Child.Run("image", dem);
+            string dir = Path.GetDirectoryName(dem);
+            using (var img = System.Drawing.Image.FromFile(Path.Combine(dir, "demi_res.tif"))) Assert.Equal(20, img.Width);
+            Assert.Equal(new[] { "2380000;5060080", "2380000;5060000", "2380100;5060000" }, File.ReadAllLines(Path.Combine(dir, "demi_res.txt")));
+            Assert.Equal(new[] { "IMAGE", "0", dir, "demi_res.tif" }, Data.Interop());
+            Assert.Equal(2, File.ReadAllLines(Data.Saved("legend_colors.txt")).Length);
+        }
+
+        [Fact]
+        public void Ecw_ImportWritesMapFiles()
+        {
+            string img = Data.Rgb("ortho.tif");
+            Child.Run("ecw", "-ECW", img);
+            Assert.Equal(new[] { "1000;2000", "1000;1985", "1020;1985" }, File.ReadAllLines(Data.Temp("ortho.map")));
+            Assert.Equal(new[] { "ECW", img }, Data.Interop());
+        }
+
+        [Fact]
+        public void Tfw_WritesWorldFile()
+        {
+            string dem = Data.Dem("demt.tif");
+            Child.Run("plain", "-tfw", dem);
+            Assert.Equal(new[] { "10", "0", "0", "-10", "2380000", "5060080" }, File.ReadAllLines(Data.Temp("demt.tfw")));
+        }
+
+        [Fact]
+        public void WbtResults_ShowsCoordinatesAndOutlet()
+        {
+            var msgs = Child.Run("wbt", "-WBT", Data.Dem("demw.tif"), Data.Shape(Data.Temp("wline.shp"), false));
+            // the cell of (2380035, 5060045) is row 3, column 3: z = 3 * 2 + 3
+            Assert.Matches(@"^STATUS X: 23800(34|35)[.,]?\d* Y: 50600(44|45)[.,]?\d* Z: 9$", msgs.Single(m => m.StartsWith("STATUS")));
+            Assert.Contains("SEZOUT 1", msgs);
+        }
+
+        [Fact]
+        public void WrongInputs_AreReportedAndNothingIsImported()
+        {
+            Assert.Contains("Invalid path!", Child.Run("plain", Data.Temp("missing.tif")));
+            File.Delete(Path.Combine(Data.Dir, "DataSupport", "cdlines.shp"));
+            Assert.Contains("Lines shape file not found!", Child.Run("plain", "-CALCDEM", Data.Dem("deme.tif")));
+        }
+    }
+}

@@ -1,0 +1,66 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace galriDor.Tests
+{
+    /// <summary>The child program: starts galriDor's Main with the given arguments and drives its windows for one scenario.</summary>
+    static class Scenarios
+    {
+        [STAThread]
+        static int Main(string[] a)
+        {
+            var d = new Driver();
+            try
+            {
+                Build(a[0], d);
+                d.RunMain(a.Skip(1).ToArray());
+                foreach (var m in d.Messages) Console.WriteLine("MSG " + m.Replace('\n', ' '));
+                return 0;
+            }
+            catch (Exception e)
+            {
+                foreach (var m in d.Messages) Console.WriteLine("MSG " + m.Replace('\n', ' '));
+                Console.WriteLine(e);
+                return 1;
+            }
+        }
+
+        static void Build(string name, Driver d)
+        {
+            switch (name)
+            {
+                case "plain": break;
+                case "import":
+                    d.When<ImportForm>(f => Driver.Call(f, "toolStripButtonImport_Click"));
+                    break;
+                case "contours":
+                    d.When<ImportForm>(f => Driver.Call(f, "toolStripButtonContour_Click"))
+                     .When<FormContour>(f => { Driver.Get<TextBox>(f, "tbInterval").Text = "4"; Driver.Call(f, "btnOK_Click"); })
+                     .When(() => Driver.Find<FormContour>() == null && Driver.Find<ImportForm>() != null, () => Driver.Call(Driver.Find<ImportForm>(), "toolStripButtonImportContours_Click"));
+                    break;
+                case "image":
+                    d.When<ImportForm>(f => Driver.Call(f, "toolStripButtonSaveImage_Click"))
+                     .When<FormBitmap>(f => { Driver.Get<TextBox>(f, "tb_molt").Text = "2"; Driver.Click(f, "buttonOK", "buttonOK_Click"); });
+                    break;
+                case "ecw":
+                    d.When<ImportForm>(f => Driver.Call(f, "toolStripButtonSaveImage_Click"));
+                    break;
+                case "wbt":
+                    d.When<ImportForm>(f =>
+                    {
+                        var map = Driver.Get<DotSpatial.Controls.Map>(f, "map1");
+                        var p = map.ProjToPixel(new DotSpatial.Topology.Coordinate(2380035, 5060045));
+                        var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+                        map.GetType().GetMethod("OnMouseMove", flags).Invoke(map, new object[] { new MouseEventArgs(MouseButtons.None, 0, p.X, p.Y, 0) });
+                        d.Messages.Add("STATUS " + Driver.Get<ToolStripStatusLabel>(f, "toolStripStatusValue").Text);
+                        map.GetType().GetMethod("OnMouseUp", flags).Invoke(map, new object[] { new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0) });
+                        d.Messages.Add("SEZOUT " + map.GetFeatureLayers().Count(l => l.LegendText == "Sez Out"));
+                        f.Close();
+                    });
+                    break;
+                default: OgcScenarios.Build(name, d); break;
+            }
+        }
+    }
+}
