@@ -10,9 +10,9 @@ using CadDrawing;
 namespace CadHost
 {
     /// <summary>While a modal dialog is open, each script line is one action on it: "name=value" sets a control
-    /// (text, list item, check box, number, grid cell "column,row" [",text" typed into it | ",*dblclick*"], property grid row "label,value"), "name" clicks a button or control (by name or by its text), an empty line
-    /// presses the accept button (a message box's default), "*wait*" leaves it to work until another dialog is on top
-    /// (a progress window), "*cancel*" or the end of the script closes it.</summary>
+    /// (text, list item ["[x]item" ticks it], check box, number, slider, grid cell "column,row" [",text" typed into it | ",*dblclick*"], property grid row "label,value"), "name" clicks a button or control (by name or by its text), an empty line
+    /// presses the accept button (a message box's default), "*wait*" leaves it to work until a message box
+    /// is on top (a progress window), "*cancel*" or the end of the script closes it.</summary>
     public class DialogDriver
     {
         readonly Host host;
@@ -44,6 +44,7 @@ namespace CadHost
             foreach (Form f in Application.OpenForms)
                 if (f.Modal && f.Visible) top = f;
             if (top == null || top == acting || top == waiting) return;
+            waiting = null;
             if (top.UseWaitCursor) return; // busy (the hourglass): the user waits
             if (top != announced)
             {
@@ -53,7 +54,13 @@ namespace CadHost
             }
             string line = pending ?? host.Next("dialog " + top.Name);
             pending = null;
-            if (line == "*wait*") { Session.Log("  " + line); waiting = top; return; }
+            if (line == "*wait*")
+            {
+                // The user waits for the work's message; when it is already there, the next line answers it.
+                Session.Log("  " + line);
+                if (top.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance) == null) { waiting = top; return; }
+                line = host.Next("dialog " + top.Name);
+            }
             // A button still disabled while its dialog finishes some work: the user waits for it (up to 3 s).
             if (line != null && line.Length > 0 && line.IndexOf('=') < 0 && Find(top, line) is Control b && b is IButtonControl && !b.Enabled && waits++ < 100)
             {
@@ -82,7 +89,8 @@ namespace CadHost
             string name = eq > 0 ? line.Substring(0, eq) : line;
             foreach (Form f in Application.OpenForms)
             {
-                if (f.Name != "PaletteSet" || !f.Visible || (Find(f, name) == null && FindItem(f, name) == null)) continue;
+                // Palette sets and the commands' other modeless windows (a modal dialog is driven by Tick).
+                if (f is MainWindow || !f.Visible || (Find(f, name) == null && FindItem(f, name) == null)) continue;
                 Session.Log("palette " + f.Text + ": " + line);
                 try { Act(f, line); }
                 catch (Exception ex) { Session.Log("  palette action failed: " + ex.Message); }
@@ -154,10 +162,29 @@ namespace CadHost
                     tabs.SelectedIndex = page >= 0 ? page : int.Parse(value, CultureInfo.InvariantCulture);
                     break;
                 case TreeView tree:
+                    // "path,*check*": the user clicks the node's check box.
+                    bool tick = value.EndsWith(",*check*");
+                    if (tick) value = value.Substring(0, value.Length - 8);
                     tree.SelectedNode = FindNode(tree.Nodes, value) ?? throw new ArgumentException(name + " has no node " + value);
+                    if (tick)
+                    {
+                        FieldInfo reason = typeof(TreeNode).GetField("check_reason", BindingFlags.NonPublic | BindingFlags.Instance);
+                        reason?.SetValue(tree.SelectedNode, TreeViewAction.ByMouse);
+                        tree.SelectedNode.Checked = !tree.SelectedNode.Checked;
+                        reason?.SetValue(tree.SelectedNode, TreeViewAction.Unknown);
+                    }
+                    break;
+                case ListView view when value.StartsWith("[x]") || value.StartsWith("[ ]"):
+                    // "[x]text" ticks an item's check box, "[ ]text" clears it.
+                    foreach (ListViewItem i in view.Items) if (i.Text == value.Substring(3)) i.Checked = value[1] == 'x';
                     break;
                 case ListView view:
                     foreach (ListViewItem i in view.Items) i.Selected = i.Text == value;
+                    break;
+                case TrackBar bar:
+                    // The slider dragged to the value: it tells of the move as a drag does.
+                    bar.Value = int.Parse(value, CultureInfo.InvariantCulture);
+                    typeof(TrackBar).GetMethod("OnScroll", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(bar, new object[] { EventArgs.Empty });
                     break;
                 case PropertyGrid props:
                     // "Label,value": the row of that label gets the value (typed as the grid's editor does) and the grid tells of the change.

@@ -150,7 +150,8 @@ namespace PointCloudSelector
         }
 
         public string SelectEntityMgd() => PcStore.PickEntity();
-        public void SetTrackBarBoxMgd(int box, int value, double range) => boxes[box].Offset = boxes[box].Origin + value * range;
+        /// <summary>The slider runs 0..1000 with 500 at the box's origin; its ends move the box by -range/2 and +range/2.</summary>
+        public void SetTrackBarBoxMgd(int box, int value, double range) => boxes[box].Offset = boxes[box].Origin + (value - 500) / 1000.0 * range;
         public void SetBoxNewOriginMgd(int box, int value, double range) => boxes[box].Origin = boxes[box].Offset;
         public void SetThicknessMgd(int box, double t) => boxes[box].Depth = t;
 

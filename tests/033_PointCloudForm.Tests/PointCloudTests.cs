@@ -146,6 +146,70 @@ public class PointCloudTests : IDisposable
     }
 
     [Fact]
+    public void CdPcls_SavesThePointsInsideTheMovedBox_CdPcle_ExportsTheTickedSelection()
+    {
+        Run(Drawn("a.xyz",
+            "CD_PCLS", Cloud, "checkBox_OnOff=1",
+            // A vertical plane through x = 2, 1 m thick: the points of that column.
+            "button_2Point", "2,0,0", "2,4,0", "button_SaveSelection",
+            // The slider 10 steps past its middle, at the range 100: the box 1 m further along the plane's normal (+x).
+            "trackBar_Box1=510", "button_SaveSelection", "button_OK",
+            "CD_PCLE", Cloud, "listView_Selection=[x]Selezione 2", "button_Save_Ascii_Selection", "fileName=" + F("sel.xyz"), "", "button_OK"));
+        Assert.Equal(new[] { "3.000 0.000 3.000", "3.000 1.000 5.000", "3.000 2.000 7.000", "3.000 3.000 9.000", "3.000 4.000 11.000" },
+            File.ReadAllLines(F("sel.xyz")));
+    }
+
+    [Fact]
+    public void CdPcle_ImportsAppliesExportsAndUndoesTheRototranslationMatrix()
+    {
+        // Rows with each separator the file reader takes: a move of 100 along x.
+        File.WriteAllLines(F("m.txt"), new[] { "1;0;0;100", "0,1,0,0", "0 0 1 0", "0|0|0|1" });
+        string[] export(string file) => new[] { "CD_PCL", "listView_Models=a", "button_SaveAsciiFile", "fileName=" + F(file), "", "", "button_Ok" };
+        Run(Drawn("a.xyz",
+            "CD_PCLE", Cloud, "button_matimp", "buttonselfile", "fileName=" + Win("m.txt"), "", "button_apply_mat",
+            "button_matexp", "buttonselfile", "fileName=" + Win("out.txt"), "", "toolStripOk", "button_OK")
+            .Concat(export("moved.xyz"))
+            .Concat(new[] { "CD_PCLE", Cloud, "button_invert", "button_OK" })
+            .Concat(export("back.xyz")).ToArray());
+        Assert.Equal(new[] { "1 0 0 100", "0 1 0 0", "0 0 1 0", "0 0 0 1" }, File.ReadAllLines(F("out.txt")));
+        Assert.Equal("104.000 4.000 12.000", File.ReadAllLines(F("moved.xyz"))[24]);
+        Assert.Equal("4.000 4.000 12.000", File.ReadAllLines(F("back.xyz"))[24]);
+    }
+
+    [Fact]
+    public void CdPclt_TriangulatesTheCloudAndDrawsContoursOnItsSurface()
+    {
+        Drawing d = Run(Drawn("a.xyz",
+            "CD_PCLT", Cloud, "button_Triangulate", "*wait*", "",
+            "button_levelCurves", "checkBox_curve=1", "textBox_equidist=2", "textBox_layer=CURVE", "button_ok", "button_OK"));
+        Assert.Contains("Triangolazione terminata!", log);
+        Assert.NotNull(d.GetRecord(Drawing.LayerTable, "CURVE"));
+        Entity[] curves = d.Entities.Where(e => e.Type == "POLYLINE").ToArray();
+        Assert.NotEmpty(curves);
+        var levels = new System.Collections.Generic.HashSet<double>();
+        foreach (Entity c in curves)
+        {
+            Assert.Equal("CURVE", c.Layer);
+            foreach (Vertex v in c.Vertices)
+            {
+                // On the cloud's plane z = x + 2y, at a level of the interval 2.
+                Assert.Equal(v.Point.x + 2 * v.Point.y, v.Point.z, 6);
+                Assert.Equal(0, v.Point.z % 2, 6);
+                levels.Add(v.Point.z);
+            }
+        }
+        Assert.Equal(new double[] { 2, 4, 6, 8, 10 }, levels.OrderBy(z => z));
+    }
+
+    [Fact]
+    public void CdPclt_ContoursWantATriangulatedSelection()
+    {
+        Drawing d = Run(Drawn("a.xyz", "CD_PCLT", Cloud, "button_levelCurves", "", "button_OK"));
+        Assert.Contains("La selezione non e' triangolata", log);
+        Assert.DoesNotContain(d.Entities, e => e.Type == "POLYLINE");
+    }
+
+    [Fact]
     public void ReadPointsFile_TakesLaser1Laser2TargetAfterTheHeader()
     {
         string file = F("pts.txt");
