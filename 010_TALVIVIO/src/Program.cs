@@ -2128,7 +2128,8 @@ namespace TALVIVIO
 
             _bimSpacesCommand._bimSpacesForm = new FormSpaces(diz, trac, layerList1, objs, secSpaces, plano_planim);
 
-            _bimSpacesCommand._bimSpacesForm.Show(new WindowWrapper(_cadHwnd));
+            // A process without a known main window (Mono gives 0) shows it unowned: a zero owner handle throws there.
+            _bimSpacesCommand._bimSpacesForm.Show(_cadHwnd == IntPtr.Zero ? null : new WindowWrapper(_cadHwnd));
         }
         // ----------------
 

@@ -249,7 +249,7 @@ namespace Arx
         // ---- cdsewer.arx, CDIFCRepository.arx ----
 
         /// <summary>The 3D model of a sewer network: each conduit (polyline with CD-C_SEWER_DATI_RAMI data) on a layer naming
-        /// the network becomes a square solid along it (side: its width, or 0.5) on BIM_SEWER3D-&lt;network&gt;-C-&lt;layer&gt;,
+        /// the network becomes a square solid along it (side: its section's first size, its width, or 0.5) on BIM_SEWER3D-&lt;network&gt;-C-&lt;layer&gt;,
         /// each node block (CD-C_SEWER_DATI_NODI) a 1 x 1 x 1 solid on BIM_SEWER3D-&lt;network&gt;-J-&lt;layer&gt;; earlier ones are
         /// replaced. Returns how many were made.</summary>
         public static int Create3DSewer(string net, int resolveInterf, int fictNodes)
@@ -262,7 +262,9 @@ namespace Arx
             {
                 if (e.GetXData("CD-C_SEWER_DATI_RAMI") != null && e.Vertices.Count >= 2)
                 {
-                    double side = e.Vertices[0].StartWidth > 0 ? e.Vertices[0].StartWidth : 0.5;
+                    // The conduit's section size: its first geometry value (item 13 of the data, as 018 writes it), else its width.
+                    List<Item> data = e.GetXData("CD-C_SEWER_DATI_RAMI");
+                    double side = data.Count > 13 && data[13].Value is double g1 && g1 > 0 ? g1 : e.Vertices[0].StartWidth > 0 ? e.Vertices[0].StartWidth : 0.5;
                     var faces = new List<Point3DMgd[]>();
                     for (int i = 0; i + 1 < e.Vertices.Count; i++) faces.AddRange(Prism(e.Vertices[i].Point, e.Vertices[i + 1].Point, side));
                     d.Add(NewFaces("3DSOLID", faces, prefix + "C-" + e.Layer));
