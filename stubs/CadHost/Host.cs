@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using CadDrawing;
 
@@ -121,6 +122,14 @@ namespace CadHost
             Type[] parameters = entry.Argument.HasValue ? new[] { typeof(int) } : Type.EmptyTypes;
             MethodInfo method = type?.GetMethod(entry.Method, BindingFlags.Public | BindingFlags.Static, null, parameters, null);
             object[] arguments = entry.Argument.HasValue ? new object[] { entry.Argument.Value } : new object[0];
+            // A fixed argument given to a method that takes an enum (WBT.Run(WBT_CALC)): the number is the enum's value.
+            MethodInfo onEnum = method == null && entry.Argument.HasValue
+                ? type?.GetMethods(BindingFlags.Public | BindingFlags.Static).FirstOrDefault(m => m.Name == entry.Method && m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType.IsEnum) : null;
+            if (onEnum != null)
+            {
+                method = onEnum;
+                arguments = new[] { Enum.ToObject(onEnum.GetParameters()[0].ParameterType, entry.Argument.Value) };
+            }
             // A method taking an entity id (an engine's notification that an object changed): the entity is asked for.
             MethodInfo onEntity = method == null && !entry.Argument.HasValue
                 ? type?.GetMethod(entry.Method, BindingFlags.Public | BindingFlags.Static, null, new[] { typeof(Quatania.CADInterfaceMgd.IEntityIDMgd) }, null) : null;

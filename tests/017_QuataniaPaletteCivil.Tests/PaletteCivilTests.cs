@@ -100,7 +100,7 @@ public class PaletteCivilTests : IDisposable
     [Fact]
     public void NodeButtons_SendTheirCommandsThroughTheCommandTable()
     {
-        string log = Run("STARTROAD", @"tv_commands=Tracciato\Generale", "b_calcsez", "b_calcrot",
+        string log = Run("STARTROAD", @"tv_commands=Tracciato\Generale", "b_calcsez", "b_calcrot", "*cancel*",
             @"tv_commands=Sezioni\Stampe", "b_plotpdf", "tsb_setvarcd");
 
         Assert.Contains("sent to the CAD program: calcsez\\n", log);
