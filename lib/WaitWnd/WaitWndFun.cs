@@ -75,7 +75,7 @@ namespace WaitWnd
             _description = description;
             if (_wnd != null)
             {
-                _wnd.Close();
+                _wnd.Dispose();
                 _wnd = null;
                 Show();
             }
@@ -93,7 +93,7 @@ namespace WaitWnd
         {
             if (_wnd == null)
                 return;
-            _wnd.Close();
+            _wnd.Dispose();
             _wnd = null;
         }
     }
