@@ -449,14 +449,3 @@ namespace PCFormat_Management
         int IPCFormatMgd.GetImage(string dir, string name, string outFile, int nImage, int typeImage, double[] range) => 0;
     }
 }
-
-namespace Quatania.GenericDatoMgd
-{
-    /// <summary>A colour for the elevations from Min to Max.</summary>
-    public class CDColorRangeMgd
-    {
-        public Color Color;
-        public double Max;
-        public double Min;
-    }
-}

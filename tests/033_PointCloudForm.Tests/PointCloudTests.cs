@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Xml.Linq;
 using CadDrawing;
 using PointCloudForm;
 using Xunit;
@@ -207,6 +208,43 @@ public class PointCloudTests : IDisposable
         Drawing d = Run(Drawn("a.xyz", "CD_PCLT", Cloud, "button_levelCurves", "", "button_OK"));
         Assert.Contains("La selezione non e' triangolata", log);
         Assert.DoesNotContain(d.Entities, e => e.Type == "POLYLINE");
+    }
+
+    static string Pts(string prefix, params double[][] pts) =>
+        string.Concat(pts.Select((p, i) => $"<PointData Name=\"{prefix}{i + 1}\" X=\"{p[0]}\" Y=\"{p[1]}\" Z=\"{p[2]}\" Useinrotra=\"true\" Weight=\"1\" />"));
+
+    [Fact]
+    public void CdZfpcj_FitsTheRigidMotionOfARegistrationAndMovesTheOriginCloud()
+    {
+        // Homologous points: the destination is the origin turned 90 degrees about z and moved by (5, 5, 0).
+        File.WriteAllText(F("reg.xml"), "<?xml version=\"1.0\"?><Registration xmlns=\"PointCloudForm\"><PcDatas>" +
+            "<JoinData><IsDest>0</IsDest><ModelName>b</ModelName><Modelpath>" + dir + "</Modelpath><Extension>.xyz</Extension><Pts>" +
+            Pts("o", new double[] { 0, 0, 0 }, new double[] { 1, 0, 0 }, new double[] { 0, 1, 0 }, new double[] { 0, 0, 1 }) + "</Pts></JoinData>" +
+            "<JoinData><IsDest>1</IsDest><ModelName>a</ModelName><Modelpath>" + dir + "</Modelpath><Extension>.xyz</Extension><Pts>" +
+            Pts("d", new double[] { 5, 5, 0 }, new double[] { 5, 6, 0 }, new double[] { 4, 5, 0 }, new double[] { 5, 5, 1 }) + "</Pts></JoinData>" +
+            "</PcDatas><Register_name>r</Register_name></Registration>");
+        Run(new[] { "CD_PCL" }.Concat(Import("a.xyz")).Concat(Import("b.xyz")).Concat(new[] {
+            "listView_Models=b", "button_Draw",
+            "CD_ZFPCJ", "toolStripButton_open", "fileName=" + Win("reg.xml"), "", "button_next",
+            "button_rotra3D", "button_applyrotra3D", "toolStripBut_saveas", "fileName=" + Win("saved.xml"), "", "toolStripButton_cancel",
+            "CD_PCL", "listView_Models=b", "button_SaveAsciiFile", "fileName=" + F("moved.xyz"), "", "", "button_Ok" }).ToArray());
+        Assert.Equal(new[] { "-5.000 15.000 1.000", "-5.000 16.000 1.000", "-6.000 15.000 1.000" }, File.ReadAllLines(F("moved.xyz")));
+        // The registration saved under its new name, with its points.
+        XNamespace ns = "PointCloudForm";
+        XElement saved = XElement.Load(F("saved.xml"));
+        Assert.Equal("saved", (string)saved.Element(ns + "Register_name"));
+        XElement d4 = saved.Descendants(ns + "PointData").Single(p => (string)p.Attribute("Name") == "d4");
+        Assert.Equal(new[] { "5", "5", "1" }, new[] { (string)d4.Attribute("X"), (string)d4.Attribute("Y"), (string)d4.Attribute("Z") });
+    }
+
+    [Fact]
+    public void CdZfgeo_ReadsTheStationFileButRefusesAScanItCannotRead()
+    {
+        File.WriteAllLines(F("st.txt"), new[] { "name;X;Y;Z", "L1;10;20;3", "L2;11;21;4", "T;12;22;5" });
+        File.WriteAllText(F("scan.zfs"), "not a scan");
+        Run(Drawn("a.xyz", "CD_ZFGEO", Cloud, "buttonselfile", "fileName=" + Win("st.txt"), "", "toolStripOk", "fileName=" + Win("scan.zfs"), "", ""));
+        Assert.DoesNotContain("Errore in lettura del file", log);
+        Assert.Contains("Error in reading " + Win("scan.zfs"), log);
     }
 
     [Fact]
