@@ -1,0 +1,83 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using CadDrawing;
+using Quatania.CADFactoryMgd;
+using Quatania.CADInterfaceMgd;
+using Quatania.GenericDatoMgd;
+using Quatania.viewersupp;
+using RaldaDor.CloudViewerUI;
+using Xunit;
+
+/// <summary>The viewer bridge as the CAD side calls it (its entry points are called by the suite's native code, which is
+/// not here): on the drawing database and the viewer stand-in in this process, the clouds in the engine stand-in's memory.</summary>
+public class ViewerSupportTests : IDisposable
+{
+    readonly string dir = Path.Combine(Path.GetTempPath(), "viewer-" + Guid.NewGuid().ToString("N"));
+
+    public ViewerSupportTests()
+    {
+        Directory.CreateDirectory(dir);
+        Drawing.Current = new Drawing();
+        PointCloudModel.PcStore.Models.Clear();
+        ViewerSupport.Start(0);
+    }
+
+    public void Dispose() => Directory.Delete(dir, true);
+
+    /// <summary>The viewer's memory: the lines it holds by id.</summary>
+    static TransmissionChannel Viewer()
+    {
+        const BindingFlags any = BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
+        object session = typeof(ViewerSupport).GetField("_curviewsupp", any).GetValue(null);
+        return (TransmissionChannel)typeof(ViewerSupport).GetField("_outputChannel", any).GetValue(session);
+    }
+
+    static string Handle(IEntityIDMgd id)
+    {
+        string h = "";
+        id.GetAsciiHandle(ref h);
+        return h;
+    }
+
+    [Fact]
+    public void Update_LeavesALineThatIsNoPlanSection()
+    {
+        var data = new CADDatoArrayMgd();
+        data.Add(10, new Point3DMgd(0, 0, 0));
+        data.Add(11, new Point3DMgd(1, 1, 0));
+        CADFactory.GetEntityUtils().DrawEntity(out IEntityIDMgd id, 10020, data, null);
+        int lines = Viewer().Lines.Count;
+        ViewerSupport.Update(id, 1, 0);
+        Assert.Equal(lines, Viewer().Lines.Count);
+        Assert.Null(Drawing.Current.GetEntity(Handle(id)).GetXData("CD-C_VIEWER"));
+    }
+
+    [Fact]
+    public void AddPoly2Viewer_SendsAYellowPolyline()
+    {
+        var pts = new ArrayList { new Point3DMgd(1, 2, 3), new Point3DMgd(4, 5, 6) };
+        int id = ViewerSupport.AddPoly2Viewer(ref pts, 0);
+        var line = Viewer().Lines[id];
+        Assert.Equal(new byte[] { 255, 255, 0 }, new[] { line.Color.R, line.Color.G, line.Color.B });
+        Assert.Equal(new[] { 4.0, 5.0, 6.0 }, new[] { line.Vertexes[1].X, line.Vertexes[1].Y, line.Vertexes[1].Z });
+    }
+
+    [Fact]
+    public void GetPCloudPoints_ExtractsTheCloudPointsNearTheAxis()
+    {
+        File.WriteAllLines(Path.Combine(dir, "c.xyz"), new[] { "0 0 1", "5 0.2 2", "5 3 3", "12 0 4" });
+        Assert.Equal(1, new PointCloudLoaderThread.CLoaderThread().InsertModelFromASCIIMgd(dir, "c.xyz", false));
+        long n = 0;
+        var found = new ArrayList();
+        Assert.Equal(1, ViewerSupport.GetPCloudPoints(0, 0, 0, 10, 0, 0, 0, 0, 0, 0, 0, 0, 1.0, ref n, ref found));
+        Assert.Equal(2, n);
+        Assert.Equal(new[] { 1.0, 2.0 }, found.Cast<Point3DMgd>().Select(p => p.z));
+
+        // Nothing within the band: none found.
+        Assert.Equal(0, ViewerSupport.GetPCloudPoints(0, 10, 0, 10, 10, 0, 0, 0, 0, 0, 0, 0, 1.0, ref n, ref found));
+        Assert.Equal(0, n);
+    }
+}
