@@ -11,6 +11,14 @@ namespace galriDor.Tests
         static int Main(string[] a)
         {
             var d = new Driver();
+            // A run left hanging reports its open windows and messages instead of waiting for the parent's timeout.
+            new System.Threading.Thread(() =>
+            {
+                System.Threading.Thread.Sleep(30000);
+                foreach (var m in d.Messages.ToList()) Console.WriteLine("MSG " + m.Replace('\n', ' '));
+                Console.WriteLine("Hanging with windows: " + string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + (f.Visible ? "" : "(hidden)"))));
+                Environment.Exit(2);
+            }) { IsBackground = true }.Start();
             try
             {
                 Build(a[0], d);
