@@ -32,6 +32,19 @@ namespace Quatania.CDEngineeringMix
             return base.setDato(dato, ricalcola_tutto);
         }
 
+        /// <summary>A declared text code that holds no value reads "" (as the engine gives it).</summary>
+        public override int getDato(int tipo_dato, DatoMgd dato)
+        {
+            int r = base.getDato(tipo_dato, dato);
+            if (r == 0 && dato.stringa == null)
+            {
+                var a = new ArrayList();
+                base.getCodici(a);
+                if (a.OfType<DatoMgd>().Any(c => c.intero == tipo_dato && c.tipo == (int)DatoMgd.tipi.STRINGA)) dato.stringa = "";
+            }
+            return r;
+        }
+
         public override ICDObjectMgd getCopia()
         {
             var c = (OggettoCD)base.getCopia();

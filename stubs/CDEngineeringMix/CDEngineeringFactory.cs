@@ -103,9 +103,10 @@ namespace Quatania.CDEngineeringMix
                 case (int)CDTRACCIATO.SPAZILONGITUDINALI:
                     return new[] { prog, ((int)SPAZILONGI.ID_SPAZIO, "Spazio", S), ((int)Tracciato.GroupMemberData.SpaceType, "Tipo", I),
                         ((int)SPAZILONGI.INTERFERE_RELATING, "Interferenza con", S), ((int)SPAZILONGI.INTERFERENCE_TYPE, "Tipo interferenza", I) };
+                case (int)ICDObjectMgd.CdIstanceTypes.IS_CASSECPOINT_CSEZIONE_CENTRALE:
+                    return new[] { (0, "Progressiva", R), (1, "Sezione", S), (2, "Percorso", S), (7, "Nome spazio", S), (8, "Nome banchina", S) };
                 case (int)ICDObjectMgd.CdIstanceTypes.IS_CASSECPOINT_CPENDENZESCARPATE_DX:
                 case (int)ICDObjectMgd.CdIstanceTypes.IS_CASSECPOINT_CPENDENZESCARPATE_SX:
-                case (int)ICDObjectMgd.CdIstanceTypes.IS_CASSECPOINT_CSEZIONE_CENTRALE:
                 case (int)ICDObjectMgd.CdIstanceTypes.IS_CASSECPOINT_CELEMENTOMARGINALE_SX:
                 case (int)ICDObjectMgd.CdIstanceTypes.IS_CASSECPOINT_CELEMENTOMARGINALE_DX:
                     return new[] { (0, "Progressiva", R), (1, "Sezione", S), (2, "Percorso", S) };

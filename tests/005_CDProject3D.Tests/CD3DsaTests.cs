@@ -93,4 +93,30 @@ public class CD3DsaTests : IDisposable
         Assert.Contains("Sezione centrale: manca la progressiva finale!", log);
         Assert.DoesNotContain(d.Entities, e => e.Layer == "CD-SEZAUT3D");
     }
+
+    [Fact]
+    public void OkGeneratesTheModelAlongTheCentralSections()
+    {
+        CD3DSA("b_expExcel", "fileName=" + Xlsx, "", "No", "b_cancel");
+        var doc = new SLDocument(Xlsx);
+        doc.SelectWorksheet("Sezione CENTRALE");
+        doc.SetCellValue(2, 1, 0.0);
+        doc.SetCellValue(2, 2, "CD-T1");
+        doc.SetCellValue(3, 1, 150.0);
+        doc.SetCellValue(3, 2, "CD-T1");
+        foreach (string edge in new[] { "El. Marginale SX", "El. Marginale DX" })
+        {
+            doc.SelectWorksheet(edge);
+            doc.SetCellValue(2, 1, 0.0);
+            doc.SetCellValue(3, 1, 150.0);
+        }
+        doc.SaveAs(Xlsx);
+        Drawing d = CD3DSA("b_impExcel", "fileName=" + Xlsx, "", "", "b_OK", "");
+        Assert.DoesNotContain("Nomi degli spazi duplicati", log);
+        Entity model = Assert.Single(d.Entities, e => e.Layer == "CD-SEZAUT3D");
+        // The axis from chainage 0 to 150: its end lies 50 m along the second leg.
+        Assert.Equal(0, model.Vertices.First().Point.x, 6);
+        Assert.Equal(100 + 50 * 2 / Math.Sqrt(5), model.Vertices.Last().Point.x, 6);
+        Assert.Equal(50 / Math.Sqrt(5), model.Vertices.Last().Point.y, 6);
+    }
 }
