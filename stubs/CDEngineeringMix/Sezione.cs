@@ -43,7 +43,8 @@ namespace Quatania.CDEngineeringMix.Sezione
     }
 
     /// <summary>A plan section of the stand-in engine: a line across the axis tagged CD-C_SEZIONEPLAN (1000 alignment's
-    /// internal name, 1000 section name, 1040 chainage). Its data: 22471 name, 22150 chainage.</summary>
+    /// internal name, 1000 section name, 1040 chainage) and CD-CIVIL_DESIGN-CD-PD (1070 200, alignment name, internal
+    /// name, section name, 1040 chainage). Its data: 22471 name, 22150 chainage.</summary>
     public class Sezione : OggettoCD, ISezioneMgd
     {
         public const string APP = "CD-C_SEZIONEPLAN";
@@ -66,6 +67,8 @@ namespace Quatania.CDEngineeringMix.Sezione
             e.Layer = "CD-PX-SEZIONI";
             t.Entita.Drawing.Add(e);
             e.SetXData(APP, new List<Item> { new Item(1000, t.NomeInterno), new Item(1000, nome ?? ""), new Item(1040, prog) });
+            // The suite's section record (200), by which its palette finds the section's line.
+            e.SetXData(Tracciato.Tracciato.APP, new List<Item> { new Item(1070, 200), new Item(1000, t.Nome), new Item(1000, t.NomeInterno), new Item(1000, nome ?? ""), new Item(1040, prog) });
             return Da(t, nome, prog);
         }
 

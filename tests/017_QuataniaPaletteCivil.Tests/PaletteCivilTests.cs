@@ -127,11 +127,13 @@ public class PaletteCivilTests : IDisposable
         Run(null, Alignments, saved);
         Drawing d = Drawing.Load(saved);
         Entity t2 = d.Entities.First(e => e.Type == "CDTRACCIATO" && (string)e.GetXData("CD-CIVIL_DESIGN-CD-PD").Get(1000) == "T2");
-        string internalName = (string)t2.GetXData("CD-CIVIL_DESIGN-CD-PD").Get(1000, 1);
-        // A plan section as the engine keeps it, with the suite's section record (200) that the palette looks up.
-        Entity line = d.Add(new Entity("LINE") { Data = { new Item(10, new Point3DMgd(50, -10, 0)), new Item(11, new Point3DMgd(50, 10, 0)) } });
-        line.SetXData("CD-C_SEZIONEPLAN", new List<Item> { new Item(1000, internalName), new Item(1000, "S1"), new Item(1040, 50.0) });
-        line.SetXData("CD-CIVIL_DESIGN-CD-PD", new List<Item> { new Item(1070, 200), new Item(1000, "T2"), new Item(1000, internalName), new Item(1000, "S1"), new Item(1040, 50.0) });
+        // A plan section made by the engine at chainage 50, 10 m either side.
+        Drawing.Current = d;
+        Quatania.CADFactoryMgd.CADFactory.GetGeneralUtils().GetCurDb(out Quatania.CADInterfaceMgd.IDatabaseMgd db);
+        db.GetEntityID(out Quatania.CADInterfaceMgd.IEntityIDMgd id, t2.Handle);
+        var t = (Quatania.CDEngineeringMix.Tracciato.ITracciato)Quatania.CDEngineeringMix.Tracciato.ITracciatoFactoryMgd.getFactory(0).getTracciato(0);
+        Assert.Equal(1, t.caricaDaId(id));
+        Assert.NotNull(Quatania.CDEngineeringMix.Sezione.Sezione.CreaSezionePlanimetrica(t, "S1", 50, 10));
 
         string log = Run(d, new[] { "STARTROAD", "tscb_tracciati=T2", @"tv_commands=Tracciato\Sezioni planimetriche", "lv_sez=S1", "cmsi_zoom", "cmsi_cdplsez1" });
 
