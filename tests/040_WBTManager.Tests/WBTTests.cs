@@ -1,62 +1,71 @@
 using System;
-using System.Collections.Generic;
-using System.ComponentModel;
+using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
-using System.Windows.Forms;
 using CadDrawing;
 using Quatania.GenericDatoMgd;
-using WBTManager;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>WBT.Run called as the CAD program calls it (the public static method, with the WBT_CALC value), its
-/// dialogs driven by a timer as the user would, on DEM and point files written here; the outputs are read back.</summary>
+/// <summary>The terrain commands run as the CAD program runs them: through Start/commands.txt (WBT.Run with the
+/// row's WBT_CALC value) and CadHost's script mode, on DEM files and drawings written here; the outputs are read back.</summary>
 public class WBTTests : IDisposable
 {
+    static readonly string Repo = FindRepo();
     readonly string dir = Path.Combine(Path.GetTempPath(), "wbt_" + Guid.NewGuid().ToString("N").Substring(0, 8));
-    static readonly string Bin = Path.GetDirectoryName(typeof(WBT).Assembly.Location);
-    readonly List<string> shown = new List<string>();
+    string log;
 
     public WBTTests()
     {
-        Directory.CreateDirectory(dir);
-        Session.CDPath = dir + "/";
-        Drawing.Current = new Drawing();
+        Directory.CreateDirectory(Path.Combine(dir, "CD"));
+        Directory.CreateDirectory(Path.Combine(dir, "Desktop"));
+        foreach (string f in Directory.GetFiles(Path.Combine(Repo, "Start", "CD")))
+            File.Copy(f, Path.Combine(dir, "CD", Path.GetFileName(f)));
+        // A help script stands for cdhelp.exe in the install folder and records its arguments.
+        string help = Path.Combine(dir, "CD", "cdhelp.exe");
+        File.WriteAllText(help, "#!/bin/sh\necho \"$@\" >> \"" + dir + "/help.txt\"\n");
+        Process.Start("chmod", "+x " + help).WaitForExit();
     }
 
-    public void Dispose() => Directory.Delete(dir, true);
-
-    static T C<T>(Form f, string name) where T : Control => (T)f.Controls.Find(name, true)[0];
-    static void Click(Form f, string name) => C<Button>(f, name).PerformClick();
-
-    /// <summary>Runs the command; each step acts once on the modal dialog then on top (a message box's text is recorded and it is closed).</summary>
-    void Run(WBT_CALC calc, params Action<Form>[] steps)
+    public void Dispose()
     {
-        var queue = new Queue<Action<Form>>(steps);
-        var acting = new HashSet<Form>();
-        var timers = new List<Timer>();
-        EventHandler tick = null;
-        // A timer does not tick while its own tick runs: each step gets a timer of its own for the dialogs it opens.
-        Func<Timer> newTimer = () => { var t = new Timer { Interval = 100 }; t.Tick += tick; t.Start(); timers.Add(t); return t; };
-        tick = (s, e) =>
+        Launched(dir, 1);                // a viewer left by a failed test
+        Directory.Delete(dir, true);
+    }
+
+    static string FindRepo()
+    {
+        string d = AppDomain.CurrentDomain.BaseDirectory;
+        while (!File.Exists(Path.Combine(d, "Quatania.sln"))) d = Path.GetDirectoryName(d.TrimEnd('/'));
+        return d;
+    }
+
+    /// <summary>Runs CadHost (from the given folder) on the drawing with the script and returns the saved drawing.</summary>
+    Drawing Run(Drawing drawing, string bin, params string[] script)
+    {
+        string input = Path.Combine(dir, "in.txt"), output = Path.Combine(dir, "out.txt"), scr = Path.Combine(dir, "run.scr");
+        (drawing ?? new Drawing()).Save(input);
+        File.WriteAllLines(scr, script);
+        // The host's output goes to a file: the viewer it starts keeps its inherited handles open after it ends.
+        string host = Path.Combine(bin ?? Path.Combine(Repo, "bin"), "CadHost.exe"), logFile = Path.Combine(dir, "log.txt");
+        var psi = new ProcessStartInfo("sh", $"-c 'exec mono \"{host}\" --open \"{input}\" --script \"{scr}\" --save \"{output}\" > \"{logFile}\" 2>&1'")
         {
-            Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-            if (top == null || acting.Contains(top)) return;
-            string msg = top.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(top) as string;
-            if (msg != null) { shown.Add(msg); top.Close(); return; }
-            acting.Add(top);
-            Timer nested = newTimer();
-            try { if (queue.Count > 0) queue.Dequeue()(top); else top.Close(); }
-            finally { nested.Stop(); acting.Remove(top); }
+            UseShellExecute = false,
+            WorkingDirectory = dir,
         };
-        newTimer();
-        WBT.Run(calc);
-        timers.ForEach(t => t.Dispose());
+        psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+        psi.EnvironmentVariables["HOME"] = dir;
+        psi.EnvironmentVariables["QUATANIA_CDPATH"] = Path.Combine(dir, "CD") + Path.DirectorySeparatorChar;
+        using (Process p = Process.Start(psi))
+        {
+            Assert.True(p.WaitForExit(120000), "CadHost did not end");
+            log = File.ReadAllText(logFile);
+            Assert.True(p.ExitCode == 0, log);
+        }
+        return Drawing.Load(output);
     }
 
     /// <summary>A valley draining south: z rises 1 per cell away from column 10 and 0.5 per row northwards.</summary>
@@ -70,140 +79,114 @@ public class WBTTests : IDisposable
         return path;
     }
 
-    /// <summary>The processes started with the given text in their command line (they are ended here).</summary>
-    static int Launched(string text)
+    /// <summary>Whether a process was started with the given text in its command line (it is ended here).</summary>
+    static bool Launched(string text, int tries = 30)
     {
-        for (int t = 0; t < 30; t++)
+        for (int t = 0; t < tries; t++)
         {
             foreach (string p in Directory.GetDirectories("/proc").Select(Path.GetFileName).Where(s => s.All(char.IsDigit)))
             {
                 string cmd;
                 try { cmd = File.ReadAllText("/proc/" + p + "/cmdline").Replace('\0', ' '); } catch { continue; }
-                if (cmd.Contains(text)) { try { System.Diagnostics.Process.GetProcessById(int.Parse(p)).Kill(); } catch { } return int.Parse(p); }
+                if (cmd.Contains(text)) { try { Process.GetProcessById(int.Parse(p)).Kill(); } catch { } return true; }
             }
             System.Threading.Thread.Sleep(200);
         }
-        return 0;
+        return false;
+    }
+
+    string Help()
+    {
+        string f = Path.Combine(dir, "help.txt");
+        for (int t = 0; t < 20 && !File.Exists(f); t++) System.Threading.Thread.Sleep(100);
+        return File.ReadAllText(f).Trim();
     }
 
     static string Dbf(string shp) => Encoding.ASCII.GetString(File.ReadAllBytes(Path.ChangeExtension(shp, ".dbf")));
 
+    /// <summary>The dialog's last action was the given button and nothing had to cancel it.</summary>
+    void EndedBy(string button) => Assert.EndsWith("  " + button, log.Replace("\r", "").TrimEnd('\n'));
+
     [Fact]
-    public void TinGriddingMakesTheDemFromTheSelectedPoints()
+    public void Cdpntdem_GridsTheSelectedPointsIntoADem()
     {
-        var handles = new List<string>();
+        var d = new Drawing();
+        var handles = new System.Collections.Generic.List<string>();
         for (int i = 0; i < 6; i++)
             for (int j = 0; j < 6; j++)
-                handles.Add(Drawing.Current.Add(new Entity("POINT") { Data = { new Item(10, new Point3DMgd(i * 10, j * 10, 50 + i)) } }).Handle);
-        Session.Answer = prompt => string.Join(" ", handles);
+                handles.Add(d.Add(new Entity("POINT") { Data = { new Item(10, new Point3DMgd(i * 10, j * 10, 50 + i)) } }).Handle);
         string tif = Path.Combine(dir, "dem.tif");
-        // A help script stands for cdhelp.exe in the install folder and records its arguments.
-        File.WriteAllText(Path.Combine(dir, "cdhelp.exe"), "#!/bin/sh\necho \"$@\" > \"" + dir + "/help.txt\"\n");
-        System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(dir, "cdhelp.exe")).WaitForExit();
-        string result = null;
-        Run(WBT_CALC.TINGRIDDING, f =>
-        {
-            C<TextBox>(f, "tb_dem").Text = tif;
-            C<TextBox>(f, "tb_resolution").Text = "5";
-            Click(f, "b_creadem");
-            result = C<Label>(f, "l_result").Text;
-            Click(f, "b_view");
-            typeof(Form).GetMethod("OnHelpButtonClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { new CancelEventArgs() });
-            f.Close();
-        });
-        Assert.Equal("File esportato correttamente!", result);
+
+        Run(d, null, "CDPNTDEM", string.Join(" ", handles),
+            "b_dem", "fileName=" + tif, "", "tb_resolution=5", "b_creadem", "b_view", "*help*", "b_cancel");
+
         byte[] b = File.ReadAllBytes(tif);
         Assert.Equal(10, BitConverter.ToInt32(b, 8 + 10 * 10 * 4 + 2 + 8));          // 50 m at 5 m: 10 columns
         Assert.Equal(50.25, BitConverter.ToSingle(b, 8), 3);                          // first cell centre x 2.5: z = 50 + x/10
-        Assert.NotEqual(0, Launched("galriDor.exe -WBT " + tif));
-        for (int t = 0; t < 20 && !File.Exists(Path.Combine(dir, "help.txt")); t++) System.Threading.Thread.Sleep(100);
-        Assert.Equal(dir + "/|Comando_Punti_gt_DEM_Pntdem_.htm", File.ReadAllText(Path.Combine(dir, "help.txt")).Trim());
+        Assert.True(Launched("galriDor.exe -WBT " + tif), log);
+        Assert.Equal(dir + "/CD/|Comando_Punti_gt_DEM_Pntdem_.htm", Help());
     }
 
     [Fact]
-    public void ContoursAreComputedViewedAndHandedToTheCaller()
+    public void Cdcontours_TracesTheDemContoursForDrawing()
     {
         string dem = WriteDem("terrain.asc");
-        string stats = null;
-        WBT.Wm.ISO_interval = "2";
-        Run(WBT_CALC.CONTOURS, f =>
-        {
-            C<TextBox>(f, "tb_dem").Text = dem;
-            stats = WBT.Wm.GetRasterStats(dem, null);
-            Click(f, "b_crea");
-            Click(f, "b_view");
-            Click(f, "b_draw");
-        });
-        Assert.Contains("Image minimum: 100", stats);
-        Assert.Equal(1, WBT.Result);
-        Assert.Equal(Path.Combine(dir, "terrain_contours.shp"), WBT.Wm.ISO_out);
-        string dbf = Dbf(WBT.Wm.ISO_out);
+
+        Run(null, null, "CDCONTOURS", "b_dem", "fileName=" + dem, "", "tb_eq=2", "b_crea", "b_view", "b_draw");
+
+        string shp = Path.Combine(dir, "terrain_contours.shp");
+        string dbf = Dbf(shp);
         Assert.Contains("HEIGHT", dbf);
         Assert.Contains("1.02000000000e+002", dbf);
-        Assert.NotEqual(0, Launched("galriDor.exe -WBT " + dem + " " + WBT.Wm.ISO_out));
+        Assert.True(Launched("galriDor.exe -WBT " + dem + " " + shp), log);
+        EndedBy("b_draw");
     }
 
     [Fact]
-    public void StrahlerWatershedImportsTheChosenLayers()
+    public void Cdstrahler_ComputesStreamsWatershedAndStrahlerBasins()
     {
         string dem = WriteDem("valley.asc");
-        string result = null;
-        Run(WBT_CALC.STRAHLER, f =>
-        {
-            C<ListBox>(f, "lb_dem").Items.Add(dem);
-            C<TextBox>(f, "tb_x").Text = "1105";
-            C<TextBox>(f, "tb_y").Text = "5005";
-            C<TextBox>(f, "tb_threshold").Text = "5";
-            C<CheckBox>(f, "cb_streams").Checked = true;
-            Click(f, "b_calc");
-            result = C<Label>(f, "l_result").Text;
-            Click(f, "b_view");
-            Click(f, "b_draw");
-        });
-        Assert.Equal("Calcolo completato", result);
-        Assert.Equal(1, WBT.Result);
-        Assert.True(WBT.ImportStreams && WBT.ImportBasins);
-        Assert.Contains("STRM_VAL", Dbf(WBT.Wm.Streams));
-        Assert.Contains("VALUE", Dbf(WBT.Wm.Watersheds));
+
+        Run(null, null, "CDSTRAHLER", "b_dem", "fileName=" + dem, "",
+            "tb_x=1105", "tb_y=5005", "tb_threshold=5", "cb_streams=1", "b_calc", "b_view", "*help*", "b_draw");
+
+        string wbt = Path.Combine(dir, "WBT");
+        Assert.Contains("STRM_VAL", Dbf(Path.Combine(wbt, "streams.shp")));
+        Assert.Contains("VALUE", Dbf(Path.Combine(wbt, "watershed.shp")));
         // The valley floor column collects the side streams: order 2 below their junctions.
-        Assert.Contains("2.00000000000e+000", Dbf(WBT.Wm.StrahlerBasins));
-        Assert.NotEqual(0, Launched("galriDor.exe -WBT " + dem + " " + WBT.Wm.StrahlerBasins));
+        Assert.Contains("2.00000000000e+000", Dbf(Path.Combine(wbt, "strahler_basins.shp")));
+        Assert.True(Launched("galriDor.exe -WBT " + dem + " " + Path.Combine(wbt, "strahler_basins.shp")), log);
+        Assert.Equal(dir + "/CD/|Comando_Bacini_idrografici_.htm", Help());
+        EndedBy("b_draw");
     }
 
     [Fact]
-    public void BasinAnalysisReportsTheBasinAtItsOutlet()
+    public void Cdbasin_AnalysesTheBasinAtItsOutlet()
     {
         string dem = WriteDem("basin.asc");
-        string log = null;
-        Run(WBT_CALC.ONLY_WATERSHED, f =>
-        {
-            C<ListBox>(f, "lb_dem").Items.Add(dem);
-            Click(f, "b_calc");                                   // no outlet: refused
-        }, f =>
-        {
-            C<TextBox>(f, "tb_x").Text = "1105";
-            C<TextBox>(f, "tb_y").Text = "5005";
-            Click(f, "b_calc");
-            log = C<RichTextBox>(f, "rtb").Text;
-            Click(f, "b_view");
-            f.Close();
-        });
-        Assert.Equal(new[] { "Parametri non corretti!" }, shown);
-        Assert.Contains("HypsometricAnalysis", log);
-        Assert.Contains("Image maximum", log);
-        string html = File.ReadAllText(WBT.Wm.Report);
-        Assert.Contains("Min elevation: 100", html);
-        Assert.True(File.Exists(WBT.Wm.MainStream));
-        Assert.NotEqual(0, Launched("galriDor.exe -WBT " + dem + " " + WBT.Wm.Watersheds + " " + WBT.Wm.MainStream));
+
+        Run(null, null, "CDBASIN", "b_dem", "fileName=" + dem, "",
+            "b_calc", "",                                                   // no outlet: refused
+            "tb_x=1105", "tb_y=5005", "b_calc", "b_view", "*help*", "b_cancel");
+
+        Assert.Contains("Parametri non corretti!", log);
+        string wbt = Path.Combine(dir, "WBT");
+        Assert.Contains("Min elevation: 100", File.ReadAllText(Path.Combine(wbt, "hypsometry.html")));
+        Assert.True(Launched("galriDor.exe -WBT " + dem + " " + Path.Combine(wbt, "watershed.shp") + " " + Path.Combine(wbt, "main_stem.shp")), log);
+        Assert.Equal(dir + "/CD/|Comando_Analisi_bacino_.htm", Help());
     }
 
     [Fact]
-    public void MissingWhiteboxToolsIsReported()
+    public void Cdwatershed_ReportsMissingWhiteboxTools()
     {
-        string wbt = Path.Combine(Bin, "wbt.exe");
-        File.Move(wbt, wbt + ".off");
-        try { Run(WBT_CALC.WATERSHED); }
-        finally { File.Move(wbt + ".off", wbt); }
-        Assert.Equal(new[] { "Whitebox Tools non trovato!" }, shown);
+        // The host's folder without wbt.exe (a copy of the built files).
+        string bin = Path.Combine(dir, "bin");
+        Directory.CreateDirectory(bin);
+        Process.Start("find", "\"" + Repo + "/bin\" -maxdepth 1 -type f ! -name wbt.exe -exec cp -t \"" + bin + "\" {} +").WaitForExit();
+
+        Run(null, bin, "CDWATERSHED", "");
+
+        Assert.Contains("Whitebox Tools non trovato!", log);
+        Assert.DoesNotContain("WatershedForm", log);
     }
 }
