@@ -12,7 +12,7 @@ namespace CadHost
     /// <summary>While a modal dialog is open, each script line is one action on it: "name=value" sets a control
     /// (text, list item ["[x]item" ticks it], check box, number, slider, grid cell "column,row" [",text" typed into it | ",*dblclick*"], property grid row "label,value"), "name" clicks a button or control (by name or by its text), an empty line
     /// presses the accept button (a message box's default), "*wait*" leaves it to work until a message box
-    /// is on top (a progress window), "*cancel*" or the end of the script closes it.</summary>
+    /// is on top (a progress window), "*help*" presses the caption's help button, "*cancel*" or the end of the script closes it.</summary>
     public class DialogDriver
     {
         readonly Host host;
@@ -113,6 +113,7 @@ namespace CadHost
                 accept?.PerformClick();
                 return;
             }
+            if (line == "*help*") { typeof(Form).GetMethod("OnHelpButtonClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { new CancelEventArgs() }); return; }
             int eq = line.IndexOf('=');
             string name = eq > 0 ? line.Substring(0, eq) : line;
             Control control = Find(form, name);
