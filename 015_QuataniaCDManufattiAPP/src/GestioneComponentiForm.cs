@@ -63,10 +63,11 @@ namespace Quatania.CDManufattiAPP
 			buttonElimina.Click += buttonElimina_Click;
 			buttonOK.Click += buttonOK_Click;
 			griglia.CDButtonClick += griglia_CDButtonClick;
-			griglia.setDatiTable(componenti, (int)TABELLA_RICHIEDENTE.GESTIONE_COMPONENTI);
-			// New components come from Nuovo only, as in the list of structures.
+			// New components come from Nuovo only, as in the list of structures. The grid is held to that before it is
+			// filled: under Mono its new row, made current while filling an empty table, counts as a user's new record.
 			griglia.DataGridView1.AllowUserToAddRows = false;
 			griglia.DataGridView1.AllowUserToAddRowsChanged += (s, e) => griglia.DataGridView1.AllowUserToAddRows = false;
+			griglia.setDatiTable(componenti, (int)TABELLA_RICHIEDENTE.GESTIONE_COMPONENTI);
 		}
 
 		public IGroup Componenti

@@ -109,6 +109,23 @@ public class ManufattiTests : IDisposable
     }
 
     [Fact]
+    public void Cdmanufatti_AddsAPierFromTheComponentsDialogAndDrawsIt()
+    {
+        // Pile (dictionary row 7) opens the components dialog; Nuovo adds a pier halfway along the bridge (chainage 100).
+        Drawing d = Run(Profile(), new[] { "CDATTIVACARTIGLIO", cartiglio, "CDMANUFATTI" }
+            .Concat(Nuovo("Ponti", "Ponte"))
+            .Concat(new[] { "_grid=1,7,", "...", "buttonNuovo", "buttonOK", "buttonOK" }).ToArray());
+
+        Entity[] drawn = Drawn(d);
+        Assert.True(drawn.Length == 4, log);
+        // At chainage 100 (x 1100): deck underside 685, terrain 400; shaft 2 m, pier cap 1 x 4 m, plinth 1.5 x 5 m.
+        Assert.Equal(new[] { 400.0, 400.0, 675.0, 675.0 }, Ys(drawn[1]));
+        Assert.Equal(new[] { 1099.0, 1101.0 }, drawn[1].Vertices.Select(v => Math.Round(v.Point.x, 6)).Distinct().OrderBy(x => x));
+        Assert.Equal(new[] { 675.0, 675.0, 685.0, 685.0 }, Ys(drawn[2]));
+        Assert.Equal(new[] { 385.0, 385.0, 400.0, 400.0 }, Ys(drawn[3]));
+    }
+
+    [Fact]
     public void Cdmanufatti_NeedsAnActiveProfile()
     {
         Drawing d = Run(Profile(), "CDMANUFATTI", "");
