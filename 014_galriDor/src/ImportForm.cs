@@ -1455,7 +1455,7 @@ namespace galriDor
                 // Beside the image, <name>_res.txt holds the raster's top-left, bottom-left and
                 // bottom-right corners as "X;Y" lines.
                 string exportImageCoord = folder + "\\" + name + "_res.txt";
-                newimg.Save(fileName);
+                using (var st = File.Create(fileName)) newimg.Save(st, newimg.RawFormat); // through the file system, which maps the backslash path under Mono
 
                 StreamWriter sw = new StreamWriter(exportImageCoord);
                 if (sw != null)

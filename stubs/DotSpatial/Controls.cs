@@ -75,6 +75,7 @@ namespace DotSpatial.Controls
         {
             if (cache != null && cachedFor == Symbolizer) return cache;
             var b = new Bitmap(NumColumns, NumRows);
+            b.SetResolution(96, 96); // libgdiplus leaves a new bitmap at 0 dpi; the screen's 96 as under Windows
             for (int r = 0; r < NumRows; r++)
                 for (int c = 0; c < NumColumns; c++)
                     b.SetPixel(c, r, Symbolizer.GetColor(DataSet.Value[r, c]));

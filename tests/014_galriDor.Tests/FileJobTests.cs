@@ -76,7 +76,7 @@ namespace galriDor.Tests
             Assert.Equal("CALCDEM", Data.Interop()[0]);
         }
 
-        [Fact(Skip = "The child run stays open after the FormBitmap dialog closes under Mono; not yet diagnosed")]
+        [Fact]
         public void ImageExport_WritesResImageCornersAndLegend()
         {
             string dem = Data.Dem("demi.tif");

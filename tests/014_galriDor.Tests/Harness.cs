@@ -49,6 +49,7 @@ namespace galriDor.Tests
         public List<string> Messages { get; } = new List<string>();
         System.Windows.Forms.Timer timer;
         Control invoker;
+        System.Threading.ThreadExceptionEventHandler onError;
 
         public Driver When<T>(Action<T> act) where T : Form { return When(() => Find<T>() != null, () => act(Find<T>())); }
         public Driver When(Func<bool> cond, Action act) { steps.Enqueue(Tuple.Create(cond, act)); return this; }
@@ -63,7 +64,7 @@ namespace galriDor.Tests
                 timer = new System.Windows.Forms.Timer { Interval = 100 };
                 timer.Tick += Tick;
                 timer.Start();
-                System.Threading.ThreadExceptionEventHandler onError = (s, e) => { Messages.Add("EXC " + e.Exception); foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Close(); };
+                onError = (s, e) => { Messages.Add("EXC " + e.Exception); foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Close(); };
                 Application.ThreadException += onError;
                 try { typeof(ImportForm).Assembly.EntryPoint.Invoke(null, new object[] { args }); }
                 catch (TargetInvocationException e) { throw e.InnerException; }
@@ -84,7 +85,11 @@ namespace galriDor.Tests
                     return;
                 }
             if (steps.Count > 0 && steps.Peek().Item1())
-                invoker.BeginInvoke(steps.Dequeue().Item2); // posted, so a modal dialog it opens leaves the timer ticking
+            {
+                var act = steps.Dequeue().Item2;
+                // posted, so a modal dialog it opens leaves the timer ticking; Mono keeps a posted call's exception to itself, so it is reported here
+                invoker.BeginInvoke(new Action(() => { try { act(); } catch (Exception ex) { onError(this, new System.Threading.ThreadExceptionEventArgs(ex is TargetInvocationException ? ex.InnerException : ex)); } }));
+            }
         }
 
         public static T Get<T>(object o, string field)
