@@ -39,15 +39,15 @@ namespace Quatania.CDEngineeringMix.GestOggetto
         public object getGestioneOggetto(int tipo) => new Cartiglio();
     }
 
-    /// <summary>A title block of the stand-in engine: a block reference CD-CARTIGLIO (layer CD-RR for a profile, CD-SE for a
-    /// section; attributes OBJ1 = alignment name, OBJ2 = object name) whose extension dictionary CD-CARTIGLIO holds the
+    /// <summary>A title block of the stand-in engine: a block reference CD-CARTIGLIO (a section's: CD-SEZIONE, as the suite
+    /// picks it by CD-SE*) (layer CD-RR for a profile, CD-SE for a section; attributes OBJ1 = alignment name, OBJ2 = object name) whose extension dictionary CD-CARTIGLIO holds the
     /// alignment's internal name, the origin, the scales, the chainage range and the reference elevation. A drawing point
     /// (x, y) of the block stands for chainage progIni + (x - origin.x) / scaleX (a section: side offset (x - origin.x) /
     /// scaleX) and elevation quotaRif + (y - origin.y) / scaleY. Loaded from an alignment it frames the plan.</summary>
     public class Cartiglio : OggettoCD, IGestioneOggettoMgd
     {
         public const int PIANTA = 0, PROFILO = 1, SEZIONE = 2;
-        public const string BLOCCO = "CD-CARTIGLIO";
+        public const string BLOCCO = "CD-CARTIGLIO", BLOCCO_SEZIONE = "CD-SEZIONE";
         internal const string DIZ = "CD-CARTIGLIO";
         /// <summary>Application data that ties a polyline to its title block (1000 = the block's handle): profile, section.</summary>
         public const string APP_PROFILO = "CD-CIVIL_DESIGN-CD-POLRR", APP_SEZIONE = "CD-CIVIL_DESIGN-CD-POLSE";
@@ -72,7 +72,7 @@ namespace Quatania.CDEngineeringMix.GestOggetto
             var t = (Tracciato.Tracciato)tracciato;
             Drawing db = t.Entita.Drawing;
             var e = new Entity("INSERT");
-            e.Data.Set(2, BLOCCO);
+            e.Data.Set(2, tipo == SEZIONE ? BLOCCO_SEZIONE : BLOCCO);
             e.Data.Set(10, Archivio.Copia(origine));
             e.Layer = tipo == SEZIONE ? "CD-SE" : "CD-RR";
             db.Add(e);
