@@ -724,8 +724,9 @@ namespace Quatania.GenericForms
 				}
 				dataGridView1.Rows.AddRange(DataGridViewRows.ToArray());
 				// currentRow -1 leaves the current cell alone. More than one column is required
-				// because the last column is always the hidden record column.
-				if((currentRow < dataGridView1.Rows.Count) && (currentRow != -1) && dataGridView1.Columns.Count > 1)
+				// because the last column is always the hidden record column. The new-row line is not
+				// made current: Mono takes landing on it as the user adding a record.
+				if((currentRow < dataGridView1.Rows.Count) && (currentRow != -1) && dataGridView1.Columns.Count > 1 && !dataGridView1.Rows[currentRow].IsNewRow)
 				{
 					dataGridView1.CurrentCell = dataGridView1[0, currentRow];
 					dataGridView1.Refresh();
