@@ -58,6 +58,10 @@ namespace galriDor.Tests
                         Driver.Call(f, "b_import_Click");
                     });
                     break;
+                case "wfs-nofile":
+                    File.Delete(Path.Combine(Data.Dir, "WFS_Services.txt"));
+                    d.When<OGC_ImportForm>(f => { d.Messages.Add("SERVICES " + Driver.Get<ComboBox>(f, "cb_services").Items.Count); f.Close(); });
+                    break;
                 default: throw new ArgumentException("Unknown scenario " + name);
             }
         }

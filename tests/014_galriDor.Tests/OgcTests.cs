@@ -49,6 +49,12 @@ namespace galriDor.Tests
         }
 
         [Fact]
+        public void Wfs_WithoutServicesFile_Warns()
+        {
+            Assert.Equal(new[] { "WFS services file not found!", "SERVICES 0" }, Child.Run("wfs-nofile", "-wfs_service"));
+        }
+
+        [Fact]
         public void Ctrn_DownloadsSheetsThroughTheProxy()
         {
             Fresh("CTRN");
