@@ -1270,6 +1270,8 @@ namespace galriDor
         /// </summary>
         private void ImportForm_FormClosing(object sender, FormClosingEventArgs e)
         {
+            // Mono makes this form the owner of the message boxes shown over it and lays it out again when they are finalized, after its images.
+            foreach (Form owned in OwnedForms) owned.Owner = null;
             if (isToClose)
             {
                 return;
