@@ -1,5 +1,6 @@
 // Stand-in for the user at the CAD program's dialogs in script mode: each script line acts on the dialog on top.
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
@@ -28,6 +29,10 @@ namespace CadHost
             NewTimer();
         }
 
+        /// <summary>The dialogs the script has met, disposed when the script ends (Program) rather than by Mono's
+        /// finalizers, which crash when a closed message box is released after the dialog that owned it.</summary>
+        public static readonly List<Form> Shown = new List<Form>();
+
         /// <summary>A timer does not tick again while its own tick runs, so each action that may open a
         /// nested dialog gets a timer of its own.</summary>
         Timer NewTimer()
@@ -49,6 +54,7 @@ namespace CadHost
             if (top != announced)
             {
                 announced = top;
+                Shown.Add(top);
                 string message = top.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(top) as string;
                 Session.Log("dialog " + top.Name + " \"" + top.Text + "\"" + (message != null ? ": " + message : ""));
             }

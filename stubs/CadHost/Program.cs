@@ -55,6 +55,11 @@ namespace CadHost
             if (save != null) Drawing.Current.Save(save);
             // Windows left open (palettes) are disposed here, not by Mono's finalizers at exit.
             foreach (Form f in new List<Form>(Application.OpenForms.Cast<Form>())) f.Dispose();
+            foreach (Form f in DialogDriver.Shown)
+            {
+                try { f.Owner = null; f.Dispose(); }
+                catch (Exception ex) { Session.Log("dialog " + f.Name + " not released: " + ex.Message); }
+            }
             return host.Errors > 0 ? 1 : 0;
         }
 
