@@ -103,32 +103,6 @@ namespace Quatania.CADInterfaceMgd
         }
     }
 
-    /// <summary>DXF codes of 020.</summary>
-    public enum eDxfCodes
-    {
-        OpenOr = -4,
-        CloseOr = -4,
-        Text = 1,
-        Name = 2,
-        AttributeTag = 2,
-        Layer = 8,
-        LayerName = 8,
-        LocationPointWcs = 10,
-        StartPointWcs = 10,
-        ScaleFactorX = 41,
-        Entity = 5020
-    }
-
-    /// <summary>Table kinds of 020 (values of CADEnumMgd.Table.TableType).</summary>
-    public enum eTableType
-    {
-        LAYER_TABLE_RECORD = 10051,
-        LINETYPE_TABLE_RECORD = 10052,
-        BLOCK_TABLE_RECORD = 10053,
-        TEXTSTYLE_TABLE_RECORD = 10054,
-        REGAPP_TABLE_RECORD = 10055
-    }
-
     /// <summary>Group codes and entity types of 028, as int constants.</summary>
     public static class CADLowDef
     {
