@@ -115,6 +115,15 @@ namespace galriDor.Tests
         }
 
         [Fact]
+        public void ShapeOverlay_AddsLayerToMap()
+        {
+            Data.Shape(Data.Temp("overlay.shp"), true);
+            var msgs = Child.Run("overlay", Data.Dem("demo.tif"));
+            Assert.Contains("LAYERS MapRasterLayer:,MapPolygonLayer:1", msgs);
+            Assert.Contains("RUNNING True", msgs);
+        }
+
+        [Fact]
         public void WrongInputs_AreReportedAndNothingIsImported()
         {
             Assert.Contains("Invalid path!", Child.Run("plain", Data.Temp("missing.tif")));

@@ -27,6 +27,9 @@ namespace galriDor.Tests
             var psi = new System.Diagnostics.ProcessStartInfo("mono", "\"" + Data.Exe + "\" " + scenario + " " + string.Join(" ", args.Select(a => "\"" + a + "\"")))
             { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
             psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+            // Mono's file dialog opens in $HOME/Desktop and warns when it is missing
+            psi.EnvironmentVariables["HOME"] = Path.GetDirectoryName(Data.Temp("Desktop"));
+            Directory.CreateDirectory(Data.Temp("Desktop"));
             using (var p = System.Diagnostics.Process.Start(psi))
             {
                 var err = p.StandardError.ReadToEndAsync();

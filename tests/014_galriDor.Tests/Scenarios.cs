@@ -67,6 +67,27 @@ namespace galriDor.Tests
                         f.Close();
                     });
                     break;
+                case "overlay":
+                    // Mono's file dialog names no control: its file name box is the dialog's fileNameComboBox field
+                    const System.Reflection.BindingFlags any = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+                    Func<Form> fileDlg = () => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().GetField("owner", any)?.GetValue(f) is OpenFileDialog);
+                    d.When<ImportForm>(f => Driver.Call(f, "importShapeOverlayOptions_Click"))
+                     .When(() => fileDlg() != null, () =>
+                     {
+                         var dlg = fileDlg();
+                         var owner = dlg.GetType().GetField("owner", any).GetValue(dlg);
+                         ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", any).GetValue(owner)).Text = Data.Temp("overlay.shp");
+                         dlg.AcceptButton.PerformClick();
+                     })
+                     .When(() => fileDlg() == null, () =>
+                     {
+                         var f = Driver.Find<ImportForm>();
+                         var map = Driver.Get<DotSpatial.Controls.Map>(f, "map1");
+                         d.Messages.Add("LAYERS " + string.Join(",", map.Layers.Select(l => l.GetType().Name + ":" + (l as DotSpatial.Controls.IMapFeatureLayer)?.DataSet.Features.Count)));
+                         d.Messages.Add("RUNNING " + f.Visible);
+                         f.Close();
+                     });
+                    break;
                 default: OgcScenarios.Build(name, d); break;
             }
         }
