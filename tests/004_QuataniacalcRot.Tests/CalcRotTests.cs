@@ -36,37 +36,15 @@ public class Tracciati : IDisposable
 /// drawing is read back.</summary>
 public class CalcRotTests : IClassFixture<Tracciati>
 {
-    static readonly string Repo = FindRepo();
     readonly Tracciati t;
     string log;
 
     public CalcRotTests(Tracciati t) => this.t = t;
 
-    static string FindRepo()
-    {
-        string d = AppDomain.CurrentDomain.BaseDirectory;
-        while (!File.Exists(Path.Combine(d, "Quatania.sln"))) d = Path.GetDirectoryName(d.TrimEnd('/'));
-        return d;
-    }
-
     public static Drawing Run(Tracciati t, string input, out string log, params string[] script)
     {
-        string output = Path.Combine(t.Dir, Guid.NewGuid().ToString("N") + ".txt"), scr = output + ".scr";
-        File.WriteAllLines(scr, script);
-        var psi = new ProcessStartInfo("mono", $"\"{Path.Combine(Repo, "bin", "CadHost.exe")}\" --open \"{input}\" --script \"{scr}\" --save \"{output}\"")
-        {
-            UseShellExecute = false,
-            RedirectStandardOutput = true,
-            RedirectStandardError = true,
-        };
-        psi.EnvironmentVariables["MONO_IOMAP"] = "all";
-        using (Process p = Process.Start(psi))
-        {
-            var err = p.StandardError.ReadToEndAsync();
-            log = p.StandardOutput.ReadToEnd();
-            Assert.True(p.WaitForExit(120000), "CadHost did not end");
-            Assert.True(p.ExitCode == 0, log + err.Result);
-        }
+        string output = Path.Combine(t.Dir, Guid.NewGuid().ToString("N") + ".txt");
+        log = CadHostRun.Run(input, output, script);
         return Drawing.Load(output);
     }
 

@@ -10,7 +10,7 @@ using Xunit;
 /// alignment (0,0 - 100,0 - 200,50) made by CDTRACCIATODAPOLI in the same script; the saved drawing and files are read back.</summary>
 public class CD3DsaTests : IDisposable
 {
-    static readonly string Repo = FindRepo();
+    static readonly string Repo = CadHostRun.Repo;
     readonly string dir = Path.Combine(Path.GetTempPath(), "cd3dsa-" + Guid.NewGuid().ToString("N"));
     string CD => Path.Combine(dir, "CD");
     string log;
@@ -24,36 +24,13 @@ public class CD3DsaTests : IDisposable
 
     public void Dispose() => Directory.Delete(dir, true);
 
-    static string FindRepo()
-    {
-        string d = AppDomain.CurrentDomain.BaseDirectory;
-        while (!File.Exists(Path.Combine(d, "Quatania.sln"))) d = Path.GetDirectoryName(d.TrimEnd('/'));
-        return d;
-    }
-
     /// <summary>Runs CadHost on the drawing file with the script; returns the saved drawing.</summary>
     Drawing Run(string input, params string[] script)
     {
-        string output = Path.Combine(dir, "out.txt"), scr = Path.Combine(dir, "run.scr");
-        File.WriteAllLines(scr, script);
-        var psi = new ProcessStartInfo("mono", $"\"{Path.Combine(Repo, "bin", "CadHost.exe")}\" --open \"{input}\" --script \"{scr}\" --save \"{output}\"")
-        {
-            UseShellExecute = false,
-            RedirectStandardOutput = true,
-            RedirectStandardError = true,
-        };
-        psi.EnvironmentVariables["MONO_IOMAP"] = "all";
-        psi.EnvironmentVariables["QUATANIA_CDPATH"] = CD + Path.DirectorySeparatorChar;
+        string output = Path.Combine(dir, "out.txt");
         // Mono's file dialogs open on the user's desktop folder.
-        psi.EnvironmentVariables["HOME"] = dir;
         Directory.CreateDirectory(Path.Combine(dir, "Desktop"));
-        using (Process p = Process.Start(psi))
-        {
-            var err = p.StandardError.ReadToEndAsync();
-            log = p.StandardOutput.ReadToEnd();
-            Assert.True(p.WaitForExit(120000), "CadHost did not end");
-            Assert.True(p.ExitCode == 0, log + err.Result);
-        }
+        log = CadHostRun.Run(input, output, script, ("QUATANIA_CDPATH", CD + Path.DirectorySeparatorChar), ("HOME", dir));
         return Drawing.Load(output);
     }
 

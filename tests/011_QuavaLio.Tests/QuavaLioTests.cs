@@ -12,7 +12,7 @@ using Xunit;
 /// the saved drawing and the .hy8 files are read back.</summary>
 public class QuavaLioTests : IDisposable
 {
-    static readonly string Repo = FindRepo();
+    static readonly string Repo = CadHostRun.Repo;
     readonly string dir = Path.Combine(Path.GetTempPath(), "quavalio-" + Guid.NewGuid().ToString("N"));
     string Cd => Path.Combine(dir, "CD") + Path.DirectorySeparatorChar;
     string Hy8File => Path.Combine(dir, "HY8", "C1.hy8");
@@ -28,13 +28,6 @@ public class QuavaLioTests : IDisposable
     }
 
     public void Dispose() => Directory.Delete(dir, true);
-
-    static string FindRepo()
-    {
-        string d = AppDomain.CurrentDomain.BaseDirectory;
-        while (!File.Exists(Path.Combine(d, "Quatania.sln"))) d = Path.GetDirectoryName(d.TrimEnd('/'));
-        return d;
-    }
 
     /// <summary>A drawing with the axis polyline; the alignment made of it takes the next handle.</summary>
     static Drawing NewDrawing(out string[] makeAlignment, out string alignment)
@@ -56,24 +49,9 @@ public class QuavaLioTests : IDisposable
     /// <summary>Runs CadHost on the drawing (saved next to the HY8 folder) with the script; returns the saved drawing.</summary>
     Drawing Run(Drawing drawing, params string[] script)
     {
-        string input = Path.Combine(dir, "in.txt"), output = Path.Combine(dir, "out.txt"), scr = Path.Combine(dir, "run.scr");
+        string input = Path.Combine(dir, "in.txt"), output = Path.Combine(dir, "out.txt");
         drawing.Save(input);
-        File.WriteAllLines(scr, script);
-        var psi = new ProcessStartInfo("mono", $"\"{Path.Combine(Repo, "bin", "CadHost.exe")}\" --open \"{input}\" --script \"{scr}\" --save \"{output}\"")
-        {
-            UseShellExecute = false,
-            RedirectStandardOutput = true,
-            RedirectStandardError = true,
-        };
-        psi.EnvironmentVariables["MONO_IOMAP"] = "all";
-        psi.EnvironmentVariables["QUATANIA_CDPATH"] = Cd;
-        using (Process p = Process.Start(psi))
-        {
-            var err = p.StandardError.ReadToEndAsync();
-            log = p.StandardOutput.ReadToEnd();
-            Assert.True(p.WaitForExit(120000), "CadHost did not end");
-            Assert.True(p.ExitCode == 0, log + err.Result);
-        }
+        log = CadHostRun.Run(input, output, script, ("QUATANIA_CDPATH", Cd));
         Assert.DoesNotContain(" failed: ", log);
         return Drawing.Load(output);
     }

@@ -14,7 +14,7 @@ using Xunit;
 /// design and terrain profiles); the saved drawing and files are read back.</summary>
 public class ManufattiTests : IDisposable
 {
-    static readonly string Repo = FindRepo();
+    static readonly string Repo = CadHostRun.Repo;
     readonly string dir = Path.Combine(Path.GetTempPath(), "cdmanuf-" + Guid.NewGuid().ToString("N"));
     string log;
     // The title block: origin (1000, 500), chainage 0-200, scale X 1, scale Y 10, reference elevation 100.
@@ -28,13 +28,6 @@ public class ManufattiTests : IDisposable
     }
 
     public void Dispose() => Directory.Delete(dir, true);
-
-    static string FindRepo()
-    {
-        string d = AppDomain.CurrentDomain.BaseDirectory;
-        while (!File.Exists(Path.Combine(d, "Quatania.sln"))) d = Path.GetDirectoryName(d.TrimEnd('/'));
-        return d;
-    }
 
     /// <summary>The alignment (0,0)-(200,0) from CDTRACCIATODAPOLI; its profile: design 110 to 130, terrain 105, 90, 110.</summary>
     Drawing Profile()
@@ -57,24 +50,9 @@ public class ManufattiTests : IDisposable
     /// <summary>Runs CadHost on the drawing with the script and returns the saved drawing.</summary>
     Drawing Run(Drawing drawing, params string[] script)
     {
-        string input = Path.Combine(dir, "in.txt"), output = Path.Combine(dir, "out.txt"), scr = Path.Combine(dir, "run.scr");
+        string input = Path.Combine(dir, "in.txt"), output = Path.Combine(dir, "out.txt");
         drawing.Save(input);
-        File.WriteAllLines(scr, script);
-        var psi = new ProcessStartInfo("mono", $"\"{Path.Combine(Repo, "bin", "CadHost.exe")}\" --open \"{input}\" --script \"{scr}\" --save \"{output}\"")
-        {
-            UseShellExecute = false,
-            RedirectStandardOutput = true,
-            RedirectStandardError = true,
-        };
-        psi.EnvironmentVariables["MONO_IOMAP"] = "all";
-        psi.EnvironmentVariables["QUATANIA_CDPATH"] = Path.Combine(dir, "CD") + Path.DirectorySeparatorChar;
-        using (Process p = Process.Start(psi))
-        {
-            var err = p.StandardError.ReadToEndAsync();
-            log = p.StandardOutput.ReadToEnd();
-            Assert.True(p.WaitForExit(120000), "CadHost did not end");
-            Assert.True(p.ExitCode == 0, log + err.Result);
-        }
+        log = CadHostRun.Run(input, output, script, ("QUATANIA_CDPATH", Path.Combine(dir, "CD") + Path.DirectorySeparatorChar));
         return Drawing.Load(output);
     }
 

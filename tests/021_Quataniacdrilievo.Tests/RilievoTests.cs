@@ -13,7 +13,7 @@ using Xunit;
 /// on a field book and an install folder built here; the saved drawing and the files written are read back.</summary>
 public class RilievoTests : IDisposable
 {
-    static readonly string Repo = FindRepo();
+    static readonly string Repo = CadHostRun.Repo;
     readonly string dir = Path.Combine(Path.GetTempPath(), "cdrilievo-" + Guid.NewGuid().ToString("N"));
     readonly string book;
     string log;
@@ -35,35 +35,13 @@ public class RilievoTests : IDisposable
 
     public void Dispose() => Directory.Delete(dir, true);
 
-    static string FindRepo()
-    {
-        string d = AppDomain.CurrentDomain.BaseDirectory;
-        while (!File.Exists(Path.Combine(d, "Quatania.sln"))) d = Path.GetDirectoryName(d.TrimEnd('/'));
-        return d;
-    }
-
     void Setq(string line) => File.AppendAllText(Path.Combine(dir, "CD", "startup.lsp"), "\n" + line + "\n");
 
     Drawing Run(params string[] script)
     {
-        string input = Path.Combine(dir, "in.txt"), output = Path.Combine(dir, "out.txt"), scr = Path.Combine(dir, "run.scr");
+        string input = Path.Combine(dir, "in.txt"), output = Path.Combine(dir, "out.txt");
         new Drawing().Save(input);
-        File.WriteAllLines(scr, script);
-        var psi = new ProcessStartInfo("mono", $"\"{Path.Combine(Repo, "bin", "CadHost.exe")}\" --open \"{input}\" --script \"{scr}\" --save \"{output}\"")
-        {
-            UseShellExecute = false,
-            RedirectStandardOutput = true,
-            RedirectStandardError = true,
-        };
-        psi.EnvironmentVariables["MONO_IOMAP"] = "all";
-        psi.EnvironmentVariables["QUATANIA_CDPATH"] = Path.Combine(dir, "CD") + Path.DirectorySeparatorChar;
-        using (Process p = Process.Start(psi))
-        {
-            var err = p.StandardError.ReadToEndAsync();
-            log = p.StandardOutput.ReadToEnd();
-            Assert.True(p.WaitForExit(120000), "CadHost did not end");
-            Assert.True(p.ExitCode == 0, log + err.Result);
-        }
+        log = CadHostRun.Run(input, output, script, ("QUATANIA_CDPATH", Path.Combine(dir, "CD") + Path.DirectorySeparatorChar));
         return Drawing.Load(output);
     }
 

@@ -12,7 +12,7 @@ using Xunit;
 /// mode on a drawing built here; the KML file written is read back.</summary>
 public class GeExpTests : IDisposable
 {
-    static readonly string Repo = FindRepo();
+    static readonly string Repo = CadHostRun.Repo;
     static readonly XNamespace Kml = "http://www.opengis.net/kml/2.2";
     readonly string dir = Path.Combine(Path.GetTempPath(), "geexp-" + Guid.NewGuid().ToString("N"));
     string log;
@@ -26,33 +26,11 @@ public class GeExpTests : IDisposable
 
     public void Dispose() => Directory.Delete(dir, true);
 
-    static string FindRepo()
-    {
-        string d = AppDomain.CurrentDomain.BaseDirectory;
-        while (!File.Exists(Path.Combine(d, "Quatania.sln"))) d = Path.GetDirectoryName(d.TrimEnd('/'));
-        return d;
-    }
-
     void Run(Drawing drawing, params string[] script)
     {
-        string input = Path.Combine(dir, "in.txt"), scr = Path.Combine(dir, "run.scr");
+        string input = Path.Combine(dir, "in.txt");
         drawing.Save(input);
-        File.WriteAllLines(scr, script);
-        var psi = new ProcessStartInfo("mono", $"\"{Path.Combine(Repo, "bin", "CadHost.exe")}\" --open \"{input}\" --script \"{scr}\"")
-        {
-            UseShellExecute = false,
-            RedirectStandardOutput = true,
-            RedirectStandardError = true,
-        };
-        psi.EnvironmentVariables["MONO_IOMAP"] = "all";
-        psi.EnvironmentVariables["QUATANIA_CDPATH"] = Path.Combine(dir, "CD") + Path.DirectorySeparatorChar;
-        using (Process p = Process.Start(psi))
-        {
-            var err = p.StandardError.ReadToEndAsync();
-            log = p.StandardOutput.ReadToEnd();
-            Assert.True(p.WaitForExit(120000), "CadHost did not end");
-            Assert.True(p.ExitCode == 0, log + err.Result);
-        }
+        log = CadHostRun.Run(input, null, script, ("QUATANIA_CDPATH", Path.Combine(dir, "CD") + Path.DirectorySeparatorChar));
     }
 
     static Point3DMgd P(double x, double y, double z = 0) => new Point3DMgd(x, y, z);

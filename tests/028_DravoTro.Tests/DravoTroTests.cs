@@ -13,7 +13,7 @@ using W = DocumentFormat.OpenXml.Wordprocessing;
 /// CadHost's script mode on a drawing built here; the saved drawing and the files written are read back.</summary>
 public class DravoTroTests : IDisposable
 {
-    static readonly string Repo = FindRepo();
+    static readonly string Repo = CadHostRun.Repo;
     const string Values = "CD-C_GENERIC_DATA_VALUE", TableName = "CD-C_DATA_TABLE_NAME";
     readonly string dir = Path.Combine(Path.GetTempPath(), "dravotro-" + Guid.NewGuid().ToString("N"));
     string log;
@@ -33,33 +33,11 @@ public class DravoTroTests : IDisposable
 
     public void Dispose() => Directory.Delete(dir, true);
 
-    static string FindRepo()
-    {
-        string d = AppDomain.CurrentDomain.BaseDirectory;
-        while (!File.Exists(Path.Combine(d, "Quatania.sln"))) d = Path.GetDirectoryName(d.TrimEnd('/'));
-        return d;
-    }
-
     Drawing Run(Drawing drawing, params string[] script)
     {
-        string input = Path.Combine(dir, "disegno.txt"), output = Path.Combine(dir, "out.txt"), scr = Path.Combine(dir, "run.scr");
+        string input = Path.Combine(dir, "disegno.txt"), output = Path.Combine(dir, "out.txt");
         drawing.Save(input);
-        File.WriteAllLines(scr, script);
-        var psi = new ProcessStartInfo("mono", $"\"{Path.Combine(Repo, "bin", "CadHost.exe")}\" --open \"{input}\" --script \"{scr}\" --save \"{output}\"")
-        {
-            UseShellExecute = false,
-            RedirectStandardOutput = true,
-            RedirectStandardError = true,
-        };
-        psi.EnvironmentVariables["MONO_IOMAP"] = "all";
-        psi.EnvironmentVariables["QUATANIA_CDPATH"] = Path.Combine(dir, "CD") + Path.DirectorySeparatorChar;
-        using (Process p = Process.Start(psi))
-        {
-            var err = p.StandardError.ReadToEndAsync();
-            log = p.StandardOutput.ReadToEnd();
-            Assert.True(p.WaitForExit(120000), "CadHost did not end");
-            Assert.True(p.ExitCode == 0, log + err.Result);
-        }
+        log = CadHostRun.Run(input, output, script, ("QUATANIA_CDPATH", Path.Combine(dir, "CD") + Path.DirectorySeparatorChar));
         return Drawing.Load(output);
     }
 

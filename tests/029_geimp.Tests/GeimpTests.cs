@@ -11,7 +11,7 @@ using Xunit;
 /// CadHost's script mode, with the Google Earth stand-in showing a view of 9.1..9.2 E, 45.4..45.5 N.</summary>
 public class GeimpTests : IDisposable
 {
-    static readonly string Repo = FindRepo();
+    static readonly string Repo = CadHostRun.Repo;
     readonly string dir = Path.Combine(Path.GetTempPath(), "geimp-" + Guid.NewGuid().ToString("N"));
     Process earth;
     string log;
@@ -30,13 +30,6 @@ public class GeimpTests : IDisposable
         Directory.Delete(dir, true);
     }
 
-    static string FindRepo()
-    {
-        string d = AppDomain.CurrentDomain.BaseDirectory;
-        while (!File.Exists(Path.Combine(d, "Quatania.sln"))) d = Path.GetDirectoryName(d.TrimEnd('/'));
-        return d;
-    }
-
     void StartEarth()
     {
         var psi = new ProcessStartInfo(Path.Combine(Repo, "bin", "googleearth"), $"\"{Path.Combine(dir, "view.png")}\" 9.1 45.4 9.2 45.5 100 150") { UseShellExecute = false };
@@ -47,25 +40,9 @@ public class GeimpTests : IDisposable
 
     Drawing Run(params string[] script)
     {
-        string input = Path.Combine(dir, "in.txt"), output = Path.Combine(dir, "out.txt"), scr = Path.Combine(dir, "run.scr");
+        string input = Path.Combine(dir, "in.txt"), output = Path.Combine(dir, "out.txt");
         new Drawing().Save(input);
-        File.WriteAllLines(scr, script);
-        var psi = new ProcessStartInfo("mono", $"\"{Path.Combine(Repo, "bin", "CadHost.exe")}\" --open \"{input}\" --script \"{scr}\" --save \"{output}\"")
-        {
-            UseShellExecute = false,
-            RedirectStandardOutput = true,
-            RedirectStandardError = true,
-        };
-        psi.EnvironmentVariables["MONO_IOMAP"] = "all";
-        psi.EnvironmentVariables["TMPDIR"] = dir;
-        psi.EnvironmentVariables["QUATANIA_CDPATH"] = Path.Combine(dir, "CD") + Path.DirectorySeparatorChar;
-        using (Process p = Process.Start(psi))
-        {
-            var err = p.StandardError.ReadToEndAsync();
-            log = p.StandardOutput.ReadToEnd();
-            Assert.True(p.WaitForExit(120000), "CadHost did not end");
-            Assert.True(p.ExitCode == 0, log + err.Result);
-        }
+        log = CadHostRun.Run(input, output, script, ("TMPDIR", dir), ("QUATANIA_CDPATH", Path.Combine(dir, "CD") + Path.DirectorySeparatorChar));
         return Drawing.Load(output);
     }
 
