@@ -17,16 +17,9 @@ public class IfcAppTests : IDisposable
     string Ifc => Path.Combine(dir, "model.ifc");
     string log;
 
-    public IfcAppTests() => Copy(Path.Combine(Repo, "Start", "CD"), CD);
+    public IfcAppTests() => CadHostRun.Copy(Path.Combine(Repo, "Start", "CD"), CD);
 
     public void Dispose() => Directory.Delete(dir, true);
-
-    static void Copy(string from, string to)
-    {
-        Directory.CreateDirectory(to);
-        foreach (string f in Directory.GetFiles(from)) File.Copy(f, Path.Combine(to, Path.GetFileName(f)), true);
-        foreach (string d in Directory.GetDirectories(from)) Copy(d, Path.Combine(to, Path.GetFileName(d)));
-    }
 
     Drawing Run(Drawing drawing, params string[] script)
     {

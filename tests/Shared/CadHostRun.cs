@@ -17,6 +17,14 @@ public static class CadHostRun
         return d;
     }
 
+    /// <summary>Copies a folder with everything below it (a test's own copy of the install folder Start/CD).</summary>
+    public static void Copy(string from, string to)
+    {
+        Directory.CreateDirectory(to);
+        foreach (string f in Directory.GetFiles(from)) File.Copy(f, Path.Combine(to, Path.GetFileName(f)), true);
+        foreach (string d in Directory.GetDirectories(from)) Copy(d, Path.Combine(to, Path.GetFileName(d)));
+    }
+
     /// <summary>Writes the script as run.scr next to the input, runs CadHost --open input --script (--save output unless
     /// null) with MONO_IOMAP=all and the given environment variables, asserts it ended with exit code 0; returns its output.</summary>
     public static string Run(string input, string output, IEnumerable<string> script, params (string Name, string Value)[] env)
