@@ -313,7 +313,7 @@ namespace Arx
             Point3DMgd[] Ring(Point3DMgd p) => new[] { new Point3DMgd(p.x + nx, p.y + ny, p.z - h), new Point3DMgd(p.x - nx, p.y - ny, p.z - h),
                                                        new Point3DMgd(p.x - nx, p.y - ny, p.z + h), new Point3DMgd(p.x + nx, p.y + ny, p.z + h) };
             Point3DMgd[] s = Ring(a), e = Ring(b);
-            var faces = new List<Point3DMgd[]> { s.Reverse().ToArray(), e };
+            var faces = new List<Point3DMgd[]> { Enumerable.Reverse(s).ToArray(), e };
             for (int k = 0; k < 4; k++) faces.Add(new[] { s[k], s[(k + 1) % 4], e[(k + 1) % 4], e[k] });
             return faces;
         }

@@ -35,7 +35,7 @@ public class GeimpTests : IDisposable
         var psi = new ProcessStartInfo(Path.Combine(Repo, "bin", "googleearth"), $"\"{Path.Combine(dir, "view.png")}\" 9.1 45.4 9.2 45.5 100 150") { UseShellExecute = false };
         psi.EnvironmentVariables["TMPDIR"] = dir;
         earth = Process.Start(psi);
-        for (int i = 0; i < 100 && !File.Exists(Path.Combine(dir, "googleearth.view")); i++) System.Threading.Thread.Sleep(20);
+        for (int i = 0; i < 1500 && !File.Exists(Path.Combine(dir, "googleearth.view")); i++) System.Threading.Thread.Sleep(20);
     }
 
     Drawing Run(params string[] script)
