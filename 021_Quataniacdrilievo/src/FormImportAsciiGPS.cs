@@ -195,8 +195,8 @@ namespace Quatania.cdrilievo
             }
 
             // Name, longitude, latitude, elevation and antenna height are mandatory. Index 0 is
-            // the blank entry.
-            if (cb_nome.SelectedIndex == 0 || cb_long.SelectedIndex ==0 || cb_lat.SelectedIndex == 0 ||cb_elev.SelectedIndex==0|| cb_ha.SelectedIndex==0)
+            // the blank entry; -1 a list left untouched.
+            if (cb_nome.SelectedIndex <= 0 || cb_long.SelectedIndex <=0 || cb_lat.SelectedIndex <= 0 ||cb_elev.SelectedIndex<=0|| cb_ha.SelectedIndex<=0)
             {
                 MessageBox.Show(null, diz.TrMsg("Impostare tutti i campi obbligatori!"), "CIVIL Design");
                 return;

@@ -257,6 +257,7 @@ namespace Quatania.cdrilievo
         public void paletteArchivioGPS()
         {
             new FormImportAsciiGPS(_tabelle, _diz).ShowDialog();
+            _tabelle.ScriviListaGPS();
         }
 
         public void paletteCodici()
@@ -269,7 +270,9 @@ namespace Quatania.cdrilievo
         public void paletteStrumenti()
         {
             FormOk frm = new FormOk { Text = _diz.TrMsg("Strumenti") };
-            frm.panel.Controls.Add(new Quatania.GenericForms.CDGridControl(_strumenti.getStrumenti(), 7006) { Dock = DockStyle.Fill });
+            Quatania.GenericForms.CDGridControl grid = new Quatania.GenericForms.CDGridControl(_strumenti.getStrumenti(), 7006) { Dock = DockStyle.Fill };
+            grid.aggiorna();
+            frm.panel.Controls.Add(grid);
             frm.ShowDialog();
             _strumenti.ScriviStrumenti();
         }

@@ -149,11 +149,11 @@ namespace LasProcess
             {
                 switch (action)
                 {
-                    case ACTION.FILTER_CLASS: lm.ExtractLas(f, tb_param1.Text); Result(f.ToLower().Replace(".las", "_filtered.las")); break;
+                    case ACTION.FILTER_CLASS: lm.ExtractLas(f, tb_param1.Text); Result(Path.ChangeExtension(f, null) + "_filtered.las"); break;
                     case ACTION.INFO: lm.InfoLas(f); Result(f.Replace(".las", "_summary.html"), false); break;
-                    case ACTION.THIN: lm.ThinLas(f, tb_param1.Text, cb_method.Text); Result(f.ToLower().Replace(".las", "_thinned.las")); break;
-                    case ACTION.RASTER: lm.LasToRaster(f, tb_param1.Text, tb_param2.Text); Result(f.ToLower().Replace(".las", ".tif"), false); break;
-                    case ACTION.CLIP_POLYGON: lm.ClipLAS_To_Polygon(f, tb_output.Text); Result(f.ToLower().Replace(".las", "_clip.las")); break;
+                    case ACTION.THIN: lm.ThinLas(f, tb_param1.Text, cb_method.Text); Result(Path.ChangeExtension(f, null) + "_thinned.las"); break;
+                    case ACTION.RASTER: lm.LasToRaster(f, tb_param1.Text, tb_param2.Text); Result(Path.ChangeExtension(f, ".tif"), false); break;
+                    case ACTION.CLIP_POLYGON: lm.ClipLAS_To_Polygon(f, tb_output.Text); Result(Path.ChangeExtension(f, null) + "_clip.las"); break;
                     case ACTION.TILE:
                         lm.SplitLasFile(f, tb_param1.Text, tb_param2.Text);
                         // The tiles go to a folder named as the file, beside it.

@@ -55,9 +55,8 @@ namespace LasProcess
 
         public void ConvertLaz(String file)
         {
-            // Skips decompression when a .las with the same base name already exists. The check
-            // uses the lower-cased path, which matches on Windows' case-insensitive file system.
-            if (File.Exists(file.ToLower().Replace(".laz", ".las")))
+            // Skips decompression when a .las with the same base name already exists.
+            if (File.Exists(Path.ChangeExtension(file, ".las")))
                 return;
             var psi = new ProcessStartInfo();
             psi.FileName = laszipExe;
@@ -98,9 +97,7 @@ namespace LasProcess
 
         public void ExtractLas(String las, String excluded)
         {
-            // Output name replaces every ".las" in the lower-cased path, so "C:\A.las.d\x.las"
-            // becomes "c:\a_filtered.las.d\x_filtered.las".
-            var las2 = las.ToLower().Replace(".las", "_filtered.las");
+            var las2 = Path.ChangeExtension(las, null) + "_filtered.las";
             var arg = "-r=FilterLidarClasses -v -i=\"" + las + "\" --exclude_cls=\"" + excluded + "\" -o=\"" + las2 + "\"";
             ProcessStartInfo psi = new ProcessStartInfo(wbtExe, arg);
             psi.UseShellExecute = false;
@@ -121,7 +118,7 @@ namespace LasProcess
 
         public void ThinLas(String file, String resolution, String method)
         {
-            var file2 = file.ToLower().Replace(".las", "_thinned.las");
+            var file2 = Path.ChangeExtension(file, null) + "_thinned.las";
             // The method name is wrapped in single quotes inside the argument string.
             var arg = "-r=LidarThin -v -i=\"" + file + "\"" + " -o=\"" + file2 + "\"" + " --resolution="+ resolution +" --method='" + method + "'";
             ProcessStartInfo psi = new ProcessStartInfo(wbtExe, arg);
@@ -133,7 +130,7 @@ namespace LasProcess
 
         public void LasToRaster(String file, String grid, String maxTri)
         {
-            var file2 = file.ToLower().Replace(".las", ".tif");
+            var file2 = Path.ChangeExtension(file, ".tif");
             var max = "";
             // The edge-length option is added only when a value is given, letting the tool use its
             // default otherwise.
@@ -149,7 +146,7 @@ namespace LasProcess
 
         public void ClipLAS_To_Polygon(String file, String polygonFile)
         {
-            var file2 = file.ToLower().Replace(".las", "_clip.las");
+            var file2 = Path.ChangeExtension(file, null) + "_clip.las";
             var arg = "-r=ClipLidarToPolygon -v -i=\"" + file + "\" --polygons=\"" + polygonFile +  "\"" + " -o=\"" + file2 + "\"";
             ProcessStartInfo psi = new ProcessStartInfo(wbtExe, arg);
             psi.UseShellExecute = false;

@@ -1,5 +1,6 @@
 // Stands in for the native survey engine (CDTOPOGRAFIA "RilievoDll") behind CDTOPOGRAFIA_MGD: the survey objects as data dictionaries,
-// a plain-text field book, a polar calculation of the readings from their stations, and the drawing of the computed points.
+// a plain-text field book, a polar calculation of the readings from their stations, the drawing of the computed points, and
+// the instruments and GPS archive kept as text files in the install folder.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -7,6 +8,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using CDTopografia;
+using Quatania.CADFactoryMgd;
 using Quatania.CDFoundationMix;
 using Quatania.CDFoundationMix.Group;
 using Quatania.GenericDatoMgd;
@@ -24,6 +26,7 @@ namespace CDTOPOGRAFIA_MGD
                 case RILIEVO_FACTORY_ENUM.IS_CTO_RILIEVO_MGD: return new CtoRilievo(this);
                 case RILIEVO_FACTORY_ENUM.IS_CTO_PARAMETRI_CALCOLO_MGD: return new CtoParametriCalcolo();
                 case RILIEVO_FACTORY_ENUM.IS_CTO_STRUMENTI_MGD: return new CtoStrumenti(this);
+                case RILIEVO_FACTORY_ENUM.IS_CTO_STRUMENTO_MGD: return new CtoStrumento();
                 case RILIEVO_FACTORY_ENUM.IS_CTO_TABELLE_GLOBALI_MGD: return new CtoTabelleGlobali(this);
                 case RILIEVO_FACTORY_ENUM.IS_CTO_STAZIONE_MGD: return new CtoStazione(this);
                 case RILIEVO_FACTORY_ENUM.IS_CTO_STAZIONEGPS_MGD: return new CtoStazioneGps(this);
@@ -58,13 +61,19 @@ namespace CDTopografia
         {
             if (codici == null) return;
             foreach (object v in Enum.GetValues(codici))
-            {
-                string nome = Enum.GetName(codici, v);
-                int us = nome.IndexOf('_');
-                string caption = (us >= 0 ? nome.Substring(us + 1) : nome).Replace('_', ' ').ToLowerInvariant();
-                addCodice(Convert.ToInt32(v), char.ToUpperInvariant(caption[0]) + caption.Substring(1), valori);
-            }
+                addCodice(Convert.ToInt32(v), Didascalia(Enum.GetName(codici, v)), valori);
         }
+
+        /// <summary>A code's caption from its name: "STR_ERR_ZENITH" gives "Err zenith".</summary>
+        protected static string Didascalia(string nome)
+        {
+            int us = nome.IndexOf('_');
+            string caption = (us >= 0 ? nome.Substring(us + 1) : nome).Replace('_', ' ').ToLowerInvariant();
+            return char.ToUpperInvariant(caption[0]) + caption.Substring(1);
+        }
+
+        /// <summary>A file of the install folder.</summary>
+        internal static string FileCD(string nome) => CADFactory.GetGeneralUtils().GetCDPath() + nome;
 
         /// <summary>Mode 5 (DISPLAY) gives the value as text; the other modes the code's caption.</summary>
         public override string getDescrizioneDato(int tipo_dato, int tipo_descrizione, int decimali)
@@ -267,8 +276,44 @@ namespace CDTopografia
             strumenti = Gruppo("Strumenti", RILIEVO_FACTORY_ENUM.IS_CTO_STRUMENTO_MGD, f);
         }
         public IGroup getStrumenti() => strumenti;
-        public int ScriviStrumenti() => 1;
-        public void LeggiStrumentiOld() { }
+
+        /// <summary>The instruments to &lt;CDPath&gt;Strumenti.set, one a line: name;err azimuth;...;K (the STRUMENTO codes in order).</summary>
+        public int ScriviStrumenti()
+        {
+            var righe = new List<string>();
+            foreach (IGroupMember m in strumenti)
+            {
+                CtoDati s = (CtoDati)m.getContenuto();
+                righe.Add(string.Join(";", CtoStrumento.Codici.Select(c => c == STRUMENTO.STR_NOME_STRUMENTO ? s.Testo((int)c) : s.Reale((int)c).ToString("R", CultureInfo.InvariantCulture))));
+            }
+            File.WriteAllLines(FileCD("Strumenti.set"), righe);
+            return 1;
+        }
+
+        public void LeggiStrumentiOld()
+        {
+            if (!File.Exists(FileCD("Strumenti.set"))) return;
+            foreach (IGroupMember m in strumenti) strumenti.Remove(m);
+            foreach (string riga in File.ReadAllLines(FileCD("Strumenti.set")))
+            {
+                string[] v = riga.Split(';');
+                CtoDati s = (CtoDati)((IGroupMember)strumenti.addNew(null)).getContenuto();
+                for (int i = 0; i < v.Length && i < CtoStrumento.Codici.Length; i++)
+                    if (i == 0) s.Imposta((int)CtoStrumento.Codici[i], v[i]);
+                    else s.Imposta((int)CtoStrumento.Codici[i], double.Parse(v[i], CultureInfo.InvariantCulture));
+            }
+        }
+    }
+
+    /// <summary>An instrument: its name, its error terms and its constant K.</summary>
+    public class CtoStrumento : CtoDati
+    {
+        internal static readonly STRUMENTO[] Codici = (STRUMENTO[])Enum.GetValues(typeof(STRUMENTO));
+        public CtoStrumento() : base((int)RILIEVO_FACTORY_ENUM.IS_CTO_STRUMENTO_MGD, "Strumento", null)
+        {
+            foreach (STRUMENTO c in Codici)
+                addCodice((int)c, Didascalia(c.ToString()), c == STRUMENTO.STR_NOME_STRUMENTO ? DatoMgd.tipi.STRINGA : DatoMgd.tipi.REALE);
+        }
     }
 
     /// <summary>The code list ("code;symbol;note" lines) and the GPS archives.</summary>
@@ -315,8 +360,61 @@ namespace CDTopografia
             }
         }
 
-        public int LeggiFileTAF(string path) => File.Exists(path) ? 1 : 0;
-        public int ScriviListaGPS() => 1;
-        public void LeggiListaGPS() { }
+        /// <summary>The fiducial points of a TAF file into the TAF list, one point a line of '|'-separated fields:
+        /// comune|foglio|allegato|PF|particella|descrizione|Nord|Est|attendibilità|foglio PF origine|PF origine|data|causale|
+        /// descrizione altimetrica|attendibilità altimetrica|quota; each named PF&lt;PF&gt;/&lt;foglio&gt;&lt;allegato&gt;/&lt;comune&gt;.
+        /// 0 when there is no such file.</summary>
+        public int LeggiFileTAF(string path)
+        {
+            if (!File.Exists(path)) return 0;
+            RECORD_TAF[] campi = { RECORD_TAF.TT_COMUNE, RECORD_TAF.TT_FOGLIO, RECORD_TAF.TT_ALLEGATO, RECORD_TAF.TT_PF_NUMERO, RECORD_TAF.TT_PARTICELLA,
+                RECORD_TAF.TT_DESC_PLAN, RECORD_TAF.TT_NORD, RECORD_TAF.TT_EST, RECORD_TAF.TT_ATTEND, RECORD_TAF.TT_PF_ORIG_FOGLIO, RECORD_TAF.TT_PF_ORIG_NUM,
+                RECORD_TAF.TT_DATA_AGG, RECORD_TAF.TT_CAUSA_AGG, RECORD_TAF.TT_DESC_ALT, RECORD_TAF.TT_ATTEND_Z, RECORD_TAF.TT_QUOTA };
+            foreach (IGroupMember m in taf) taf.Remove(m);
+            foreach (string riga in File.ReadAllLines(path))
+            {
+                string[] v = riga.Split('|');
+                if (v.Length < 8) continue;
+                CtoDati r = (CtoDati)((IGroupMember)taf.addNew(null)).getContenuto();
+                for (int i = 0; i < v.Length && i < campi.Length; i++)
+                    if (campi[i] == RECORD_TAF.TT_NORD || campi[i] == RECORD_TAF.TT_EST || campi[i] == RECORD_TAF.TT_QUOTA)
+                        r.Imposta((int)campi[i], double.TryParse(v[i].Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out double d) ? d : 0);
+                    else r.Imposta((int)campi[i], v[i].Trim());
+                r.Imposta((int)RECORD_TAF.TT_NOME, "PF" + v[3].Trim() + "/" + v[1].Trim() + v[2].Trim() + "/" + v[0].Trim());
+            }
+            return 1;
+        }
+
+        // The GPS archive (longitude, latitude, elevation: getListaGPS_latlon) in <CDPath>ArchivioGPS.set, one point a line:
+        // name;longitude;latitude;elevation;antenna height;code;description;GDOP;RMS.
+        static readonly RECORD_TAF[] CampiGPS = { RECORD_TAF.TT_NOME, RECORD_TAF.TT_LON_GPS, RECORD_TAF.TT_LAT_GPS, RECORD_TAF.TT_ELEV_GPS,
+            RECORD_TAF.TT_HA_GPS, RECORD_TAF.TT_CODICE, RECORD_TAF.TT_DESCRIZIONE, RECORD_TAF.TT_GDOP, RECORD_TAF.TT_RMS };
+        static bool Numero(int i) => i >= 1 && i <= 4;
+
+        public int ScriviListaGPS()
+        {
+            var righe = new List<string>();
+            foreach (IGroupMember m in gpsLatLon)
+            {
+                CtoDati r = (CtoDati)m.getContenuto();
+                righe.Add(string.Join(";", CampiGPS.Select((c, i) => Numero(i) ? r.Reale((int)c).ToString("R", CultureInfo.InvariantCulture) : r.Testo((int)c))));
+            }
+            File.WriteAllLines(FileCD("ArchivioGPS.set"), righe);
+            return 1;
+        }
+
+        public void LeggiListaGPS()
+        {
+            if (!File.Exists(FileCD("ArchivioGPS.set"))) return;
+            foreach (IGroupMember m in gpsLatLon) gpsLatLon.Remove(m);
+            foreach (string riga in File.ReadAllLines(FileCD("ArchivioGPS.set")))
+            {
+                string[] v = riga.Split(';');
+                CtoDati r = (CtoDati)((IGroupMember)gpsLatLon.addNew(null)).getContenuto();
+                for (int i = 0; i < v.Length && i < CampiGPS.Length; i++)
+                    if (Numero(i)) r.Imposta((int)CampiGPS[i], double.Parse(v[i], CultureInfo.InvariantCulture));
+                    else r.Imposta((int)CampiGPS[i], v[i]);
+            }
+        }
     }
 }

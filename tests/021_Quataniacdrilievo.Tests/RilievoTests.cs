@@ -96,6 +96,38 @@ public class RilievoTests : IDisposable
     }
 
     [Fact]
+    public void Cdrilievo_InstrumentEditedIsThereAtTheNextStart()
+    {
+        // The instruments of the install folder: name, error terms, constant K.
+        string strumenti = Path.Combine(dir, "CD", "Strumenti.set");
+        File.WriteAllLines(strumenti, new[] { "TS-1;0.001;0;0.001;0;0.005;3;0;0", "TS-2;0.0002;0;0.0002;0;0.001;1;0;0" });
+        Run("CDRILIEVO", "b_strumenti", "dataGridView1=8,0,0.017", "dataGridView1=0,1", "", "b_chiudi");
+        Assert.Equal("TS-1;0.001;0;0.001;0;0.005;3;0;0.017", File.ReadAllLines(strumenti)[0]);
+
+        // The next start reads the constant back: another change keeps it.
+        Run("CDRILIEVO", "b_strumenti", "dataGridView1=5,1,0.002", "dataGridView1=0,0", "", "b_chiudi");
+        Assert.Equal(new[] { "TS-1;0.001;0;0.001;0;0.005;3;0;0.017", "TS-2;0.0002;0;0.0002;0;0.002;1;0;0" }, File.ReadAllLines(strumenti));
+    }
+
+    [Fact]
+    public void Cdrilievo_GpsImportNeedsLongitude_TheArchiveIsListedAtTheNextStart()
+    {
+        Setq("(setq CDRILLASTPATH \"S\")");
+        string csv = Path.Combine(dir, "gps.txt");
+        File.WriteAllLines(csv, new[] { "P;E;N;H;A", "R1;9.1875;45.4642;122.4;1.5", "R2;9.19;45.465;125.1;1.5" });
+        string[] import = { "b_archivioGPS", "ck_intestazione=true", "b_file", "fileName=" + csv, "", "cb_nome=P", "cb_lat=N", "cb_elev=H", "cb_ha=A" };
+        // First without the longitude column (the message, nothing imported), then with it.
+        Run(new[] { "CDRILIEVO" }.Concat(import).Concat(new[] { "b_importa", "" }).Concat(import).Concat(new[] { "cb_long=E", "b_importa", "b_chiudi" }).ToArray());
+        Assert.Contains("Impostare tutti i campi obbligatori!", log);
+
+        Run("CDRILIEVO", "b_googleEarth", "b_chiudi");
+        XNamespace k = "http://www.opengis.net/kml/2.2";
+        var punti = XDocument.Load(Path.Combine(dir, "lib.kml")).Descendants(k + "Placemark")
+            .Select(m => (string)m.Element(k + "name") + " " + m.Descendants(k + "coordinates").Single().Value).ToArray();
+        Assert.Equal(new[] { "R1 9.1875,45.4642,122.4", "R2 9.19,45.465,125.1" }, punti);
+    }
+
+    [Fact]
     public void KmlExport_WritesPlacemarksInLongitudeLatitudeOrder()
     {
         string path = Path.Combine(dir, "gps.kml");

@@ -14,7 +14,8 @@ namespace LasProcess.Tests
 {
     public class FromMainTests : IDisposable
     {
-        readonly string dir = Path.Combine(Path.GetTempPath(), "lasprocess_" + Guid.NewGuid().ToString("N").Substring(0, 8));
+        // A folder whose name has capital letters: each output is named after its input, path case kept.
+        readonly string dir = Path.Combine(Path.GetTempPath(), "Dati_" + Guid.NewGuid().ToString("N").Substring(0, 8));
         readonly FromMain form;
 
         public FromMainTests()
