@@ -57,6 +57,8 @@ namespace Quatania.CADUtilsMgd
             var e = new Entity("INSERT");
             e.Data.Set(2, block.Name);
             e.Data.Set(10, new Point3DMgd());
+            foreach (int k in new[] { 41, 42, 43 }) e.Data.Set(k, 1.0);
+            e.Data.Set(50, 0.0);
             db.Add(e, Owner(owner));
             EntData.Set(e, Cv.ToItems(datiBlock));
             db.AddAttributesFromDefinition(e);

@@ -192,7 +192,8 @@ namespace Quatania.CADUtilsMgd
         }
 
         /// <summary>Sweeps the section (points) along the path (points): side faces between consecutive copies of the
-        /// section and its holes, and the two end faces.</summary>
+        /// section and its holes, and the two end faces. Each copy stands at its path point in the plane square to the path
+        /// (at a vertex, the plane halving the turn, reached along the incoming segment), the section's origin on the path.</summary>
         public virtual int CreateSolid3dFromSectionAndPath(out IEntityIDMgd solidId, CADDatoArrayMgd section, CADDatoArrayMgd holes, CADDatoArrayMgd path, string layer)
         {
             solidId = null;
@@ -200,7 +201,8 @@ namespace Quatania.CADUtilsMgd
             // A section given as one number is a circle of that radius (as 16 chords).
             if (sec.Count == 0 && Cv.ToItems(section).Count() == 1 && Cv.ToItems(section).First().Value is double radius && radius > 0)
                 sec = Enumerable.Range(0, 16).Select(i => new Point3DMgd(radius * Math.Cos(i * Math.PI / 8), radius * Math.Sin(i * Math.PI / 8), 0)).ToList();
-            var pth = Points(path);
+            var all = Points(path);
+            var pth = all.Where((p, i) => i == 0 || !Same(p, all[i - 1])).ToList();
             if (sec.Count < 3 || pth.Count < 2) return Cv.KO;
             var loops = new List<List<Point3DMgd>> { sec };
             foreach (Item h in Cv.ToItems(holes))
@@ -209,13 +211,35 @@ namespace Quatania.CADUtilsMgd
             var faces = new List<List<Point3DMgd>>();
             foreach (var loop in loops)
             {
-                var rings = pth.Select(p => loop.Select(q => new Point3DMgd(q.x + p.x - pth[0].x, q.y + p.y - pth[0].y, q.z + p.z - pth[0].z)).ToList()).ToList();
+                var rings = pth.Select((p, k) => Ring(loop, p, Dir(pth[Math.Max(k - 1, 0)], pth[Math.Max(k, 1)]), Dir(pth[Math.Min(k, pth.Count - 2)], pth[Math.Min(k + 1, pth.Count - 1)]))).ToList();
                 for (int r = 0; r + 1 < rings.Count; r++) faces.AddRange(Band(rings[r], rings[r + 1], true));
                 faces.Add(Enumerable.Reverse(rings[0]).ToList());
                 faces.Add(rings.Last());
             }
             solidId = Make("3DSOLID", faces, layer);
             return Cv.OK;
+        }
+
+        private static double[] Dir(Point3DMgd a, Point3DMgd b)
+        {
+            double dx = b.x - a.x, dy = b.y - a.y, dz = b.z - a.z, l = Math.Sqrt(dx * dx + dy * dy + dz * dz);
+            return new[] { dx / l, dy / l, dz / l };
+        }
+
+        /// <summary>The section placed at p: x to the right looking along din, y up, square to din (a vertical din keeps
+        /// the section as drawn in plan); then moved along din onto the plane halving the turn from din to dout.</summary>
+        private static List<Point3DMgd> Ring(List<Point3DMgd> loop, Point3DMgd p, double[] din, double[] dout)
+        {
+            double h = Math.Sqrt(din[0] * din[0] + din[1] * din[1]);
+            double[] u = h < 1e-9 ? new[] { 1.0, 0, 0 } : new[] { din[1] / h, -din[0] / h, 0 };
+            double[] v = h < 1e-9 ? new[] { 0, 1.0, 0 } : new[] { -din[0] * din[2] / h, -din[1] * din[2] / h, h };
+            double[] n = { din[0] + dout[0], din[1] + dout[1], din[2] + dout[2] };
+            return loop.Select(q =>
+            {
+                double[] w = { q.x * u[0] + q.y * v[0], q.x * u[1] + q.y * v[1], q.x * u[2] + q.y * v[2] };
+                double s = -(w[0] * n[0] + w[1] * n[1] + w[2] * n[2]) / (din[0] * n[0] + din[1] * n[1] + din[2] * n[2]);
+                return new Point3DMgd(p.x + w[0] + s * din[0], p.y + w[1] + s * din[1], p.z + w[2] + s * din[2]);
+            }).ToList();
         }
 
         private static List<Point3DMgd> Points(CADDatoArrayMgd a) => Cv.ToItems(a).Select(i => i.Value).OfType<Point3DMgd>().ToList();

@@ -24,7 +24,7 @@ namespace TALVIVIO
         /// Filled on close when DeleteObj3D is set. The key is a track key, or an empty string for
         /// sewers and culverts. The value is a layer name.
         /// </summary>
-        public Dictionary<string, string> BIMObj_Checked = new Dictionary<string, string>();
+        public List<KeyValuePair<string, string>> BIMObj_Checked = new List<KeyValuePair<string, string>>();
 
         private IDizionarioMgd diz;
         private Model3D m3d;
@@ -482,7 +482,7 @@ namespace TALVIVIO
                         var key = this.m3d.TracNames.FirstOrDefault(t => t.Value == node.Text);
                         // The track key is found by matching the display text against TracNames
                         // values. The value is the layer name prefixed with BIM_.
-                        this.BIMObj_Checked.Add(key.Key, "BIM_" + chNode.Text);
+                        this.BIMObj_Checked.Add(new KeyValuePair<string, string>(key.Key, "BIM_" + chNode.Text));
                     }
                 }
             }
@@ -499,7 +499,7 @@ namespace TALVIVIO
                     CADFactory.GetTableUtils().FindLayerNamesByNamePrefix(prex, arLayers, null);
                     foreach (CADDatoArrayMgd.CADDato item in arLayers)
                     {
-                        this.BIMObj_Checked.Add("", item.GetStringa());
+                        this.BIMObj_Checked.Add(new KeyValuePair<string, string>("", item.GetStringa()));
                     }
                 }
             }
@@ -512,7 +512,7 @@ namespace TALVIVIO
                     // Culverts add one name built from the culvert name, with no CAD layer lookup.
                     string prex = "CULVERT_" + node.Text;
 
-                    this.BIMObj_Checked.Add("", prex);
+                    this.BIMObj_Checked.Add(new KeyValuePair<string, string>("", prex));
                 }
             }
 

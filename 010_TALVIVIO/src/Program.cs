@@ -1113,7 +1113,7 @@ namespace TALVIVIO
                 wait.Show();
                 //...................................................................
 
-                if (CadUtility.InsertSpecialObject3D_Sleeper(selectedSObj, left, right) == -1)
+                if (CadUtility.InsertSpecialObject3D_Sleeper(selectedSObj, left, right) == -2)
                 {
                     MessageBox.Show(null, diz.TrMsg("Le polilinee devono avere lo stesso numero di vertici!"), diz.TrMsg("Attenzione"),
                                     MessageBoxButtons.OK, MessageBoxIcon.Error);
