@@ -464,6 +464,7 @@ namespace Quatania.PaletteNets
             if (net != null)
             {
                 net.AllineaNodi(false, null);
+                net.DisegnaTesti(netMan.NetworksSettings[net.Tipo], netMan.Settings.NumDec, null, null);
             }
         }
 
@@ -473,6 +474,7 @@ namespace Quatania.PaletteNets
             if (net != null)
             {
                 net.AllineaNodi(true, null);
+                net.DisegnaTesti(netMan.NetworksSettings[net.Tipo], netMan.Settings.NumDec, null, null);
             }
         }
 

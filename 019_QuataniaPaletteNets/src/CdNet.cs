@@ -1921,7 +1921,7 @@ namespace Quatania.PaletteNets
                     // alla tolleranza ( ricorda che i punti sotto la tollerenza
                     // vengono scartati automaticamente dalla polilinea)
                     if (
-                        Math.Abs(v_in.Last().x - pt_closeJunct.x) > 0.0001 &&
+                        Math.Abs(v_in.Last().x - pt_closeJunct.x) > 0.0001 ||
                         Math.Abs(v_in.Last().y - pt_closeJunct.y) > 0.0001)
                     {
                         v_in.Add(pt_closeJunct);
@@ -1929,7 +1929,7 @@ namespace Quatania.PaletteNets
 
 
                     if (
-                        Math.Abs(v_out[0].x - pt_closeJunct.x) > 0.0001 &&
+                        Math.Abs(v_out[0].x - pt_closeJunct.x) > 0.0001 ||
                         Math.Abs(v_out[0].y - pt_closeJunct.y) > 0.0001)
                     {
                         v_out.Insert(0, pt_closeJunct);

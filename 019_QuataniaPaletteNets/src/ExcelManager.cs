@@ -272,7 +272,7 @@ namespace Quatania.PaletteNets
                 net.GetLinkJunctions(ramo, out n0, out n1);
                 double Lung3D = ramo.Lung3D(n0, n1, out deltaH, out slope);
                 xlsx.SetCellValueNumeric(i + 2, colRami++, Lung3D.ToString(decString, US));
-                xlsx.SetCellValueNumeric(i + 2, colRami++, slope.ToString(decString, US));
+                xlsx.SetCellValueNumeric(i + 2, colRami++, (Math.Tan(slope) * 100).ToString(decString, US));
                 xlsx.SetCellValueNumeric(i + 2, colRami++, deltaH.ToString(decString, US));
                 // The parallel pipe count is written as text, not as a number.
                 xlsx.SetCellValue(i + 2, colRami, ramo.NumParallelPipes.ToString());

@@ -152,7 +152,7 @@ namespace SwmmEngine
         static double D(string[] f, int i) => f.Length > i && double.TryParse(f[i], NumberStyles.Float, Inv, out double v) ? v : 0;
 
         /// <summary>Runs the project: each conduit's full-flow capacity by Manning (circular or rectangular section), the base inflows routed downstream
-        /// (every node's inflow joins its outgoing links, split evenly), depth in each conduit from the uniform-flow curve. Writes the .rpt and .out;
+        /// (every node's inflow joins its outgoing links, split evenly), depth in each conduit from the uniform-flow curve, velocity over the wetted area at that depth. Writes the .rpt and .out;
         /// 0 when the input has errors (listed in the .rpt).</summary>
         public int CDRunSwmm(string inp, double periods)
         {
@@ -211,9 +211,9 @@ namespace SwmmEngine
                 double q = linkFlow.TryGetValue(c[0], out double lq) ? lq : 0;
                 // Flows in l/s (the project's FLOW_UNITS LPS), capacity in m³/s.
                 double ratio = full > 0 ? q / 1000 / full : 0;
-                double area = Hydraulics.FullArea(x[1], D(x, 2), D(x, 3));
+                double fill = Hydraulics.DepthRatio(ratio), area = Hydraulics.WetArea(x[1], D(x, 2), D(x, 3), fill);
                 report.Add("  " + c[0] + "  " + q.ToString("0.000", Inv) + "  " + (area > 0 ? q / 1000 / area : 0).ToString("0.000", Inv) + "  "
-                           + ratio.ToString("0.000", Inv) + "  " + Hydraulics.DepthRatio(ratio).ToString("0.000", Inv));
+                           + ratio.ToString("0.000", Inv) + "  " + fill.ToString("0.000", Inv));
             }
             File.WriteAllLines(rpt, report);
             File.WriteAllText(outFile, "SWMM stand-in results " + DateTime.UtcNow.ToString("o", Inv));
@@ -282,6 +282,14 @@ namespace SwmmEngine
     {
         public static double FullArea(string shape, double geom1, double geom2) =>
             shape.StartsWith("CIRC", StringComparison.OrdinalIgnoreCase) ? Math.PI * geom1 * geom1 / 4 : geom1 * geom2;
+
+        /// <summary>The flow area at the depth ratio y (the circle's segment, or the rectangle up to that depth).</summary>
+        public static double WetArea(string shape, double geom1, double geom2, double y)
+        {
+            if (!shape.StartsWith("CIRC", StringComparison.OrdinalIgnoreCase)) return geom1 * geom2 * y;
+            double theta = 2 * Math.Acos(1 - 2 * y);
+            return geom1 * geom1 * (theta - Math.Sin(theta)) / 8;
+        }
 
         static double FullPerimeter(string shape, double geom1, double geom2) =>
             shape.StartsWith("CIRC", StringComparison.OrdinalIgnoreCase) ? Math.PI * geom1 : 2 * geom1 + 2 * geom2;

@@ -46,9 +46,11 @@ namespace Arx
         private static string F(double v) => v.ToString("0.######", Inv);
 
         private static IEnumerable<Entity> Live(Drawing d, string app) => d.Entities.Where(e => !e.Erased && e.GetXData(app) != null);
+        // A network's elements are on its layer SEW-<network> (NORD2's are not NORD's).
+        private static bool OnNet(Entity e, string net) => string.Equals(e.Layer, "SEW-" + net, StringComparison.OrdinalIgnoreCase);
         private static string NodeName(Entity e) => e.GetAttribute("NOME")?.Data.Get(1) as string ?? "";
 
-        /// <summary>Writes the SWMM input of network net: options from its settings (start, end, report step), junctions and outfalls (manhole blocks: invert =
+        /// <summary>Writes the SWMM input of network net (its elements on layer SEW-&lt;net&gt;): options from its settings (start, end, report step), junctions and outfalls (manhole blocks: invert =
         /// insertion z - depth), base inflows, conduits with their cross-sections (section shapes named as SWMM names them), node coordinates.</summary>
         private static void WriteInp(string file, string net)
         {
@@ -57,7 +59,7 @@ namespace Arx
             List<Item> set = Live(d, SettingsApp).Select(e => e.GetXData(SettingsApp)).FirstOrDefault(x => Text(x, 2) == net);
             if (set != null && set.Count > 11)
                 s.AddRange(new[] { "START_DATE " + Text(set, 5), "START_TIME " + Text(set, 6), "END_DATE " + Text(set, 9), "END_TIME " + Text(set, 10), "REPORT_STEP " + Text(set, 12) });
-            var nodes = Live(d, NodeApp).Where(e => e.Layer.Contains(net)).ToList();
+            var nodes = Live(d, NodeApp).Where(e => OnNet(e, net)).ToList();
             var junctions = new List<string> { "", "[JUNCTIONS]" };
             var outfalls = new List<string> { "", "[OUTFALLS]" };
             var inflows = new List<string> { "", "[INFLOWS]" };
@@ -76,7 +78,7 @@ namespace Arx
             }
             var conduits = new List<string> { "", "[CONDUITS]" };
             var xsections = new List<string> { "", "[XSECTIONS]" };
-            foreach (Entity c in Live(d, ConduitApp).Where(e => e.Layer.Contains(net)))
+            foreach (Entity c in Live(d, ConduitApp).Where(e => OnNet(e, net)))
             {
                 List<Item> x = c.GetXData(ConduitApp);
                 string name = Text(x, 1);

@@ -111,10 +111,13 @@ public class PaletteHydTests : IDisposable
     public void PanelButtons_SendTheirCommands()
     {
         string log = Run(new Drawing(), "STARTSEWER", "b_Add", "b_junc", "b_Calc", "b_cdcs", "b_Manage", "b_cdsetsew", "tsb_cdmodsew",
-            "STARTWATERSHED", "b_gumbel");
+            "STARTWATERSHED", "b_gumbel", "b_cdwgat", "b_cancel", "b_starhler", "b_cancel");
 
         foreach (string c in new[] { "cdsjunc", "cdcs", "cdsetsew", "cdmodsew", "gumb" })
             Assert.Contains("sent to the CAD program: " + c + "\\n", log);
+        // The basin and Strahler buttons run 040's commands, which open its watershed dialog.
+        foreach (string c in new[] { "CDBACWGAT", "CDSTRAHLERWGAT" })
+            Assert.Contains("Command: " + c + "\ndialog WatershedForm", log.Replace("\r", ""));
     }
 
     [Fact]
@@ -137,16 +140,22 @@ public class PaletteHydTests : IDisposable
     }
 
     [Fact]
-    public void SwmmRun_WritesTheInputFromTheDrawing_RunsIt_AndImportsTheResults()
+    public void SwmmRun_WritesTheInputOfItsNetworkFromTheDrawing_RunsIt_AndImportsTheResults()
     {
         Drawing d = Sewer(out Entity c);
+        // A conduit of network N12, whose name holds N1's: not N1's.
+        d.Add(new Entity("POLYLINE") { Layer = "SEW-N12", Data = { new Item(70, 8) } }).SetXData("CD-C_SEWER_DATI_RAMI", new List<Item> { S("C2"), S("M3"), S("M4") });
         string log = Run(d, "STARTSEWER", "tsmi_run");
 
-        Assert.Contains("[CONDUITS]", File.ReadAllText(Path.Combine(dir, "net.inp")));
+        string inp = File.ReadAllText(Path.Combine(dir, "net.inp"));
+        Assert.Contains("[CONDUITS]", inp);
+        Assert.DoesNotContain("C2", inp);
         Assert.True(File.Exists(Path.Combine(dir, "net.rpt")), log);
-        // M1's 5 l/s flow through C1; Manning full flow of a 0.3 m circle at n 0.013, S 0.01: 96.7 l/s, so 5.2 % full.
+        // M1's 5 l/s flow through C1; Manning full flow of a 0.3 m circle at n 0.013, S 0.01: 96.7 l/s, so 5.2 % full,
+        // at 15.5 % of the depth: 5 l/s over the 69.4 cm² wetted there, 0.72 m/s.
         List<Item> r = X(Drawing.Load(Saved), c.Handle, "CD-C_SEWER_RISULTATI_RAMI");
         Assert.Equal(5.0, Convert.ToDouble(r[0].Value), 3);
+        Assert.Equal(0.720, Convert.ToDouble(r[1].Value), 3);
         Assert.Equal(0.052, Convert.ToDouble(r[2].Value), 3);
     }
 

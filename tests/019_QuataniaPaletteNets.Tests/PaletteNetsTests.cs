@@ -135,6 +135,30 @@ public class PaletteNetsTests : IDisposable
     }
 
     [Fact]
+    public void SplitLinkAtAPoint_OnAStraightLink_GivesTwoLinksAndANewJunction()
+    {
+        RunOnNetwork("tsmi_DividiRamoPunto", "10F", "20,0,0");
+        Drawing d = Drawing;
+
+        Entity j3 = Element(d, "J3");
+        Assert.Equal(new Point3DMgd(20, 0, 0).ToString(), j3.Data.Get(10).ToString());
+        Assert.Equal(99.6, (double)j3.GetXData(App).Get(1040), 6);       // 100 - 1 * 20/50
+        var links = Of(d, "POLYLINE").ToDictionary(l => (string)l.GetXData(App).Get(1000), l => l.Vertices.Select(v => v.Point.x).ToArray());
+        Assert.Equal(new[] { "J1 - J3", "J3 - J2" }, links.Keys.OrderBy(k => k).ToArray());
+        Assert.Equal(new[] { 0.0, 20.0 }, links["J1 - J3"]);
+        Assert.Equal(new[] { 20.0, 50.0 }, links["J3 - J2"]);
+    }
+
+    [Fact]
+    public void AlignJunctions_KeepsTheLabels()
+    {
+        RunOnNetwork("tsmi_ruotaNodi");
+
+        // J1's, J2's and the link's.
+        Assert.Equal(3, Of(Drawing, "MTEXT").Count(t => t.Layer == "CD-NET-RETE1-TEXT"));
+    }
+
+    [Fact]
     public void Labels_FollowTheTextSettings_AndAreDeletedAndRedrawn()
     {
         RunOnNetwork("tsmi_ImpostaTesti", "tb_altezza=2", "", "tsmi_CancellaTesti");
@@ -159,6 +183,8 @@ public class PaletteNetsTests : IDisposable
             string all = "|" + string.Join("|", doc.WorkbookPart.WorksheetParts.SelectMany(w => w.Worksheet.Descendants<DocumentFormat.OpenXml.Spreadsheet.Cell>()).Select(c => c.InnerText)) + "|";
             Assert.Contains("|J1|", all);
             Assert.Contains("|J2|", all);
+            // The link's slope in percent: bottoms 99 and 98, 50 m apart.
+            Assert.Contains("|-2.000|", all);
         }
     }
 

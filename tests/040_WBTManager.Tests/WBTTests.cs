@@ -102,6 +102,13 @@ public class WBTTests : IDisposable
         return File.ReadAllText(f).Trim();
     }
 
+    /// <summary>A shapefile's bounding box (xmin, ymin, xmax, ymax) from its header.</summary>
+    static double[] Box(string shp)
+    {
+        byte[] b = File.ReadAllBytes(shp);
+        return Enumerable.Range(0, 4).Select(i => BitConverter.ToDouble(b, 36 + 8 * i)).ToArray();
+    }
+
     static string Dbf(string shp) => Encoding.ASCII.GetString(File.ReadAllBytes(Path.ChangeExtension(shp, ".dbf")));
 
     /// <summary>The dialog's last action was the given button and nothing had to cancel it.</summary>
@@ -143,11 +150,11 @@ public class WBTTests : IDisposable
     }
 
     [Fact]
-    public void Cdstrahler_ComputesStreamsWatershedAndStrahlerBasins()
+    public void Cdstrahlerwgat_ComputesStreamsWatershedAndStrahlerBasins()
     {
         string dem = WriteDem("valley.asc");
 
-        Run(null, null, "CDSTRAHLER", "b_dem", "fileName=" + dem, "",
+        Run(null, null, "CDSTRAHLERWGAT", "b_dem", "fileName=" + dem, "",
             "tb_x=1105", "tb_y=5005", "tb_threshold=5", "cb_streams=1", "b_calc", "b_view", "*help*", "b_draw");
 
         string wbt = Path.Combine(dir, "WBT");
@@ -157,6 +164,22 @@ public class WBTTests : IDisposable
         Assert.Contains("2.00000000000e+000", Dbf(Path.Combine(wbt, "strahler_basins.shp")));
         Assert.True(Launched("galriDor.exe -WBT " + dem + " " + Path.Combine(wbt, "strahler_basins.shp")), log);
         Assert.Equal(dir + "/CD/|Comando_Bacini_idrografici_.htm", Help());
+        EndedBy("b_draw");
+    }
+
+    [Fact]
+    public void Cdbacwgat_WritesTheStreamsAndTheBasinAboveItsOutlet()
+    {
+        string dem = WriteDem("slope.asc");
+
+        // The outlet on the valley floor halfway down, snapped to the most flow within three cells (three cells down): its basin
+        // is the upper thirteen rows.
+        Run(null, null, "CDBACWGAT", "b_dem", "fileName=" + dem, "", "tb_x=1105", "tb_y=5105", "tb_threshold=5", "b_calc", "b_draw");
+
+        string wbt = Path.Combine(dir, "WBT");
+        Assert.Contains("STRM_VAL", Dbf(Path.Combine(wbt, "streams.shp")));
+        Assert.Equal(new[] { 1000.0, 5070, 1210, 5200 }, Box(Path.Combine(wbt, "watershed.shp")));
+        Assert.False(File.Exists(Path.Combine(wbt, "strahler_basins.shp")));
         EndedBy("b_draw");
     }
 
@@ -177,14 +200,14 @@ public class WBTTests : IDisposable
     }
 
     [Fact]
-    public void Cdwatershed_ReportsMissingWhiteboxTools()
+    public void Cdbacwgat_ReportsMissingWhiteboxTools()
     {
         // The host's folder without wbt.exe (a copy of the built files).
         string bin = Path.Combine(dir, "bin");
         Directory.CreateDirectory(bin);
         Process.Start("find", "\"" + Repo + "/bin\" -maxdepth 1 -type f ! -name wbt.exe -exec cp -t \"" + bin + "\" {} +").WaitForExit();
 
-        Run(null, bin, "CDWATERSHED", "");
+        Run(null, bin, "CDBACWGAT", "");
 
         Assert.Contains("Whitebox Tools non trovato!", log);
         Assert.DoesNotContain("WatershedForm", log);
