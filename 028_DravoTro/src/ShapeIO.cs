@@ -878,7 +878,7 @@ namespace DravoTro
           
             try
             { 
-                int counter = 1;
+                int counter = 2;
                 foreach (CADDatoArrayMgd.CADDato cad in ents)
                 {
                     IEntityIDMgd cadEnt = cad.GetEntityID();
@@ -888,55 +888,40 @@ namespace DravoTro
                     if (bridavan != null && bridavan.Name == tableName)
                     {
                         int icol = 1;
-                        // Values for the first entity are not written: row 1 receives only the
-                        // headers, so its data row is lost.
-                        if (counter == 1)
+                        if (counter == 2)
                         {
-                            sl.SetCellStyle(counter, icol, style);
-                            sl.SetCellValue(counter, icol, "Handle Entità");
-                            icol++;
+                            sl.SetCellStyle(1, icol, style);
+                            sl.SetCellValue(1, icol, "Handle Entità");
                         }
-                        else
-                        {
-                            if (icol == 1)
-                            {
-                                sl.SetCellStyle(counter, icol, styleData);
-                                sl.SetCellValue(counter, icol, handle);
-                            }
-                            icol++;
-                        }
+                        sl.SetCellStyle(counter, icol, styleData);
+                        sl.SetCellValue(counter, icol, handle);
+                        icol++;
                         
                         foreach (GenericDataRow dr in bridavan.Rows)
                         {
-                            if (counter == 1)
+                            if (counter == 2)
                             {
-                                sl.SetCellStyle(counter, icol, style);
-                                sl.SetCellValue(counter, icol, dr.Name);
-                                icol++;
+                                sl.SetCellStyle(1, icol, style);
+                                sl.SetCellValue(1, icol, dr.Name);
+                            }
+                            if (dr.Type == typeof(Int32))
+                            {
+                                // The unboxing casts assume each value has exactly the row
+                                // type; another boxed type or null throws and aborts the whole
+                                // export.
+                                sl.SetCellValue(counter, icol, (int)dr.value);
+                            } else if (dr.Type == typeof(Double))
+                            {
+                                sl.SetCellValue(counter, icol, (Double)dr.value);
                             }
                             else
-                            {
-                                if (dr.Type == typeof(Int32))
-                                {
-                                    // The unboxing casts assume each value has exactly the row
-                                    // type; another boxed type or null throws and aborts the whole
-                                    // export.
-                                    sl.SetCellValue(counter, icol, (int)dr.value);
-                                } else if (dr.Type == typeof(Double))
-                                {
-                                    sl.SetCellValue(counter, icol, (Double)dr.value);
-                                }
-                                else
-                                    sl.SetCellValue(counter, icol, dr.value.ToString() );
-                                sl.SetCellStyle(counter, icol, styleData);
-                                icol++;
-                            }
+                                sl.SetCellValue(counter, icol, dr.value.ToString() );
+                            sl.SetCellStyle(counter, icol, styleData);
+                            icol++;
                         }
+                        counter++;
                     }
                     sl.AutoFitColumn(1, bridavan.Rows.Count+1);
-                    // counter grows for every scanned entity, including those with another table
-                    // name, which leaves blank rows.
-                    counter++;
                 }
 
                 sl.SaveAs(file);

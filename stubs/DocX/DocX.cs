@@ -51,7 +51,7 @@ namespace Xceed.Words.NET
             ImagePart part = Package.MainDocumentPart.AddImagePart(type);
             using (var f = File.OpenRead(filename)) part.FeedData(f);
             int w, h;
-            using (var bmp = System.Drawing.Image.FromFile(filename)) { w = bmp.Width; h = bmp.Height; }
+            using (var f = File.OpenRead(filename)) using (var bmp = System.Drawing.Image.FromStream(f)) { w = bmp.Width; h = bmp.Height; }
             return new Image(this, Package.MainDocumentPart.GetIdOfPart(part), w, h, Path.GetFileName(filename));
         }
 

@@ -126,18 +126,28 @@ public class DravoTroTests : IDisposable
     public void DtXlsWritesAHeaderAndARowPerEntity()
     {
         string xls = Path.Combine(dir, "pali.xlsx");
-        Run(Pipes(), "DTXLS", "PALI", xls);
+        Drawing start = Pipes();
+        // Among the table's entities, one of another table; then a third pipe.
+        Entity other = start.Add(new Entity("CIRCLE") { Data = { new Item(10, P(40, 5)), new Item(40, 1.5) } });
+        other.SetXData(TableName, new List<Item> { new Item(1000, "ALBERI"), new Item(1070, 1) });
+        other.SetXData(Values, Attributes("SPECIE", "Tiglio", "string"));
+        Entity third = start.Add(new Entity("LINE") { Data = { new Item(10, P(50, 0)), new Item(11, P(50, 30)) } });
+        third.SetXData(TableName, new List<Item> { new Item(1000, "PALI"), new Item(1070, 1) });
+        third.SetXData(Values, Attributes("NOME", "P3", "string", "QUOTA", "40.75", "double", "IMG_FOLDER", "foto", "string"));
+        Run(start, "DTXLS", "PALI", xls);
 
         var sl = new SpreadsheetLight.SLDocument(xls);
         Assert.Equal("PALI", sl.GetSheetNames().Single());
         Assert.Equal(new[] { "Handle Entità", "NOME", "QUOTA", "IMG_FOLDER" }, Enumerable.Range(1, 4).Select(c => sl.GetCellValueAsString(1, c)).ToArray());
-        // The first entity's values stand nowhere (row 1 holds the header); the second's are in row 2.
-        Assert.Equal("P2", sl.GetCellValueAsString(2, 2));
-        Assert.Equal(25.0, sl.GetCellValueAsDouble(2, 3));
+        // One row per pipe, in the drawing's order, and none after them.
+        string[] handles = start.Entities.Where(e => e != other).Select(e => e.Handle).ToArray();
+        Assert.Equal(handles.Concat(new[] { "" }), Enumerable.Range(2, 4).Select(r => sl.GetCellValueAsString(r, 1)));
+        Assert.Equal(new[] { "P1", "P2", "P3" }, Enumerable.Range(2, 3).Select(r => sl.GetCellValueAsString(r, 2)));
+        Assert.Equal(new[] { 12.5, 25.0, 40.75 }, Enumerable.Range(2, 3).Select(r => sl.GetCellValueAsDouble(r, 3)));
     }
 
     [Fact]
-    public void DtDocxWritesADocumentPerEntityNamedByItsTag()
+    public void DtDocxWritesADocumentPerEntityNamedByItsTagWithItsPicture()
     {
         string model = Path.Combine(dir, "modello.docx");
         using (var doc = WordprocessingDocument.Create(model, DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
@@ -146,12 +156,39 @@ public class DravoTroTests : IDisposable
                 new W.Paragraph(new W.Run(new W.Text("Palo <#NOME#>, quota "), new W.Text("<#QUOTA#>"))),
                 new W.Paragraph(new W.Run(new W.Text("<#IMG_1#>")))));
         }
+        // The picture of P1 in the folder IMG_FOLDER beside the drawing; P2 has none.
+        Directory.CreateDirectory(Path.Combine(dir, "foto"));
+        string png = Path.Combine(dir, "foto", "palo1.png");
+        using (var bmp = new System.Drawing.Bitmap(24, 16)) bmp.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+        Drawing start = Pipes();
+        string[] image = { "palo1.png", "" };
+        for (int i = 0; i < 2; i++)
+        {
+            List<Item> values = start.Entities[i].GetXData(Values);
+            start.Entities[i].SetXData(Values, values.Concat(Attributes("IMG_1", image[i], "string").Skip(1)).ToList());
+        }
         string outDir = Path.Combine(dir, "schede");
         Directory.CreateDirectory(outDir);
-        Run(Pipes(), "DTDOCX", "PALI", model, outDir);
+        Run(start, "DTDOCX", "PALI", model, outDir);
 
         Assert.Equal(new[] { "P1.docx", "P2.docx" }, Directory.GetFiles(outDir).Select(Path.GetFileName).OrderBy(f => f).ToArray());
+        using (var doc = WordprocessingDocument.Open(Path.Combine(outDir, "P1.docx"), false))
+        {
+            W.Paragraph[] ps = doc.MainDocumentPart.Document.Body.Elements<W.Paragraph>().ToArray();
+            Assert.StartsWith("Palo P1, quota 12", ps[0].InnerText);
+            // The field's paragraph holds the picture in place of its text, 24 x 16 pixels at 96 dpi.
+            Assert.Equal("", ps[1].InnerText);
+            var blip = ps[1].Descendants<DocumentFormat.OpenXml.Drawing.Blip>().Single();
+            var part = (ImagePart)doc.MainDocumentPart.GetPartById(blip.Embed);
+            using (var s = part.GetStream()) using (var m = new MemoryStream()) { s.CopyTo(m); Assert.Equal(File.ReadAllBytes(png), m.ToArray()); }
+            var extent = ps[1].Descendants<DocumentFormat.OpenXml.Drawing.Wordprocessing.Extent>().Single();
+            Assert.Equal(new long[] { 24 * 9525, 16 * 9525 }, new[] { extent.Cx.Value, extent.Cy.Value });
+        }
         using (var doc = WordprocessingDocument.Open(Path.Combine(outDir, "P2.docx"), false))
-            Assert.Equal("Palo P2, quota 25", doc.MainDocumentPart.Document.Body.Elements<W.Paragraph>().First().InnerText);
+        {
+            W.Paragraph[] ps = doc.MainDocumentPart.Document.Body.Elements<W.Paragraph>().ToArray();
+            Assert.Equal(new[] { "Palo P2, quota 25", "" }, ps.Select(p => p.InnerText));
+            Assert.Empty(doc.MainDocumentPart.ImageParts);
+        }
     }
 }
