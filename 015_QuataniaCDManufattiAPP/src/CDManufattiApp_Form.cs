@@ -42,6 +42,7 @@ namespace Quatania.CDManufattiAPP {
 
         private IDizionarioMgd diz;
         private bool ridisegnaTutto = false;
+        private bool aggiornaDizionario = false;
 
         private ORDINAMENTO sensoOrdinamento = ORDINAMENTO.UP;
 
@@ -224,6 +225,11 @@ namespace Quatania.CDManufattiAPP {
 
         private void manufattoCorrente_DatoChanged(object sender, DatoEventArgs e)
         {
+            // The dictionary's reload below ends its edit, whose validation sets the same value
+            // once more: that change is the one being handled.
+            if (aggiornaDizionario) {
+                return;
+            }
             // Questo evento viene lanciato quando c'e' una variazione di un DBData nel dizionario.
             // E' attivo sia quando il parametro QUIET nella setDato() assume valore 0 oppure 1,
             // sebbene in quest'ultimo caso appunto non ci sono riferimenti al codice della setDato().
@@ -291,7 +297,9 @@ namespace Quatania.CDManufattiAPP {
                     listaManufatti.aggiornaRighe(false, rigaCorrente);
                     // A progressive or component-group change also reloads the dictionary, not
                     // only the grid cell.
+                    aggiornaDizionario = true;
                     datiManufatto.aggiorna();
+                    aggiornaDizionario = false;
 
                     listaManufatti.CDGridControlCurrentRowChanged += listaManufatti_CDGridControlCurrentRowChanged;
                     gruppoManufatti.RecordChanged += gruppoManufatti_RecordChanged;
@@ -334,6 +342,9 @@ namespace Quatania.CDManufattiAPP {
                         // origin. For example, origin X 1000 and picked X 1250 give 250. Y and Z
                         // are ignored, and with no point picked the value is left unchanged.
                         e.Dato.reale = distOriginePunto - distOriginePuntoIniziale;
+                        // Written into the structure here: hiding the form ends the grid's edit
+                        // before the picked value would go back into the cell.
+                        (e.Record as IGroupMember).getContenuto().setDato(e.Dato);
                     }
                     Visible = true;
                     CommonUtils._EnableMainWindow(false);

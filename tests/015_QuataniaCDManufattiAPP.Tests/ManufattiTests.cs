@@ -71,18 +71,24 @@ public class ManufattiTests : IDisposable
     static double[] Ys(Entity e) => e.Vertices.Select(v => Math.Round(v.Point.y, 6)).ToArray();
 
     [Fact]
-    public void Cdmanufatti_DrawsABridgeDeckInTheProfile()
+    public void Cdmanufatti_DrawsABridgeDeckBetweenATypedAndAPickedChainage()
     {
+        // The start chainage typed in the structure's data (row 1), ended by moving to its name; the end picked in the
+        // profile with the "..." of the list's end chainage (column 2): x 1150 is chainage 150.
         Drawing d = Run(Profile(), new[] { "CDATTIVACARTIGLIO", cartiglio, "CDMANUFATTI" }
             .Concat(Nuovo("Ponti", "Ponte"))
-            .Concat(new[] { "buttonOK" }).ToArray());
+            .Concat(new[] { "_grid=1,1,40", "_grid=1,0", "dataGridView1=2,0,", "...", "1150,620,0", "buttonOK" }).ToArray());
 
         Entity[] drawn = Drawn(d);
         Assert.True(drawn.Length == 1, log);
-        // The deck: the design profile from chainage 0 to 200 (y 600 to 800) and 1.5 m below it (x 10: 15 units).
+        // The deck: the design profile from chainage 40 to 150 (y 640 to 750) and 1.5 m below it (x 10: 15 units).
         Entity deck = drawn[0];
-        Assert.Equal(new[] { 600.0, 800.0, 785.0, 585.0 }, Ys(deck));
-        Assert.Contains("<Manufatto tipo=\"28000\"", deck.GetXData("CD-MANUFATTO").Last().Value as string);
+        Assert.Equal(new[] { 640.0, 750.0, 735.0, 625.0 }, Ys(deck));
+        Assert.Equal(new[] { 1040.0, 1150.0, 1150.0, 1040.0 }, deck.Vertices.Select(v => Math.Round(v.Point.x, 6)));
+        string saved = deck.GetXData("CD-MANUFATTO").Last().Value as string;
+        Assert.Contains("<Manufatto tipo=\"28000\"", saved);
+        Assert.Contains("<Dato codice=\"404\" reale=\"40\"", saved);
+        Assert.Contains("<Dato codice=\"405\" reale=\"150\"", saved);
         Assert.All(drawn, e => Assert.Equal("CD-RR-MANUFATTI", e.Layer));
     }
 
