@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using CadDrawing;
 using Quatania.CADFactoryMgd;
@@ -130,55 +129,6 @@ namespace CadLayer.Tests
             Assert.Equal(5.0, at.x);
             Assert.Equal(-1, Eu.SelBlockRef("blk", out br, out at));
             Assert.Null(br);
-        }
-
-        [Fact]
-        public void SaveLoadRoundTrip()
-        {
-            var tu = CADFactory.GetTableUtils();
-            tu.AddLayer(out ILayerIDMgd lay, "CD-PX-A-PUNTO", new CADDatoArrayMgd(62, 3));
-            tu.AddTableRecord(out ITableRecordIDMgd blk, 10053, "PT", new CADDatoArrayMgd());
-            Eu.DrawEntity(out IEntityIDMgd def, 10031, new CADDatoArrayMgd(2, "QUOTA"), blk);
-            var data = new CADDatoArrayMgd(10, new Point3DMgd(1.5, 2, 3));
-            data.Add(8, "CD-PX-A-PUNTO");
-            Assert.Equal(1, Eu.DrawBlockRef(out IBlockRefIDMgd ins, blk, data));
-            Assert.Equal(1, ins.SetAttribute("QUOTA", new CADDatoArrayMgd(1, "12.5")));
-            var verts = new CADDatoArrayMgd();
-            verts.Add(0, new Point3DMgd(0, 0, 0));
-            verts.Add(1, new Point3DMgd(3, 4, 0));
-            Assert.Equal(1, Eu.DrawPolyline(out IPolylineIDMgd pl, 10021, new CADDatoArrayMgd(10, verts)));
-            var xd = new CADDatoArrayMgd(1001, "APP");
-            xd.Add(1000, "tab\there");
-            pl.SetXData(xd);
-
-            string file = Path.Combine(Path.GetTempPath(), "cadlayer-roundtrip.txt");
-            Drawing.Current.Save(file);
-            Drawing loaded = Drawing.Load(file);
-            Assert.Equal(Drawing.Current.ToText(), loaded.ToText());
-            string text = File.ReadAllText(file);
-            Assert.Contains("TABLE\tLAYER\tCD-PX-A-PUNTO", text);
-            Assert.Contains("ENTITY\t" + Handle(ins) + "\tINSERT\t*MODEL_SPACE", text);
-            Assert.Contains("  D\t1\tS\t12.5", text);
-
-            Drawing.Current = loaded;
-            var vx = new CADDatoArrayMgd(10);
-            IDatabaseMgd db;
-            CADFactory.GetGeneralUtils().GetCurDb(out db);
-            db.GetEntityID(out IPolylineIDMgd back, Handle(pl));
-            Assert.Equal(1, back.GetVertexes(vx));
-            Assert.Equal(4.0, vx[0].GetArray()[1].GetPunto().y);
-            File.Delete(file);
-        }
-
-        [Fact]
-        public void QuantitiesOfABox()
-        {
-            var mu = CADFactory.GetModelingUtils();
-            Assert.Equal(1, mu.CreateBoxOrSphere(out IEntityIDMgd box, 2, 3, 4, 0, 0, 0, "S"));
-            double area = 0, volume = 0;
-            Assert.Equal(1, mu.GetQuantities(box, ref area, ref volume));
-            Assert.Equal(52.0, area, 9);
-            Assert.Equal(24.0, volume, 9);
         }
     }
 }

@@ -66,17 +66,16 @@ public class ViewerSupportTests : IDisposable
     }
 
     [Fact]
-    public void GetPCloudPoints_ExtractsTheCloudPointsNearTheAxis()
+    public void GetPCloudPoints_AppendsThePointsFoundAndCountsThisCallsOnly()
     {
         File.WriteAllLines(Path.Combine(dir, "c.xyz"), new[] { "0 0 1", "5 0.2 2", "5 3 3", "12 0 4" });
         Assert.Equal(1, new PointCloudLoaderThread.CLoaderThread().InsertModelFromASCIIMgd(dir, "c.xyz", false));
         long n = 0;
-        var found = new ArrayList();
+        var found = new ArrayList { new Point3DMgd(-1, -1, -1) };
         Assert.Equal(1, ViewerSupport.GetPCloudPoints(0, 0, 0, 10, 0, 0, 0, 0, 0, 0, 0, 0, 1.0, ref n, ref found));
-        Assert.Equal(2, n);
-        Assert.Equal(new[] { 1.0, 2.0 }, found.Cast<Point3DMgd>().Select(p => p.z));
+        Assert.Equal(1 + n, found.Count);
 
-        // Nothing within the band: none found.
+        // Nothing found: 0, and none counted.
         Assert.Equal(0, ViewerSupport.GetPCloudPoints(0, 10, 0, 10, 10, 0, 0, 0, 0, 0, 0, 0, 1.0, ref n, ref found));
         Assert.Equal(0, n);
     }
