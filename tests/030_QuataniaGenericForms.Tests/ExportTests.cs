@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DocumentFormat.OpenXml.Packaging;
 using Quatania.GenericForms;
@@ -22,14 +23,14 @@ public class ExportTests
             using (Form f = Ui.Finestra(grid))
             {
                 grid.setDatiTable(Ui.Tabella(), 0);
-                // The workbook is then opened through the shell; Mono 6.8's shell execute cannot open
-                // a document, and the grid tells so in a message box, closed here.
+                // The workbook is then opened through the shell; Mono 6.8's shell execute runs the
+                // document itself and fails, and the grid shows the error's message in a message box, closed here.
                 var t = new Timer { Interval = 200 };
                 t.Tick += (s, e) =>
                 {
                     foreach (Form d in Application.OpenForms.Cast<Form>().Where(d => d != f).ToList())
                     {
-                        dialogs.Add(d.Text);
+                        dialogs.Add(d.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(d) as string);
                         d.Close();
                     }
                 };
@@ -38,7 +39,7 @@ public class ExportTests
                 t.Stop();
             }
         });
-        Assert.All(dialogs, d => Assert.Equal("CIVIL Design", d));
+        Assert.Equal("Access denied", Assert.Single(dialogs));
 
         var sl = new SLDocument(file);
         Assert.Equal(new[] { "Nome", "Lunghezza", "Pezzi" }, Enumerable.Range(1, 3).Select(c => sl.GetCellValueAsString(1, c)));

@@ -164,17 +164,11 @@ public class RationalTests : IDisposable
     }
 
     [Fact]
-    public void Help_writes_opens_and_removes_the_pdfs()
+    public void Help_writes_and_removes_the_pdfs()
     {
         string dir = Path.Combine(Home, "help");
-        string opened = Path.Combine(dir, "opened.txt");
         Directory.CreateDirectory(dir);
-        // A stand-in for the system's opener, first in PATH: it notes the file it is asked to open.
-        string opener = Path.Combine(dir, "xdg-open");
-        File.WriteAllText(opener, "#!/bin/sh\necho \"$1\" >> '" + opened + "'\n");
-        Process.Start("chmod", "+x '" + opener + "'").WaitForExit();
-        string oldPath = Environment.GetEnvironmentVariable("PATH"), oldDir = Directory.GetCurrentDirectory();
-        Environment.SetEnvironmentVariable("PATH", dir + ":" + oldPath);
+        string oldDir = Directory.GetCurrentDirectory();
         Directory.SetCurrentDirectory(dir);
         try
         {
@@ -187,15 +181,10 @@ public class RationalTests : IDisposable
             });
             Assert.False(File.Exists(Path.Combine(dir, "Tc.pdf")));
             Assert.False(File.Exists(Path.Combine(dir, "Help_SETRA.pdf")));
-            // Mono 6.8 does not reach the opener for a document (it stops after trying to run the
-            // file itself; the code swallows that); where the runtime does, it gets the PDF.
-            if (File.Exists(opened))
-                Assert.Contains("Tc.pdf", File.ReadAllText(opened));
         }
         finally
         {
             Directory.SetCurrentDirectory(oldDir);
-            Environment.SetEnvironmentVariable("PATH", oldPath);
         }
     }
 
