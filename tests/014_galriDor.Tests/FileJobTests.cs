@@ -106,6 +106,33 @@ namespace galriDor.Tests
         }
 
         [Fact]
+        public void RConvert_WritesTheRasterAsAnAsciiGrid()
+        {
+            string asc = Data.Temp("demr.asc");
+            Child.Run("plain", "-RCONVERT", Data.Dem("demr.tif", 4, 3), asc);
+            Assert.Equal(new[] { "ncols 4", "nrows 3", "xllcorner 2380000", "yllcorner 5060050", "cellsize 10", "NODATA_value -9999", "0 2 4 6", "1 3 5 7", "2 4 6 8" },
+                File.ReadAllLines(asc));
+        }
+
+        [Fact]
+        public void File_OpensTheChosenGridAndSavesItsPointsStayingOpen()
+        {
+            File.WriteAllLines(Data.Temp("points.asc"), new[] { "ncols 3", "nrows 2", "xllcorner 1000", "yllcorner 2000", "cellsize 5", "NODATA_value -1", "1 2 3", "4 -1 6" });
+            Directory.CreateDirectory(Path.GetDirectoryName(Data.Saved("interop.set")));
+            File.Delete(Data.Saved("interop.set"));
+            Assert.Contains("RUNNING True", Child.Run("file", "-file"));
+            using (var br = new BinaryReader(File.OpenRead(Data.Saved("import.bin"))))
+            {
+                Assert.Equal(new[] { 2, 3 }, new[] { br.ReadInt32(), br.ReadInt32() });
+                Assert.Equal(-1, br.ReadDouble());
+                Assert.Equal(16 + 6 * 27, br.BaseStream.Length);
+                // the first cell's centre and value
+                Assert.Equal(new[] { 1002.5, 2007.5, 1 }, new[] { br.ReadDouble(), br.ReadDouble(), br.ReadDouble() });
+            }
+            Assert.Equal("POINTS", Data.Interop()[0]);
+        }
+
+        [Fact]
         public void WbtResults_ShowsCoordinatesAndOutlet()
         {
             var msgs = Child.Run("wbt", "-WBT", Data.Dem("demw.tif"), Data.Shape(Data.Temp("wline.shp"), false));

@@ -34,6 +34,21 @@ namespace galriDor.Tests
             }
         }
 
+        /// <summary>Answers the file dialog with the file; the steps after it run once it has closed. Mono's file dialog
+        /// names no control: its file name box is the dialog's fileNameComboBox field.</summary>
+        static Driver Choose(Driver d, string file)
+        {
+            const System.Reflection.BindingFlags any = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            Func<Form> fileDlg = () => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().GetField("owner", any)?.GetValue(f) is OpenFileDialog);
+            return d.When(() => fileDlg() != null, () =>
+            {
+                var dlg = fileDlg();
+                var owner = dlg.GetType().GetField("owner", any).GetValue(dlg);
+                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", any).GetValue(owner)).Text = file;
+                dlg.AcceptButton.PerformClick();
+            }).When(() => fileDlg() == null, () => { });
+        }
+
         static void Build(string name, Driver d)
         {
             switch (name)
@@ -68,22 +83,20 @@ namespace galriDor.Tests
                     });
                     break;
                 case "overlay":
-                    // Mono's file dialog names no control: its file name box is the dialog's fileNameComboBox field
-                    const System.Reflection.BindingFlags any = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-                    Func<Form> fileDlg = () => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().GetField("owner", any)?.GetValue(f) is OpenFileDialog);
-                    d.When<ImportForm>(f => Driver.Call(f, "importShapeOverlayOptions_Click"))
-                     .When(() => fileDlg() != null, () =>
+                    d.When<ImportForm>(f => Driver.Call(f, "importShapeOverlayOptions_Click"));
+                    Choose(d, Data.Temp("overlay.shp")).When<ImportForm>(f =>
                      {
-                         var dlg = fileDlg();
-                         var owner = dlg.GetType().GetField("owner", any).GetValue(dlg);
-                         ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", any).GetValue(owner)).Text = Data.Temp("overlay.shp");
-                         dlg.AcceptButton.PerformClick();
-                     })
-                     .When(() => fileDlg() == null, () =>
-                     {
-                         var f = Driver.Find<ImportForm>();
                          var map = Driver.Get<DotSpatial.Controls.Map>(f, "map1");
                          d.Messages.Add("LAYERS " + string.Join(",", map.Layers.Select(l => l.GetType().Name + ":" + (l as DotSpatial.Controls.IMapFeatureLayer)?.DataSet.Features.Count)));
+                         d.Messages.Add("RUNNING " + f.Visible);
+                         f.Close();
+                     });
+                    break;
+                case "file":
+                    d.When<ImportForm>(f => Driver.Call(f, "toolStripButtonOpen_Click"));
+                    Choose(d, Data.Temp("points.asc")).When<ImportForm>(f =>
+                     {
+                         Driver.Call(f, "toolStripButtonImport_Click");
                          d.Messages.Add("RUNNING " + f.Visible);
                          f.Close();
                      });

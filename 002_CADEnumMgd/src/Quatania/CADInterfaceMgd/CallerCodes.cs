@@ -137,11 +137,12 @@ namespace Quatania.CADInterfaceMgd
         }
     }
 
-    /// <summary>Group codes of 039.</summary>
+    /// <summary>Group codes of 039. LAYER_NAME is what 039 reads after VERTEX_3D as a plan section line's second point
+    /// (and an entity without it as a section drawn from the viewer): a line's end point.</summary>
     public enum CADGroupCodesMgd
     {
         MODEL_GEOM = -3,
-        LAYER_NAME = 8,
+        LAYER_NAME = 11,
         VERTEX_3D = 10,
         EXTENDED_NAME = 1001,
         LAYER_SECTION = 1071
