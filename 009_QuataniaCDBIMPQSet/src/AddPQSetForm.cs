@@ -114,7 +114,7 @@ namespace Quatania.CDBIM_PQ_Set
                 error = diz.TrMsg("Campi con lo stesso nome!");
             if (error != null)
             {
-                MessageBox.Show(this, error, "CIVIL Design");
+                MessageBox.Show(this, error, Text);
                 e.Cancel = true;
                 return;
             }

@@ -48,7 +48,7 @@ namespace TALVIVIO
             {
                 if (cb_filtroLayer.Checked && clb_layer.CheckedItems.Count == 0)
                 {
-                    MessageBox.Show(this, diz.TrMsg("Selezionare almeno un layer!"), "CIVIL Design", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(this, diz.TrMsg("Selezionare almeno un layer!"), Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
                 }
                 foreach (string key in layers.Keys.ToList())

@@ -70,7 +70,7 @@ namespace TALVIVIO
                 {
                     if (lv_oggetti.SelectedItems.Count == 0)
                     {
-                        MessageBox.Show(this, diz.TrMsg("Selezionare un oggetto!"), "CIVIL Design", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show(this, diz.TrMsg("Selezionare un oggetto!"), Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         return;
                     }
                     SelectedObjKey = (string)lv_oggetti.SelectedItems[0].Tag;

@@ -55,7 +55,7 @@ namespace QuavaLio
         {
             if (!Read(tb_L1, out double l1) || !Read(tb_Q1, out double q1) || !Read(tb_L2, out double l2) || !Read(tb_Q2, out double q2) || !Read(tb_n, out double n))
             {
-                MessageBox.Show(this, diz.TrMsg("Valore non valido!"), "CIVIL Design");
+                MessageBox.Show(this, diz.TrMsg("Valore non valido!"), Text);
                 return;
             }
             if (doppio)

@@ -58,7 +58,7 @@ namespace QuavaLio
             if (!double.TryParse(tb_htxt.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out double htxt) || htxt <= 0 ||
                 !double.TryParse(tb_scale.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out double scale) || scale <= 0)
             {
-                MessageBox.Show(this, diz.TrMsg("Valore non valido!"), "CIVIL Design");
+                MessageBox.Show(this, diz.TrMsg("Valore non valido!"), Text);
                 return;
             }
             settings.Hy8_exe_path = tb_exe.Text.Trim();

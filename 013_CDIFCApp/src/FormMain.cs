@@ -128,12 +128,12 @@ namespace CDIFCApp
             string file = GetIFCfile();
             if (file == "" || (!write && !File.Exists(file)))
             {
-                MessageBox.Show(this, diz.TrMsg("Scegliere il file IFC!"), "CIVIL Design");
+                MessageBox.Show(this, diz.TrMsg("Scegliere il file IFC!"), Text);
                 return;
             }
             if (write && ifcMgd.GetMacroElementNumber() == 0)
             {
-                MessageBox.Show(this, diz.TrMsg("Nessun elemento selezionato!"), "CIVIL Design");
+                MessageBox.Show(this, diz.TrMsg("Nessun elemento selezionato!"), Text);
                 return;
             }
             ObjectSerializer.WriteXML(settings, settingsFile);

@@ -49,12 +49,12 @@ namespace Quatania.PaletteNets
             string nome = tb_nome.Text.Trim();
             if (nome == "")
             {
-                MessageBox.Show(null, diz.TrMsg("Inserire il nome della rete!"), "CIVIL Design");
+                MessageBox.Show(null, diz.TrMsg("Inserire il nome della rete!"), Text);
                 return;
             }
             if (netMan.ExistNet(nome))
             {
-                MessageBox.Show(null, diz.TrMsg("Esiste già una rete con questo nome!"), "CIVIL Design");
+                MessageBox.Show(null, diz.TrMsg("Esiste già una rete con questo nome!"), Text);
                 return;
             }
             netMan.Reti.Add(new CdNet(nome, netType));

@@ -65,7 +65,7 @@ namespace Quatania.PaletteNets
             // Parsed with the current culture, as the boxes were filled.
             if (!double.TryParse(tb_altezza.Text, out double h) || !double.TryParse(tb_offset.Text, out double offset))
             {
-                MessageBox.Show(null, diz.TrMsg("Inserire valori validi!"), "CIVIL Design");
+                MessageBox.Show(null, diz.TrMsg("Inserire valori validi!"), Text);
                 return;
             }
             ns.TXT_HText = h;

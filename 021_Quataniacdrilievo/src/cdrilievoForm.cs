@@ -157,7 +157,7 @@ namespace Quatania.cdrilievo
         {
             if (_rilievo != null)
                 return true;
-            MessageBox.Show(_diz.TrMsg("Nessun libretto aperto!"), "CIVIL Design");
+            MessageBox.Show(_diz.TrMsg("Nessun libretto aperto!"), Text);
             return false;
         }
 

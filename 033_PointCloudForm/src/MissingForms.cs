@@ -93,7 +93,7 @@ namespace PointCloudForm
 
         public void CloseDialog(bool ok)
         {
-            if (!ok) MessageBox.Show(_diz.TrMsg("Curve di livello non create."), _diz.TrMsg("CIVIL Design"));
+            if (!ok) MessageBox.Show(_diz.TrMsg("Curve di livello non create."), _diz.TrMsg("Attenzione"));
             Close();
         }
     }

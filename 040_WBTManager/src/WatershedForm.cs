@@ -58,12 +58,12 @@ namespace WBTManager
             if (tb_x.Text != "" || tb_y.Text != "")
             {
                 double x, y;
-                if (!double.TryParse(tb_x.Text, out x) || !double.TryParse(tb_y.Text, out y)) { MessageBox.Show(this, diz.TrMsg("Parametri non corretti!"), "CIVIL Design"); return; }
+                if (!double.TryParse(tb_x.Text, out x) || !double.TryParse(tb_y.Text, out y)) { MessageBox.Show(this, diz.TrMsg("Parametri non corretti!"), Text); return; }
                 outlet = x.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + y.ToString(System.Globalization.CultureInfo.InvariantCulture);
             }
             if (lb_dem.Items.Count == 0 || !int.TryParse(tb_threshold.Text, out threshold) || (RequiresOutlet && outlet == ""))
             {
-                MessageBox.Show(this, diz.TrMsg("Parametri non corretti!"), "CIVIL Design");
+                MessageBox.Show(this, diz.TrMsg("Parametri non corretti!"), Text);
                 return;
             }
             rtb.Clear();
