@@ -5,34 +5,65 @@ using System.Windows.Forms;
 namespace Quatania.PaletteNets
 {
     /// <summary>The palette's general settings (decimals, level shown, quick edit, arc chords); on OK they are set and written to path.</summary>
-    public class FormGeneralSettings : Form
+    public class FormGeneralSettings : FormImpostazioni
     {
-        private readonly TranslationManager diz;
         private readonly GeneralSettings gs;
         private readonly string path;
         private readonly NumericUpDown nud_numDec = new NumericUpDown { Name = "nud_numDec", Minimum = 0, Maximum = 6 };
         private readonly ComboBox cb_tipoQuota = new ComboBox { Name = "cb_tipoQuota", DropDownStyle = ComboBoxStyle.DropDownList };
         private readonly CheckBox ck_quickEdit = new CheckBox { Name = "ck_quickEdit", Text = "Modifica rapida", AutoSize = true };
         private readonly NumericUpDown nud_numDivArchi = new NumericUpDown { Name = "nud_numDivArchi", Minimum = 1, Maximum = 1000 };
-        private readonly Button b_ok = new Button { Name = "b_ok", Text = "OK", FlatStyle = FlatStyle.Flat };
-        private readonly Button b_cancel = new Button { Name = "b_cancel", Text = "Annulla", FlatStyle = FlatStyle.Flat, DialogResult = DialogResult.Cancel };
 
-        public FormGeneralSettings(TranslationManager _diz, GeneralSettings _gs, string _path)
+        public FormGeneralSettings(TranslationManager _diz, GeneralSettings _gs, string _path) : base(_diz, "FormGeneralSettings", "Impostazioni generali")
         {
-            diz = _diz;
             gs = _gs;
             path = _path;
-            Name = "FormGeneralSettings";
-            Text = diz.TrMsg("Impostazioni generali");
+            cb_tipoQuota.Items.AddRange(new object[] { diz.TrMsg("Testa"), diz.TrMsg("Fondo") });
+            Righe(("Numero decimali", nud_numDec), ("Quota dei nodi", cb_tipoQuota), ("", ck_quickEdit), ("Suddivisioni degli archi", nud_numDivArchi));
+
+            nud_numDec.Value = Math.Max(0, Math.Min(6, gs.NumDec));
+            cb_tipoQuota.SelectedIndex = gs.TipoQuota == (int)GeneralSettings.TIPO_QUOTA.FONDO ? 1 : 0;
+            ck_quickEdit.Checked = gs.QuickEdit == 1;
+            nud_numDivArchi.Value = Math.Max(1, Math.Min(1000, gs.NumDivArchi));
+            b_ok.Click += B_ok_Click;
+        }
+
+        private void B_ok_Click(object sender, EventArgs e)
+        {
+            gs.NumDec = (int)nud_numDec.Value;
+            gs.TipoQuota = cb_tipoQuota.SelectedIndex;
+            gs.QuickEdit = ck_quickEdit.Checked ? 1 : 0;
+            gs.NumDivArchi = (int)nud_numDivArchi.Value;
+            ObjectSerializer.WriteXML(gs, path);
+            DialogResult = DialogResult.OK;
+            Close();
+        }
+    }
+
+    /// <summary>A settings window of the palette: rows of a label and its control, OK and Annulla under them.</summary>
+    public class FormImpostazioni : Form
+    {
+        protected readonly TranslationManager diz;
+        protected readonly Button b_ok = new Button { Name = "b_ok", Text = "OK", FlatStyle = FlatStyle.Flat };
+        private readonly Button b_cancel = new Button { Name = "b_cancel", Text = "Annulla", FlatStyle = FlatStyle.Flat, DialogResult = DialogResult.Cancel };
+
+        protected FormImpostazioni(TranslationManager _diz, string name, string title)
+        {
+            diz = _diz;
+            Name = name;
+            Text = diz.TrMsg(title);
             FormBorderStyle = FormBorderStyle.FixedSingle;
             MaximizeBox = MinimizeBox = ShowIcon = false;
             BackColor = CDPaletteCommand.BgColor3;
             ForeColor = CDPaletteCommand.FgColor;
             b_ok.BackColor = b_cancel.BackColor = CDPaletteCommand.BtColor;
-            cb_tipoQuota.Items.AddRange(new object[] { diz.TrMsg("Testa"), diz.TrMsg("Fondo") });
+        }
 
+        /// <summary>One row each (a control without a label spans its row), OK and Annulla under them; the texts are translated.</summary>
+        protected void Righe(params (string, Control)[] rows)
+        {
             int y = 8;
-            foreach (var (label, control) in new (string, Control)[] { ("Numero decimali", nud_numDec), ("Quota dei nodi", cb_tipoQuota), ("", ck_quickEdit), ("Suddivisioni degli archi", nud_numDivArchi) })
+            foreach (var (label, control) in rows)
             {
                 if (label != "") Controls.Add(new Label { Text = label, Location = new Point(8, y + 3), AutoSize = true });
                 control.Location = new Point(label != "" ? 170 : 8, y);
@@ -46,24 +77,7 @@ namespace Quatania.PaletteNets
             ClientSize = new Size(268, y + 38);
             AcceptButton = b_ok;
             CancelButton = b_cancel;
-
-            nud_numDec.Value = Math.Max(0, Math.Min(6, gs.NumDec));
-            cb_tipoQuota.SelectedIndex = gs.TipoQuota == (int)GeneralSettings.TIPO_QUOTA.FONDO ? 1 : 0;
-            ck_quickEdit.Checked = gs.QuickEdit == 1;
-            nud_numDivArchi.Value = Math.Max(1, Math.Min(1000, gs.NumDivArchi));
-            b_ok.Click += B_ok_Click;
             TranslateForm.Translate(Controls, diz);
-        }
-
-        private void B_ok_Click(object sender, EventArgs e)
-        {
-            gs.NumDec = (int)nud_numDec.Value;
-            gs.TipoQuota = cb_tipoQuota.SelectedIndex;
-            gs.QuickEdit = ck_quickEdit.Checked ? 1 : 0;
-            gs.NumDivArchi = (int)nud_numDivArchi.Value;
-            ObjectSerializer.WriteXML(gs, path);
-            DialogResult = DialogResult.OK;
-            Close();
         }
     }
 }

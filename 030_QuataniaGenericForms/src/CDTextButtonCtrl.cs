@@ -1,32 +1,20 @@
-using System;
-using System.Drawing;
 using System.Windows.Forms;
 
 namespace Quatania.GenericForms
 {
 	/// <summary>A text box with a "..." button at its right; the button calls OnButtonClick and the text's changes raise TextChanged.</summary>
-	public class CDTextButtonCtrl : UserControl
+	public class CDTextButtonCtrl : CDButtonCtrl
 	{
 		protected TextBox textBox1;
-		protected Button button1;
 
-		public CDTextButtonCtrl()
+		public CDTextButtonCtrl() : this(new TextBox { BorderStyle = BorderStyle.None })
 		{
-			textBox1 = new TextBox();
-			button1 = new Button();
-			SuspendLayout();
-			button1.Dock = DockStyle.Right;
-			button1.Size = new Size(24, 20);
-			button1.Text = "...";
-			button1.UseVisualStyleBackColor = true;
-			button1.Click += (s, e) => OnButtonClick();
-			textBox1.Dock = DockStyle.Fill;
-			textBox1.BorderStyle = BorderStyle.None;
+		}
+
+		private CDTextButtonCtrl(TextBox text) : base(text)
+		{
+			textBox1 = text;
 			textBox1.TextChanged += (s, e) => { if (Attached) OnTextChanged(e); };
-			Controls.Add(textBox1);
-			Controls.Add(button1);
-			Size = new Size(120, 20);
-			ResumeLayout(false);
 		}
 
 		/// <summary>
@@ -36,10 +24,6 @@ namespace Quatania.GenericForms
 		private bool Attached
 		{
 			get { IDataGridViewEditingControl ec = this as IDataGridViewEditingControl; return ec == null || ec.EditingControlDataGridView != null; }
-		}
-
-		protected virtual void OnButtonClick()
-		{
 		}
 	}
 }

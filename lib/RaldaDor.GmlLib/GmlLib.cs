@@ -70,6 +70,94 @@ namespace RaldaDor.GmlLib
         }
     }
 
+    /// <summary>
+    /// What the OGC service clients share: the service url and the KVP GET request on it, whose failures and
+    /// exception reports become the client's own exception.
+    /// </summary>
+    public abstract class OwsClient
+    {
+        public string Url { get; set; } = "";
+
+        /// <summary>The client's exception for a failed request (inner: the cause) and for the service's exception report.</summary>
+        protected abstract Exception Failure(string message, Exception inner);
+        protected abstract Exception Refusal(string code, string message);
+
+        protected static KeyValuePair<string, string> P(string k, string v) { return new KeyValuePair<string, string>(k, v); }
+
+        /// <summary>The XML answer; an exception report throws.</summary>
+        protected XDocument Request(IEnumerable<KeyValuePair<string, string>> kvp)
+        {
+            string type;
+            byte[] body = Fetch(kvp, out type);
+            XDocument doc;
+            try { doc = OwsRequest.Parse(body); } catch (Exception e) { throw Failure("Invalid XML answer: " + e.Message, e); }
+            ThrowIfException(doc);
+            return doc;
+        }
+
+        /// <summary>The answer's bytes (an image, a coverage); an XML answer throws, as the exception report it should be.</summary>
+        protected byte[] RequestFile(IEnumerable<KeyValuePair<string, string>> kvp, string what)
+        {
+            string type;
+            byte[] body = Fetch(kvp, out type);
+            if (OwsRequest.IsXml(type, body)) { ThrowIfException(OwsRequest.Parse(body)); throw Failure("The service answered XML instead of " + what, null); }
+            return body;
+        }
+
+        byte[] Fetch(IEnumerable<KeyValuePair<string, string>> kvp, out string type)
+        {
+            if (string.IsNullOrEmpty(Url)) throw Failure("No service url", null);
+            try { return OwsRequest.Get(OwsRequest.BuildUrl(Url, kvp), out type); }
+            catch (Exception e) { throw Failure(e.Message, e); }
+        }
+
+        void ThrowIfException(XDocument doc)
+        {
+            var ex = OwsRequest.ReadException(doc);
+            if (ex != null) throw Refusal(ex.Item1, ex.Item2);
+        }
+    }
+
+    /// <summary>An OGC exception report's code and text.</summary>
+    public class OwsApiError { public string Code { get; set; } = ""; public string Message { get; set; } = ""; }
+
+    /// <summary>A failed request, or (ApiError set) the service's exception report.</summary>
+    public class OwsClientException : Exception
+    {
+        public bool IsApiError { get { return ApiError != null; } }
+        public OwsApiError ApiError { get; }
+        public OwsClientException(string message, Exception inner = null) : base(message, inner) { }
+        public OwsClientException(OwsApiError e) : base("Service exception " + e.Code + ": " + e.Message) { ApiError = e; }
+    }
+
+    /// <summary>A client that downloads files (maps, coverages) and tells when each download ends.</summary>
+    public abstract class OwsDownloadClient : OwsClient
+    {
+        public class ProgressStatus
+        {
+            public int Percent { get; set; }
+            public bool Completed { get; set; }
+            public string FileName { get; set; }
+            public string Error { get; set; }
+        }
+        public delegate void ProgressEventHandler(ProgressStatus status);
+        /// <summary>Raised once when a download ends, whether it succeeded or not.</summary>
+        public event ProgressEventHandler OnProgressEvent;
+
+        /// <summary>Writes what fetch answers to outFile, then raises OnProgressEvent.</summary>
+        protected void Download(string outFile, Func<byte[]> fetch)
+        {
+            var st = new ProgressStatus { FileName = outFile };
+            try
+            {
+                File.WriteAllBytes(outFile, fetch());
+                st.Percent = 100; st.Completed = true;
+            }
+            catch (Exception e) { st.Error = e.Message; throw; }
+            finally { OnProgressEvent?.Invoke(st); }
+        }
+    }
+
     public static class XmlExt
     {
         public static XElement Child(this XElement e, string local) { return e?.Elements().FirstOrDefault(x => x.Name.LocalName == local); }

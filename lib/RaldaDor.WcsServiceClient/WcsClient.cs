@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using RaldaDor.GmlLib;
@@ -12,21 +11,12 @@ using RaldaDor.WcsServiceClient.WcsEntities;
 namespace RaldaDor.WcsServiceClient
 {
     /// <summary>WCS 1.0.0 client: GetCapabilities, DescribeCoverage and GetCoverage as KVP GET requests on Url.</summary>
-    public class WcsClient
+    public class WcsClient : OwsDownloadClient
     {
-        public class ProgressStatus
-        {
-            public int Percent { get; set; }
-            public bool Completed { get; set; }
-            public string FileName { get; set; }
-            public string Error { get; set; }
-        }
-        public delegate void ProgressEventHandler(ProgressStatus status);
-        /// <summary>Raised once when a coverage download ends, whether it succeeded or not.</summary>
-        public event ProgressEventHandler OnProgressEvent;
-
-        public string Url { get; set; } = "";
         public string Version { get; } = "1.0.0";
+
+        protected override Exception Failure(string message, Exception inner) { return new WcsClientException(message, inner); }
+        protected override Exception Refusal(string code, string message) { return new WcsClientException(new WcsApiError { Code = code, Message = message }); }
 
         public WcsCapabilities GetCapabilities()
         {
@@ -41,8 +31,7 @@ namespace RaldaDor.WcsServiceClient
         /// <summary>Saves the coverage to outFile; the first CRS of each list is sent as CRS and RESPONSE_CRS.</summary>
         public void DownloadCoverage(string coverage, string format, WcsCRSList requestCrs, WcsCRSList responseCrs, int width, int height, string outFile, WcsBBOX bbox)
         {
-            var st = new ProgressStatus { FileName = outFile };
-            try
+            Download(outFile, () =>
             {
                 var ic = CultureInfo.InvariantCulture;
                 var kvp = new List<KeyValuePair<string, string>> { P("SERVICE", "WCS"), P("VERSION", Version), P("REQUEST", "GetCoverage"), P("COVERAGE", coverage) };
@@ -53,46 +42,19 @@ namespace RaldaDor.WcsServiceClient
                 kvp.Add(P("WIDTH", width.ToString(ic)));
                 kvp.Add(P("HEIGHT", height.ToString(ic)));
                 kvp.Add(P("FORMAT", format));
-                string type; byte[] body;
-                try { body = OwsRequest.Get(OwsRequest.BuildUrl(Url, kvp), out type); }
-                catch (Exception e) { throw new WcsClientException(e.Message, e); }
-                if (OwsRequest.IsXml(type, body))
-                {
-                    var ex = OwsRequest.ReadException(OwsRequest.Parse(body));
-                    if (ex != null) throw new WcsClientException(new WcsApiError { Code = ex.Item1, Message = ex.Item2 });
-                    throw new WcsClientException("The service answered XML instead of a coverage");
-                }
-                File.WriteAllBytes(outFile, body);
-                st.Percent = 100; st.Completed = true;
-            }
-            catch (Exception e) { st.Error = e.Message; throw; }
-            finally { OnProgressEvent?.Invoke(st); }
-        }
-
-        static KeyValuePair<string, string> P(string k, string v) { return new KeyValuePair<string, string>(k, v); }
-
-        XDocument Request(IEnumerable<KeyValuePair<string, string>> kvp)
-        {
-            if (string.IsNullOrEmpty(Url)) throw new WcsClientException("No service url");
-            XDocument doc;
-            try { string t; doc = OwsRequest.Parse(OwsRequest.Get(OwsRequest.BuildUrl(Url, kvp), out t)); }
-            catch (Exception e) { throw new WcsClientException(e.Message, e); }
-            var ex = OwsRequest.ReadException(doc);
-            if (ex != null) throw new WcsClientException(new WcsApiError { Code = ex.Item1, Message = ex.Item2 });
-            return doc;
+                return RequestFile(kvp, "a coverage");
+            });
         }
     }
 }
 
 namespace RaldaDor.WcsServiceClient.Errors
 {
-    public class WcsApiError { public string Code { get; set; } = ""; public string Message { get; set; } = ""; }
-    public class WcsClientException : Exception
+    public class WcsApiError : OwsApiError { }
+    public class WcsClientException : OwsClientException
     {
-        public bool IsApiError { get { return ApiError != null; } }
-        public WcsApiError ApiError { get; }
         public WcsClientException(string message, Exception inner = null) : base(message, inner) { }
-        public WcsClientException(WcsApiError e) : base("Service exception " + e.Code + ": " + e.Message) { ApiError = e; }
+        public WcsClientException(WcsApiError e) : base(e) { }
     }
 }
 

@@ -12,10 +12,12 @@ using RaldaDor.WfsServiceClient.WfsEntities;
 namespace RaldaDor.WfsServiceClient
 {
     /// <summary>WFS 1.1.0 client: GetCapabilities and GetFeature (ogc:Filter in the FILTER parameter), GML 3.1.1 answers.</summary>
-    public class WfsClient
+    public class WfsClient : OwsClient
     {
-        public string Url { get; set; } = "";
         public string Version { get; } = "1.1.0";
+
+        protected override Exception Failure(string message, Exception inner) { return new WfsClientException(message, inner); }
+        protected override Exception Refusal(string code, string message) { return new WfsClientException(new WfsApiError { Code = code, Message = message }); }
 
         public WfsCapabilities GetCapabilities()
         {
@@ -31,19 +33,6 @@ namespace RaldaDor.WfsServiceClient
             var doc = Request(kvp);
             return WfsFeature.Parse(typeName, doc.Root);
         }
-
-        static KeyValuePair<string, string> P(string k, string v) { return new KeyValuePair<string, string>(k, v); }
-
-        XDocument Request(IEnumerable<KeyValuePair<string, string>> kvp)
-        {
-            if (string.IsNullOrEmpty(Url)) throw new WfsClientException("No service url");
-            XDocument doc;
-            try { string t; doc = OwsRequest.Parse(OwsRequest.Get(OwsRequest.BuildUrl(Url, kvp), out t)); }
-            catch (Exception e) { throw new WfsClientException(e.Message, e); }
-            var ex = OwsRequest.ReadException(doc);
-            if (ex != null) throw new WfsClientException(new WfsApiError { Code = ex.Item1, Message = ex.Item2 });
-            return doc;
-        }
     }
 }
 
@@ -54,13 +43,11 @@ namespace RaldaDor.WfsServiceClient.Enumerators
 
 namespace RaldaDor.WfsServiceClient.Errors
 {
-    public class WfsApiError { public string Code { get; set; } = ""; public string Message { get; set; } = ""; }
-    public class WfsClientException : Exception
+    public class WfsApiError : OwsApiError { }
+    public class WfsClientException : OwsClientException
     {
-        public bool IsApiError { get { return ApiError != null; } }
-        public WfsApiError ApiError { get; }
         public WfsClientException(string message, Exception inner = null) : base(message, inner) { }
-        public WfsClientException(WfsApiError e) : base("Service exception " + e.Code + ": " + e.Message) { ApiError = e; }
+        public WfsClientException(WfsApiError e) : base(e) { }
     }
 }
 

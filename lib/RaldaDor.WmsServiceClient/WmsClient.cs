@@ -15,25 +15,16 @@ namespace RaldaDor.WmsServiceClient
     /// <summary>
     /// WMS 1.3.0 client: GetCapabilities, GetMap and GetLegendGraphic as KVP GET requests on Url.
     /// </summary>
-    public class WmsClient : IWmsClient
+    public class WmsClient : OwsDownloadClient, IWmsClient
     {
-        public class ProgressStatus
-        {
-            public int Percent { get; set; }
-            public bool Completed { get; set; }
-            public string FileName { get; set; }
-            public string Error { get; set; }
-        }
-        public delegate void ProgressEventHandler(ProgressStatus status);
-        /// <summary>Raised once when a map download ends, whether it succeeded or not.</summary>
-        public event ProgressEventHandler OnProgressEvent;
-
-        public string Url { get; set; } = "";
         public string Version { get; } = "1.3.0";
+
+        protected override Exception Failure(string message, Exception inner) { return new WmsClientException(message, inner); }
+        protected override Exception Refusal(string code, string message) { return new WmsClientException(new WmsApiError { Code = code, Message = message }); }
 
         public WmsCapabilities GetCapabilities()
         {
-            var doc = Request(new[] { P("SERVICE", "WMS"), P("VERSION", Version), P("REQUEST", "GetCapabilities") }, out _);
+            var doc = Request(new[] { P("SERVICE", "WMS"), P("VERSION", Version), P("REQUEST", "GetCapabilities") });
             if (doc == null) throw new WmsClientException("The service did not answer with capabilities");
             return WmsCapabilities.Parse(doc.Root);
         }
@@ -44,19 +35,11 @@ namespace RaldaDor.WmsServiceClient
         /// </summary>
         public void DownloadMap(List<string> layers, string crs, List<string> styles, int width, int height, string format, WmsBBOX bbox, string outFile)
         {
-            var st = new ProgressStatus { FileName = outFile };
-            try
-            {
-                byte[] body = RequestImage(new[] {
+            Download(outFile, () => RequestFile(new[] {
                     P("SERVICE", "WMS"), P("VERSION", Version), P("REQUEST", "GetMap"),
                     P("LAYERS", string.Join(",", layers)), P("STYLES", string.Join(",", styles ?? new List<string>())),
                     P("CRS", crs), P("BBOX", bbox.ToString()), P("WIDTH", width.ToString(CultureInfo.InvariantCulture)),
-                    P("HEIGHT", height.ToString(CultureInfo.InvariantCulture)), P("FORMAT", format) });
-                File.WriteAllBytes(outFile, body);
-                st.Percent = 100; st.Completed = true;
-            }
-            catch (Exception e) { st.Error = e.Message; throw; }
-            finally { OnProgressEvent?.Invoke(st); }
+                    P("HEIGHT", height.ToString(CultureInfo.InvariantCulture)), P("FORMAT", format) }, "an image"));
         }
 
         /// <summary>Saves the legend image of a layer; sld_version 1.1.0 is sent when withSldVersion is true.</summary>
@@ -64,41 +47,7 @@ namespace RaldaDor.WmsServiceClient
         {
             var kvp = new List<KeyValuePair<string, string>> { P("SERVICE", "WMS"), P("VERSION", Version), P("REQUEST", "GetLegendGraphic"), P("LAYER", layer), P("FORMAT", format) };
             if (withSldVersion) kvp.Add(P("SLD_VERSION", "1.1.0"));
-            File.WriteAllBytes(outFile, RequestImage(kvp));
-        }
-
-        static KeyValuePair<string, string> P(string k, string v) { return new KeyValuePair<string, string>(k, v); }
-
-        byte[] RequestImage(IEnumerable<KeyValuePair<string, string>> kvp)
-        {
-            string type;
-            byte[] body = Fetch(kvp, out type);
-            if (OwsRequest.IsXml(type, body)) { ThrowIfException(OwsRequest.Parse(body)); throw new WmsClientException("The service answered XML instead of an image"); }
-            return body;
-        }
-
-        XDocument Request(IEnumerable<KeyValuePair<string, string>> kvp, out byte[] body)
-        {
-            string type;
-            body = Fetch(kvp, out type);
-            XDocument doc;
-            try { doc = OwsRequest.Parse(body); } catch (Exception e) { throw new WmsClientException("Invalid XML answer: " + e.Message, e); }
-            ThrowIfException(doc);
-            return doc;
-        }
-
-        byte[] Fetch(IEnumerable<KeyValuePair<string, string>> kvp, out string type)
-        {
-            if (string.IsNullOrEmpty(Url)) throw new WmsClientException("No service url");
-            try { return OwsRequest.Get(OwsRequest.BuildUrl(Url, kvp), out type); }
-            catch (WmsClientException) { throw; }
-            catch (Exception e) { throw new WmsClientException(e.Message, e); }
-        }
-
-        static void ThrowIfException(XDocument doc)
-        {
-            var ex = OwsRequest.ReadException(doc);
-            if (ex != null) throw new WmsClientException(new WmsApiError { Code = ex.Item1, Message = ex.Item2 });
+            File.WriteAllBytes(outFile, RequestFile(kvp, "an image"));
         }
     }
 }
@@ -122,18 +71,12 @@ namespace RaldaDor.WmsServiceClient.Definitions
 
 namespace RaldaDor.WmsServiceClient.Errors
 {
-    public class WmsApiError
-    {
-        public string Code { get; set; } = "";
-        public string Message { get; set; } = "";
-    }
+    public class WmsApiError : OwsApiError { }
 
-    public class WmsClientException : Exception
+    public class WmsClientException : OwsClientException
     {
-        public bool IsApiError { get { return ApiError != null; } }
-        public WmsApiError ApiError { get; }
         public WmsClientException(string message, Exception inner = null) : base(message, inner) { }
-        public WmsClientException(WmsApiError error) : base("Service exception " + error.Code + ": " + error.Message) { ApiError = error; }
+        public WmsClientException(WmsApiError error) : base(error) { }
     }
 }
 

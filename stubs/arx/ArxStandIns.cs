@@ -32,7 +32,7 @@ namespace Arx
         /// <summary>The delegates handed to native code stay alive for the whole run.</summary>
         private static readonly List<Delegate> Kept = new List<Delegate>();
 
-        private static void Hand(Func<string, IntPtr, int> register, string name, Delegate fn)
+        internal static void Hand(Func<string, IntPtr, int> register, string name, Delegate fn)
         {
             Kept.Add(fn);
             register(name, Marshal.GetFunctionPointerForDelegate(fn));

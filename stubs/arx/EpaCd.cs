@@ -14,13 +14,7 @@ namespace Arx
         [UnmanagedFunctionPointer(CallingConvention.Cdecl, CharSet = CharSet.Unicode)] private delegate int TwoText([MarshalAs(UnmanagedType.LPWStr)] string a, [MarshalAs(UnmanagedType.LPWStr)] string b);
         [DllImport("epa-cd.arx", EntryPoint = "arx_register")] private static extern int RegisterEpa(string name, IntPtr fn);
 
-        private static readonly List<Delegate> Kept = new List<Delegate>();
-
-        private static void Hand(string name, Delegate fn)
-        {
-            Kept.Add(fn);
-            RegisterEpa(name, Marshal.GetFunctionPointerForDelegate(fn));
-        }
+        private static void Hand(string name, Delegate fn) => StandIns.Hand(RegisterEpa, name, fn);
 
         /// <summary>Joins epa-cd.arx's functions to the methods below (called with the other .arx stand-ins at start).</summary>
         public static void Register()

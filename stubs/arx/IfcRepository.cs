@@ -45,13 +45,7 @@ namespace Arx
 
         [DllImport("cdifcrepository.arx", EntryPoint = "arx_register")] private static extern int RegisterIfc(string name, IntPtr fn);
 
-        private static readonly List<Delegate> Kept = new List<Delegate>();
-
-        private static void Hand(string name, Delegate fn)
-        {
-            Kept.Add(fn);
-            RegisterIfc(name, Marshal.GetFunctionPointerForDelegate(fn));
-        }
+        private static void Hand(string name, Delegate fn) => StandIns.Hand(RegisterIfc, name, fn);
 
         /// <summary>Joins the functions of cdifcrepository.arx to the methods below (called with the other .arx stand-ins at start).</summary>
         public static void Register()

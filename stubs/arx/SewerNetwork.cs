@@ -19,13 +19,7 @@ namespace Arx
 
         [DllImport("cdsewer.arx", EntryPoint = "arx_register")] private static extern int RegisterSewer(string name, IntPtr fn);
 
-        private static readonly List<Delegate> Kept = new List<Delegate>();
-
-        private static void Hand(string name, Delegate fn)
-        {
-            Kept.Add(fn);
-            RegisterSewer(name, Marshal.GetFunctionPointerForDelegate(fn));
-        }
+        private static void Hand(string name, Delegate fn) => StandIns.Hand(RegisterSewer, name, fn);
 
         /// <summary>Joins cdsewer.arx's network functions to the methods below (called with the other .arx stand-ins at start).</summary>
         public static void Register()
