@@ -10,24 +10,9 @@ using Xunit;
 /// <summary>The HY-8 culvert commands run as the CAD program runs them: through Start/commands.txt and CadHost's script
 /// mode, on a drawing built here whose polyline CDTRACCIATODAPOLI makes into the road alignment A1 (0,0)-(100,0);
 /// the saved drawing and the .hy8 files are read back.</summary>
-public class QuavaLioTests : IDisposable
+public class QuavaLioTests : CadHostTest
 {
-    static readonly string Repo = CadHostRun.Repo;
-    readonly string dir = Path.Combine(Path.GetTempPath(), "quavalio-" + Guid.NewGuid().ToString("N"));
-    string Cd => Path.Combine(dir, "CD") + Path.DirectorySeparatorChar;
     string Hy8File => Path.Combine(dir, "HY8", "C1.hy8");
-    string log;
-
-    public QuavaLioTests()
-    {
-        Directory.CreateDirectory(Path.Combine(Cd, "QuavaLio"));
-        foreach (string f in Directory.GetFiles(Path.Combine(Repo, "Start", "CD")))
-            File.Copy(f, Path.Combine(Cd, Path.GetFileName(f)));
-        foreach (string f in Directory.GetFiles(Path.Combine(Repo, "Start", "CD", "QuavaLio")))
-            File.Copy(f, Path.Combine(Cd, "QuavaLio", Path.GetFileName(f)));
-    }
-
-    public void Dispose() => Directory.Delete(dir, true);
 
     /// <summary>A drawing with the axis polyline; the alignment made of it takes the next handle.</summary>
     static Drawing NewDrawing(out string[] makeAlignment, out string alignment)
@@ -47,13 +32,11 @@ public class QuavaLioTests : IDisposable
         new[] { "CDHY8", alignment, "DGV_Culvert=1,0,*dblclick*", "tb_value=C1", "", "DGV_Site=1,8,*dblclick*", "30,5" }.Concat(more).ToArray();
 
     /// <summary>Runs CadHost on the drawing (saved next to the HY8 folder) with the script; returns the saved drawing.</summary>
-    Drawing Run(Drawing drawing, params string[] script)
+    new Drawing Run(Drawing drawing, params string[] script)
     {
-        string input = Path.Combine(dir, "in.txt"), output = Path.Combine(dir, "out.txt");
-        drawing.Save(input);
-        log = CadHostRun.Run(input, output, script, ("QUATANIA_CDPATH", Cd));
+        Drawing saved = RunWith(drawing, script);
         Assert.DoesNotContain(" failed: ", log);
-        return Drawing.Load(output);
+        return saved;
     }
 
     static Entity[] Blocks(Drawing d, string name) => d.Entities.Where(e => e.Type == "INSERT" && !e.Erased && e.BlockName == name).ToArray();

@@ -9,25 +9,9 @@ using Xunit;
 
 /// <summary>The IFC commands run as the CAD program runs them: through Start/commands.txt and CadHost's script mode, on a
 /// drawing built here with a copy of the install folder Start/CD; the IFC file, the settings and the saved drawing are read back.</summary>
-public class IfcAppTests : IDisposable
+public class IfcAppTests : CadHostTest
 {
-    static readonly string Repo = CadHostRun.Repo;
-    readonly string dir = Path.Combine(Path.GetTempPath(), "cdifc-" + Guid.NewGuid().ToString("N"));
-    string CD => Path.Combine(dir, "CD");
     string Ifc => Path.Combine(dir, "model.ifc");
-    string log;
-
-    public IfcAppTests() => CadHostRun.Copy(Path.Combine(Repo, "Start", "CD"), CD);
-
-    public void Dispose() => Directory.Delete(dir, true);
-
-    Drawing Run(Drawing drawing, params string[] script)
-    {
-        string input = Path.Combine(dir, "in.txt"), output = Path.Combine(dir, "out.txt");
-        drawing.Save(input);
-        log = CadHostRun.Run(input, output, script, ("QUATANIA_CDPATH", CD + Path.DirectorySeparatorChar));
-        return Drawing.Load(output);
-    }
 
     /// <summary>The export's wait window writes the file when its work ends; the user looks at it a while (harmless clicks).</summary>
     static readonly string[] Watch = Enumerable.Repeat("label1", 40).ToArray();
@@ -89,7 +73,7 @@ public class IfcAppTests : IDisposable
 
         Assert.True(File.Exists(Ifc), log);
         Assert.Contains("IFCCARTESIANPOINT((3.,4.,5.))", File.ReadAllText(Ifc));
-        Assert.Contains("<IsModelTraslation>true</IsModelTraslation>", File.ReadAllText(Path.Combine(CD, "cdifcsettings.xml")));
+        Assert.Contains("<IsModelTraslation>true</IsModelTraslation>", File.ReadAllText(Path.Combine(Cd, "cdifcsettings.xml")));
     }
 
     /// <summary>An IFC4 file with two boxes' worth of elements: one exported from the drawing's entity (its handle and
@@ -144,7 +128,7 @@ public class IfcAppTests : IDisposable
 
         Entity setting = Assert.Single(r.Entities.Where(e => e.Layer == "CD-RISERVATO"));
         Assert.Equal("IFC4", setting.GetXData("CD-BIM-IFC")[0].Value);
-        string xml = File.ReadAllText(Path.Combine(CD, "cdifcsettings.xml"));
+        string xml = File.ReadAllText(Path.Combine(Cd, "cdifcsettings.xml"));
         Assert.Contains("<Organization>Studio Rossi</Organization>", xml);
         Assert.Contains("<SpaceDecomposition>1</SpaceDecomposition>", xml);
     }
@@ -154,7 +138,7 @@ public class IfcAppTests : IDisposable
     {
         Run(new Drawing(), "BIMSET", "b_scenari", "b_nuovo", "tb_nome=Prova", "ck_mat=1", "b_okNuovo", "*cancel*", "*cancel*");
 
-        string scenario = Path.Combine(CD, "CDBIM", "Scenarios", "Prova");
+        string scenario = Path.Combine(Cd, "CDBIM", "Scenarios", "Prova");
         Assert.True(File.Exists(Path.Combine(scenario, "Materials.xml")), log);
         Assert.True(File.Exists(Path.Combine(scenario, "cdifcobj43.set")), log);
     }

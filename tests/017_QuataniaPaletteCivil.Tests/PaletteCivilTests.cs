@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using CadDrawing;
@@ -9,12 +8,8 @@ using Xunit;
 
 /// <summary>The road and rail palettes run as the CAD program runs them: STARTROAD/STARTRAIL through Start/commands.txt
 /// and CadHost's script mode, on alignments made with CDTRACCIATODAPOLI; script lines act on the open palette.</summary>
-public class PaletteCivilTests : IDisposable
+public class PaletteCivilTests : CadHostTest
 {
-    static readonly string Repo = FindRepo();
-    readonly string dir = Path.Combine(Path.GetTempPath(), "palcivil-" + Guid.NewGuid().ToString("N"));
-    string Cd => Path.Combine(dir, "CD") + Path.DirectorySeparatorChar;
-
     /// <summary>Road alignments T2 and T10, railway R1.</summary>
     static readonly string[] Alignments =
     {
@@ -23,40 +18,12 @@ public class PaletteCivilTests : IDisposable
         "CDTRACCIATODAPOLI", "0,200", "50,200", "", "T10", "2", "0",
     };
 
-    public PaletteCivilTests()
-    {
-        Directory.CreateDirectory(Cd);
-        foreach (string f in Directory.GetFiles(Path.Combine(Repo, "Start", "CD")))
-            File.Copy(f, Path.Combine(Cd, Path.GetFileName(f)));
-    }
-
-    public void Dispose() => Directory.Delete(dir, true);
-
-    static string FindRepo()
-    {
-        string d = AppDomain.CurrentDomain.BaseDirectory;
-        while (!File.Exists(Path.Combine(d, "Quatania.sln"))) d = Path.GetDirectoryName(d.TrimEnd('/'));
-        return d;
-    }
-
     /// <summary>Runs CadHost with the script (on the drawing given, else a new one) and returns its log.</summary>
     string Run(Drawing drawing, IEnumerable<string> script, string save = null)
     {
-        string input = Path.Combine(dir, "in.txt"), scr = Path.Combine(dir, "run.scr");
+        string input = drawing != null ? Path.Combine(dir, "in.txt") : null;
         drawing?.Save(input);
-        File.WriteAllLines(scr, script);
-        string args = $"\"{Path.Combine(Repo, "bin", "CadHost.exe")}\"" + (drawing != null ? $" --open \"{input}\"" : "") + $" --script \"{scr}\"" + (save != null ? $" --save \"{save}\"" : "");
-        var psi = new ProcessStartInfo("mono", args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
-        psi.EnvironmentVariables["MONO_IOMAP"] = "all";
-        psi.EnvironmentVariables["QUATANIA_CDPATH"] = Cd;
-        using (Process p = Process.Start(psi))
-        {
-            var err = p.StandardError.ReadToEndAsync();
-            string log = p.StandardOutput.ReadToEnd();
-            Assert.True(p.WaitForExit(120000), "CadHost did not end");
-            Assert.True(p.ExitCode == 0, log + err.Result);
-            return log;
-        }
+        return CadHostRun.RunIn(dir, null, input, save, script, ("QUATANIA_CDPATH", Cd));
     }
 
     string Run(params string[] script) => Run(null, Alignments.Concat(script));

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using CadDrawing;
@@ -9,52 +8,16 @@ using Xunit;
 
 /// <summary>The sewer, water-supply and watershed palettes run as the CAD program runs them: STARTSEWER/STARTACQ/STARTWATERSHED through
 /// Start/commands.txt and CadHost's script mode; a pick reaches the palette through HYDPALETTEUPDATE; the drawing saved is read back.</summary>
-public class PaletteHydTests : IDisposable
+public class PaletteHydTests : CadHostTest
 {
-    static readonly string Repo = FindRepo();
-    readonly string dir = Path.Combine(Path.GetTempPath(), "palhyd-" + Guid.NewGuid().ToString("N"));
-    string Cd => Path.Combine(dir, "CD") + Path.DirectorySeparatorChar;
     string Input => Path.Combine(dir, "net.dwg");
     string Saved => Path.Combine(dir, "out.txt");
 
-    public PaletteHydTests()
-    {
-        string src = Path.Combine(Repo, "Start", "CD");
-        foreach (string f in Directory.GetFiles(src).Concat(Directory.GetFiles(Path.Combine(src, "cdsewer"), "*", SearchOption.AllDirectories)))
-        {
-            string to = Path.Combine(Cd, f.Substring(src.Length + 1));
-            Directory.CreateDirectory(Path.GetDirectoryName(to));
-            File.Copy(f, to);
-        }
-    }
-
-    public void Dispose() => Directory.Delete(dir, true);
-
-    static string FindRepo()
-    {
-        string d = AppDomain.CurrentDomain.BaseDirectory;
-        while (!File.Exists(Path.Combine(d, "Quatania.sln"))) d = Path.GetDirectoryName(d.TrimEnd('/'));
-        return d;
-    }
-
     /// <summary>Runs CadHost on the drawing (saved as net.dwg, so .inp/.rpt files go beside it) with the script; saves to out.txt; returns the log.</summary>
-    string Run(Drawing drawing, params string[] script)
+    new string Run(Drawing drawing, params string[] script)
     {
-        string scr = Path.Combine(dir, "run.scr");
         drawing.Save(Input);
-        File.WriteAllLines(scr, script);
-        string args = $"\"{Path.Combine(Repo, "bin", "CadHost.exe")}\" --open \"{Input}\" --script \"{scr}\" --save \"{Saved}\"";
-        var psi = new ProcessStartInfo("mono", args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
-        psi.EnvironmentVariables["MONO_IOMAP"] = "all";
-        psi.EnvironmentVariables["QUATANIA_CDPATH"] = Cd;
-        using (Process p = Process.Start(psi))
-        {
-            var err = p.StandardError.ReadToEndAsync();
-            string log = p.StandardOutput.ReadToEnd();
-            Assert.True(p.WaitForExit(120000), "CadHost did not end");
-            Assert.True(p.ExitCode == 0, log + err.Result);
-            return log;
-        }
+        return CadHostRun.Run(Input, Saved, script, ("QUATANIA_CDPATH", Cd));
     }
 
     static Item S(string v) => new Item(1000, v);

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using CadDrawing;
@@ -10,11 +9,8 @@ using Xunit;
 
 /// <summary>The utility networks palette runs as the CAD program runs it: STARTNETS through Start/commands.txt and CadHost's
 /// script mode on the sample network types of Start/CD/GenericNets; script lines act on the open palette and its dialogs.</summary>
-public class PaletteNetsTests : IDisposable
+public class PaletteNetsTests : CadHostTest
 {
-    static readonly string Repo = FindRepo();
-    readonly string dir = Path.Combine(Path.GetTempPath(), "palnets-" + Guid.NewGuid().ToString("N"));
-    string Cd => Path.Combine(dir, "CD") + Path.DirectorySeparatorChar;
     string Saved => Path.Combine(dir, "out.txt");
     const string App = "CD-C_NETWORKS";
 
@@ -27,45 +23,16 @@ public class PaletteNetsTests : IDisposable
         "cb_blocco_IN=pozzetto", "cb_blocco_OUT=pozzetto", "",
     };
 
-    public PaletteNetsTests()
-    {
-        // The install folder as shipped (its links between folder spellings kept).
-        Directory.CreateDirectory(dir);
-        using (Process cp = Process.Start("cp", $"-a \"{Path.Combine(Repo, "Start", "CD")}\" \"{dir}\""))
-            cp.WaitForExit();
-    }
-
-    public void Dispose() => Directory.Delete(dir, true);
-
-    static string FindRepo()
-    {
-        string d = AppDomain.CurrentDomain.BaseDirectory;
-        while (!File.Exists(Path.Combine(d, "Quatania.sln"))) d = Path.GetDirectoryName(d.TrimEnd('/'));
-        return d;
-    }
-
     /// <summary>Runs CadHost in the test's folder with the script (on the saved drawing when open) and returns its log;
     /// the drawing is saved again.</summary>
     string Run(bool open, params string[] script)
     {
-        string input = Path.Combine(dir, "in.txt"), scr = Path.Combine(dir, "run.scr");
+        string input = open ? Path.Combine(dir, "in.txt") : null;
         if (open) File.Copy(Saved, input, true);
-        File.WriteAllLines(scr, script);
-        string args = $"\"{Path.Combine(Repo, "bin", "CadHost.exe")}\"" + (open ? $" --open \"{input}\"" : "") + $" --script \"{scr}\" --save \"{Saved}\"";
-        var psi = new ProcessStartInfo("mono", args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true, WorkingDirectory = dir };
-        psi.EnvironmentVariables["MONO_IOMAP"] = "all";
-        psi.EnvironmentVariables["QUATANIA_CDPATH"] = Cd;
         // A home of its own: the file dialogs open in the working folder, not where an earlier run left them.
-        psi.EnvironmentVariables["HOME"] = dir;
-        using (Process p = Process.Start(psi))
-        {
-            var err = p.StandardError.ReadToEndAsync();
-            string log = p.StandardOutput.ReadToEnd();
-            Assert.True(p.WaitForExit(120000), "CadHost did not end");
-            Assert.True(p.ExitCode == 0, log + err.Result);
-            Assert.DoesNotContain("action failed", log);
-            return log;
-        }
+        string log = CadHostRun.RunIn(dir, null, input, Saved, script, ("QUATANIA_CDPATH", Cd), ("HOME", dir));
+        Assert.DoesNotContain("action failed", log);
+        return log;
     }
 
     string RunOnNetwork(params string[] script) => Run(false, Network.Concat(script).ToArray());

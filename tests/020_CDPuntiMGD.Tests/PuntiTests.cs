@@ -8,21 +8,8 @@ using Xunit;
 
 /// <summary>The survey-point commands run as the CAD program runs them: through Start/commands.txt and CadHost's
 /// script mode, on a drawing built here; the saved drawing is read back.</summary>
-public class PuntiTests : IDisposable
+public class PuntiTests : CadHostTest
 {
-    static readonly string Repo = CadHostRun.Repo;
-    readonly string dir = Path.Combine(Path.GetTempPath(), "cdpunti-" + Guid.NewGuid().ToString("N"));
-    string log;
-
-    public PuntiTests()
-    {
-        Directory.CreateDirectory(Path.Combine(dir, "CD"));
-        foreach (string f in Directory.GetFiles(Path.Combine(Repo, "Start", "CD")))
-            File.Copy(f, Path.Combine(dir, "CD", Path.GetFileName(f)));
-    }
-
-    public void Dispose() => Directory.Delete(dir, true);
-
     /// <summary>A drawing with the survey-point block CD-PX-PUNTO and its attribute definitions.</summary>
     static Drawing NewDrawing()
     {
@@ -41,15 +28,6 @@ public class PuntiTests : IDisposable
         d.AddAttributesFromDefinition(e);
         e.GetAttribute("PUNTO1").Data.Set(1, name);
         return e;
-    }
-
-    /// <summary>Runs CadHost on the drawing with the script and returns the saved drawing.</summary>
-    Drawing Run(Drawing drawing, params string[] script)
-    {
-        string input = Path.Combine(dir, "in.txt"), output = Path.Combine(dir, "out.txt");
-        drawing.Save(input);
-        log = CadHostRun.Run(input, output, script, ("QUATANIA_CDPATH", Path.Combine(dir, "CD") + Path.DirectorySeparatorChar));
-        return Drawing.Load(output);
     }
 
     static Entity[] Points(Drawing d) => d.Entities.Where(e => e.Type == "INSERT" && e.BlockName == "CD-PX-PUNTO").ToArray();

@@ -9,25 +9,19 @@ using Xunit;
 
 /// <summary>GEIMP (images and DTM from Google Earth) run as the CAD program runs it: through Start/commands.txt and
 /// CadHost's script mode, with the Google Earth stand-in showing a view of 9.1..9.2 E, 45.4..45.5 N.</summary>
-public class GeimpTests : IDisposable
+public class GeimpTests : CadHostTest
 {
-    static readonly string Repo = CadHostRun.Repo;
-    readonly string dir = Path.Combine(Path.GetTempPath(), "geimp-" + Guid.NewGuid().ToString("N"));
     Process earth;
-    string log;
 
     public GeimpTests()
     {
-        Directory.CreateDirectory(Path.Combine(dir, "CD"));
-        foreach (string f in Directory.GetFiles(Path.Combine(Repo, "Start", "CD")))
-            File.Copy(f, Path.Combine(dir, "CD", Path.GetFileName(f)));
         using (var bmp = new Bitmap(40, 30)) bmp.Save(Path.Combine(dir, "view.png"));
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
         if (earth != null && !earth.HasExited) { earth.Kill(); earth.WaitForExit(); }
-        Directory.Delete(dir, true);
+        base.Dispose();
     }
 
     void StartEarth()
@@ -38,13 +32,7 @@ public class GeimpTests : IDisposable
         for (int i = 0; i < 1500 && !File.Exists(Path.Combine(dir, "googleearth.view")); i++) System.Threading.Thread.Sleep(20);
     }
 
-    Drawing Run(params string[] script)
-    {
-        string input = Path.Combine(dir, "in.txt"), output = Path.Combine(dir, "out.txt");
-        new Drawing().Save(input);
-        log = CadHostRun.Run(input, output, script, ("TMPDIR", dir), ("QUATANIA_CDPATH", Path.Combine(dir, "CD") + Path.DirectorySeparatorChar));
-        return Drawing.Load(output);
-    }
+    Drawing Run(params string[] script) => RunWith(null, script, ("TMPDIR", dir));
 
     string Settings() => File.ReadAllText(Path.Combine(dir, "CD", "geimp.ini"));
 

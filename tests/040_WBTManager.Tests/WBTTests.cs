@@ -12,59 +12,30 @@ using Xunit;
 
 /// <summary>The terrain commands run as the CAD program runs them: through Start/commands.txt (WBT.Run with the
 /// row's WBT_CALC value) and CadHost's script mode, on DEM files and drawings written here; the outputs are read back.</summary>
-public class WBTTests : IDisposable
+public class WBTTests : CadHostTest
 {
-    static readonly string Repo = FindRepo();
-    readonly string dir = Path.Combine(Path.GetTempPath(), "wbt_" + Guid.NewGuid().ToString("N").Substring(0, 8));
-    string log;
-
     public WBTTests()
     {
-        Directory.CreateDirectory(Path.Combine(dir, "CD"));
         Directory.CreateDirectory(Path.Combine(dir, "Desktop"));
-        foreach (string f in Directory.GetFiles(Path.Combine(Repo, "Start", "CD")))
-            File.Copy(f, Path.Combine(dir, "CD", Path.GetFileName(f)));
         // A help script stands for cdhelp.exe in the install folder and records its arguments.
         string help = Path.Combine(dir, "CD", "cdhelp.exe");
         File.WriteAllText(help, "#!/bin/sh\necho \"$@\" >> \"" + dir + "/help.txt\"\n");
         Process.Start("chmod", "+x " + help).WaitForExit();
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
         Launched(dir, 1);                // a viewer left by a failed test
-        Directory.Delete(dir, true);
-    }
-
-    static string FindRepo()
-    {
-        string d = AppDomain.CurrentDomain.BaseDirectory;
-        while (!File.Exists(Path.Combine(d, "Quatania.sln"))) d = Path.GetDirectoryName(d.TrimEnd('/'));
-        return d;
+        base.Dispose();
     }
 
     /// <summary>Runs CadHost (from the given folder) on the drawing with the script and returns the saved drawing.</summary>
     Drawing Run(Drawing drawing, string bin, params string[] script)
     {
-        string input = Path.Combine(dir, "in.txt"), output = Path.Combine(dir, "out.txt"), scr = Path.Combine(dir, "run.scr");
+        string input = Path.Combine(dir, "in.txt"), output = Path.Combine(dir, "out.txt");
         (drawing ?? new Drawing()).Save(input);
-        File.WriteAllLines(scr, script);
         // The host's output goes to a file: the viewer it starts keeps its inherited handles open after it ends.
-        string host = Path.Combine(bin ?? Path.Combine(Repo, "bin"), "CadHost.exe"), logFile = Path.Combine(dir, "log.txt");
-        var psi = new ProcessStartInfo("sh", $"-c 'exec mono \"{host}\" --open \"{input}\" --script \"{scr}\" --save \"{output}\" > \"{logFile}\" 2>&1'")
-        {
-            UseShellExecute = false,
-            WorkingDirectory = dir,
-        };
-        psi.EnvironmentVariables["MONO_IOMAP"] = "all";
-        psi.EnvironmentVariables["HOME"] = dir;
-        psi.EnvironmentVariables["QUATANIA_CDPATH"] = Path.Combine(dir, "CD") + Path.DirectorySeparatorChar;
-        using (Process p = Process.Start(psi))
-        {
-            Assert.True(p.WaitForExit(120000), "CadHost did not end");
-            log = File.ReadAllText(logFile);
-            Assert.True(p.ExitCode == 0, log);
-        }
+        log = CadHostRun.RunIn(dir, bin, input, output, script, ("HOME", dir), ("QUATANIA_CDPATH", Cd));
         return Drawing.Load(output);
     }
 

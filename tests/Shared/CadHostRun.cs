@@ -17,35 +17,40 @@ public static class CadHostRun
         return d;
     }
 
-    /// <summary>Copies a folder with everything below it (a test's own copy of the install folder Start/CD).</summary>
+    /// <summary>Copies a folder with everything below it, its links kept (a test's own copy of the install folder Start/CD).</summary>
     public static void Copy(string from, string to)
     {
-        Directory.CreateDirectory(to);
-        foreach (string f in Directory.GetFiles(from)) File.Copy(f, Path.Combine(to, Path.GetFileName(f)), true);
-        foreach (string d in Directory.GetDirectories(from)) Copy(d, Path.Combine(to, Path.GetFileName(d)));
+        Directory.CreateDirectory(Path.GetDirectoryName(to));
+        using (Process cp = Process.Start("cp", $"-a \"{from}\" \"{to}\"")) cp.WaitForExit();
     }
 
     /// <summary>Writes the script as run.scr next to the input, runs CadHost --open input --script (--save output unless
     /// null) with MONO_IOMAP=all and the given environment variables, asserts it ended with exit code 0; returns its output.</summary>
     public static string Run(string input, string output, IEnumerable<string> script, params (string Name, string Value)[] env)
+        => RunIn(null, null, input, output, script, env);
+
+    /// <summary>As Run, in the folder dir unless null: run.scr is written there, CadHost (from the folder bin unless null, with no
+    /// --open when input is null) runs there, and its output, stderr too, goes to log.txt there, not to a pipe that a program
+    /// it starts would keep open after it ends.</summary>
+    public static string RunIn(string dir, string bin, string input, string output, IEnumerable<string> script, params (string Name, string Value)[] env)
     {
-        string scr = Path.Combine(Path.GetDirectoryName(input), "run.scr"), log;
+        string scr = Path.Combine(dir ?? Path.GetDirectoryName(input), "run.scr"), log = dir != null ? Path.Combine(dir, "log.txt") : null;
         File.WriteAllLines(scr, script);
-        var psi = new ProcessStartInfo("mono", $"\"{Path.Combine(Repo, "bin", "CadHost.exe")}\" --open \"{input}\" --script \"{scr}\"" + (output != null ? $" --save \"{output}\"" : ""))
-        {
-            UseShellExecute = false,
-            RedirectStandardOutput = true,
-            RedirectStandardError = true,
-        };
+        string args = $"\"{Path.Combine(bin ?? Path.Combine(Repo, "bin"), "CadHost.exe")}\"" + (input != null ? $" --open \"{input}\"" : "")
+            + $" --script \"{scr}\"" + (output != null ? $" --save \"{output}\"" : "");
+        var psi = log == null ? new ProcessStartInfo("mono", args) { RedirectStandardOutput = true, RedirectStandardError = true }
+            : new ProcessStartInfo("sh", $"-c 'exec mono {args} > \"{log}\" 2>&1'") { WorkingDirectory = dir };
+        psi.UseShellExecute = false;
         psi.EnvironmentVariables["MONO_IOMAP"] = "all";
         foreach (var (name, value) in env) psi.EnvironmentVariables[name] = value;
         using (Process p = Process.Start(psi))
         {
-            var err = p.StandardError.ReadToEndAsync();
-            log = p.StandardOutput.ReadToEnd();
+            var err = log == null ? p.StandardError.ReadToEndAsync() : null;
+            string text = log == null ? p.StandardOutput.ReadToEnd() : null;
             Assert.True(p.WaitForExit(120000), "CadHost did not end");
-            Assert.True(p.ExitCode == 0, log + err.Result);
+            text = text ?? File.ReadAllText(log);
+            Assert.True(p.ExitCode == 0, text + err?.Result);
+            return text;
         }
-        return log;
     }
 }
