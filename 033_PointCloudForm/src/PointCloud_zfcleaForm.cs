@@ -261,7 +261,8 @@ namespace PointCloudForm
                 Image _image = MergeImages(image1, image2);
                 if (_image != null)
                 {
-                    _image.Save(saveFileDialog1.FileName, System.Drawing.Imaging.ImageFormat.Jpeg);
+                    using (FileStream fs = File.Create(saveFileDialog1.FileName))
+                        _image.Save(fs, System.Drawing.Imaging.ImageFormat.Jpeg);
                 }
             }
         }

@@ -312,9 +312,9 @@ namespace PointCloudForm
             //costruisco il percorso verso il programma eDizfs
             string app = "edizfs.exe";
             string dllpth = Assembly.GetExecutingAssembly().Location;
-            int pos = dllpth.LastIndexOf(@"\");
+            int pos = dllpth.LastIndexOf(Path.DirectorySeparatorChar);
             // The helper is looked for in the folder of this assembly. pos + 1 keeps the trailing
-            // backslash.
+            // separator.
             string pth = dllpth.Remove(pos + 1) + app;
             if (!File.Exists(pth))
             {

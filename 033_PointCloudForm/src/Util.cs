@@ -105,13 +105,16 @@ namespace PointCloudForm
         }
 
         /// <summary>From a pixel of the scan image to the scan's line and pixel: the image shows the lines as columns,
-        /// the zfs image upside down (its rows run from the last pixel).</summary>
+        /// the zfs image (GetImgWidth pixels by GetImgHeight lines) the lines as rows.</summary>
         public static void FromImg2FileTbl(FormatType type, int x, int y, int width, ref int line, ref int pixel, IDizf dizf)
         {
             line = x;
             pixel = y;
-            if (type == FormatType.zfs && dizf != null)
-                pixel = dizf.GetImgHeight() - 1 - y;
+            if (type == FormatType.zfs)
+            {
+                line = y;
+                pixel = x;
+            }
         }
 
         /// <summary>A survey file: a header line, then "name;X;Y;Z" for laser1, laser2 and the target (separators \t ; , * |).</summary>

@@ -7,13 +7,16 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using CadDrawing;
+using Dizfs_namespaceMgd;
 using PointCloudModel;
 using Quatania.GenericDatoMgd;
 
 namespace PointCloudSetter
 {
-    /// <summary>The picked cloud's display settings, selections and rototranslation. The scan-file members need the
-    /// Z+F/FARO readers, which are not here: they leave their outputs as they are and return 0.</summary>
+    /// <summary>The picked cloud's display settings, selections and rototranslation, and the georeferencing of a .zfs scan
+    /// through its reader (026's factory). The FARO members need that maker's reader, which is not here; drawing from a
+    /// scan's picture, the refinement and the scan registration are not in the stand-in: they leave their outputs as
+    /// they are and return 0.</summary>
     public class CSetter : IDisposable
     {
         static uint max2D = 200000, max3D = 100000;
@@ -114,16 +117,50 @@ namespace PointCloudSetter
         public void GetDistance3D_mgd(double[] a, double[] b, ref double dist) =>
             dist = Math.Sqrt((a[0] - b[0]) * (a[0] - b[0]) + (a[1] - b[1]) * (a[1] - b[1]) + (a[2] - b[2]) * (a[2] - b[2]));
 
-        static void NoScanReader() => Session.Log("point cloud: no Z+F/FARO scan reader here");
+        static void NoScanReader() => Session.Log("point cloud: no FARO scan reader here");
+        static void NotInStandIn() => Session.Log("point cloud: drawing from a scan's picture, refinement and scan registration are not in the engine stand-in");
 
-        public void SetPC_RotTranslaMgd3(double horFrom, double[] l1, double[] l2, double[] target, double[] localTarget) => NoScanReader();
-        public void SetGeoRefinement2(double[] geodata, double[] target, string file) => NoScanReader();
-        public void GetPixFromWcsMgd2(double hf, double vf, double hp, double vp, double[] l1, double[] l2, double[] t, double cols, double rows, ref int x, ref int y) => NoScanReader();
+        static double Azimuth(double[] from, double[] to) => Math.Atan2(to[1] - from[1], to[0] - from[0]);
+
+        /// <summary>Places the picked cloud (a .zfs scan, read in the scanner's frame) in the stations' system: the scanner
+        /// stands at laser1 (its elevation already less the prism's), turned about z so that the target's local point
+        /// (localTarget) points at the surveyed target.</summary>
+        public void SetPC_RotTranslaMgd3(double horFrom, double[] l1, double[] l2, double[] target, double[] localTarget)
+        {
+            PcModel m = Model;
+            if (m == null) return;
+            double a = Azimuth(l1, target) - Math.Atan2(localTarget[1], localTarget[0]), c = Math.Cos(a), s = Math.Sin(a);
+            m.Undo.Push(m.Matrix);
+            m.Matrix = new[] { c, -s, 0, l1[0], s, c, 0, l1[1], 0, 0, 1, l1[2], 0, 0, 0, 1 };
+        }
+
+        /// <summary>Where the target shows in a .zfs scan's picture (x its pixel column, y its line row) when the scanner stands
+        /// at laser1 with its horizontal zero towards laser2: from the scan's first angles (hf, vf, from the zenith) and
+        /// steps (hp, vp). Left as they are when it falls outside the cols x rows picture.</summary>
+        public void GetPixFromWcsMgd2(double hf, double vf, double hp, double vp, double[] l1, double[] l2, double[] t, double cols, double rows, ref int x, ref int y)
+        {
+            double full = 2 * Math.PI / Math.Abs(hp), k = (Azimuth(l1, t) - Azimuth(l1, l2) - hf) / hp;
+            int line = (int)Math.Round((k % full + full) % full);
+            int pixel = (int)Math.Round((Math.Atan2(Math.Sqrt((t[0] - l1[0]) * (t[0] - l1[0]) + (t[1] - l1[1]) * (t[1] - l1[1])), t[2] - l1[2]) - vf) / vp);
+            if (line < rows && pixel >= 0 && pixel < cols) { x = pixel; y = line; }
+        }
+
         public void GetFaroPixFromWcs3Pt(double hf, double vf, double hp, double vp, double[] l1, double[] l2, double[] t, double cols, double rows, ref int x, ref int y) => NoScanReader();
-        public void GetLocalPtFromzfsMgd(int line, int pixel, string file, double[] pt) => NoScanReader();
-        public void CreateRoTransMatrixMgd(double hor, double[] l1, double[] l2, int a, int b, double[] target, double[] localTarget) => NoScanReader();
-        public int AddEnt2CadMgd(int line, int pixel, string file, int cmd, int applyMatrix, int a, int b, double[] hit) { NoScanReader(); return 0; }
-        public int Get3PtFromScanFileMgd(int x, int y, string file, ref long entId, int coordType, int geodatum, int fromIdx, double[] xyz) { NoScanReader(); return 0; }
+
+        /// <summary>The .zfs scan's point at (line, pixel), in the scanner's frame; pt is left as it is when the scan is not
+        /// read or that pixel has no return.</summary>
+        public void GetLocalPtFromzfsMgd(int line, int pixel, string file, double[] pt)
+        {
+            IDizf scan = IDizfFactoryMgd.getFactory().getDizf();
+            var found = new ArrayList();
+            if (scan.GetGeneralData(file) != 0 && scan.ReadRangePointData(file, found, 0, line, line + 1, pixel, pixel + 1, 1, 0) > 0)
+                ((IDizf_pt)found[0]).getcoord(pt);
+        }
+
+        public void SetGeoRefinement2(double[] geodata, double[] target, string file) => NotInStandIn();
+        public void CreateRoTransMatrixMgd(double hor, double[] l1, double[] l2, int a, int b, double[] target, double[] localTarget) => NotInStandIn();
+        public int AddEnt2CadMgd(int line, int pixel, string file, int cmd, int applyMatrix, int a, int b, double[] hit) { NotInStandIn(); return 0; }
+        public int Get3PtFromScanFileMgd(int x, int y, string file, ref long entId, int coordType, int geodatum, int fromIdx, double[] xyz) { NotInStandIn(); return 0; }
     }
 }
 
@@ -243,8 +280,15 @@ namespace PointCloudTriangulator
 
         public string[] GetSelectionNameMgd(string model) => PcStore.Get(model)?.Selections.Select(s => s.Name).ToArray() ?? new string[0];
         public string[] GetSelectedSelectionNameMgdW(string model) => PcStore.Get(model)?.Selections.Where(s => s.Active).Select(s => s.Name).ToArray() ?? new string[0];
-        public bool IsSelectionNameFromCad3DFACE(string model, string sel) => false;
-        public bool IsSelectionNameFromASC(string model, string sel) => false;
+        /// <summary>Whether the model has the selection and was read from that source (PcModel.Source).</summary>
+        static bool From(string model, string sel, string source)
+        {
+            PcModel m = PcStore.Get(model);
+            return m != null && m.Source == source && m.Selections.Any(s => s.Name == sel);
+        }
+
+        public bool IsSelectionNameFromCad3DFACE(string model, string sel) => From(model, sel, PcModel.Cad3DFaces);
+        public bool IsSelectionNameFromASC(string model, string sel) => From(model, sel, ".asc");
         public bool IsSelectionTriangulated(string model, string sel) => PcStore.Get(model)?.Selections.FirstOrDefault(s => s.Name == sel)?.Triangles != null;
     }
 }

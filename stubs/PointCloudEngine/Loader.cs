@@ -1,4 +1,4 @@
-// Stand-in for the native point-cloud loader: reads XYZ, PLY, LAS and ASC grids into the store, writes BPC, XYZ, PLY and LAS.
+// Stand-in for the native point-cloud loader: reads XYZ, PLY, LAS, ASC grids and .zfs scans (through 026's reader) into the store, writes BPC, XYZ, PLY and LAS.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -30,6 +30,7 @@ namespace PointCloudLoader
         {
             PcModel m = PcStore.Add(name, dir, PcStore.ReadBpc(Path.Combine(dir, name + ".bpc")));
             m.AutomaticSavedBPC = 1;
+            m.Source = ".bpc";
         }
 
         public void WriteBinaryMgd(string name)
@@ -163,7 +164,8 @@ namespace PointCloudManager
 namespace PointCloudLoaderThread
 {
     /// <summary>Imports a file (dir, name with extension) as a model named after the file; 1 = done, 0 = error.
-    /// Z+F, FARO, E57 and LAZ need their vendors' readers, which are not here: those imports end with an error.</summary>
+    /// A .zfs scan is read through 026's scan reader; FARO, E57 and LAZ need their vendors' readers, which are not here:
+    /// those imports end with an error.</summary>
     public class CLoaderThread
     {
         static int Insert(string dir, string name, bool saveBpc, Func<string, List<double[]>> read)
@@ -173,6 +175,7 @@ namespace PointCloudLoaderThread
                 List<double[]> pts = read(Path.Combine(dir, name));
                 if (pts.Count == 0) return 0;
                 PcModel m = PcStore.Add(Path.GetFileNameWithoutExtension(name), dir, pts);
+                m.Source = Path.GetExtension(name).ToLowerInvariant();
                 if (saveBpc) { PcStore.WriteBpc(m, Path.Combine(dir, m.Name + ".bpc")); m.AutomaticSavedBPC = 1; }
                 return 1;
             }
@@ -257,7 +260,17 @@ namespace PointCloudLoaderThread
         public int InsertModelFromLASMgd(string dir, string name, bool saveBpc) => Insert(dir, name, saveBpc, PointCloudLoader.Las.Read);
         public int InsertModelFromLAZMgd(string dir, string name, bool saveBpc) => Insert(dir, name, saveBpc, Unsupported);
         public int InsertModelFromASCMgd(string dir, string name, bool saveBpc) => Insert(dir, name, saveBpc, ReadAsc);
-        public int InsertModelFromZFSMgd(string dir, string name, bool saveBpc, Dizfs_namespaceMgd.IDizf dizf) => Insert(dir, name, saveBpc, Unsupported);
+        public int InsertModelFromZFSMgd(string dir, string name, bool saveBpc, Dizfs_namespaceMgd.IDizf dizf) => Insert(dir, name, saveBpc, f => ReadZfs(f, dizf));
+
+        /// <summary>A .zfs scan through its reader: every point with a return, in the scanner's frame.</summary>
+        static List<double[]> ReadZfs(string file, Dizfs_namespaceMgd.IDizf dizf)
+        {
+            if (dizf.GetGeneralData(file) == 0) throw new InvalidDataException("Error in reading " + file);
+            var pts = new ArrayList();
+            dizf.ReadRangePointData(file, pts, 0, 0, dizf.Getlinenum(), 0, dizf.Getpixnum(), 1, 0);
+            return pts.Cast<Dizfs_namespaceMgd.IDizf_pt>().Select(p => { var c = new double[3]; p.getcoord(c); return c; }).ToList();
+        }
+
         public int InsertModelFromFLSMgd(string dir, string name, bool saveBpc, PointCloudManager.PCDataFormatMgd format) => Insert(dir, name, saveBpc, Unsupported);
         public int InsertModelFromE57Mgd(string dir, string name, bool saveBpc, PointCloudManager.PCDataFormatMgd format) => Insert(dir, name, saveBpc, Unsupported);
 

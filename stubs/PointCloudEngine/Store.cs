@@ -13,6 +13,10 @@ namespace PointCloudModel
     {
         public string Name;
         public string Path;
+        /// <summary>What the points were read from: the file's extension (".asc" an ASC grid), or Cad3DFaces for the
+        /// drawing's 3D faces (a DTM of the CAD program; no caller has the stand-in read one).</summary>
+        public string Source = "";
+        public const string Cad3DFaces = "3DFACE";
         public List<double[]> Points = new List<double[]>();
         public int AutomaticSavedBPC;
         public double[] Matrix = Identity();

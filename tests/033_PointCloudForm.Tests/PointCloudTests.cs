@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -42,11 +43,14 @@ public class PointCloudTests : IDisposable
     string Win(string name) => F(name).Replace('/', '\\');
 
     /// <summary>Runs CadHost with the script on a new drawing and returns the saved drawing.</summary>
-    Drawing Run(params string[] script)
+    Drawing Run(params string[] script) => RunOn(null, script);
+
+    /// <summary>Runs CadHost with the script on the drawing file (a new drawing when null) and returns the saved drawing.</summary>
+    Drawing RunOn(string drawing, params string[] script)
     {
         string scr = F("run.scr"), output = F("out.dwg.txt");
         File.WriteAllLines(scr, script);
-        var psi = new ProcessStartInfo("mono", $"\"{Path.Combine(Repo, "bin", "CadHost.exe")}\" --script \"{scr}\" --save \"{output}\"")
+        var psi = new ProcessStartInfo("mono", $"\"{Path.Combine(Repo, "bin", "CadHost.exe")}\"" + (drawing != null ? $" --open \"{drawing}\"" : "") + $" --script \"{scr}\" --save \"{output}\"")
         { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
         psi.EnvironmentVariables["MONO_IOMAP"] = "all";
         // Mono 6.8 on this platform crashes when a thread ends by Thread.Abort unless threads are suspended cooperatively.
@@ -62,8 +66,10 @@ public class PointCloudTests : IDisposable
         return Drawing.Load(output);
     }
 
-    /// <summary>cd_pcl: the import of a file through the progress window (it works, then says it is done).</summary>
-    string[] Import(string file) => new[] { "button_LoadAsciiFile", "fileName=" + F(file), "", "*wait*", "" };
+    /// <summary>cd_pcl: the import of a file through the progress window (it works, then says it is done), and the model
+    /// picked in the list. The window closes just after its message, which it shows on the import thread: the driver may
+    /// still find it on top for one line; the pick is harmless to either window.</summary>
+    string[] Import(string file) => new[] { "button_LoadAsciiFile", "fileName=" + F(file), "", "*wait*", "", "listView_Models=" + Path.GetFileNameWithoutExtension(file) };
 
     /// <summary>cd_pcl with the file imported and drawn as the cloud entity, then the script's further lines.</summary>
     string[] Drawn(string file, params string[] more) =>
@@ -238,13 +244,100 @@ public class PointCloudTests : IDisposable
     }
 
     [Fact]
-    public void CdZfgeo_ReadsTheStationFileButRefusesAScanItCannotRead()
+    public void CdZfgeo_PutsTheScanInTheStationsSystem()
     {
-        File.WriteAllLines(F("st.txt"), new[] { "name;X;Y;Z", "L1;10;20;3", "L2;11;21;4", "T;12;22;5" });
-        File.WriteAllText(F("scan.zfs"), "not a scan");
-        Run(Drawn("a.xyz", "CD_ZFGEO", Cloud, "buttonselfile", "fileName=" + Win("st.txt"), "", "toolStripOk", "fileName=" + Win("scan.zfs"), "", ""));
-        Assert.DoesNotContain("Errore in lettura del file", log);
-        Assert.Contains("Error in reading " + Win("scan.zfs"), log);
+        // A stand-in scan (layout in stubs/ZfsScan/ZfsScan.cs): 4 lines of 2 pixels, the first line 90 degrees from the
+        // scanner's zero, a line every 90 degrees; pixel 0 horizontal, pixel 1 45 degrees down. Returns on every line's
+        // pixel 0 (10, 20, 30, 40 m) and on line 0's pixel 1.
+        File.WriteAllLines(F("scan.zfs"), new[] { "4 2", "1.5707963267948966 1.5707963267948966 1.5707963267948966 0.78539816339744828",
+            "10 50", "14.142135623730951 100", "20 150", "0 0", "30 200", "0 30", "40 250", "0 80" });
+        // The scanner at (100, 200, 50) under a prism 0.5 m high, its zero north (towards laser 2); the target is line 2's
+        // point, 30 m east.
+        File.WriteAllLines(F("st.txt"), new[] { "name;X;Y;Z", "L1;100;200;50.5", "L2;100;260;50.5", "T;130;200;50" });
+        Run(Drawn("scan.zfs",
+            "CD_ZFGEO", Cloud, "textBoxprysmelev=0.5", "buttonselfile", "fileName=" + Win("st.txt"), "",
+            // The scan's picture opens with the target where the stations put it: OK takes it.
+            "toolStripOk", "fileName=" + Win("scan.zfs"), "", "",
+            "CD_PCL", "listView_Models=scan", "button_SaveAsciiFile", "fileName=" + F("geo.xyz"), "", "", "button_Ok"));
+        Assert.Equal(new[] { "90.000 200.000 50.000", "90.000 200.000 40.000", "100.000 180.000 50.000", "130.000 200.000 50.000", "100.000 240.000 50.000" },
+            File.ReadAllLines(F("geo.xyz")));
+    }
+
+    [Fact]
+    public void CdZfpic_WritesTheScansPictureFromTheReflectance()
+    {
+        File.WriteAllLines(F("site.zfs"), new[] { "3 2", "0 0.1 1 0.1", "5 10", "6 60", "0 110", "7 160", "8 210", "9 260" });
+        Run("CD_ZFPIC", "", "buttonselfile", "fileName=" + Win("site.zfs"), "", "buttonCreateBmp", "buttonexit");
+        using (var s = File.OpenRead(F("site.bmp")))
+        using (var picture = new Bitmap(s))
+        {
+            // A row a line, a column a pixel; grey from the least reflectance (10, black) to the greatest (260, white).
+            Assert.Equal(new Size(2, 3), picture.Size);
+            Assert.Equal(new[] { 0, 51, 102, 153, 204, 255 }, from y in Enumerable.Range(0, 3) from x in Enumerable.Range(0, 2) select (int)picture.GetPixel(x, y).R);
+        }
+    }
+
+    [Fact]
+    public void CdCle_ShowsTheCloudAtTheChosenChainageWithTheDesignSectionAndSavesTheImage()
+    {
+        // A tunnel along the alignment (0,0)-(20,0) of chainages 100 to 120: a vault of radius 5.5 about the height 2 every
+        // metre, and at chainage 112 a block in the middle of the section (1.2 m square about the height 2).
+        File.WriteAllLines(F("tunnel.xyz"), (from x in Enumerable.Range(0, 21) from a in Enumerable.Range(0, 13)
+                                             select $"{x} {5.5 * Math.Cos(a * Math.PI / 12):F3} {2 + 5.5 * Math.Sin(a * Math.PI / 12):F3}")
+            .Concat(from i in Enumerable.Range(0, 31) from j in Enumerable.Range(0, 31) select $"12 {-0.6 + 0.04 * i:F2} {1.4 + 0.04 * j:F2}"));
+        new Drawing().Save(F("new.txt"));
+        Drawing d = RunOn(F("new.txt"), "CDTRACCIATODAPOLI", "0,0,0", "20,0,0", "", "GAL", "2", "100");
+        string axis = d.Entities.Single(e => e.Type == "CDTRACCIATO").Handle;
+        // The design section as drawn, over the crown from one foot to the other; the cloud drawn.
+        var section = new Entity("LWPOLYLINE");
+        foreach (double[] p in new[] { new double[] { -5, 0 }, new double[] { -5, 4 }, new double[] { 0, 7 }, new double[] { 5, 4 }, new double[] { 5, 0 } })
+            section.Vertices.Add(new Vertex(new Quatania.GenericDatoMgd.Point3DMgd(p[0], p[1], 0)));
+        d.Add(section);
+        Entity cloud = d.Add(new Entity("POINTCLOUD") { Data = { new Item(1, "tunnel") } });
+        d.Save(F("tunnel.txt"));
+        RunOn(F("tunnel.txt"), new[] { "CD_PCL" }.Concat(Import("tunnel.xyz")).Concat(new[] { "button_Ok",
+            "CD_CLE", cloud.Handle, "button_seltra", axis, "button_sez", section.Handle, "textBox_band=1", "radioButPointcolor=1", "button_next",
+            "button_saveimg", "fileName=" + Win("start.jpg"), "",
+            // The slider at 60 %: chainage 112.
+            "trackBar_chainage=600", "button_saveimg", "fileName=" + Win("at112.jpg"), "", "button_exit" }).ToArray());
+        int[,] start = Brightness(F("start.jpg")), at112 = Brightness(F("at112.jpg"));
+        // A patch dark at 112 that is light at the start: the block, drawn in the section.
+        Assert.True(DarkOnlyIn(at112, start, 8));
+    }
+
+    static int[,] Brightness(string jpg)
+    {
+        using (var s = File.OpenRead(jpg))
+        using (var b = new Bitmap(s))
+        {
+            var v = new int[b.Width, b.Height];
+            for (int x = 0; x < b.Width; x++) for (int y = 0; y < b.Height; y++) { Color c = b.GetPixel(x, y); v[x, y] = (c.R + c.G + c.B) / 3; }
+            return v;
+        }
+    }
+
+    /// <summary>Whether some n x n patch is all dark (under 100) in one picture and mostly light (mean over 150) in the other.</summary>
+    static bool DarkOnlyIn(int[,] dark, int[,] light, int n)
+    {
+        for (int x = 0; x + n <= dark.GetLength(0); x++)
+            for (int y = 0; y + n <= dark.GetLength(1); y++)
+            {
+                bool all = true;
+                int sum = 0;
+                for (int i = 0; i < n && all; i++) for (int j = 0; j < n; j++) { all &= dark[x + i, y + j] < 100; sum += light[x + i, y + j]; }
+                if (all && sum > 150 * n * n) return true;
+            }
+        return false;
+    }
+
+    [Fact]
+    public void CdPclt_AsksBeforeTriangulatingASelectionOfAnAscGrid()
+    {
+        File.WriteAllLines(F("g.asc"), new[] { "ncols 3", "nrows 2", "xllcorner 0", "yllcorner 0", "cellsize 1", "NODATA_value -9999", "1 2 3", "4 5 6" });
+        Run(Drawn("g.asc", "CD_PCLT", Cloud, "button_Triangulate", "No", "button_levelCurves", "", "button_OK"));
+        Assert.Contains("La selezione \"Selezione 1\" e' gia triangolata. Triangolare comunque?", log);
+        // Answered no: nothing triangulated.
+        Assert.Contains("La selezione non e' triangolata", log);
     }
 
     [Fact]
