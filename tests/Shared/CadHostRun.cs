@@ -25,7 +25,7 @@ public static class CadHostRun
     }
 
     /// <summary>Writes the script as run.scr next to the input, runs CadHost --open input --script (--save output unless
-    /// null) with MONO_IOMAP=all and the given environment variables, asserts it ended with exit code 0; returns its output.</summary>
+    /// null) with MONO_IOMAP=all, a home of its own and the given environment variables, asserts it ended with exit code 0; returns its output.</summary>
     public static string Run(string input, string output, IEnumerable<string> script, params (string Name, string Value)[] env)
         => RunIn(null, null, input, output, script, env);
 
@@ -42,6 +42,11 @@ public static class CadHostRun
             : new ProcessStartInfo("sh", $"-c 'exec mono {args} > \"{log}\" 2>&1'") { WorkingDirectory = dir };
         psi.UseShellExecute = false;
         psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+        // A home of its own (unless the caller gives one): Mono's file dialog opens in $HOME/Desktop and keeps its last
+        // folder in $HOME/.mono, which other runs would share.
+        string home = Path.Combine(dir ?? Path.GetDirectoryName(input), "home");
+        Directory.CreateDirectory(Path.Combine(home, "Desktop"));
+        psi.EnvironmentVariables["HOME"] = home;
         foreach (var (name, value) in env) psi.EnvironmentVariables[name] = value;
         using (Process p = Process.Start(psi))
         {
