@@ -124,6 +124,20 @@ public class PaletteCivilTests : CadHostTest
     }
 
     [Fact]
+    public void RoadPaletteUpdate_ListsANewAlignment_AndClosesThePaletteForCommandsThatNeedItClosed()
+    {
+        var d = new Drawing();
+        string line = d.Add(new Entity("LINE") { Layer = "0" }).Handle;
+        string log = Run(d, Alignments.Concat(new[] { "STARTROAD", "CDTRACCIATODAPOLI", "0,300", "80,300", "", "T7", "2", "0",
+            "ROADPALETTEUPDATE", line, "0", "CDTRACCIATODAPOLI", "tscb_tracciati=T7", "ROADPALETTEUPDATE", line, "0", "CDROTAT", "", "tscb_tracciati=T2" }));
+
+        Assert.DoesNotContain("has no item T7", log);
+        Assert.Contains("Per utilizzare questo comando la TOOLBOX STRADE deve essere chiusa!", log);
+        // The palette is closed: the next line is a command for the CAD program, no longer a palette action.
+        Assert.Contains("sent to the CAD program: tscb_tracciati=T2", log);
+    }
+
+    [Fact]
     public void Close_DeletesTheCurrentAlignmentFile_AndTheStartOpensTheToolboxAgain()
     {
         string log = Run("STARTROAD", "tsb_exit", "STARTROAD", "tsb_vistadef", "tsb_exit");
