@@ -12,8 +12,8 @@ namespace Quatania.PaletteNormativaTracciato
 {
 	/// <summary>
 	/// The standards page of an alignment: the road category of the standard (choosing one sets the alignment's
-	/// platform: half widths, shoulders and crossfalls) and the platform changes along the chainage (the alignment's
-	/// platform group, in a grid; "prog" adds one at a point picked in the drawing).
+	/// platform: half widths, shoulders and crossfalls, and the limits of its superelevation) and the platform changes
+	/// along the chainage (the alignment's platform group, in a grid; "prog" adds one at a point picked in the drawing).
 	/// </summary>
 	public class PanelNormativa : UserControl
 	{
@@ -40,15 +40,17 @@ namespace Quatania.PaletteNormativaTracciato
 		public event EventHandler NormaChanged;
 		public event ProgPiattaformaButtonClickEventHandler ProgPiattaformaButtonClick;
 
-		/// <summary>Single-carriageway road categories of the Italian standard (D.M. 5/11/2001): lane and shoulder width [m].</summary>
-		private static readonly (string Nome, double Corsia, double Banchina)[] Categorie =
+		/// <summary>Single-carriageway road categories of the Italian standard (D.M. 5/11/2001): lane and shoulder width [m],
+		/// least design speed [km/h] and least radius [m] (the radius that takes the greatest crossfall at that speed).</summary>
+		private static readonly (string Nome, double Corsia, double Banchina, double Vmin, double Rmin)[] Categorie =
 		{
-			("DM 2001 C1", 3.75, 1.50),
-			("DM 2001 C2", 3.50, 1.25),
-			("DM 2001 F1", 3.50, 1.00),
-			("DM 2001 F2", 3.25, 1.00),
+			("DM 2001 C1", 3.75, 1.50, 60, 118),
+			("DM 2001 C2", 3.50, 1.25, 60, 118),
+			("DM 2001 F1", 3.50, 1.00, 40, 45),
+			("DM 2001 F2", 3.25, 1.00, 40, 45),
 		};
-		private const double PENDENZA = 2.5;
+		/// <summary>Crossfall on straights and greatest crossfall on arcs (extra-urban roads) [%].</summary>
+		private const double PENDENZA = 2.5, PENDENZA_MAX = 7;
 
 		private readonly IDizionarioMgd _diz = IDizionarioFactoryMgd.getFactory().getDizionario("calcrot.dll");
 		private readonly int _codiceGruppo;
@@ -120,6 +122,11 @@ namespace Quatania.PaletteNormativaTracciato
 			if (_tracciato == null || norma.SelectedIndex < 0) return;
 			var c = Categorie[norma.SelectedIndex];
 			Imposta(_tracciato, c.Corsia + c.Banchina, c.Banchina);
+			// What the superelevation of the arcs and its runs need: the greatest crossfall, the least radius and speed.
+			_tracciato.setDato(new DatoMgd((int)Piattaforma.SOPRAELEVAZIONESX) { reale = PENDENZA_MAX });
+			_tracciato.setDato(new DatoMgd((int)Piattaforma.SOPRAELEVAZIONEDX) { reale = PENDENZA_MAX });
+			_tracciato.setDato(new DatoMgd((int)Geometria.RAGGIO) { reale = c.Rmin });
+			_tracciato.setDato(new DatoMgd((int)Dinamica.VELOCITAMINIMA) { reale = c.Vmin });
 			NormaChanged?.Invoke(this, EventArgs.Empty);
 		}
 

@@ -111,6 +111,7 @@ namespace Quatania.GenericForms
         public CDGridControl()
 		{
             InitializeComponent();
+            dataGridView1.CellBeginEdit += dataGridView1_CellBeginEdit;
             _diz = IDizionarioFactoryMgd.getFactory().getDizionario("genericforms.dll");
             TraduciStringhe();
 		}
@@ -122,6 +123,7 @@ namespace Quatania.GenericForms
         public CDGridControl(IDatiTable table,int command)
         {
             InitializeComponent();
+            dataGridView1.CellBeginEdit += dataGridView1_CellBeginEdit;
             _diz = IDizionarioFactoryMgd.getFactory().getDizionario("genericforms.dll");
             TraduciStringhe();
             dataGridView1.Rows.Clear();
@@ -1048,6 +1050,26 @@ namespace Quatania.GenericForms
 		{
 			// Mono raises this when its new grid takes the current cell, with no row for the record yet.
 			if (dataGridView1.Rows.Count <= arrayRows.Count) return;
+			// It raises it also whenever the new-row line becomes current (switching pages), and then takes the
+			// line as being edited: while no cell is, no record is added and the grid is told so (else the next
+			// refresh of the rows loses the new-row line).
+			if (!dataGridView1.IsCurrentCellInEditMode)
+			{
+				dataGridView1.CancelEdit();
+				return;
+			}
+			aggiungiRecord();
+		}
+		/// <summary>
+		/// Mono makes the new-row line a row of its own when the current cell moves on it: the record of such a
+		/// row is added when one of its cells is first edited.
+		/// </summary>
+		private void dataGridView1_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
+		{
+			if (e.RowIndex >= arrayRows.Count && !dataGridView1.Rows[e.RowIndex].IsNewRow) aggiungiRecord();
+		}
+		private void aggiungiRecord()
+		{
 			if(this.CDGridControlUserAddedRow != null)
 			{
 				this.CDGridControlUserAddedRow(this,this.dataGridEvent);

@@ -19,9 +19,10 @@ namespace Quatania.CDChartControl
 	}
 
 	/// <summary>
-	/// A chart along the chainage: a title, a legend column, one band per procedure added, a chainage grid and the
-	/// current chainage as a vertical line. The view shows from IniVisibleProg at ChartScale pixels per metre (with
-	/// ResizeChart the scale fits IniProg..EndProg to the width). A click raises MouseProgChanged with its chainage.
+	/// A chart along the chainage: a title, a legend column, one band per procedure added (its series drawn as lines),
+	/// a chainage grid and the current chainage as a vertical line. The view shows from IniVisibleProg at ChartScale
+	/// pixels per metre (with ResizeChart the scale fits IniProg..EndProg to the width). A click raises MouseProgChanged
+	/// with its chainage.
 	/// </summary>
 	public class CDChartControl : UserControl
 	{
@@ -136,6 +137,33 @@ namespace Quatania.CDChartControl
 				_tip.SetToolTip(this, ProgAt(e.X).ToString("F2", CultureInfo.CurrentCulture));
 		}
 
+		/// <summary>The band's series as lines, between the least and the greatest value of the band (0 included, drawn
+		/// as a line).</summary>
+		private void DrawSeries(Graphics g, Pen grid, IChartProcedure band, int y, int h)
+		{
+			double min = 0, max = 0;
+			foreach (ChartSerie s in band.Series)
+				foreach (KeyValuePair<double, double> p in s.Points)
+				{
+					min = Math.Min(min, p.Value);
+					max = Math.Max(max, p.Value);
+				}
+			if (max - min < 1e-12)
+				max = min + 1;
+			Func<double, float> yAt = v => (float)(y + h - (v - min) / (max - min) * h);
+			g.DrawLine(grid, XAt(band.IniProg), yAt(0), XAt(band.EndProg), yAt(0));
+			foreach (ChartSerie s in band.Series)
+			{
+				if (s.Points.Count < 2)
+					continue;
+				var points = new PointF[s.Points.Count];
+				for (int i = 0; i < points.Length; i++)
+					points[i] = new PointF(XAt(s.Points[i].Key), yAt(s.Points[i].Value));
+				using (var pen = new Pen(s.Color))
+					g.DrawLines(pen, points);
+			}
+		}
+
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			Graphics g = e.Graphics;
@@ -155,14 +183,23 @@ namespace Quatania.CDChartControl
 					g.DrawLine(grid, x, TitleHeight, x, Height);
 					g.DrawString(p.ToString("F0", CultureInfo.CurrentCulture), ChartFont, text, x + 1, Height - ChartFont.Height - 1);
 				}
-				int y = TitleHeight;
+				// The bands share the height above the chainage labels in proportion to their Height.
+				int y = TitleHeight, total = 0;
+				foreach (IChartProcedure b in _bands)
+					total += Math.Max(1, b.Height);
 				for (int i = 0; i < _bands.Count; i++)
 				{
 					IChartProcedure b = _bands[i];
-					int h = Math.Max(b.Height, ChartFont.Height + 2);
+					int h = Math.Max(ChartFont.Height + 2, (Height - ChartFont.Height - 2 - TitleHeight) * Math.Max(1, b.Height) / total - 2);
 					g.DrawRectangle(grid, XAt(b.IniProg), y, (float)((b.EndProg - b.IniProg) * ChartScale), h);
+					DrawSeries(g, grid, b, y, h);
 					if (Legend)
+					{
 						g.DrawString((i + 1).ToString(CultureInfo.CurrentCulture) + (b.ShowDescription ? " " + b : ""), ChartFont, text, 2, y + 1);
+						for (int k = 0; k < b.Series.Count; k++)
+							using (var brush = new SolidBrush(b.Series[k].Color))
+								g.DrawString(b.Series[k].Description, ChartFont, brush, 14, y + 1 + k * ChartFont.Height);
+					}
 					y += h + 2;
 				}
 				using (var cur = new Pen(CurrentProgColor))

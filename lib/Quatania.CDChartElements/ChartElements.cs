@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.Drawing;
+
 namespace Quatania.CDChartElements
 {
 	/// <summary>Where a chart point's description is written.</summary>
@@ -38,7 +41,7 @@ namespace Quatania.CDChartElements
 	}
 
 	/// <summary>A procedure that a chart draws: how it is drawn (band), whether its description is written, its height
-	/// in chart rows (pixels) and text style, and the chainages it covers.</summary>
+	/// (the bands share the chart's height in proportion to it) and text style, the chainages it covers and its series.</summary>
 	public interface IChartProcedure
 	{
 		CDChartType ChartType { get; set; }
@@ -47,5 +50,21 @@ namespace Quatania.CDChartElements
 		ChartTextStyle TextStyle { get; set; }
 		double IniProg { get; }
 		double EndProg { get; }
+		IList<ChartSerie> Series { get; }
+	}
+
+	/// <summary>A series of a procedure: its description, its colour and its values along the chainage (Key the
+	/// chainage, Value the value), in chainage order.</summary>
+	public class ChartSerie
+	{
+		public ChartSerie(string description, Color color)
+		{
+			Description = description;
+			Color = color;
+		}
+
+		public string Description { get; }
+		public Color Color { get; }
+		public List<KeyValuePair<double, double>> Points { get; } = new List<KeyValuePair<double, double>>();
 	}
 }

@@ -45,6 +45,17 @@ namespace Quatania.CDEngineeringMix
             return r;
         }
 
+        /// <summary>A declared yes/no code reads "1" or "0" (as the grids' check boxes take it).</summary>
+        public override string getDescrizioneDato(int tipo_dato, int tipo_descrizione, int decimali)
+        {
+            var a = new ArrayList();
+            base.getCodici(a);
+            var d = new DatoMgd();
+            if (tipo_descrizione != 0 && a.OfType<DatoMgd>().Any(c => c.intero == tipo_dato && c.tipo == (int)DatoMgd.DatoTipo.Boolean) && base.getDato(tipo_dato, d) != 0)
+                return d.booleano ? "1" : "0";
+            return base.getDescrizioneDato(tipo_dato, tipo_descrizione, decimali);
+        }
+
         public override ICDObjectMgd getCopia()
         {
             var c = (OggettoCD)base.getCopia();

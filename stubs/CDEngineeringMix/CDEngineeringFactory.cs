@@ -107,6 +107,10 @@ namespace Quatania.CDEngineeringMix
                     return new[] { (0, "Progressiva", R), (1, "Sezione", S), (2, "Percorso", S), (7, "Nome spazio", S), (8, "Nome banchina", S) };
                 case (int)ICDObjectMgd.CdIstanceTypes.IS_CASSECPOINT_CPENDENZESCARPATE_DX:
                 case (int)ICDObjectMgd.CdIstanceTypes.IS_CASSECPOINT_CPENDENZESCARPATE_SX:
+                    const DatoMgd.tipi B = (DatoMgd.tipi)DatoMgd.DatoTipo.Boolean;
+                    return new[] { (0, "Progressiva", R), (1, "Pend. STERRO [%]", R), (2, "Usa Banche STERRO", B), (3, "L Banca STERRO [m]", R),
+                        (4, "H Banca STERRO [m]", R), (5, "P Banca STERRO [%]", R), (6, "Pend. RIPORTO [%]", R), (7, "Usa Banche RIPORTO", B),
+                        (8, "L Banca RIPORTO [m]", R), (9, "H Banca RIPORTO [m]", R), (10, "P Banca RIPORTO [%]", R) };
                 case (int)ICDObjectMgd.CdIstanceTypes.IS_CASSECPOINT_CELEMENTOMARGINALE_SX:
                 case (int)ICDObjectMgd.CdIstanceTypes.IS_CASSECPOINT_CELEMENTOMARGINALE_DX:
                     return new[] { (0, "Progressiva", R), (1, "Sezione", S), (2, "Percorso", S) };

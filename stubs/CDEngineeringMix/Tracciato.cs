@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Globalization;
 using System.Linq;
 using System.Text;
@@ -9,6 +10,7 @@ using CadDrawing;
 using Quatania.CADFactoryMgd;
 using Quatania.CADInterfaceMgd;
 using Quatania.CDEngineeringMix.GestOggetto;
+using Quatania.CDChartElements;
 using Quatania.CDEngineeringMix.Sezione;
 using Quatania.CDFoundationMix;
 using Quatania.CDFoundationMix.Group;
@@ -369,10 +371,28 @@ namespace Quatania.CDEngineeringMix.Tracciato
             return Enum.IsDefined(typeof(ICDObjectMgd.CdIstanceTypes), tipo) ? ((ICDObjectMgd.CdIstanceTypes)tipo).ToString() : "";
         }
 
-        /// <summary>The chart procedures of a group: the stand-in computes none (the list stays empty).</summary>
+        /// <summary>The chart procedure of a group: the superelevation (1500) for the main development (1548), the widenings
+        /// (1502) for the margins (1549), else the group itself; one series per value column of its members along the
+        /// chainage. Returns 0 (none added) while the group has no members.</summary>
         public int getIProcedures(ITracciatoFactoryMgd.TypeGroup tipo, ArrayList procedure, int flag, StringBuilder errori)
         {
-            return 0;
+            int codice = tipo == ITracciatoFactoryMgd.TypeGroup.PREGIUDICATI_SVILUPPO_PRINCIPALE ? (int)ITracciatoFactoryMgd.TypeGroup.CALCROT_CONFIGURAZIONI
+                : tipo == ITracciatoFactoryMgd.TypeGroup.PREGIUDICATI_MARGINI ? (int)ITracciatoFactoryMgd.TypeGroup.CALCROT_ADEGUAMENTI : (int)tipo;
+            if (!_gruppi.TryGetValue(codice, out IGroup g) || !g.Cast<IGroupMember>().Any()) return 0;
+            var p = new Procedura(g.getDescrizioneTipo());
+            var colori = new[] { Color.Blue, Color.Red, Color.Green, Color.Magenta };
+            foreach (var (col, descrizione, valore) in CDEngineeringFactory.Colonne(codice).Where(c => c.Item1 != (int)Geometria.PROGRESSIVA && c.Item3 == DatoMgd.tipi.REALE))
+            {
+                var serie = new ChartSerie(descrizione, colori[p.Series.Count % colori.Length]);
+                foreach (IGroupMember m in g)
+                {
+                    DatoMgd pr = new DatoMgd(), v = new DatoMgd();
+                    if (m.getDato((int)Geometria.PROGRESSIVA, pr) != 0 && m.getDato(col, v) != 0) serie.Points.Add(new KeyValuePair<double, double>(pr.reale, v.reale));
+                }
+                p.Aggiungi(serie);
+            }
+            procedure.Add(p);
+            return 1;
         }
 
         /// <summary>An edit made on one of the alignment's groups (grid events, standard changes): the groups are written back.</summary>
@@ -382,38 +402,88 @@ namespace Quatania.CDEngineeringMix.Tracciato
             return 1;
         }
 
-        /// <summary>Rebuilds a group from the axis: one member at the start of every axis element, with its chainage
-        /// (22150), and for an arc its radius (22152) and turn (22151, +1 left, -1 right); earlier values at the same
-        /// chainage are kept.</summary>
+        /// <summary>Rebuilds a group from the axis: members (22150 chainage; on an arc 22152 radius and 22151 turn, +1 left,
+        /// -1 right) where its values change along the axis, and one at the start of every other axis element and at the end.
+        /// The superelevation (1500) gives the crossfalls 22004/22005 (% falling outwards): on straights the alignment's
+        /// (22004/22005); on an arc q*Rmin/R between those and q (22008/22009 the greatest crossfall, 22152 the least radius
+        /// of the standard), turned to the inside of the curve. The widenings (1502) give 22043/22040 = 45/R on arcs, 0 on
+        /// straights (D.M. 5/11/2001). Between a straight and an arc the values run linearly along the straight, ending
+        /// (starting) at the arc, over dq*V/18 m (dq the greatest change of crossfall in %, V the standard's least speed
+        /// 22302 in km/h: an edge B m from the axis rises at most 18*B/V % against it), at most half the straight; between
+        /// two arcs half on each. Members already at a chainage are kept, with the values computed.</summary>
         public int CalcolaContainer(int tipo, object arg)
         {
             if (_asse == null) return 0;
             IGroup g = getGroup(tipo);
-            var vecchi = new Dictionary<double, ICDObjectMgd>();
+            var vecchi = new List<KeyValuePair<double, ICDObjectMgd>>();
             foreach (IGroupMember m in g)
             {
                 var d = new DatoMgd();
                 m.getDato((int)Geometria.PROGRESSIVA, d);
-                vecchi[Math.Round(d.reale, 6)] = m.getContenuto().getCopia();
+                vecchi.Add(new KeyValuePair<double, ICDObjectMgd>(Math.Round(d.reale, 6), m.getContenuto().getCopia()));
             }
             foreach (IGroupMember m in g.Cast<IGroupMember>().ToList()) g.Remove(m);
-            for (int i = 0; i <= _asse.Segmenti; i++)
+            var codici = tipo == (int)ITracciatoFactoryMgd.TypeGroup.CALCROT_CONFIGURAZIONI ? new[] { (int)Piattaforma.PENDENZATRASVERSALESX, (int)Piattaforma.PENDENZATRASVERSALEDX }
+                : tipo == (int)ITracciatoFactoryMgd.TypeGroup.CALCROT_ADEGUAMENTI ? new[] { (int)Piattaforma.ALLARGAMENTO_TOTALE_SX_E, (int)Piattaforma.ALLARGAMENTO_TOTALE_DX_E } : new int[0];
+            // The axis elements: start, end, radius, turn, the group's values and the crossfalls (for the runs).
+            var el = new List<(double I, double F, double R, int Verso, double[] Val, double[] Q)>();
+            for (int i = 0; i < _asse.Segmenti; i++)
             {
-                double prog = ProgIniziale + _asse.InizioVertice(i);
-                if (i > 0 && Math.Abs(prog - (ProgIniziale + _asse.InizioVertice(i - 1))) < 1e-9) continue;
-                ICDObjectMgd c = vecchi.TryGetValue(Math.Round(prog, 6), out ICDObjectMgd v) ? v : CDEngineeringFactory.allocaICDObject(tipo);
-                c.setDato(new DatoMgd((int)Geometria.PROGRESSIVA) { reale = prog });
-                double r = i < _asse.Segmenti ? _asse.Raggio(i, out int verso) : 0;
-                if (i < _asse.Segmenti && r > 0)
-                {
-                    _asse.Raggio(i, out verso);
-                    c.setDato(new DatoMgd((int)Geometria.RAGGIO) { reale = r });
-                    c.setDato(new DatoMgd((int)Geometria.VERSOCURVA) { intero = verso });
-                }
-                g.addRiferimento(c, null);
+                double r = _asse.Raggio(i, out int verso);
+                double[] q = Pendenze(r, verso);
+                if (_asse.InizioVertice(i + 1) - _asse.InizioVertice(i) > 1e-9)
+                    el.Add((_asse.InizioVertice(i), _asse.InizioVertice(i + 1), r, verso, codici.Length == 0 ? new double[0] : tipo == (int)ITracciatoFactoryMgd.TypeGroup.CALCROT_CONFIGURAZIONI ? q : new[] { r > 0 ? 45 / r : 0, r > 0 ? 45 / r : 0 }, q));
+            }
+            // The run at the end of each element (on it, b) and at the start of the next (a).
+            var a = new double[el.Count + 1];
+            var b = new double[el.Count];
+            double v = Reale((int)Dinamica.VELOCITAMINIMA);
+            for (int i = 0; i + 1 < el.Count; i++)
+            {
+                if (el[i].Val.SequenceEqual(el[i + 1].Val)) continue;
+                double l = Math.Max(Math.Abs(el[i].Q[0] - el[i + 1].Q[0]), Math.Abs(el[i].Q[1] - el[i + 1].Q[1])) * v / 18;
+                double li = el[i].F - el[i].I, lj = el[i + 1].F - el[i + 1].I;
+                if (el[i].R == 0 && el[i + 1].R > 0) b[i] = Math.Min(l, li / 2);
+                else if (el[i].R > 0 && el[i + 1].R == 0) a[i + 1] = Math.Min(l, lj / 2);
+                else { b[i] = Math.Min(l / 2, li / 2); a[i + 1] = Math.Min(l / 2, lj / 2); }
+            }
+            for (int i = 0; i < el.Count; i++)
+            {
+                Riga(g, vecchi, tipo, el[i].I + a[i], el[i].R, el[i].Verso, codici, el[i].Val);
+                if (i + 1 == el.Count || b[i] > 0 || a[i + 1] > 0 || !el[i].Val.SequenceEqual(el[i + 1].Val))
+                    Riga(g, vecchi, tipo, el[i].F - b[i], el[i].R, el[i].Verso, codici, el[i].Val);
             }
             Salva();
             return 1;
+        }
+
+        /// <summary>The crossfalls (left, right) of an element of radius r (0 a straight) and turn.</summary>
+        private double[] Pendenze(double r, int verso)
+        {
+            double sx = Reale((int)Piattaforma.PENDENZATRASVERSALESX), dx = Reale((int)Piattaforma.PENDENZATRASVERSALEDX);
+            if (r == 0) return new[] { sx, dx };
+            double rmin = Reale((int)Geometria.RAGGIO);
+            double qsx = Reale((int)Piattaforma.SOPRAELEVAZIONESX), qdx = Reale((int)Piattaforma.SOPRAELEVAZIONEDX);
+            double isx = Math.Max(sx, Math.Min(qsx, qsx * rmin / r)), idx = Math.Max(dx, Math.Min(qdx, qdx * rmin / r));
+            // A left turn falls to the left: the left side outwards, the right side towards the axis.
+            return verso > 0 ? new[] { isx, -idx } : new[] { -isx, idx };
+        }
+
+        /// <summary>Adds a member at a chainage (from the start of the axis): one of the old members there, else a new one.</summary>
+        private void Riga(IGroup g, List<KeyValuePair<double, ICDObjectMgd>> vecchi, int tipo, double s, double r, int verso, int[] codici, double[] valori)
+        {
+            double prog = ProgIniziale + s;
+            int k = vecchi.FindIndex(x => x.Key == Math.Round(prog, 6));
+            ICDObjectMgd c = k >= 0 ? vecchi[k].Value : CDEngineeringFactory.allocaICDObject(tipo);
+            if (k >= 0) vecchi.RemoveAt(k);
+            c.setDato(new DatoMgd((int)Geometria.PROGRESSIVA) { reale = prog });
+            if (r > 0)
+            {
+                c.setDato(new DatoMgd((int)Geometria.RAGGIO) { reale = r });
+                c.setDato(new DatoMgd((int)Geometria.VERSOCURVA) { intero = verso });
+            }
+            for (int i = 0; i < codici.Length; i++) c.setDato(new DatoMgd(codici[i]) { reale = valori[i] });
+            g.addRiferimento(c, null);
         }
 
         // ---- chainage geometry ----
@@ -505,15 +575,16 @@ namespace Quatania.CDEngineeringMix.Tracciato
             {
                 double base_ = Reale(lato < 0 ? (int)Piattaforma.LARGHEZZASX : (int)Piattaforma.LARGHEZZADX);
                 int codAll = lato < 0 ? (int)Piattaforma.ALLARGAMENTO_TOTALE_SX_E : (int)Piattaforma.ALLARGAMENTO_TOTALE_DX_E;
-                var allargamenti = new SortedList<double, double>();
+                var allargamenti = new List<KeyValuePair<double, double>>();
                 if (_gruppi.TryGetValue((int)ITracciatoFactoryMgd.TypeGroup.CALCROT_ADEGUAMENTI, out IGroup g))
                 {
                     foreach (IGroupMember m in g)
                     {
                         DatoMgd p = new DatoMgd(), v = new DatoMgd();
-                        if (m.getDato((int)Geometria.PROGRESSIVA, p) != 0 && m.getDato(codAll, v) != 0) allargamenti[p.reale] = v.reale;
+                        if (m.getDato((int)Geometria.PROGRESSIVA, p) != 0 && m.getDato(codAll, v) != 0) allargamenti.Add(new KeyValuePair<double, double>(p.reale, v.reale));
                     }
                 }
+                allargamenti = allargamenti.OrderBy(x => x.Key).ToList();
                 var vertici = new List<Vertex>();
                 bool qualcosa = false;
                 int passi = Math.Max(1, (int)Math.Ceiling(Lunghezza / 1.0));
@@ -543,16 +614,17 @@ namespace Quatania.CDEngineeringMix.Tracciato
             return base.getDato(code, d) != 0 ? d.reale : 0;
         }
 
-        private static double Interpola(SortedList<double, double> punti, double x)
+        /// <summary>The value at x, linear between the points (in chainage order; two at one chainage: a step there).</summary>
+        private static double Interpola(List<KeyValuePair<double, double>> punti, double x)
         {
             if (punti.Count == 0) return 0;
-            if (x <= punti.Keys[0]) return punti.Values[0];
+            if (x <= punti[0].Key) return punti[0].Value;
             for (int i = 1; i < punti.Count; i++)
             {
-                if (x <= punti.Keys[i])
-                    return punti.Values[i - 1] + (punti.Values[i] - punti.Values[i - 1]) * (x - punti.Keys[i - 1]) / (punti.Keys[i] - punti.Keys[i - 1]);
+                if (x <= punti[i].Key && punti[i].Key > punti[i - 1].Key)
+                    return punti[i - 1].Value + (punti[i].Value - punti[i - 1].Value) * (x - punti[i - 1].Key) / (punti[i].Key - punti[i - 1].Key);
             }
-            return punti.Values[punti.Count - 1];
+            return punti[punti.Count - 1].Value;
         }
 
         private void Cancella(string cosa)

@@ -1,7 +1,7 @@
 // Stand-in for the CAD program's drawing file: the drawing saved and read as plain text.
 //
 // Format: one record per line, fields separated by TAB; lines starting with '#' are comments.
-//   VAR     <name> <kind> <value>             a system variable
+//   VAR     <name> <kind> <value>             a system variable (one the file does not name keeps a new drawing's value)
 //   TABLE   <table> <name> <handle>           a symbol table record (LAYER, LTYPE, STYLE, BLOCK_RECORD, APPID, DIMSTYLE)
 //   DICT    <key>                             an entry of the named object dictionary
 //   ENTITY  <handle> <type> <owner>           an entity; owner is *MODEL_SPACE or the name of the block that holds it
@@ -169,7 +169,6 @@ namespace CadDrawing
         {
             var d = new Drawing();
             foreach (string t in TableNames) d.Tables[t].Clear();
-            d.Vars.Clear();
             string[] lines = text.Replace("\r\n", "\n").Split('\n');
             List<Item> target = null;
             Entity entity = null, last = null;

@@ -1,19 +1,26 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using CadDrawing;
+using Quatania.CDEngineeringMix.GestOggetto;
+using Quatania.CDEngineeringMix.Profilo;
+using Quatania.CDEngineeringMix.Tracciato;
+using Quatania.GenericDatoMgd;
 using SpreadsheetLight;
 using Xunit;
 
 /// <summary>CD3DSA runs as the CAD program runs it: through Start/commands.txt and CadHost's script mode, on a road
-/// alignment (0,0 - 100,0 - 200,50) made by CDTRACCIATODAPOLI in the same script; the saved drawing and files are read back.</summary>
+/// alignment (0,0 - 100,0 - 200,50) made by CDTRACCIATODAPOLI, with its profile and section blocks drawn here; the saved
+/// drawing and files are read back.</summary>
 public class CD3DsaTests : IDisposable
 {
     static readonly string Repo = CadHostRun.Repo;
     readonly string dir = Path.Combine(Path.GetTempPath(), "cd3dsa-" + Guid.NewGuid().ToString("N"));
     string CD => Path.Combine(dir, "CD");
-    string log;
+    string Input => Path.Combine(dir, "in.txt");
+    string log, handle;
 
     public CD3DsaTests()
     {
@@ -34,15 +41,33 @@ public class CD3DsaTests : IDisposable
         return Drawing.Load(output);
     }
 
-    /// <summary>Makes the alignment with CDTRACCIATODAPOLI, then runs CD3DSA on it with the dialog's lines.</summary>
+    /// <summary>The alignment made with CDTRACCIATODAPOLI; its profile: 210 at chainage 0 to 225 at 150 (title block at
+    /// 500,-300, scales 1 and 10, reference 200); the section blocks CD-T1 (the carriageway: 4 m each side of the axis,
+    /// falling 0.1 m) and CD-TM (an edge: a 0.2 m kerb 1 m wide). Saved naming no variables, as Start/example/punti.txt.</summary>
+    void Drawing0()
+    {
+        new Drawing().Save(Input);
+        Drawing.Current = Run(Input, "CDTRACCIATODAPOLI", "0,0,0", "100,0,0", "200,50,0", "", "T1", "2", "0");
+        handle = Drawing.Current.Entities.Single(e => e.Type == "CDTRACCIATO").Handle;
+        Session.Answer = prompt => handle;
+        ITracciato t = ITracciatoFactoryMgd.getFactory(0).selezionaTracciato("", 1, 1);
+        IGestioneOggettoMgd c = Cartiglio.Crea(t, Cartiglio.PROFILO, "Profilo T1", new Point3DMgd(500, -300, 0), 1, 10, 0, 211.803, 200);
+        Profilo.Disegna(c, new[] { new Point3DMgd(0, 210, 0), new Point3DMgd(150, 225, 0) });
+        foreach (var (name, points) in new[] { ("CD-T1", new[] { (-4.0, -0.1), (0.0, 0.0), (4.0, -0.1) }), ("CD-TM", new[] { (0.0, 0.0), (0.0, 0.2), (1.0, 0.2) }) })
+        {
+            var pl = new Entity("LWPOLYLINE");
+            foreach (var (x, y) in points) pl.Vertices.Add(new Vertex(new Point3DMgd(x, y, 0)));
+            Drawing.Current.Add(pl, Drawing.Current.AddRecord(Drawing.BlockTable, name));
+        }
+        Drawing.Current.Vars.Clear();
+        Drawing.Current.Save(Input);
+    }
+
+    /// <summary>Runs CD3DSA on the alignment with the dialog's lines.</summary>
     Drawing CD3DSA(params string[] dialog)
     {
-        string input = Path.Combine(dir, "in.txt");
-        new Drawing().Save(input);
-        Drawing d = Run(input, "CDTRACCIATODAPOLI", "0,0,0", "100,0,0", "200,50,0", "", "T1", "2", "0");
-        d.Save(input);
-        string handle = d.Entities.Single(e => e.Type == "CDTRACCIATO").Handle;
-        return Run(input, new[] { "CD3DSA", handle }.Concat(dialog).ToArray());
+        if (handle == null) Drawing0();
+        return Run(Input, new[] { "CD3DSA", handle }.Concat(dialog).ToArray());
     }
 
     string Xlsx => Path.Combine(dir, "progetto3d.xlsx");
@@ -71,29 +96,54 @@ public class CD3DsaTests : IDisposable
         Assert.DoesNotContain(d.Entities, e => e.Layer == "CD-SEZAUT3D");
     }
 
-    [Fact]
-    public void OkGeneratesTheModelAlongTheCentralSections()
+    /// <summary>CD3DSA's model: the central section CD-T1 from chainage 0 to 150, the edge CD-TM on both sides.</summary>
+    Drawing Model()
     {
         CD3DSA("b_expExcel", "fileName=" + Xlsx, "", "No", "b_cancel");
         var doc = new SLDocument(Xlsx);
-        doc.SelectWorksheet("Sezione CENTRALE");
-        doc.SetCellValue(2, 1, 0.0);
-        doc.SetCellValue(2, 2, "CD-T1");
-        doc.SetCellValue(3, 1, 150.0);
-        doc.SetCellValue(3, 2, "CD-T1");
-        foreach (string edge in new[] { "El. Marginale SX", "El. Marginale DX" })
+        foreach (string sheet in new[] { "Sezione CENTRALE", "El. Marginale SX", "El. Marginale DX" })
         {
-            doc.SelectWorksheet(edge);
+            doc.SelectWorksheet(sheet);
             doc.SetCellValue(2, 1, 0.0);
+            doc.SetCellValue(2, 2, sheet == "Sezione CENTRALE" ? "1" : "M");
             doc.SetCellValue(3, 1, 150.0);
+            doc.SetCellValue(3, 2, sheet == "Sezione CENTRALE" ? "1" : "M");
         }
         doc.SaveAs(Xlsx);
-        Drawing d = CD3DSA("b_impExcel", "fileName=" + Xlsx, "", "", "b_OK", "");
+        return CD3DSA("b_impExcel", "fileName=" + Xlsx, "", "", "b_OK", "b_ok");
+    }
+
+    /// <summary>The 3D polylines of the model by the name of their section point.</summary>
+    static Dictionary<string, Entity> Lines(Drawing d) =>
+        d.Entities.Where(e => e.Layer == "CD-SEZAUT3D").ToDictionary(e => e.XData.Single(x => x.Key.StartsWith("CD-C_SEZAUTPOL3D")).Value.Last().Value as string);
+
+    [Fact]
+    public void OkGeneratesTheModelAlongTheCentralSections()
+    {
+        Dictionary<string, Entity> lines = Lines(Model());
         Assert.DoesNotContain("Nomi degli spazi duplicati", log);
-        Entity model = Assert.Single(d.Entities, e => e.Layer == "CD-SEZAUT3D");
-        // The axis from chainage 0 to 150: its end lies 50 m along the second leg.
-        Assert.Equal(0, model.Vertices.First().Point.x, 6);
-        Assert.Equal(100 + 50 * 2 / Math.Sqrt(5), model.Vertices.Last().Point.x, 6);
-        Assert.Equal(50 / Math.Sqrt(5), model.Vertices.Last().Point.y, 6);
+        // The axis from chainage 0 to 150 at the profile's elevation: its end lies 50 m along the second leg.
+        Point3DMgd end = lines["ASSE"].Vertices.Last().Point;
+        Assert.Equal(new[] { 100 + 50 * 2 / Math.Sqrt(5), 50 / Math.Sqrt(5), 225 }.Select(v => Math.Round(v, 6)), new[] { end.x, end.y, end.z }.Select(v => Math.Round(v, 6)));
+        // At chainage 50 (elevation 215): the carriageway's left edge 4 m to the left, 0.1 m down; the right kerb's top
+        // 1 m further out, 0.2 m up.
+        Point3DMgd left = lines["SC1"].Vertices.Single(v => Math.Abs(v.Point.x - 50) < 1e-6).Point;
+        Point3DMgd kerb = lines["EMDX3"].Vertices.Single(v => Math.Abs(v.Point.x - 50) < 1e-6).Point;
+        Assert.Equal(new[] { 4, 214.9 }, new[] { left.y, left.z }.Select(v => Math.Round(v, 6)));
+        Assert.Equal(new[] { -5, 215.1 }, new[] { kerb.y, kerb.z }.Select(v => Math.Round(v, 6)));
+    }
+
+    [Fact]
+    public void UpdateRebuildsTheModelAfterTheProfileChanges()
+    {
+        Drawing d = Model();
+        // The dynamic update on; the profile raised by 2 m.
+        d.Dictionaries["CD-SEZAUT3D"] = new List<Item> { new Item(70, 1) };
+        foreach (Vertex v in d.Entities.Single(e => e.GetXData(Cartiglio.APP_PROFILO) != null).Vertices) v.Point.y += 20;
+        d.Save(Input);
+        Drawing u = Run(Input, "CD3DSAUPDATE", handle);
+        Dictionary<string, Entity> lines = Lines(u);
+        Assert.Equal(212, lines["ASSE"].Vertices[0].Point.z, 6);
+        Assert.Equal(211.9, lines["SC3"].Vertices[0].Point.z, 6);
     }
 }
