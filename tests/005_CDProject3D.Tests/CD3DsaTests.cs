@@ -14,40 +14,17 @@ using Xunit;
 /// <summary>CD3DSA runs as the CAD program runs it: through Start/commands.txt and CadHost's script mode, on a road
 /// alignment (0,0 - 100,0 - 200,50) made by CDTRACCIATODAPOLI, with its profile and section blocks drawn here; the saved
 /// drawing and files are read back.</summary>
-public class CD3DsaTests : IDisposable
+public class CD3DsaTests : CadHostTest
 {
-    static readonly string Repo = CadHostRun.Repo;
-    readonly string dir = Path.Combine(Path.GetTempPath(), "cd3dsa-" + Guid.NewGuid().ToString("N"));
-    string CD => Path.Combine(dir, "CD");
-    string Input => Path.Combine(dir, "in.txt");
-    string log, handle;
-
-    public CD3DsaTests()
-    {
-        Directory.CreateDirectory(CD);
-        foreach (string f in Directory.GetFiles(Path.Combine(Repo, "Start", "CD")))
-            File.Copy(f, Path.Combine(CD, Path.GetFileName(f)));
-    }
-
-    public void Dispose() => Directory.Delete(dir, true);
-
-    /// <summary>Runs CadHost on the drawing file with the script; returns the saved drawing.</summary>
-    Drawing Run(string input, params string[] script)
-    {
-        string output = Path.Combine(dir, "out.txt");
-        // Mono's file dialogs open on the user's desktop folder.
-        Directory.CreateDirectory(Path.Combine(dir, "Desktop"));
-        log = CadHostRun.Run(input, output, script, ("QUATANIA_CDPATH", CD + Path.DirectorySeparatorChar), ("HOME", dir));
-        return Drawing.Load(output);
-    }
+    Drawing road;
+    string handle;
 
     /// <summary>The alignment made with CDTRACCIATODAPOLI; its profile: 210 at chainage 0 to 225 at 150 (title block at
     /// 500,-300, scales 1 and 10, reference 200); the section blocks CD-T1 (the carriageway: 4 m each side of the axis,
     /// falling 0.1 m) and CD-TM (an edge: a 0.2 m kerb 1 m wide). Saved naming no variables, as Start/example/punti.txt.</summary>
     void Drawing0()
     {
-        new Drawing().Save(Input);
-        Drawing.Current = Run(Input, "CDTRACCIATODAPOLI", "0,0,0", "100,0,0", "200,50,0", "", "T1", "2", "0");
+        Drawing.Current = Run(new Drawing(), "CDTRACCIATODAPOLI", "0,0,0", "100,0,0", "200,50,0", "", "T1", "2", "0");
         handle = Drawing.Current.Entities.Single(e => e.Type == "CDTRACCIATO").Handle;
         Session.Answer = prompt => handle;
         ITracciato t = ITracciatoFactoryMgd.getFactory(0).selezionaTracciato("", 1, 1);
@@ -60,14 +37,14 @@ public class CD3DsaTests : IDisposable
             Drawing.Current.Add(pl, Drawing.Current.AddRecord(Drawing.BlockTable, name));
         }
         Drawing.Current.Vars.Clear();
-        Drawing.Current.Save(Input);
+        road = Drawing.Current;
     }
 
     /// <summary>Runs CD3DSA on the alignment with the dialog's lines.</summary>
     Drawing CD3DSA(params string[] dialog)
     {
         if (handle == null) Drawing0();
-        return Run(Input, new[] { "CD3DSA", handle }.Concat(dialog).ToArray());
+        return Run(road, new[] { "CD3DSA", handle }.Concat(dialog).ToArray());
     }
 
     string Xlsx => Path.Combine(dir, "progetto3d.xlsx");
@@ -140,8 +117,7 @@ public class CD3DsaTests : IDisposable
         // The dynamic update on; the profile raised by 2 m.
         d.Dictionaries["CD-SEZAUT3D"] = new List<Item> { new Item(70, 1) };
         foreach (Vertex v in d.Entities.Single(e => e.GetXData(Cartiglio.APP_PROFILO) != null).Vertices) v.Point.y += 20;
-        d.Save(Input);
-        Drawing u = Run(Input, "CD3DSAUPDATE", handle);
+        Drawing u = Run(d, "CD3DSAUPDATE", handle);
         Dictionary<string, Entity> lines = Lines(u);
         Assert.Equal(212, lines["ASSE"].Vertices[0].Point.z, 6);
         Assert.Equal(211.9, lines["SC3"].Vertices[0].Point.z, 6);

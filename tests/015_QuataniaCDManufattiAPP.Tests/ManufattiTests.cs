@@ -12,22 +12,10 @@ using Xunit;
 /// <summary>The structures command CDMANUFATTI runs as the CAD program runs it: through Start/commands.txt and CadHost's
 /// script mode, on a drawing built here (an alignment made with CDTRACCIATODAPOLI, its profile title block with the
 /// design and terrain profiles); the saved drawing and files are read back.</summary>
-public class ManufattiTests : IDisposable
+public class ManufattiTests : CadHostTest
 {
-    static readonly string Repo = CadHostRun.Repo;
-    readonly string dir = Path.Combine(Path.GetTempPath(), "cdmanuf-" + Guid.NewGuid().ToString("N"));
-    string log;
     // The title block: origin (1000, 500), chainage 0-200, scale X 1, scale Y 10, reference elevation 100.
     string cartiglio, progetto, terreno, linea;
-
-    public ManufattiTests()
-    {
-        Directory.CreateDirectory(Path.Combine(dir, "CD"));
-        foreach (string f in Directory.GetFiles(Path.Combine(Repo, "Start", "CD")))
-            File.Copy(f, Path.Combine(dir, "CD", Path.GetFileName(f)));
-    }
-
-    public void Dispose() => Directory.Delete(dir, true);
 
     /// <summary>The alignment (0,0)-(200,0) from CDTRACCIATODAPOLI; its profile: design 110 to 130, terrain 105, 90, 110.</summary>
     Drawing Profile()
@@ -45,15 +33,6 @@ public class ManufattiTests : IDisposable
         (progetto, terreno) = (pl[0].Handle, pl[1].Handle);
         linea = Drawing.Current.Add(new Entity("LWPOLYLINE") { Vertices = { new Vertex(new Point3DMgd(1000, 0, 0)), new Vertex(new Point3DMgd(1200, 0, 0)) } }).Handle;
         return Drawing.Current;
-    }
-
-    /// <summary>Runs CadHost on the drawing with the script and returns the saved drawing.</summary>
-    Drawing Run(Drawing drawing, params string[] script)
-    {
-        string input = Path.Combine(dir, "in.txt"), output = Path.Combine(dir, "out.txt");
-        drawing.Save(input);
-        log = CadHostRun.Run(input, output, script, ("QUATANIA_CDPATH", Path.Combine(dir, "CD") + Path.DirectorySeparatorChar));
-        return Drawing.Load(output);
     }
 
     /// <summary>The script lines that add a structure of the list and pick its design and terrain profiles

@@ -11,17 +11,12 @@ using Xunit;
 
 /// <summary>The survey command runs as the CAD program runs it: through Start/commands.txt and CadHost's script mode,
 /// on a field book and an install folder built here; the saved drawing and the files written are read back.</summary>
-public class RilievoTests : IDisposable
+public class RilievoTests : CadHostTest
 {
-    static readonly string Repo = CadHostRun.Repo;
-    readonly string dir = Path.Combine(Path.GetTempPath(), "cdrilievo-" + Guid.NewGuid().ToString("N"));
     readonly string book;
-    string log;
 
     public RilievoTests()
     {
-        Directory.CreateDirectory(Path.Combine(dir, "CD"));
-        File.Copy(Path.Combine(Repo, "Start", "CD", "startup.lsp"), Path.Combine(dir, "CD", "startup.lsp"));
         // Two known points; station 100 sees 200 at direction 100 gon (so it is oriented by 100 gon less)
         // and point 1 at direction 200 gon, 50 m away on the level.
         book = Path.Combine(dir, "lib.lll");
@@ -33,17 +28,9 @@ public class RilievoTests : IDisposable
         File.WriteAllText(Path.Combine(dir, "CD", "RilievoLast.set"), book + "\n");
     }
 
-    public void Dispose() => Directory.Delete(dir, true);
-
     void Setq(string line) => File.AppendAllText(Path.Combine(dir, "CD", "startup.lsp"), "\n" + line + "\n");
 
-    Drawing Run(params string[] script)
-    {
-        string input = Path.Combine(dir, "in.txt"), output = Path.Combine(dir, "out.txt");
-        new Drawing().Save(input);
-        log = CadHostRun.Run(input, output, script, ("QUATANIA_CDPATH", Path.Combine(dir, "CD") + Path.DirectorySeparatorChar));
-        return Drawing.Load(output);
-    }
+    Drawing Run(params string[] script) => RunWith(null, script);
 
     [Fact]
     public void Cdrilievo_ReopensTheLastBook_ComputesDrawsAndSavesIt()

@@ -10,28 +10,9 @@ using Xunit;
 
 /// <summary>GEEXP (drawing to KML) run as the CAD program runs it: through Start/commands.txt and CadHost's script
 /// mode on a drawing built here; the KML file written is read back.</summary>
-public class GeExpTests : IDisposable
+public class GeExpTests : CadHostTest
 {
-    static readonly string Repo = CadHostRun.Repo;
     static readonly XNamespace Kml = "http://www.opengis.net/kml/2.2";
-    readonly string dir = Path.Combine(Path.GetTempPath(), "geexp-" + Guid.NewGuid().ToString("N"));
-    string log;
-
-    public GeExpTests()
-    {
-        Directory.CreateDirectory(Path.Combine(dir, "CD"));
-        foreach (string f in Directory.GetFiles(Path.Combine(Repo, "Start", "CD")))
-            File.Copy(f, Path.Combine(dir, "CD", Path.GetFileName(f)));
-    }
-
-    public void Dispose() => Directory.Delete(dir, true);
-
-    void Run(Drawing drawing, params string[] script)
-    {
-        string input = Path.Combine(dir, "in.txt");
-        drawing.Save(input);
-        log = CadHostRun.Run(input, null, script, ("QUATANIA_CDPATH", Path.Combine(dir, "CD") + Path.DirectorySeparatorChar));
-    }
 
     static Point3DMgd P(double x, double y, double z = 0) => new Point3DMgd(x, y, z);
 

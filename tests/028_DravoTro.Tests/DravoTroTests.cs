@@ -11,34 +11,19 @@ using W = DocumentFormat.OpenXml.Wordprocessing;
 
 /// <summary>The shapefile and data-table commands run as the CAD program runs them: through Start/commands.txt and
 /// CadHost's script mode on a drawing built here; the saved drawing and the files written are read back.</summary>
-public class DravoTroTests : IDisposable
+public class DravoTroTests : CadHostTest
 {
-    static readonly string Repo = CadHostRun.Repo;
     const string Values = "CD-C_GENERIC_DATA_VALUE", TableName = "CD-C_DATA_TABLE_NAME";
-    readonly string dir = Path.Combine(Path.GetTempPath(), "dravotro-" + Guid.NewGuid().ToString("N"));
-    string log;
 
     public DravoTroTests()
     {
         Directory.CreateDirectory(Path.Combine(dir, "CD", "DataTable"));
-        foreach (string f in Directory.GetFiles(Path.Combine(Repo, "Start", "CD")))
-            File.Copy(f, Path.Combine(dir, "CD", Path.GetFileName(f)));
         File.WriteAllText(Path.Combine(dir, "CD", "DataTable", "PALI.xgdt"),
             "<?xml version=\"1.0\"?><GenericDataTable><Rows>" +
             "<GenericDataRow><Name>NOME</Name><TypeStr>String</TypeStr><Length>255</Length><IsTagField>true</IsTagField></GenericDataRow>" +
             "<GenericDataRow><Name>QUOTA</Name><TypeStr>Double</TypeStr><Length>20</Length><IsTagField>false</IsTagField></GenericDataRow>" +
             "<GenericDataRow><Name>IMG_FOLDER</Name><TypeStr>String</TypeStr><Length>255</Length><IsTagField>false</IsTagField></GenericDataRow>" +
             "</Rows></GenericDataTable>");
-    }
-
-    public void Dispose() => Directory.Delete(dir, true);
-
-    Drawing Run(Drawing drawing, params string[] script)
-    {
-        string input = Path.Combine(dir, "disegno.txt"), output = Path.Combine(dir, "out.txt");
-        drawing.Save(input);
-        log = CadHostRun.Run(input, output, script, ("QUATANIA_CDPATH", Path.Combine(dir, "CD") + Path.DirectorySeparatorChar));
-        return Drawing.Load(output);
     }
 
     static Point3DMgd P(double x, double y, double z = 0) => new Point3DMgd(x, y, z);
