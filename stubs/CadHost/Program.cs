@@ -27,6 +27,8 @@ namespace CadHost
                 }
             }
             string folder = AppDomain.CurrentDomain.BaseDirectory;
+            // As Windows has its folder on PATH: the programs of Windows that parts start by name (notepad.exe ...) are found here.
+            Environment.SetEnvironmentVariable("PATH", folder + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
             Session.CDPath = InstallFolder(folder);
             var host = new Host(folder, Path.Combine(folder, "commands.txt"));
             // The suite's native .arx modules forward to their managed stand-ins.

@@ -122,6 +122,27 @@ public class PaletteHydTests : CadHostTest
         Assert.Equal(0.052, Convert.ToDouble(r[2].Value), 3);
     }
 
+    [Fact]
+    public void AFailedSwmmRun_OpensItsReportInTheTextEditor()
+    {
+        Drawing d = Sewer(out Entity c);
+        // C1 ends at M9, which is no manhole: the run fails and its report lists the error.
+        List<Item> x = c.GetXData("CD-C_SEWER_DATI_RAMI");
+        x[2] = S("M9");
+        c.SetXData("CD-C_SEWER_DATI_RAMI", x);
+        d.Save(Input);
+        CadHostRun.RunIn(dir, null, Input, Saved, new[] { "STARTSEWER", "tsmi_run" }, ("QUATANIA_CDPATH", Cd));
+
+        // The text editor (stand-in) writes the text it shows to its output, CadHost's log.txt.
+        string rpt = Path.Combine(dir, "net.rpt"), text = "";
+        for (int t = 0; t < 100 && !text.Contains("ERROR 203"); t++) { System.Threading.Thread.Sleep(200); text = File.ReadAllText(Path.Combine(dir, "log.txt")); }
+        foreach (string pid in Directory.GetDirectories("/proc").Select(Path.GetFileName).Where(p => p.All(char.IsDigit)))
+            if (File.Exists("/proc/" + pid + "/cmdline") && File.ReadAllText("/proc/" + pid + "/cmdline").Replace('\0', ' ').Contains("WindowsPrograms.exe notepad " + rpt))
+                System.Diagnostics.Process.GetProcessById(int.Parse(pid)).Kill();
+        Assert.Contains("Simulazione non riuscita!", text);
+        Assert.Contains(File.ReadAllText(rpt), text);
+    }
+
     static Drawing Water(out Entity j1)
     {
         var d = new Drawing();

@@ -37,17 +37,18 @@ public class MapTilesTests : IDisposable
 
     string Run(string scenario, bool host = false)
     {
-        var psi = new ProcessStartInfo("mono", "--debug \"" + Path.Combine(bin, "032_MapTiles.Tests.exe") + "\" " + scenario + (host ? " --host" : ""))
-        { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
+        // Run from the program's folder; its output goes to log.txt, not to a pipe that a program it starts (the file browser) would keep open.
+        string log = Path.Combine(tmp, "log.txt");
+        var psi = new ProcessStartInfo("sh", "-c 'exec mono --debug \"" + Path.Combine(bin, "032_MapTiles.Tests.exe") + "\" " + scenario + (host ? " --host" : "") + " > \"" + log + "\" 2>&1'")
+        { UseShellExecute = false, WorkingDirectory = bin };
         psi.EnvironmentVariables["MONO_IOMAP"] = "all";
         psi.EnvironmentVariables["http_proxy"] = "http://127.0.0.1:" + server.Port;
         psi.EnvironmentVariables["MAPTILES_TMP"] = tmp;
         using (Process p = Process.Start(psi))
         {
-            var err = p.StandardError.ReadToEndAsync();
-            string output = p.StandardOutput.ReadToEnd();
             p.WaitForExit();
-            Assert.True(p.ExitCode == 0, scenario + " failed (" + p.ExitCode + "):\n" + output + err.Result);
+            string output = File.ReadAllText(log);
+            Assert.True(p.ExitCode == 0, scenario + " failed (" + p.ExitCode + "):\n" + output);
             return output;
         }
     }
@@ -148,6 +149,18 @@ public class MapTilesTests : IDisposable
     {
         File.WriteAllText(Path.Combine(bin, "License.txt"), "MapTiles licence text\r\nsecond line");
         Run("Info");
+    }
+
+    [Fact]
+    public void Open_cache_location_shows_the_cache_folder_in_the_file_browser_with_the_tile_store_selected()
+    {
+        Run("OpenCacheLocation");
+        // The file browser (stand-in) writes the folder it shows and its entries, the selected one marked, to the program's log.
+        string log = "", cmd = "WindowsPrograms.exe explorer /select, " + Path.Combine(tmp, "cache", "TileDBv5");
+        for (int t = 0; t < 100 && !log.Contains("* TileDBv5"); t++) { System.Threading.Thread.Sleep(200); log = File.ReadAllText(Path.Combine(tmp, "log.txt")); }
+        foreach (string pid in Directory.GetDirectories("/proc").Select(Path.GetFileName).Where(s => s.All(char.IsDigit)))
+            if (File.Exists("/proc/" + pid + "/cmdline") && File.ReadAllText("/proc/" + pid + "/cmdline").Replace('\0', ' ').Contains(cmd)) Process.GetProcessById(int.Parse(pid)).Kill();
+        Assert.Contains(Path.Combine(tmp, "cache") + "\n* TileDBv5\n", log);
     }
 
     [Fact]

@@ -165,6 +165,21 @@ public static class Scenarios
                    Directory.GetFiles(Path.Combine(Tmp, "cache", "TileDBv5"), "*", SearchOption.AllDirectories).Length > 0);
     }
 
+    /// <summary>The settings' button that opens the cache folder: no failure message.</summary>
+    public static void OpenCacheLocation(MapTilesForm f)
+    {
+        Directory.CreateDirectory(Path.Combine(Tmp, "cache", "TileDBv5"));
+        OnDialog = d =>
+        {
+            if (!(d is SettingsForm)) return false;
+            // after this tick, so that a message box it shows is answered by the next one
+            d.BeginInvoke((Action)(() => { Find<Button>(d, "b_openCacheLocation").PerformClick(); Find<Button>(d, "b_OK").PerformClick(); }));
+            return true;
+        };
+        F<ToolStrip>(f, "toolStrip1").Items["toolStripSplitButtonSettings"].PerformClick();
+        Assert.Equal(new[] { "SettingsForm" }, Seen.Select(s => s.Split(':')[0]));
+    }
+
     public static string InfoText;
     public static void Info(MapTilesForm f)
     {
