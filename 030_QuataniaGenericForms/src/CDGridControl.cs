@@ -1061,8 +1061,8 @@ namespace Quatania.GenericForms
 			aggiungiRecord();
 		}
 		/// <summary>
-		/// Mono makes the new-row line a row of its own when the current cell moves on it: the record of such a
-		/// row is added when one of its cells is first edited.
+		/// Mono makes the new-row line a row of its own when an edit of it ends, a value typed or not: the record of a
+		/// row left so without one is added when one of its cells is next edited.
 		/// </summary>
 		private void dataGridView1_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
 		{
@@ -1310,10 +1310,13 @@ namespace Quatania.GenericForms
 		private void dataGridView1_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
 		{
 			dataGridView1.Rows[e.RowIndex].ErrorText = "";
-			// The new-row placeholder has no record yet, so there is nothing to validate against.
-			if(dataGridView1.Rows[e.RowIndex].IsNewRow)
+			// The new-row placeholder has no record yet, so there is nothing to validate against. Mono keeps the line
+			// the placeholder (its cells read as empty) until its first edit ends: a value typed into it adds the record now.
+			bool nuovaRiga = dataGridView1.Rows[e.RowIndex].IsNewRow;
+			if(nuovaRiga)
 			{
-				return;
+				if(!dataGridView1.IsCurrentCellInEditMode || e.FormattedValue.ToString() == dataGridView1[e.ColumnIndex,e.RowIndex].FormattedValue.ToString()) return;
+				aggiungiRecord();
 			}
 			if(!dataGridView1.Columns[e.ColumnIndex].ReadOnly)
 			{
@@ -1327,7 +1330,7 @@ namespace Quatania.GenericForms
 						return;
 					}
 				}
-				if(verificaDato((DatoMgd)arrayCols[e.ColumnIndex],(IDatiRecord)dataGridView1["record", e.RowIndex].Value, valueOut, out newCellValue))
+				if(verificaDato((DatoMgd)arrayCols[e.ColumnIndex], nuovaRiga ? currentRecord : (IDatiRecord)dataGridView1["record", e.RowIndex].Value, valueOut, out newCellValue))
 				{
 					gridReload=true;
 				}

@@ -159,6 +159,8 @@ namespace CadHost
                 case DataGridView grid:
                     string[] cell = value.Split(new[] { ',' }, 3);
                     grid.CurrentCell = grid[int.Parse(cell[0], CultureInfo.InvariantCulture), int.Parse(cell[1], CultureInfo.InvariantCulture)];
+                    // What the grid posted on the move (a refresh of its rows) runs before the user's first key, as it would.
+                    if (cell.Length > 2 && cell[2] != "*dblclick*") Application.DoEvents();
                     if (cell.Length > 2 && cell[2] == "*dblclick*")
                         typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
                             .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.CurrentCell.ColumnIndex, grid.CurrentCell.RowIndex) });

@@ -96,17 +96,16 @@ public class RilievoTests : IDisposable
     }
 
     [Fact]
-    public void Cdrilievo_InstrumentEditedIsThereAtTheNextStart()
+    public void Cdrilievo_FirstInstrumentTypedIsKeptAndEditedAtTheNextStart()
     {
-        // The instruments of the install folder: name, error terms, constant K.
+        // A fresh install folder: no instruments. The first one is typed into the grid's empty line (name, error terms, K).
         string strumenti = Path.Combine(dir, "CD", "Strumenti.set");
-        File.WriteAllLines(strumenti, new[] { "TS-1;0.001;0;0.001;0;0.005;3;0;0", "TS-2;0.0002;0;0.0002;0;0.001;1;0;0" });
-        Run("CDRILIEVO", "b_strumenti", "dataGridView1=8,0,0.017", "dataGridView1=0,1", "", "b_chiudi");
-        Assert.Equal("TS-1;0.001;0;0.001;0;0.005;3;0;0.017", File.ReadAllLines(strumenti)[0]);
+        Run("CDRILIEVO", "b_strumenti", "dataGridView1=0,0,TS-9", "dataGridView1=5,0,0.003", "dataGridView1=8,0,0.02", "dataGridView1=0,1", "", "b_chiudi");
+        Assert.Equal(new[] { "TS-9;0;0;0;0;0.003;0;0;0.02" }, File.ReadAllLines(strumenti));
 
-        // The next start reads the constant back: another change keeps it.
-        Run("CDRILIEVO", "b_strumenti", "dataGridView1=5,1,0.002", "dataGridView1=0,0", "", "b_chiudi");
-        Assert.Equal(new[] { "TS-1;0.001;0;0.001;0;0.005;3;0;0.017", "TS-2;0.0002;0;0.0002;0;0.002;1;0;0" }, File.ReadAllLines(strumenti));
+        // The next start reads it back: another change keeps the rest.
+        Run("CDRILIEVO", "b_strumenti", "dataGridView1=1,0,0.0004", "dataGridView1=0,0", "", "b_chiudi");
+        Assert.Equal(new[] { "TS-9;0.0004;0;0;0;0.003;0;0;0.02" }, File.ReadAllLines(strumenti));
     }
 
     [Fact]
