@@ -367,12 +367,12 @@ namespace PointCloudForm
 			if (try_InsertModel == 1)
 			{
 				//fine importazione
-				Terminating(FormCloseType.NORMAL_CLOSE);
+				Invoke(new MethodInvoker(() => Terminating(FormCloseType.NORMAL_CLOSE)));
 			}
 			else
 			{
 				//importazione terminata con errore
-				Terminating(FormCloseType.ERROR_CLOSE);
+				Invoke(new MethodInvoker(() => Terminating(FormCloseType.ERROR_CLOSE)));
 			}
 		}
 
@@ -393,8 +393,8 @@ namespace PointCloudForm
 		}
 
 		/// <summary>
-		/// Runs on the import thread for NORMAL_CLOSE and ERROR_CLOSE, so those message boxes are
-		/// shown from that thread. It runs on the UI thread for ABORT_CLOSE.
+		/// Runs on the UI thread: the import thread hands it NORMAL_CLOSE and ERROR_CLOSE, so those
+		/// message boxes are shown from the UI thread too. ABORT_CLOSE comes from the Cancel button.
 		/// </summary>
 		private void Terminating(FormCloseType closeType)
 		{

@@ -289,7 +289,7 @@ namespace PointCloudForm
     public void WorkerThread1()
     {
       triangulatorThread.TriangulateSelectionMgd(modelName, nameSelList);
-      Terminating(FormCloseType.NORMAL_CLOSE);
+      Invoke(new MethodInvoker(() => Terminating(FormCloseType.NORMAL_CLOSE)));
     }
 
     public void WorkerThread2()
@@ -311,9 +311,9 @@ namespace PointCloudForm
     #region private methods
 
     /// <summary>
-    /// Runs on the worker thread for a normal finish and on the UI thread for a user stop, so every
-    /// control change goes through the Invoke helpers. The form closes only when the message box
-    /// returns OK. If the user cancels the stop prompt, triangulation goes on.
+    /// Runs on the UI thread: the worker thread hands it a normal finish, and a user stop comes from
+    /// the Stop button. The form closes only when the message box returns OK. If the user cancels
+    /// the stop prompt, triangulation goes on.
     /// </summary>
     private void Terminating(FormCloseType closeType)
     {

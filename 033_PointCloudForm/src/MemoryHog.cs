@@ -1,5 +1,4 @@
 using System;
-using System.Runtime;
 
 namespace MemoryHog
 {
@@ -9,11 +8,13 @@ namespace MemoryHog
         public bool CanGetMemory(int megaBytes)
         {
             if (megaBytes <= 0) return true;
+            // The block is taken and let go (Mono has no MemoryFailPoint).
             try
             {
-                using (new MemoryFailPoint(megaBytes)) return true;
+                GC.KeepAlive(new byte[(long)megaBytes << 20]);
+                return true;
             }
-            catch (InsufficientMemoryException)
+            catch (OutOfMemoryException)
             {
                 return false;
             }

@@ -11,7 +11,8 @@ using CadDrawing;
 namespace CadHost
 {
     /// <summary>While a modal dialog is open, each script line is one action on it: "name=value" sets a control
-    /// (text, list item ["[x]item" ticks it], check box, number, slider, grid cell "column,row" [",text" typed into it | ",*dblclick*"], property grid row "label,value"), "name" clicks a button or control (by name or by its text), an empty line
+    /// (text, list item ["[x]item" ticks it], check box, number, slider, grid cell "column,row" [",text" typed into it | ",*dblclick*"], property grid row "label,value"), "name" clicks a button or control (by name or by its text), "name@x,y" clicks a control at
+    /// the point (x, y) of its client area, an empty line
     /// presses the accept button (a message box's default), "*wait*" leaves it to work until a message box
     /// is on top (a progress window), "*help*" presses the caption's help button, "*cancel*" or the end of the script closes it.</summary>
     public class DialogDriver
@@ -120,7 +121,15 @@ namespace CadHost
                 return;
             }
             if (line == "*help*") { typeof(Form).GetMethod("OnHelpButtonClicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { new CancelEventArgs() }); return; }
-            int eq = line.IndexOf('=');
+            int eq = line.IndexOf('='), at = line.LastIndexOf('@');
+            if (eq < 0 && at > 0 && Find(form, line.Substring(0, at)) is Control pressed)
+            {
+                string[] xy = line.Substring(at + 1).Split(',');
+                var mouse = new MouseEventArgs(MouseButtons.Left, 1, int.Parse(xy[0], CultureInfo.InvariantCulture), int.Parse(xy[1], CultureInfo.InvariantCulture), 0);
+                foreach (string raise in new[] { "OnMouseDown", "OnClick", "OnMouseClick", "OnMouseUp" })
+                    typeof(Control).GetMethod(raise, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(pressed, new object[] { mouse });
+                return;
+            }
             string name = eq > 0 ? line.Substring(0, eq) : line;
             Control control = Find(form, name);
             if (control == null && FindItem(form, name) is ToolStripItem item)

@@ -14,9 +14,8 @@ using Quatania.GenericDatoMgd;
 namespace PointCloudSetter
 {
     /// <summary>The picked cloud's display settings, selections and rototranslation, and the georeferencing of a .zfs scan
-    /// through its reader (026's factory). The FARO members need that maker's reader, which is not here; drawing from a
-    /// scan's picture, the refinement and the scan registration are not in the stand-in: they leave their outputs as
-    /// they are and return 0.</summary>
+    /// through its reader (026's factory), the points picked on a scan's picture and what they draw. The FARO members need
+    /// that maker's reader, which is not here.</summary>
     public class CSetter : IDisposable
     {
         static uint max2D = 200000, max3D = 100000;
@@ -114,11 +113,15 @@ namespace PointCloudSetter
             if (m != null && m.Undo.Count > 0) m.Matrix = m.Undo.Pop();
         }
 
-        public void GetDistance3D_mgd(double[] a, double[] b, ref double dist) =>
-            dist = Math.Sqrt((a[0] - b[0]) * (a[0] - b[0]) + (a[1] - b[1]) * (a[1] - b[1]) + (a[2] - b[2]) * (a[2] - b[2]));
+        public void GetDistance3D_mgd(double[] a, double[] b, ref double dist) => dist = Dist(a, b);
+        static double Dist(double[] a, double[] b) => Math.Sqrt((a[0] - b[0]) * (a[0] - b[0]) + (a[1] - b[1]) * (a[1] - b[1]) + (a[2] - b[2]) * (a[2] - b[2]));
 
         static void NoScanReader() => Session.Log("point cloud: no FARO scan reader here");
-        static void NotInStandIn() => Session.Log("point cloud: drawing from a scan's picture, refinement and scan registration are not in the engine stand-in");
+
+        /// <summary>The station file's rototranslation (CreateRoTransMatrixMgd), which the picture's points take with applyMatrix 1.</summary>
+        static double[] stationMatrix = PcModel.Identity();
+        /// <summary>The 3D polyline that the picture's clicks are drawing.</summary>
+        static Entity poly;
 
         static double Azimuth(double[] from, double[] to) => Math.Atan2(to[1] - from[1], to[0] - from[0]);
 
@@ -129,9 +132,14 @@ namespace PointCloudSetter
         {
             PcModel m = Model;
             if (m == null) return;
-            double a = Azimuth(l1, target) - Math.Atan2(localTarget[1], localTarget[0]), c = Math.Cos(a), s = Math.Sin(a);
             m.Undo.Push(m.Matrix);
-            m.Matrix = new[] { c, -s, 0, l1[0], s, c, 0, l1[1], 0, 0, 1, l1[2], 0, 0, 0, 1 };
+            m.Matrix = Station(l1, target, localTarget);
+        }
+
+        static double[] Station(double[] l1, double[] target, double[] localTarget)
+        {
+            double a = Azimuth(l1, target) - Math.Atan2(localTarget[1], localTarget[0]), c = Math.Cos(a), s = Math.Sin(a);
+            return new[] { c, -s, 0, l1[0], s, c, 0, l1[1], 0, 0, 1, l1[2], 0, 0, 0, 1 };
         }
 
         /// <summary>Where the target shows in a .zfs scan's picture (x its pixel column, y its line row) when the scanner stands
@@ -157,10 +165,56 @@ namespace PointCloudSetter
                 ((IDizf_pt)found[0]).getcoord(pt);
         }
 
-        public void SetGeoRefinement2(double[] geodata, double[] target, string file) => NotInStandIn();
-        public void CreateRoTransMatrixMgd(double hor, double[] l1, double[] l2, int a, int b, double[] target, double[] localTarget) => NotInStandIn();
-        public int AddEnt2CadMgd(int line, int pixel, string file, int cmd, int applyMatrix, int a, int b, double[] hit) { NotInStandIn(); return 0; }
-        public int Get3PtFromScanFileMgd(int x, int y, string file, ref long entId, int coordType, int geodatum, int fromIdx, double[] xyz) { NotInStandIn(); return 0; }
+        /// <summary>Refines the picked cloud's placement (as SetPC_RotTranslaMgd3 left it): moves it so that its point nearest
+        /// the surveyed target falls on the target; geodata gets the move.</summary>
+        public void SetGeoRefinement2(double[] geodata, double[] target, string file)
+        {
+            PcModel m = Model;
+            if (m == null || m.Points.Count == 0) return;
+            double[] near = m.Points.Select(m.World).OrderBy(p => Dist(p, target)).First();
+            m.Undo.Push(m.Matrix);
+            m.Matrix = (double[])m.Matrix.Clone();
+            for (int k = 0; k < 3; k++) { geodata[k] = target[k] - near[k]; m.Matrix[k * 4 + 3] += geodata[k]; }
+        }
+
+        /// <summary>The station file's rototranslation for the picture's points, as SetPC_RotTranslaMgd3 places a scan.</summary>
+        public void CreateRoTransMatrixMgd(double hor, double[] l1, double[] l2, int a, int b, double[] target, double[] localTarget) =>
+            stationMatrix = Station(l1, target, localTarget);
+
+        /// <summary>What a click on a .zfs scan's picture draws (cmd as 033's CmdType): 0 a point, 2 a vertex added to the
+        /// drawing's last 3D polyline, 3 a new 3D polyline, 4 a vertex of it, 5 the polyline ended. The point is the scan's
+        /// point at (line, pixel), through the station file's matrix (applyMatrix 1) or the picked cloud's (2), also given in
+        /// hit. 1 when drawn; 0 when the pixel has no return or there is no polyline to add to.</summary>
+        public int AddEnt2CadMgd(int line, int pixel, string file, int cmd, int applyMatrix, int a, int b, double[] hit)
+        {
+            if (cmd == 5) { poly = null; return 1; }
+            double[] p = { double.NaN, 0, 0 };
+            GetLocalPtFromzfsMgd(line, pixel, file, p);
+            if (double.IsNaN(p[0])) return 0;
+            PcModel.Apply(applyMatrix == 1 ? stationMatrix : applyMatrix == 2 && Model != null ? Model.Matrix : PcModel.Identity(), p).CopyTo(hit, 0);
+            var at = new Point3DMgd(hit[0], hit[1], hit[2]);
+            Drawing d = Drawing.Current;
+            if (cmd == 0) d.Add(new Entity("POINT") { Data = { new Item(10, at) } });
+            else if (cmd == 3) (poly = d.Add(new Entity("POLYLINE") { Data = { new Item(70, 8) } })).Vertices.Add(new Vertex(at));
+            else if (cmd == 4 && poly != null && !poly.Erased) poly.Vertices.Add(new Vertex(at));
+            else if (cmd == 2 && d.Entities.LastOrDefault(e => e.Type == "POLYLINE") is Entity last) last.Vertices.Add(new Vertex(at));
+            else return 0;
+            return 1;
+        }
+
+        /// <summary>The .zfs scan's point at (line, pixel) in xyz: coordType 0 in the scanner's frame, else through the matrix of
+        /// the scan's cloud in the drawing (entId, or the cloud named as the file when 0; entId then gets it). 1 when read.</summary>
+        public int Get3PtFromScanFileMgd(int line, int pixel, string file, ref long entId, int coordType, int geodatum, int fromIdx, double[] xyz)
+        {
+            double[] p = { double.NaN, 0, 0 };
+            GetLocalPtFromzfsMgd(line, pixel, file, p);
+            if (double.IsNaN(p[0])) return 0;
+            Entity e = entId != 0 ? Drawing.Current.GetEntity(entId.ToString("X")) : PcStore.FindEntity(Path.GetFileNameWithoutExtension(file.Replace('\\', '/')));
+            PcModel m = coordType == 0 || e == null ? null : PcStore.Get(e.Data.Get(1) as string);
+            if (m != null) entId = long.Parse(e.Handle, NumberStyles.HexNumber);
+            (m == null ? p : m.World(p)).CopyTo(xyz, 0);
+            return 1;
+        }
     }
 }
 

@@ -26,9 +26,12 @@ namespace PointCloudModel
         public static double[] Identity() => new double[] { 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1, 0, 0, 0, 0, 1 };
 
         /// <summary>A point in the drawing: the model's points through its matrix (row-major 4x4).</summary>
-        public double[] World(double[] p)
+        public double[] World(double[] p) => Apply(Matrix, p);
+
+        /// <summary>A point through a row-major 4x4 matrix.</summary>
+        public static double[] Apply(double[] m, double[] p)
         {
-            double[] m = Matrix, w = new double[3];
+            double[] w = new double[3];
             for (int r = 0; r < 3; r++) w[r] = m[r * 4] * p[0] + m[r * 4 + 1] * p[1] + m[r * 4 + 2] * p[2] + m[r * 4 + 3];
             return w;
         }

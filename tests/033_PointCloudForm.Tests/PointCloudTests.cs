@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
@@ -7,34 +6,21 @@ using System.Linq;
 using System.Xml.Linq;
 using CadDrawing;
 using PointCloudForm;
+using Quatania.GenericDatoMgd;
 using Xunit;
 
 /// <summary>The point-cloud commands run through Start/commands.txt and CadHost's script mode on small point files
 /// written here; the drawing and the files they write are read back. The forms' file rules directly.</summary>
-public class PointCloudTests : IDisposable
+public class PointCloudTests : CadHostTest
 {
-    static readonly string Repo = FindRepo();
-    readonly string dir = Path.Combine(Path.GetTempPath(), "pcl-" + Guid.NewGuid().ToString("N"));
-    string log;
-
     /// <summary>The handle of the first entity drawn in a new drawing: the cloud drawn by Draw(name).</summary>
     const string Cloud = "107";
 
     public PointCloudTests()
     {
-        Directory.CreateDirectory(Path.Combine(dir, "Desktop"));
         // A tilted plane z = x + 2y on a 5 x 5 grid, and a second small cloud.
         File.WriteAllLines(F("a.xyz"), from i in Enumerable.Range(0, 5) from j in Enumerable.Range(0, 5) select $"{i} {j} {i + 2 * j}");
         File.WriteAllLines(F("b.xyz"), new[] { "10 10 1", "11 10 1", "10 11 1" });
-    }
-
-    public void Dispose() => Directory.Delete(dir, true);
-
-    static string FindRepo()
-    {
-        string d = AppDomain.CurrentDomain.BaseDirectory;
-        while (!File.Exists(Path.Combine(d, "Quatania.sln"))) d = Path.GetDirectoryName(d.TrimEnd('/'));
-        return d;
     }
 
     string F(string name) => Path.Combine(dir, name);
@@ -48,28 +34,17 @@ public class PointCloudTests : IDisposable
     /// <summary>Runs CadHost with the script on the drawing file (a new drawing when null) and returns the saved drawing.</summary>
     Drawing RunOn(string drawing, params string[] script)
     {
-        string scr = F("run.scr"), output = F("out.dwg.txt");
-        File.WriteAllLines(scr, script);
-        var psi = new ProcessStartInfo("mono", $"\"{Path.Combine(Repo, "bin", "CadHost.exe")}\"" + (drawing != null ? $" --open \"{drawing}\"" : "") + $" --script \"{scr}\" --save \"{output}\"")
-        { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
-        psi.EnvironmentVariables["MONO_IOMAP"] = "all";
+        string output = F("out.dwg.txt");
         // Mono 6.8 on this platform crashes when a thread ends by Thread.Abort unless threads are suspended cooperatively.
-        psi.EnvironmentVariables["MONO_THREADS_SUSPEND"] = "hybrid";
-        psi.EnvironmentVariables["HOME"] = dir;
-        using (Process p = Process.Start(psi))
-        {
-            var err = p.StandardError.ReadToEndAsync();
-            log = p.StandardOutput.ReadToEnd();
-            Assert.True(p.WaitForExit(120000), "CadHost did not end");
-            Assert.True(p.ExitCode == 0, log + err.Result);
-        }
+        log = CadHostRun.RunIn(dir, null, drawing, output, script, ("QUATANIA_CDPATH", Cd), ("MONO_THREADS_SUSPEND", "hybrid"));
         return Drawing.Load(output);
     }
 
     /// <summary>cd_pcl: the import of a file through the progress window (it works, then says it is done), and the model
-    /// picked in the list. The window closes just after its message, which it shows on the import thread: the driver may
-    /// still find it on top for one line; the pick is harmless to either window.</summary>
-    string[] Import(string file) => new[] { "button_LoadAsciiFile", "fileName=" + F(file), "", "*wait*", "", "listView_Models=" + Path.GetFileNameWithoutExtension(file) };
+    /// picked in the list. The window closes just after its message: while the message box goes away the driver may still
+    /// find the window on top for a line or, on a busy machine, a few; the pick is harmless to either window.</summary>
+    string[] Import(string file) => new[] { "button_LoadAsciiFile", "fileName=" + F(file), "", "*wait*", "" }
+        .Concat(Enumerable.Repeat("listView_Models=" + Path.GetFileNameWithoutExtension(file), 3)).ToArray();
 
     /// <summary>cd_pcl with the file imported and drawn as the cloud entity, then the script's further lines.</summary>
     string[] Drawn(string file, params string[] more) =>
@@ -243,17 +218,21 @@ public class PointCloudTests : IDisposable
         Assert.Equal(new[] { "5", "5", "1" }, new[] { (string)d4.Attribute("X"), (string)d4.Attribute("Y"), (string)d4.Attribute("Z") });
     }
 
+    /// <summary>A stand-in scan, scan.zfs (layout in stubs/ZfsScan/ZfsScan.cs): 4 lines of 2 pixels, the first line 90 degrees
+    /// from the scanner's zero, a line every 90 degrees; pixel 0 horizontal, pixel 1 45 degrees down. Returns on every line's
+    /// pixel 0 (10, 20, 30, 40 m) and on line 0's pixel 1. Its station file st.txt: the scanner at (100, 200, 50) under a
+    /// prism 0.5 m high, its zero north (towards laser 2); the target is line 2's point, 30 m east.</summary>
+    void WriteScanAndStations()
+    {
+        File.WriteAllLines(F("scan.zfs"), new[] { "4 2", "1.5707963267948966 1.5707963267948966 1.5707963267948966 0.78539816339744828",
+            "10 50", "14.142135623730951 100", "20 150", "0 0", "30 200", "0 30", "40 250", "0 80" });
+        File.WriteAllLines(F("st.txt"), new[] { "name;X;Y;Z", "L1;100;200;50.5", "L2;100;260;50.5", "T;130;200;50" });
+    }
+
     [Fact]
     public void CdZfgeo_PutsTheScanInTheStationsSystem()
     {
-        // A stand-in scan (layout in stubs/ZfsScan/ZfsScan.cs): 4 lines of 2 pixels, the first line 90 degrees from the
-        // scanner's zero, a line every 90 degrees; pixel 0 horizontal, pixel 1 45 degrees down. Returns on every line's
-        // pixel 0 (10, 20, 30, 40 m) and on line 0's pixel 1.
-        File.WriteAllLines(F("scan.zfs"), new[] { "4 2", "1.5707963267948966 1.5707963267948966 1.5707963267948966 0.78539816339744828",
-            "10 50", "14.142135623730951 100", "20 150", "0 0", "30 200", "0 30", "40 250", "0 80" });
-        // The scanner at (100, 200, 50) under a prism 0.5 m high, its zero north (towards laser 2); the target is line 2's
-        // point, 30 m east.
-        File.WriteAllLines(F("st.txt"), new[] { "name;X;Y;Z", "L1;100;200;50.5", "L2;100;260;50.5", "T;130;200;50" });
+        WriteScanAndStations();
         Run(Drawn("scan.zfs",
             "CD_ZFGEO", Cloud, "textBoxprysmelev=0.5", "buttonselfile", "fileName=" + Win("st.txt"), "",
             // The scan's picture opens with the target where the stations put it: OK takes it.
@@ -261,6 +240,25 @@ public class PointCloudTests : IDisposable
             "CD_PCL", "listView_Models=scan", "button_SaveAsciiFile", "fileName=" + F("geo.xyz"), "", "", "button_Ok"));
         Assert.Equal(new[] { "90.000 200.000 50.000", "90.000 200.000 40.000", "100.000 180.000 50.000", "130.000 200.000 50.000", "100.000 240.000 50.000" },
             File.ReadAllLines(F("geo.xyz")));
+    }
+
+    [Fact]
+    public void CdZfpic_DrawsAPointAndA3DPolylineClickedOnThePictureInTheStationsSystem()
+    {
+        WriteScanAndStations();
+        // The picture (2 pixels by 4 lines) at zoom 10 in the middle of its 759 x 411 view: line l's pixel p at (374 + 10p, 190 + 10l).
+        Drawing d = Run("CD_ZFPIC", "", "buttonselfile", "fileName=" + Win("scan.zfs"), "",
+            // The stations' system: the station file, no cloud picked, and the scan's picture with the target where the
+            // stations put it.
+            "radioBut_matrixfile=1", "textBoxprysmelev=0.5", "but_selgeofile", "fileName=" + Win("st.txt"), "", "", "",
+            "buttonCreateBmp", "numericUpDown1=10",
+            // A point on line 0's pixel 1; a 3D polyline through lines 1 to 3 of pixel 0, missing line 1's pixel 1 (no return).
+            "userControlImg1@384,190", "radioButLine=1",
+            "userControlImg1@374,200", "userControlImg1@384,200", "userControlImg1@374,210", "userControlImg1@374,220", "buttonclosepoly", "buttonexit");
+        string Xyz(Point3DMgd p) => string.Format(CultureInfo.InvariantCulture, "{0:F3} {1:F3} {2:F3}", p.x, p.y, p.z);
+        Assert.Equal("90.000 200.000 40.000", Xyz((Point3DMgd)d.Entities.Single(e => e.Type == "POINT").Data.Get(10)));
+        Assert.Equal(new[] { "100.000 180.000 50.000", "130.000 200.000 50.000", "100.000 240.000 50.000" },
+            d.Entities.Single(e => e.Type == "POLYLINE").Vertices.Select(v => Xyz(v.Point)));
     }
 
     [Fact]
