@@ -60,21 +60,24 @@ namespace Quatania.PaletteNets
         }
 
         /// <summary>One row each (a control without a label spans its row), OK and Annulla under them; the texts are translated.</summary>
-        protected void Righe(params (string, Control)[] rows)
+        protected void Righe(params (string, Control)[] rows) => Righe(170, 90, rows);
+
+        /// <summary>The controls start at column x and are width wide (a control without a label spans its row).</summary>
+        protected void Righe(int x, int width, params (string, Control)[] rows)
         {
             int y = 8;
             foreach (var (label, control) in rows)
             {
                 if (label != "") Controls.Add(new Label { Text = label, Location = new Point(8, y + 3), AutoSize = true });
-                control.Location = new Point(label != "" ? 170 : 8, y);
-                control.Width = label != "" ? 90 : 250;
+                control.Location = new Point(label != "" ? x : 8, y);
+                control.Width = label != "" ? width : x + width - 8;
                 Controls.Add(control);
                 y += 28;
             }
-            b_ok.Location = new Point(104, y + 6);
-            b_cancel.Location = new Point(185, y + 6);
+            b_ok.Location = new Point(x + width - 156, y + 6);
+            b_cancel.Location = new Point(x + width - 75, y + 6);
             Controls.AddRange(new Control[] { b_ok, b_cancel });
-            ClientSize = new Size(268, y + 38);
+            ClientSize = new Size(x + width + 8, y + 38);
             AcceptButton = b_ok;
             CancelButton = b_cancel;
             TranslateForm.Translate(Controls, diz);

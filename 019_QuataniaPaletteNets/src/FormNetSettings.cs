@@ -8,9 +8,8 @@ namespace Quatania.PaletteNets
 {
     /// <summary>The settings of a network type: junction name prefix, default linetype and junction block, link colour,
     /// automatic labels and the default link (edited in FormElementProperties); on OK they are written to the type's .set file.</summary>
-    public class FormNetSettings : Form
+    public class FormNetSettings : FormImpostazioni
     {
-        private readonly TranslationManager diz;
         private readonly string netType;
         private readonly NetSettings ns;
         private readonly CdNetManager netMan;
@@ -21,40 +20,17 @@ namespace Quatania.PaletteNets
         private readonly Button b_colore = new Button { Name = "b_colore", FlatStyle = FlatStyle.Flat };
         private readonly CheckBox ck_aggiornaTesti = new CheckBox { Name = "ck_aggiornaTesti", Text = "Aggiorna i testi automaticamente", AutoSize = true };
         private readonly Button b_ramo = new Button { Name = "b_ramo", Text = "Ramo predefinito...", FlatStyle = FlatStyle.Flat };
-        private readonly Button b_ok = new Button { Name = "b_ok", Text = "OK", FlatStyle = FlatStyle.Flat };
-        private readonly Button b_cancel = new Button { Name = "b_cancel", Text = "Annulla", FlatStyle = FlatStyle.Flat, DialogResult = DialogResult.Cancel };
 
-        public FormNetSettings(TranslationManager _diz, string _netType, NetSettings _ns, CdNetManager _netMan)
+        public FormNetSettings(TranslationManager _diz, string _netType, NetSettings _ns, CdNetManager _netMan) : base(_diz, "FormNetSettings", "Impostazioni rete")
         {
-            diz = _diz;
             netType = _netType;
             ns = _ns;
             netMan = _netMan;
             defaultLink = new CdLink(ns) { Altezza = ns.DPL_Height };
-            Name = "FormNetSettings";
-            Text = diz.TrMsg("Impostazioni rete") + " " + netType;
-            FormBorderStyle = FormBorderStyle.FixedSingle;
-            MaximizeBox = MinimizeBox = ShowIcon = false;
-            BackColor = CDPaletteCommand.BgColor3;
-            ForeColor = CDPaletteCommand.FgColor;
-            b_ok.BackColor = b_cancel.BackColor = b_ramo.BackColor = CDPaletteCommand.BtColor;
-
-            int y = 8;
-            foreach (var (label, control) in new (string, Control)[] { ("Prefisso dei nodi", tb_prefisso), ("Tipo linea predefinito", cb_tipoLinea),
-                ("Blocco predefinito", cb_blocco), ("Colore dei rami", b_colore), ("", ck_aggiornaTesti), ("", b_ramo) })
-            {
-                if (label != "") Controls.Add(new Label { Text = label, Location = new Point(8, y + 3), AutoSize = true });
-                control.Location = new Point(label != "" ? 150 : 8, y);
-                control.Width = label != "" ? 140 : 282;
-                Controls.Add(control);
-                y += 28;
-            }
-            b_ok.Location = new Point(134, y + 6);
-            b_cancel.Location = new Point(215, y + 6);
-            Controls.AddRange(new Control[] { b_ok, b_cancel });
-            ClientSize = new Size(298, y + 38);
-            AcceptButton = b_ok;
-            CancelButton = b_cancel;
+            Text += " " + netType;
+            b_ramo.BackColor = CDPaletteCommand.BtColor;
+            Righe(150, 140, ("Prefisso dei nodi", tb_prefisso), ("Tipo linea predefinito", cb_tipoLinea),
+                ("Blocco predefinito", cb_blocco), ("Colore dei rami", b_colore), ("", ck_aggiornaTesti), ("", b_ramo));
 
             tb_prefisso.Text = ns.NodePrefix;
             cb_tipoLinea.Items.AddRange(netMan.Linetypes.Select(t => (object)t.nome).ToArray());
@@ -74,7 +50,6 @@ namespace Quatania.PaletteNets
             };
             b_ramo.Click += (s, e) => new FormElementProperties(diz, null, defaultLink, netMan, netType, true) { Location = PointToScreen(b_ramo.Location) }.ShowDialog();
             b_ok.Click += B_ok_Click;
-            TranslateForm.Translate(Controls, diz);
         }
 
         private void B_ok_Click(object sender, EventArgs e)
