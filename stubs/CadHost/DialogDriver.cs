@@ -168,12 +168,15 @@ namespace CadHost
                 case DataGridView grid:
                     string[] cell = value.Split(new[] { ',' }, 3);
                     grid.CurrentCell = grid[int.Parse(cell[0], CultureInfo.InvariantCulture), int.Parse(cell[1], CultureInfo.InvariantCulture)];
-                    // What the grid posted on the move (a refresh of its rows) runs before the user's first key, as it would.
-                    if (cell.Length > 2 && cell[2] != "*dblclick*") Application.DoEvents();
                     if (cell.Length > 2 && cell[2] == "*dblclick*")
                         typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
                             .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.CurrentCell.ColumnIndex, grid.CurrentCell.RowIndex) });
-                    else if (cell.Length > 2 && grid.BeginEdit(true) && grid.EditingControl != null) grid.EditingControl.Text = cell[2];
+                    else if (cell.Length > 2)
+                    {
+                        // What the grid posted on the move (a refresh of its rows) runs before the user's first key, as it would.
+                        Application.DoEvents();
+                        if (grid.BeginEdit(true) && grid.EditingControl != null) grid.EditingControl.Text = cell[2];
+                    }
                     break;
                 case TabControl tabs:
                     int page = tabs.TabPages.Cast<TabPage>().ToList().FindIndex(t => t.Text == value);

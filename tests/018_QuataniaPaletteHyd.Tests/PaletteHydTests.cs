@@ -134,11 +134,8 @@ public class PaletteHydTests : CadHostTest
         CadHostRun.RunIn(dir, null, Input, Saved, new[] { "STARTSEWER", "tsmi_run" }, ("QUATANIA_CDPATH", Cd));
 
         // The text editor (stand-in) writes the text it shows to its output, CadHost's log.txt.
-        string rpt = Path.Combine(dir, "net.rpt"), text = "";
-        for (int t = 0; t < 100 && !text.Contains("ERROR 203"); t++) { System.Threading.Thread.Sleep(200); text = File.ReadAllText(Path.Combine(dir, "log.txt")); }
-        foreach (string pid in Directory.GetDirectories("/proc").Select(Path.GetFileName).Where(p => p.All(char.IsDigit)))
-            if (File.Exists("/proc/" + pid + "/cmdline") && File.ReadAllText("/proc/" + pid + "/cmdline").Replace('\0', ' ').Contains("WindowsPrograms.exe notepad " + rpt))
-                System.Diagnostics.Process.GetProcessById(int.Parse(pid)).Kill();
+        string rpt = Path.Combine(dir, "net.rpt");
+        string text = WindowsProgramsRun.LogUntil(Path.Combine(dir, "log.txt"), "ERROR 203", "WindowsPrograms.exe notepad " + rpt);
         Assert.Contains("Simulazione non riuscita!", text);
         Assert.Contains(File.ReadAllText(rpt), text);
     }

@@ -190,13 +190,10 @@ namespace LasProcess.Tests
         public void ExplorerModeOpensTheFileBrowserOnTheComputer()
         {
             // Main with "-e" second, from the program's folder; the file browser (stand-in) writes what it shows to the log.
-            string bin = Path.GetDirectoryName(typeof(FromMain).Assembly.Location), log = Path.Combine(dir, "log.txt"), text = "";
+            string bin = Path.GetDirectoryName(typeof(FromMain).Assembly.Location), log = Path.Combine(dir, "log.txt"), text;
             using (var p = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("sh", "-c 'exec mono LasProcess.exe x -e > \"" + log + "\" 2>&1'") { UseShellExecute = false, WorkingDirectory = bin }))
             {
-                for (int t = 0; t < 100 && !text.Contains("Computer"); t++) { System.Threading.Thread.Sleep(200); text = File.ReadAllText(log); }
-                foreach (var pid in Directory.GetDirectories("/proc").Select(Path.GetFileName).Where(s => s.All(char.IsDigit)))
-                    if (File.Exists("/proc/" + pid + "/cmdline") && File.ReadAllText("/proc/" + pid + "/cmdline").Replace('\0', ' ').Contains(bin + "/WindowsPrograms.exe explorer ,"))
-                        System.Diagnostics.Process.GetProcessById(int.Parse(pid)).Kill();
+                text = WindowsProgramsRun.LogUntil(log, "Computer", bin + "/WindowsPrograms.exe explorer ,");
                 Assert.False(p.HasExited, text);   // the main window is up
                 p.Kill();
             }

@@ -156,10 +156,7 @@ public class MapTilesTests : IDisposable
     {
         Run("OpenCacheLocation");
         // The file browser (stand-in) writes the folder it shows and its entries, the selected one marked, to the program's log.
-        string log = "", cmd = "WindowsPrograms.exe explorer /select, " + Path.Combine(tmp, "cache", "TileDBv5");
-        for (int t = 0; t < 100 && !log.Contains("* TileDBv5"); t++) { System.Threading.Thread.Sleep(200); log = File.ReadAllText(Path.Combine(tmp, "log.txt")); }
-        foreach (string pid in Directory.GetDirectories("/proc").Select(Path.GetFileName).Where(s => s.All(char.IsDigit)))
-            if (File.Exists("/proc/" + pid + "/cmdline") && File.ReadAllText("/proc/" + pid + "/cmdline").Replace('\0', ' ').Contains(cmd)) Process.GetProcessById(int.Parse(pid)).Kill();
+        string log = WindowsProgramsRun.LogUntil(Path.Combine(tmp, "log.txt"), "* TileDBv5", "WindowsPrograms.exe explorer /select, " + Path.Combine(tmp, "cache", "TileDBv5"));
         Assert.Contains(Path.Combine(tmp, "cache") + "\n* TileDBv5\n", log);
     }
 
