@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using CDTOPOGRAFIA_MGD;
@@ -8,6 +11,7 @@ using Quatania.CDFoundationMix;
 using Quatania.CDFoundationMix.Group;
 using Quatania.CDTranslatorMgd;
 using Quatania.GenericDatoMgd;
+using Quatania.GenericForms;
 using Quatania.ProjectManager;
 
 namespace Quatania.cdrilievo
@@ -28,7 +32,14 @@ namespace Quatania.cdrilievo
         private Rilievo _rilievo;
         private bool _daPalette;
         private readonly TextBox tb_file = new TextBox { Name = "tb_file", Dock = DockStyle.Top };
-        private readonly ListBox lb_messaggi = new ListBox { Name = "lb_messaggi", Dock = DockStyle.Fill };
+        private readonly ListBox lb_messaggi = new ListBox { Name = "lb_messaggi", Dock = DockStyle.Bottom, Height = 96 };
+        // The book's tables: a tab a group of ElementiRilievo, each a grid over the group; the stations' and the GPS stations'
+        // tabs show the readings of the station chosen above them.
+        private readonly TabControl tc_rilievo = new TabControl { Name = "tc_rilievo", Dock = DockStyle.Fill };
+        private readonly CDGridControl g_stazioni = Griglia("dg_stazioni"), g_letture = Griglia("dg_letture"), g_puntiNoti = Griglia("dg_puntiNoti"),
+            g_allineamenti = Griglia("dg_allineamenti"), g_stazioniGPS = Griglia("dg_stazioniGPS"), g_lettureGPS = Griglia("dg_lettureGPS"),
+            g_coordinate = Griglia("dg_coordinate"), g_livellazione = Griglia("dg_livellazione"), g_linee = Griglia("dg_linee"),
+            g_poligonali = Griglia("dg_poligonali"), g_contorni = Griglia("dg_contorni");
 
         public cdrilievoForm(cdrilievoCommand comando, bool isFull)
         {
@@ -45,16 +56,32 @@ namespace Quatania.cdrilievo
             Aggiungi(bottoni, "b_archivioGPS", "Archivio GPS", (s, e) => paletteArchivioGPS());
             Aggiungi(bottoni, "b_codici", "Codici", (s, e) => paletteCodici());
             Aggiungi(bottoni, "b_strumenti", "Strumenti", (s, e) => paletteStrumenti());
+            Aggiungi(bottoni, "b_nuovoPunto", "Nuovo punto", (s, e) => ApriNuovoPunto(1));
+            Aggiungi(bottoni, "b_nuovoPuntoNoto", "Nuovo punto noto", (s, e) => ApriNuovoPunto(2));
+            Aggiungi(bottoni, "b_spostaPunti", "Sposta punti", (s, e) => SpostaPunti());
+            Aggiungi(bottoni, "b_variaPunto", "Varia punto", (s, e) => VariaPunto());
             if (_isFull)
                 Aggiungi(bottoni, "b_unione", "Unione rilievi", (s, e) => Unione());
             Button chiudi = Aggiungi(bottoni, "b_chiudi", "Chiudi", (s, e) => Close());
+            Tab(ElementiRilievo.stazioni, g_stazioni, g_letture);
+            Tab(ElementiRilievo.puntiNoti, g_puntiNoti);
+            Tab(ElementiRilievo.allineamenti, g_allineamenti);
+            Tab(ElementiRilievo.stazioniGPS, g_stazioniGPS, g_lettureGPS);
+            Tab(ElementiRilievo.coordinate, g_coordinate);
+            Tab(ElementiRilievo.livellazione, g_livellazione);
+            Tab(ElementiRilievo.linee, g_linee);
+            Tab(ElementiRilievo.poligonali, g_poligonali);
+            Tab(ElementiRilievo.contorni, g_contorni);
+            g_stazioni.CDGridControlCurrentRowChanged += (s, e) => ScegliStazione(e.Record);
+            g_stazioniGPS.CDGridControlCurrentRowChanged += (s, e) => ScegliStazioneGPS(e.Record);
+            Controls.Add(tc_rilievo);
             Controls.Add(lb_messaggi);
             Controls.Add(tb_file);
             Controls.Add(bottoni);
             CancelButton = chiudi;
             Name = "cdrilievoForm";
             Text = _diz.TrMsg("Rilievo");
-            ClientSize = new Size(760, 360);
+            ClientSize = new Size(900, 560);
             StartPosition = FormStartPosition.CenterScreen;
             // The closed window is not laid out again (Mono lays out an owner when its finalized dialogs let go of it).
             FormClosed += (s, e) => SuspendLayout();
@@ -66,6 +93,187 @@ namespace Quatania.cdrilievo
             b.Click += click;
             parent.Controls.Add(b);
             return b;
+        }
+
+        private static CDGridControl Griglia(string nome)
+        {
+            CDGridControl g = new CDGridControl { Dock = DockStyle.Fill };
+            g.DataGridView1.Name = nome;
+            return g;
+        }
+
+        private void Tab(string gruppo, CDGridControl griglia, CDGridControl letture = null)
+        {
+            toolStripTab tab = new toolStripTab { Text = _diz.TrMsg(gruppo) };
+            if (letture == null)
+                tab.Controls.Add(griglia);
+            else
+            {
+                SplitContainer sc = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal };
+                sc.Panel1.Controls.Add(griglia);
+                sc.Panel2.Controls.Add(letture);
+                tab.Controls.Add(sc);
+            }
+            tc_rilievo.TabPages.Add(tab);
+        }
+
+        /// <summary>The grids over the book's groups again (after opening or computing); the current stations stay chosen.</summary>
+        private void AggiornaTabelle()
+        {
+            g_stazioni.setDatiTable(_rilievo.tableStazioni, 7006);
+            g_puntiNoti.setDatiTable(_rilievo.tablePuntiNoti, 7006);
+            g_allineamenti.setDatiTable(_rilievo.tableAllineamenti, 7006);
+            g_stazioniGPS.setDatiTable(_rilievo.tableStazioniGPS, 7006);
+            g_coordinate.setDatiTable(_rilievo.tablePunti, 7006);
+            g_livellazione.setDatiTable(_rilievo.tableLivellazioni, 7006);
+            g_linee.setDatiTable(_rilievo.tableLinee, 7006);
+            g_poligonali.setDatiTable(_rilievo.tablePoligonali, 7006);
+            g_contorni.setDatiTable(_rilievo.tableContorni, 7006);
+            ScegliStazione(Membro(_rilievo.tableStazioni, _rilievo.stazioneCorrente));
+            g_stazioni.setCurrentRecord(Membro(_rilievo.tableStazioni, _rilievo.stazioneCorrente));
+            ScegliStazioneGPS(Membro(_rilievo.tableStazioniGPS, _rilievo.stazioneGPSCorrente));
+            g_stazioniGPS.setCurrentRecord(Membro(_rilievo.tableStazioniGPS, _rilievo.stazioneGPSCorrente));
+        }
+
+        /// <summary>The member of the group holding o; else the first.</summary>
+        private static IGroupMember Membro(IGroup gruppo, object o)
+        {
+            IGroupMember[] membri = gruppo.Cast<IGroupMember>().ToArray();
+            return membri.FirstOrDefault(m => m.getContenuto() == o) ?? membri.FirstOrDefault();
+        }
+
+        /// <summary>The station chosen in the stations' grid: the current station, its readings below.</summary>
+        private void ScegliStazione(IDatiRecord record)
+        {
+            _rilievo.stazioneCorrente = (record as IGroupMember)?.getContenuto() as ITO_Stazione;
+            _rilievo.tableLetture = _rilievo.stazioneCorrente?.getLetture();
+            g_letture.setDatiTable(_rilievo.tableLetture, 7006);
+        }
+
+        private void ScegliStazioneGPS(IDatiRecord record)
+        {
+            _rilievo.stazioneGPSCorrente = (record as IGroupMember)?.getContenuto() as ITO_StazioneGps;
+            _rilievo.tableLettureGPS = _rilievo.stazioneGPSCorrente?.getLettureGps();
+            g_lettureGPS.setDatiTable(_rilievo.tableLettureGPS, 7006);
+        }
+
+        /// <summary>The records of the rows selected in a grid.</summary>
+        private static IDatiRecord[] Selezionati(CDGridControl griglia)
+        {
+            List<DataGridViewRow> righe = new List<DataGridViewRow>();
+            utility.getSelectedRows(griglia.DataGridView1, ref righe);
+            return righe.Select(r => (IDatiRecord)griglia.DataGridView1["record", r.Index].Value).ToArray();
+        }
+
+        private static void Imposta(IDatiComplex o, int codice, string testo)
+        {
+            DatoMgd d = new DatoMgd(codice);
+            d.stringa = testo;
+            o.setDato(d);
+        }
+
+        private static void Imposta(IDatiComplex o, int codice, double valore)
+        {
+            DatoMgd d = new DatoMgd(codice);
+            d.reale = valore;
+            d.stringa = valore.ToString("0.000", CultureInfo.InvariantCulture);
+            o.setDato(d);
+        }
+
+        /// <summary>A new point (tipo 1) or known point (tipo 2) typed in NuovoPunto: a known point into the known points; a new
+        /// point to the engine, which keeps it as a reading of the station chosen or, with none, as a point of its own.</summary>
+        private void ApriNuovoPunto(int tipo)
+        {
+            if (!HaRilievo())
+                return;
+            NuovoPunto frm = new NuovoPunto();
+            frm.Form_chiamante = this;
+            string stazione = _rilievo.stazioneCorrente == null ? "" : Testo((ICDObjectMgd)_rilievo.stazioneCorrente, (int)STAZIONE_01.ST_NOME);
+            frm.setTipoPunto(tipo, tipo == 1 ? _rilievo.tablePunti : _rilievo.tablePuntiNoti, _rilievo.rilievo, _rilievo.isElaborato(), stazione, 0);
+            // The station, GPS station or alignment chosen, read as the dialog closes with OK (Mono's tree forgets its choice
+            // once the dialog is hidden).
+            IDatiRecord st = null, stGps = null, all = null;
+            frm.FormClosing += (s, e) =>
+            {
+                if (frm.DialogResult != DialogResult.OK || e.Cancel)
+                    return;
+                st = frm.stSelected;
+                stGps = frm.stGpsSelected;
+                all = frm.allSelected;
+            };
+            if (frm.ShowDialog() != DialogResult.OK)
+                return;
+            double v;
+            if (tipo == 2)
+            {
+                IDatiRecord pn = _rilievo.tablePuntiNoti.addNew(null);
+                Imposta(pn, (int)PUNTO_NOTO_05.PN_NOME, frm.Nome);
+                Imposta(pn, (int)PUNTO_NOTO_05.PN_X, double.Parse(frm.Est));
+                Imposta(pn, (int)PUNTO_NOTO_05.PN_Y, double.Parse(frm.Nord));
+                if (double.TryParse(frm.Quota, out v))
+                    Imposta(pn, (int)PUNTO_NOTO_05.PN_Z, v);
+                Imposta(pn, (int)PUNTO_NOTO_05.PN_SIMBOLO, frm.Simbolo);
+                Imposta(pn, (int)PUNTO_NOTO_05.PN_NOTE, frm.Note);
+            }
+            else
+            {
+                ICDObjectMgd pt = _factory.AllocaICDObject((int)RILIEVO_FACTORY_ENUM.IS_CTO_PUNTO_MGD);
+                Imposta(pt, (int)PUNTO_07.PT_NOME, frm.Nome);
+                if (double.TryParse(frm.Est, out v))
+                    Imposta(pt, (int)PUNTO_07.PT_X, v);
+                if (double.TryParse(frm.Nord, out v))
+                    Imposta(pt, (int)PUNTO_07.PT_Y, v);
+                if (double.TryParse(frm.Quota, out v))
+                    Imposta(pt, (int)PUNTO_07.PT_Z, v);
+                Imposta(pt, (int)PUNTO_07.PT_CODICE, frm.Codice);
+                Imposta(pt, (int)PUNTO_07.PT_SIMBOLO, frm.Simbolo);
+                Imposta(pt, (int)PUNTO_07.PT_NOTE, frm.Note);
+                _rilievo.rilievo.PNT_AggiungiPunto((ITO_Punto)pt, st as IGroupMember, stGps as IGroupMember, all as IGroupMember,
+                    frm.Ha, frm.Ha, frm.Hs, frm.isStaz, frm.isStazGps, frm.Lat, frm.Lon, frm.Elev, 0);
+            }
+            AggiornaTabelle();
+        }
+
+        /// <summary>The points selected in the coordinates' grid moved to the station, alignment or GPS station chosen in
+        /// SpostamentoPuntiDettaglio.</summary>
+        private void SpostaPunti()
+        {
+            if (!HaRilievo())
+                return;
+            CDGroup punti = new CDGroup(ElementiRilievo.coordinate, (int)RILIEVO_FACTORY_ENUM.IS_CTO_PUNTO_MGD);
+            foreach (IDatiRecord r in Selezionati(g_coordinate))
+                punti.addRiferimento(((IGroupMember)r).getContenuto(), null);
+            SpostamentoPuntiDettaglio frm = new SpostamentoPuntiDettaglio();
+            frm.setRilievo(_rilievo.rilievo, punti);
+            frm.ShowDialog();
+            AggiornaTabelle();
+        }
+
+        /// <summary>The ticked fields of variaSimbolo (symbol, code, note) on the points selected in the coordinates' grid, and
+        /// through the engine on their readings; on the known points' tab, on the known points selected, which have no code.</summary>
+        private void VariaPunto()
+        {
+            if (!HaRilievo())
+                return;
+            bool noti = tc_rilievo.SelectedTab == g_puntiNoti.Parent;
+            IDatiRecord[] punti = Selezionati(noti ? g_puntiNoti : g_coordinate);
+            variaSimbolo frm = new variaSimbolo();
+            frm.setTabellaCodici(_tabelle);
+            if (noti)
+                frm.setNoCodice();
+            if (frm.ShowDialog() != DialogResult.OK)
+                return;
+            foreach (IDatiRecord p in punti)
+            {
+                if (frm.CheckSimbolo.Checked)
+                    Imposta(p, noti ? (int)PUNTO_NOTO_05.PN_SIMBOLO : (int)PUNTO_07.PT_SIMBOLO, frm.TextSimbolo);
+                if (frm.CheckCodice.Checked && !noti)
+                    Imposta(p, (int)PUNTO_07.PT_CODICE, frm.TextCodice.Text);
+                if (frm.CheckNote.Checked)
+                    Imposta(p, noti ? (int)PUNTO_NOTO_05.PN_NOTE : (int)PUNTO_07.PT_NOTE, frm.TextNote.Text);
+                _rilievo.rilievo.PNT_AggiornaPunto(0, p);
+            }
+            AggiornaTabelle();
         }
 
         /// <summary>The engine and tables to work with; a file name opens that book at once.</summary>
@@ -118,6 +326,7 @@ namespace Quatania.cdrilievo
             r.rilievo.LeggiFileRilievo(fileName, _strumenti);
             Collega(r);
             _rilievo = r;
+            AggiornaTabelle();
             tb_file.Text = fileName;
             RicordaUltimo(fileName);
             Messaggio(_diz.TrMsg("Aperto: ") + fileName);
@@ -168,6 +377,7 @@ namespace Quatania.cdrilievo
                 return 0;
             int esito = _rilievo.rilievo.C_CALCOLA_RILIEVO(_strumenti);
             Messaggio(_diz.TrMsg(esito == 1 ? "Calcolo eseguito" : "Calcolo non riuscito"));
+            AggiornaTabelle();
             Messaggio(paletteGetMessaggi(0));
             return esito;
         }

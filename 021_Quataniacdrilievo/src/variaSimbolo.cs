@@ -69,6 +69,10 @@ namespace Quatania.cdrilievo
             dataGridView1[6,3].Value=Properties.Resources.X;
             dataGridView1[7,3].Value=Properties.Resources.Y;
             dataGridView1[8,3].Value=Properties.Resources.Z;
+            // The resources hold no pictures: 020's symbol pictures stand in.
+            for(int r=0;r<values.GetLength(0);r++)
+                for(int c=0;c<values.GetLength(1);c++)
+                    dataGridView1[c,r].Value=dataGridView1[c,r].Value??CDPuntiMGD.FormSimboli.GetImageDaSimbolo(values[r,c]);
             }
         #endregion
 

@@ -105,6 +105,15 @@ namespace CDTopografia
             setDato(new DatoMgd(code) { reale = valore, stringa = valore.ToString("0.000", CultureInfo.InvariantCulture) });
         }
 
+        /// <summary>A number given as text only (as the window's grids give every value) is kept as that number as well.</summary>
+        public override int setDato(DatoMgd dato, int ricalcola_tutto)
+        {
+            if (dato.stringa != null && dato.stringa != dato.reale.ToString("0.000", CultureInfo.InvariantCulture)
+                && double.TryParse(dato.stringa, NumberStyles.Float, CultureInfo.InvariantCulture, out double v))
+                dato = new DatoMgd(dato.tipo) { stringa = dato.stringa, reale = v, intero = dato.intero, booleano = dato.booleano, punto = dato.punto, cdObj = dato.cdObj };
+            return base.setDato(dato, ricalcola_tutto);
+        }
+
         internal static CDGroup Gruppo(string nome, RILIEVO_FACTORY_ENUM contenuto, ICDFactory factory)
         {
             return new CDGroup(nome, (int)contenuto) { CDObjectFactory = factory };

@@ -157,9 +157,17 @@ namespace CDTopografia
         /// <summary>1 when every station could be placed and computed; else 0, with the reason in the messages.</summary>
         public int C_CALCOLA_RILIEVO(ITO_Strumenti strumenti)
         {
-            foreach (IDatiRecord r in punti) punti.Remove(r);
+            // The points the readings give are computed again; a point no reading gives (added with its coordinates) is kept.
+            var letti = new HashSet<string>(stazioni.Cast<IGroupMember>().SelectMany(m => ((CtoStazione)m.getContenuto()).getLetture().Cast<IGroupMember>())
+                .Select(m => ((CtoDati)m.getContenuto()).Testo((int)LETTURA_02.LT_NOME)));
+            foreach (IGroupMember r in punti) if (letti.Contains(((CtoDati)r.getContenuto()).Testo((int)PUNTO_07.PT_NOME))) punti.Remove(r);
             foreach (IDatiRecord r in messaggi) messaggi.Remove(r);
             Dictionary<string, double[]> coord = Noti();
+            foreach (IGroupMember r in punti)
+            {
+                CtoPunto pt = (CtoPunto)r.getContenuto();
+                if (!coord.ContainsKey(pt.Testo((int)PUNTO_07.PT_NOME))) coord[pt.Testo((int)PUNTO_07.PT_NOME)] = new[] { pt.getX(), pt.getY(), pt.getZ() };
+            }
             var log = new List<string>();
             int esito = 1;
             foreach (IGroupMember ms in stazioni)
@@ -187,6 +195,7 @@ namespace CDTopografia
                 st.Imposta((int)STAZIONE_01.ST_X, s[0]);
                 st.Imposta((int)STAZIONE_01.ST_Y, s[1]);
                 st.Imposta((int)STAZIONE_01.ST_Z, s[2]);
+                st.Imposta((int)STAZIONE_01.ST_ORIENTAMENTO, orient);
                 log.Add("STAZIONE " + nome + "  E " + S(s[0]) + "  N " + S(s[1]) + "  Q " + S(s[2]) + "  ORIENTAMENTO " + S(orient));
                 foreach (CtoDati l in letture)
                 {
@@ -207,6 +216,7 @@ namespace CDTopografia
                     pt.Imposta((int)PUNTO_07.PT_NOME, p);
                     pt.Imposta((int)PUNTO_07.PT_CODICE, l.Testo((int)LETTURA_02.LT_CODICE));
                     pt.Imposta((int)PUNTO_07.PT_NOTE, l.Testo((int)LETTURA_02.LT_NOTE));
+                    pt.Imposta((int)PUNTO_07.PT_SIMBOLO, l.Testo((int)LETTURA_02.LT_SIMBOLO));
                     pt.Imposta((int)PUNTO_07.PT_X, coord[p][0]);
                     pt.Imposta((int)PUNTO_07.PT_Y, coord[p][1]);
                     pt.Imposta((int)PUNTO_07.PT_Z, coord[p][2]);
@@ -251,15 +261,74 @@ namespace CDTopografia
         public void AggiornaPTR_All() { }
         public void RinominaCatastale() { }
         public void OrdinaLibretto(int ordpnoti, int ordcoord, int ordstaz, int ordlet, int ordstazGps, int ordletGps, int sttesta, int pftesta) { }
-        public void PNT_AggiornaPunto(int daDisegno, IDatiRecord member) { }
+        /// <summary>A point's code, symbol and note, as changed on its record, passed on to its readings (the calculation
+        /// gives the point those of its reading); a known point or a point of no reading keeps them on its own record.</summary>
+        public void PNT_AggiornaPunto(int daDisegno, IDatiRecord member)
+        {
+            CtoPunto p = (member as IGroupMember)?.getContenuto() as CtoPunto ?? member as CtoPunto;
+            if (p == null) return;
+            foreach (CtoDati l in Letture(p.Testo((int)PUNTO_07.PT_NOME)))
+            {
+                l.Imposta((int)LETTURA_02.LT_CODICE, p.Testo((int)PUNTO_07.PT_CODICE));
+                l.Imposta((int)LETTURA_02.LT_SIMBOLO, p.Testo((int)PUNTO_07.PT_SIMBOLO));
+                l.Imposta((int)LETTURA_02.LT_NOTE, p.Testo((int)PUNTO_07.PT_NOTE));
+            }
+        }
+
+        /// <summary>The readings of the point named nome, of every station.</summary>
+        IEnumerable<CtoDati> Letture(string nome) => stazioni.Cast<IGroupMember>().SelectMany(m => ((CtoStazione)m.getContenuto()).getLetture().Cast<IGroupMember>())
+            .Select(m => (CtoDati)m.getContenuto()).Where(l => l.Testo((int)LETTURA_02.LT_NOME) == nome).ToList();
+
+        /// <summary>Makes l the reading of station s that gives the point c (E, N, Q) with prism height hp: computed back from
+        /// the station's coordinates and the orientation the calculation found for it.</summary>
+        static void Lettura(CtoStazione s, CtoDati l, double[] c, double hp)
+        {
+            double de = c[0] - s.Reale((int)STAZIONE_01.ST_X), dn = c[1] - s.Reale((int)STAZIONE_01.ST_Y);
+            double dz = c[2] - s.Reale((int)STAZIONE_01.ST_Z) - s.Reale((int)STAZIONE_01.ST_ALTEZZA_STRUMENTO) + hp;
+            double dr = Math.Sqrt(de * de + dn * dn);
+            double dir = Math.Atan2(de, dn) * 200 / Math.PI - s.Reale((int)STAZIONE_01.ST_ORIENTAMENTO);
+            l.Imposta((int)LETTURA_02.LT_ALTEZZA_PRISMA, hp);
+            l.Imposta((int)LETTURA_02.LT_AZIMUTH_DIRITTO, (dir % 400 + 400) % 400);
+            l.Imposta((int)LETTURA_02.LT_ZENITH_DIRITTO, Math.Atan2(dr, dz) * 200 / Math.PI);
+            l.Imposta((int)LETTURA_02.LT_DISTANZA_INCLINATA, Math.Sqrt(dr * dr + dz * dz));
+        }
+
+        /// <summary>A new point: with a station st, a reading of it computed back from the point's coordinates (prism height hp;
+        /// with no elevation, on the line of sight), the point also made a station (instrument height hs) when isSt; with no
+        /// station, a point with its coordinates that the calculation keeps.</summary>
         public void PNT_AggiungiPunto(ITO_Punto newPnt, IGroupMember st, IGroupMember stGps, IGroupMember all, double hp, double ha, double hs, int isSt, int isStGps, double lat, double lon, double elev, int daDisegno)
         {
+            CtoPunto p = (CtoPunto)newPnt;
+            CtoStazione s = st?.getContenuto() as CtoStazione;
+            if (s != null)
+            {
+                CtoDati l = Nuovo((CDGroup)s.getLetture());
+                foreach (var c in new[] { (LETTURA_02.LT_NOME, PUNTO_07.PT_NOME), (LETTURA_02.LT_CODICE, PUNTO_07.PT_CODICE), (LETTURA_02.LT_SIMBOLO, PUNTO_07.PT_SIMBOLO), (LETTURA_02.LT_NOTE, PUNTO_07.PT_NOTE) })
+                    l.Imposta((int)c.Item1, p.Testo((int)c.Item2));
+                bool quota = p.getDato((int)PUNTO_07.PT_Z, new DatoMgd()) != 0;
+                Lettura(s, l, new[] { p.getX(), p.getY(), quota ? p.getZ() : s.Reale((int)STAZIONE_01.ST_Z) + s.Reale((int)STAZIONE_01.ST_ALTEZZA_STRUMENTO) - hp }, hp);
+                if (isSt != 0)
+                {
+                    CtoDati ns = Nuovo(stazioni);
+                    ns.Imposta((int)STAZIONE_01.ST_NOME, p.Testo((int)PUNTO_07.PT_NOME));
+                    ns.Imposta((int)STAZIONE_01.ST_ALTEZZA_STRUMENTO, hs);
+                }
+            }
             punti.addNew(newPnt, null);
         }
         public void PNT_EliminaPunto(int daDisegno, IGroupMember Pnt) => punti.Remove(Pnt);
-        public void PNT_LoadVistoDa_CambiaStAll(string nomePnt) { }
 
-        /// <summary>Moves the reading of one point (isPuntoSingolo) or of the points given to the station VistoDa, with its prism height.</summary>
+        /// <summary>The stations that read the point nomePnt, into getPNT_cambioStAll_VistoDa.</summary>
+        public void PNT_LoadVistoDa_CambiaStAll(string nomePnt)
+        {
+            foreach (IDatiRecord r in vistoDa) vistoDa.Remove(r);
+            foreach (IGroupMember m in stazioni)
+                if (((CtoStazione)m.getContenuto()).getLetture().Cast<IGroupMember>().Any(l => ((CtoDati)l.getContenuto()).Testo((int)LETTURA_02.LT_NOME) == nomePnt))
+                    vistoDa.addRiferimento(m.getContenuto(), null);
+        }
+
+        /// <summary>Moves the reading of one point (isPuntoSingolo) or of the points given to the station VistoDa: the reading is
+        /// computed from that station's coordinates and orientation with prism height hp, so the point keeps its coordinates.</summary>
         public void PNT_CambiaStAll(int isPuntoSingolo, string nomepunto, IGroup puntiMgd, IGroupMember VistoDa, double ha, double hp)
         {
             CtoStazione dest = VistoDa?.getContenuto() as CtoStazione;
@@ -267,6 +336,9 @@ namespace CDTopografia
             var nomi = new HashSet<string>();
             if (isPuntoSingolo != 0) nomi.Add(nomepunto);
             else foreach (IGroupMember m in puntiMgd) nomi.Add(((CtoDati)m.getContenuto()).Testo((int)PUNTO_07.PT_NOME));
+            // The points' coordinates as the last calculation gave them.
+            var coord = punti.Cast<IGroupMember>().Select(m => (CtoPunto)m.getContenuto()).Where(p => nomi.Contains(p.Testo((int)PUNTO_07.PT_NOME)))
+                .GroupBy(p => p.Testo((int)PUNTO_07.PT_NOME)).ToDictionary(g => g.Key, g => new[] { g.First().getX(), g.First().getY(), g.First().getZ() });
             foreach (IGroupMember ms in stazioni)
             {
                 CtoStazione st = (CtoStazione)ms.getContenuto();
@@ -276,7 +348,8 @@ namespace CDTopografia
                     CtoDati l = (CtoDati)ml.getContenuto();
                     if (!nomi.Contains(l.Testo((int)LETTURA_02.LT_NOME))) continue;
                     st.getLetture().Remove(ml);
-                    l.Imposta((int)LETTURA_02.LT_ALTEZZA_PRISMA, hp);
+                    string nome = l.Testo((int)LETTURA_02.LT_NOME);
+                    Lettura(dest, l, coord.ContainsKey(nome) ? coord[nome] : new[] { l.Reale((int)LETTURA_02.LT_X), l.Reale((int)LETTURA_02.LT_Y), l.Reale((int)LETTURA_02.LT_Z) }, hp);
                     ((CDGroup)dest.getLetture()).addRiferimento(l, null);
                 }
             }

@@ -167,7 +167,10 @@ namespace CadHost
                     break;
                 case DataGridView grid:
                     string[] cell = value.Split(new[] { ',' }, 3);
-                    grid.CurrentCell = grid[int.Parse(cell[0], CultureInfo.InvariantCulture), int.Parse(cell[1], CultureInfo.InvariantCulture)];
+                    DataGridViewCell clicked = grid[int.Parse(cell[0], CultureInfo.InvariantCulture), int.Parse(cell[1], CultureInfo.InvariantCulture)];
+                    // "column,row,*ctrl*": the user ctrl-clicks the cell, adding it to the cells selected.
+                    if (cell.Length > 2 && cell[2] == "*ctrl*") { clicked.Selected = true; break; }
+                    grid.CurrentCell = clicked;
                     if (cell.Length > 2 && cell[2] == "*dblclick*")
                         typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
                             .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.CurrentCell.ColumnIndex, grid.CurrentCell.RowIndex) });

@@ -10,6 +10,14 @@ namespace Quatania.cdrilievo.Properties
             get { return defaultInstance; }
         }
 
+        /// <summary>Each height is read before saving: Mono writes a setting never read as empty, which the next start cannot parse.</summary>
+        public override void Save()
+        {
+            foreach (global::System.Configuration.SettingsProperty p in Properties)
+                this[p.Name].ToString();
+            base.Save();
+        }
+
         [global::System.Configuration.UserScopedSetting]
         [global::System.Configuration.DefaultSettingValue("0")]
         public string HAntenna
