@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Drawing;
 using System.IO;
 using System.Text;
@@ -8,6 +9,7 @@ using Quatania.CDFoundationMix;
 using Quatania.CDFoundationMix.Group;
 using Quatania.CDTranslatorMgd;
 using Quatania.GenericDatoMgd;
+using Quatania.GenericForms;
 using Quatania.ProjectManager;
 
 namespace Quatania.cdrilievo
@@ -45,6 +47,9 @@ namespace Quatania.cdrilievo
             Aggiungi(bottoni, "b_archivioGPS", "Archivio GPS", (s, e) => paletteArchivioGPS());
             Aggiungi(bottoni, "b_codici", "Codici", (s, e) => paletteCodici());
             Aggiungi(bottoni, "b_strumenti", "Strumenti", (s, e) => paletteStrumenti());
+            Aggiungi(bottoni, "b_poligonale", "Poligonale", (s, e) => Poligonale());
+            Aggiungi(bottoni, "b_parametri", "Parametri di calcolo", (s, e) => ParametriCalcolo());
+            Aggiungi(bottoni, "b_gpsStazLett", "GPS->Stazioni e Letture", (s, e) => paletteCreaStazLett(null));
             if (_isFull)
                 Aggiungi(bottoni, "b_unione", "Unione rilievi", (s, e) => Unione());
             Button chiudi = Aggiungi(bottoni, "b_chiudi", "Chiudi", (s, e) => Close());
@@ -331,9 +336,97 @@ namespace Quatania.cdrilievo
             if (HaRilievo()) _rilievo.rilievo.GPS_AggiungiPunto_Ad_ArchivioGPS(_rilievo.stazioneGPSCorrente, lett, _tabelle);
         }
 
+        /// <summary>GPS stations to stations and readings (FormGpsToStazLett): the current GPS station (none chosen: the first)
+        /// or every one, each then removed from the GPS stations unless the dialog keeps them.</summary>
         public void paletteCreaStazLett(IGroupMember memLett)
         {
-            if (HaRilievo()) _rilievo.rilievo.GPS_Gps_StLett(_rilievo.stazioneGPSCorrente, _strumenti);
+            if (!HaRilievo())
+                return;
+            FormGpsToStazLett frm = new FormGpsToStazLett();
+            if (frm.ShowDialog() != DialogResult.OK)
+                return;
+            ITO_StazioneGps corrente = _rilievo.stazioneGPSCorrente;
+            foreach (IGroupMember m in _rilievo.tableStazioniGPS)
+            {
+                ITO_StazioneGps stgps = (ITO_StazioneGps)m.getContenuto();
+                corrente = corrente ?? stgps;
+                if (frm.getSoloStazioneCorrente() && stgps != corrente)
+                    continue;
+                _rilievo.rilievo.GPS_Gps_StLett(stgps, _strumenti);
+                if (!frm.getNonCancelloDatiGPS())
+                    _rilievo.tableStazioniGPS.Remove(m);
+            }
+        }
+
+        /// <summary>The traverse editor on the traverse named (PO_NOTE) by the user; a new traverse when the book has none of that name.</summary>
+        private void Poligonale()
+        {
+            if (!HaRilievo())
+                return;
+            singleDatoForm nome = new singleDatoForm();
+            nome.setTitle(_diz.TrMsg("Poligonale"));
+            nome.setLabel(_diz.TrMsg("Nome"));
+            if (nome.ShowDialog() != DialogResult.OK)
+                return;
+            ICDObjectMgd pol = null;
+            foreach (IGroupMember m in _rilievo.tablePoligonali)
+                if (Testo(m.getContenuto(), (int)POLIGONALE_010.PO_NOTE) == nome.GetTextBoxDato)
+                    pol = m.getContenuto();
+            if (pol == null)
+            {
+                pol = ((IGroupMember)_rilievo.tablePoligonali.addNew(null)).getContenuto();
+                pol.setDato(new DatoMgd((int)POLIGONALE_010.PO_NOTE) { stringa = nome.GetTextBoxDato });
+            }
+            FormOk frm = new FormOk { Text = _diz.TrMsg("Poligonale") };
+            PoligonaliLetture editor = new PoligonaliLetture { Dock = DockStyle.Fill };
+            editor.setPoligonale(_rilievo.rilievo, ((ITO_Poligonale)pol).getVertici_poligonale(), nome.GetTextBoxDato);
+            frm.panel.Controls.Add(editor);
+            frm.ShowDialog();
+        }
+
+        /// <summary>The calculation parameters, a page a tab, on the book's parameters, environmental and Pregeo data.</summary>
+        private void ParametriCalcolo()
+        {
+            if (!HaRilievo())
+                return;
+            IParametri p;
+            ArrayList par = new ArrayList(), amb = new ArrayList(), pregeo = new ArrayList();
+            _rilievo.parCalc.getCodici(par, out p, (int)CONTESTO.CONTESTO_CALCOLO_TIPO);
+            _rilievo.datiAmbGeo.getCodici(amb, out p, (int)CONTESTO.CONTESTO_CALCOLO_TIPO);
+            _rilievo.datiPregeo.getCodici(pregeo, out p, (int)CONTESTO.CONTESTO_CALCOLO_TIPO);
+            CalcoloModalitaCalcolo modo = new CalcoloModalitaCalcolo();
+            CalcoloTipoCalcolo2D tipo2D = new CalcoloTipoCalcolo2D();
+            CalcoloTipoCalcolo3D tipo3D = new CalcoloTipoCalcolo3D();
+            CalcoloTipoCalcoloLiv tipoLiv = new CalcoloTipoCalcoloLiv();
+            CalcoloCompensazione compensazione = new CalcoloCompensazione();
+            TabControl pagine = new TabControl { Name = "tabParametri", Dock = DockStyle.Fill };
+            Pagina(pagine, "Modalità", modo, () => modo.setData(_rilievo.parCalc));
+            Pagina(pagine, "Calcolo 2D", tipo2D, () => tipo2D.setData(_rilievo.rilievo, _rilievo.parCalc, par, _rilievo.datiAmbGeo, amb, _rilievo.datiPregeo, pregeo));
+            Pagina(pagine, "Calcolo 3D", tipo3D, () => tipo3D.setData(_rilievo.parCalc, par, _rilievo.datiAmbGeo, amb));
+            Pagina(pagine, "Livellazione", tipoLiv, () => tipoLiv.setData(_rilievo.parCalc, par, _rilievo.datiAmbGeo, amb));
+            Pagina(pagine, "Compensazione", compensazione, () => compensazione.setData(_rilievo.parCalc));
+            Pagina(pagine, "Controllo errori", new CalcoloControlloErrori(), () => { });
+            FormOk frm = new FormOk { Text = _diz.TrMsg("Parametri di calcolo"), ClientSize = new Size(640, 520) };
+            frm.panel.Controls.Add(pagine);
+            frm.ShowDialog();
+        }
+
+        /// <summary>A tab for a page, whose data are set when it is first shown (its choices are clicked only on a shown page).</summary>
+        private void Pagina(TabControl pagine, string testo, Control pagina, Action setData)
+        {
+            TabPage tab = new TabPage(_diz.TrMsg(testo));
+            pagina.Dock = DockStyle.Fill;
+            tab.Controls.Add(pagina);
+            pagine.TabPages.Add(tab);
+            EventHandler mostrata = null;
+            mostrata = (s, e) =>
+            {
+                if (!pagina.Visible)
+                    return;
+                pagina.VisibleChanged -= mostrata;
+                setData();
+            };
+            pagina.VisibleChanged += mostrata;
         }
     }
 }

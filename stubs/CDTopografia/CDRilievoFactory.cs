@@ -2,6 +2,7 @@
 // a plain-text field book, a polar calculation of the readings from their stations, the drawing of the computed points, and
 // the instruments and GPS archive kept as text files in the install folder.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -152,9 +153,13 @@ namespace CDTopografia
         public CtoSquadro() : base((int)RILIEVO_FACTORY_ENUM.IS_CTO_SQUADRO_MGD, "Squadro", typeof(SQUADRO_04)) { }
     }
 
+    /// <summary>A vertex: the name the engine lists it by (VX_VERTICE) and the station the traverse editor writes (PO_VERTICE).</summary>
     public class CtoVertice : CtoDati, ITO_Identificativo_Vertice
     {
-        public CtoVertice() : base((int)RILIEVO_FACTORY_ENUM.IS_CTO_IDENTIFICATIVO_VERTICE_MGD, "Vertice", typeof(VX_ID_VERTICE)) { }
+        public CtoVertice() : base((int)RILIEVO_FACTORY_ENUM.IS_CTO_IDENTIFICATIVO_VERTICE_MGD, "Vertice", typeof(VX_ID_VERTICE))
+        {
+            addCodice((int)POLIGONALE_010.PO_VERTICE, Didascalia(POLIGONALE_010.PO_VERTICE.ToString()), DatoMgd.tipi.STRINGA);
+        }
     }
 
     public class CtoStazione : CtoDati, ITO_Stazione
@@ -239,9 +244,42 @@ namespace CDTopografia
         public IGroup getEllissi() => ellissi;
     }
 
+    /// <summary>The calculation parameters. A code with a list of choices (named as the engine's comments name them; the two
+    /// reductions as the pages show them) carries the list in getCodici and answers getDato with the bits the pages test.</summary>
     public class CtoParametriCalcolo : CtoDati, ITO_Parametri_Calcolo
     {
+        static readonly Dictionary<int, CtoScelte> Scelte = new Dictionary<int, CtoScelte>
+        {
+            { (int)PARAMETRI_CALCOLO_0500.PC_TIPO_CALCOLO, new CtoScelte("Geometrico", "Gauss", "ODR") },
+            { (int)PARAMETRI_CALCOLO_0500.PC_TIPO_COMPENSAZIONE, new CtoScelte("Empirica", "Sperimentale") },
+            { (int)PARAMETRI_CALCOLO_0500.PC_TIPO_ERRORE, new CtoScelte("Da campione", "Da valore fisso") },
+            { (int)PARAMETRI_CALCOLO_0500.PC_TIPO_CALCOLO_QUOTE, new CtoScelte("Collegamento", "Libera") },
+            { (int)PARAMETRI_CALCOLO_0500.PC_TIPO_RIDUZIONE_2D, new CtoScelte("Nessuna", "Al mare", "Al mare con rifrazione") },
+            { (int)PARAMETRI_CALCOLO_0500.PC_TIPO_RIDUZIONE_3D, new CtoScelte("Nessuna", "Ellissoide locale", "Ellissoide locale con rifrazione") },
+            { (int)PARAMETRI_CALCOLO_0500.PC_TIPO_LIVELLAZIONE, new CtoScelte("Quadrata", "Rettangolare", "Triangolare", "A stella") },
+            { (int)PARAMETRI_CALCOLO_0500.PC_TRASFORMAZIONE_PNOTI, new CtoScelte("Terreno", "Cartografia") },
+        };
+        const DatoMgd.RES BitScelte = DatoMgd.RES.VALIDAZIONE_OK | DatoMgd.RES.SCRIVIBILE | DatoMgd.RES.READONLY | DatoMgd.RES.COMBO
+            | DatoMgd.RES.DDICT | DatoMgd.RES.DBG_OBJECTREF | DatoMgd.RES.DBG_CONTROLREF | DatoMgd.RES.INFOBIT1;
+
         public CtoParametriCalcolo() : base((int)RILIEVO_FACTORY_ENUM.IS_CTO_PARAMETRI_CALCOLO_MGD, "Parametri di calcolo", typeof(PARAMETRI_CALCOLO_0500)) { }
+
+        public override int getCodici(ArrayList arrayCodici)
+        {
+            int primo = arrayCodici.Count, esito = base.getCodici(arrayCodici);
+            for (int i = primo; i < arrayCodici.Count; i++)
+                if (Scelte.TryGetValue(((DatoMgd)arrayCodici[i]).intero, out CtoScelte s)) ((DatoMgd)arrayCodici[i]).cdObj = s;
+            return esito;
+        }
+
+        /// <summary>A code with choices and no value yet gives an empty text.</summary>
+        public override int getDato(int tipo_dato, DatoMgd datoMgd)
+        {
+            int esito = base.getDato(tipo_dato, datoMgd);
+            if (!Scelte.ContainsKey(tipo_dato)) return esito;
+            if (esito == 0) datoMgd.stringa = "";
+            return (int)BitScelte;
+        }
         public void setParametriCalcoloSemplificato(int tipo)
         {
             setDato(new DatoMgd((int)PARAMETRI_CALCOLO_0500.PC_TIPO_CALCOLO_SIMPLE) { intero = tipo });
@@ -258,9 +296,31 @@ namespace CDTopografia
         public CtoImpostazioniDisegno() : base((int)RILIEVO_FACTORY_ENUM.IS_CTO_IMPOSTAZIONI_DISEGNO_MGD, "Impostazioni di disegno", typeof(IMPOSTAZIONI_DISEGNO)) { }
     }
 
+    /// <summary>The general Pregeo data: text, but the mean elevation (a number, as the 2D page reads it).</summary>
     public class CtoDatiPregeo : CtoDati, ITO_Dati_Generali_Pregeo
     {
-        public CtoDatiPregeo() : base((int)RILIEVO_FACTORY_ENUM.IS_CTO_DATI_GENERALI_PREGEO_MGD, "Dati generali Pregeo", typeof(DATI_GENERALI_PREGEO)) { }
+        public CtoDatiPregeo() : base((int)RILIEVO_FACTORY_ENUM.IS_CTO_DATI_GENERALI_PREGEO_MGD, "Dati generali Pregeo", null)
+        {
+            foreach (DATI_GENERALI_PREGEO c in Enum.GetValues(typeof(DATI_GENERALI_PREGEO)))
+                addCodice((int)c, Didascalia(c.ToString()), c == DATI_GENERALI_PREGEO.DG_PREGEO_QUOTA_MEDIA ? DatoMgd.tipi.REALE : DatoMgd.tipi.STRINGA);
+        }
+    }
+
+    /// <summary>A list of choices (ICombo): each a DatoMgd with its position in intero and its text in stringa; not editable.</summary>
+    public class CtoScelte : ICombo
+    {
+        readonly string[] voci;
+        public CtoScelte(params string[] voci) { this.voci = voci; }
+        public int getLista(ArrayList lista)
+        {
+            for (int i = 0; i < voci.Length; i++) lista.Add(new DatoMgd { intero = i, stringa = voci[i] });
+            return voci.Length;
+        }
+        public int getDato(int tipo_dato, DatoMgd datoMgd)
+        {
+            datoMgd.intero = 0;
+            return 1;
+        }
     }
 
     public class CtoGenAuto : CtoDati, ITO_GenAutoLineeContorni_daCodici

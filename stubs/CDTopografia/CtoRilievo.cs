@@ -222,8 +222,17 @@ namespace CDTopografia
         }
 
         public void C_ACCETTA_CALCOLO(int accetto) { }
-        public void C_CalcolaQuotaMedia() { }
-        public void C_CalcolaEstMedia() { }
+        /// <summary>The mean elevation of the computed points into the Pregeo data (none computed: left as it is).</summary>
+        public void C_CalcolaQuotaMedia() => Media(PUNTO_07.PT_Z, DATI_GENERALI_PREGEO.DG_PREGEO_QUOTA_MEDIA);
+
+        /// <summary>The mean East of the computed points into the Pregeo data.</summary>
+        public void C_CalcolaEstMedia() => Media(PUNTO_07.PT_X, DATI_GENERALI_PREGEO.DG_PREGEO_EST_MEDIA);
+
+        void Media(PUNTO_07 coordinata, DATI_GENERALI_PREGEO media)
+        {
+            var valori = punti.Cast<IGroupMember>().Select(m => ((CtoDati)m.getContenuto()).Reale((int)coordinata)).ToList();
+            if (valori.Count > 0) pregeo.Imposta((int)media, valori.Average());
+        }
         public void C_CompEmpiricaPerReport() { }
 
         /// <summary>Each computed point as a POINT with its name in a TEXT beside it, on layer CD-RIL-PUNTI.</summary>
@@ -291,13 +300,18 @@ namespace CDTopografia
         public int LV_CalcolaQuoteDaAssegnate(int dettaglio) => 0;
         public void PLC_LoadElencoPunti() { }
 
-        /// <summary>The station list for the traverse editor, every station except ultimo.</summary>
+        /// <summary>The station list for the traverse editor, every station except ultimo, each a vertex of its name (VX_VERTICE).</summary>
         public void PLC_LoadElencoStazioni(string ultimo)
         {
             foreach (IDatiRecord r in elencoPuntiPlc) elencoPuntiPlc.Remove(r);
             foreach (IGroupMember m in stazioni)
-                if (((CtoDati)m.getContenuto()).Testo((int)STAZIONE_01.ST_NOME) != ultimo)
-                    elencoPuntiPlc.addRiferimento(m.getContenuto(), null);
+            {
+                string nome = ((CtoDati)m.getContenuto()).Testo((int)STAZIONE_01.ST_NOME);
+                if (nome == ultimo) continue;
+                CtoVertice v = new CtoVertice();
+                v.Imposta((int)VX_ID_VERTICE.VX_VERTICE, nome);
+                elencoPuntiPlc.addRiferimento(v, null);
+            }
         }
 
         public void LoadElencoCodici() { }
@@ -316,7 +330,36 @@ namespace CDTopografia
         public void GPS_SpostaBaseline(ITO_StazioneGps stgps, IGroup lgps_sel, ITO_StazioneGps stgps_arrivo) { }
         public void GPS_EliminaStGpsVuote() { }
         public void GPS_UnisciStGpsUguali() { }
-        public void GPS_Gps_StLett(ITO_StazioneGps stgps, ITO_Strumenti strumenti) { }
+        /// <summary>The GPS station as a station of its name, code, note and antenna height; each baseline as a reading of the
+        /// point (its name, code, note, antenna height as prism height): the geocentric differences LG_DELTA_X/Y/Z turned into
+        /// the east-north-up frame of the station (longitude SG_X_WGS84, latitude SG_Y_WGS84, degrees) give the direction from
+        /// north and the zenith angle (gon) and the slope distance.</summary>
+        public void GPS_Gps_StLett(ITO_StazioneGps stgps, ITO_Strumenti strumenti)
+        {
+            CtoDati sg = (CtoDati)stgps;
+            double lon = sg.Reale((int)STAZIONEGPS_021.SG_X_WGS84) * Math.PI / 180, lat = sg.Reale((int)STAZIONEGPS_021.SG_Y_WGS84) * Math.PI / 180;
+            CtoStazione st = (CtoStazione)Nuovo(stazioni);
+            st.Imposta((int)STAZIONE_01.ST_NOME, sg.Testo((int)STAZIONEGPS_021.SG_NOME));
+            st.Imposta((int)STAZIONE_01.ST_ALTEZZA_STRUMENTO, sg.Reale((int)STAZIONEGPS_021.SG_ALTEZZA_ANTENNA));
+            st.Imposta((int)STAZIONE_01.ST_CODICE, sg.Testo((int)STAZIONEGPS_021.SG_CODICE));
+            st.Imposta((int)STAZIONE_01.ST_NOTE, sg.Testo((int)STAZIONEGPS_021.SG_NOTE));
+            foreach (IGroupMember m in stgps.getLettureGps())
+            {
+                CtoDati lg = (CtoDati)m.getContenuto();
+                double dx = lg.Reale((int)LETTURAGPS_022.LG_DELTA_X), dy = lg.Reale((int)LETTURAGPS_022.LG_DELTA_Y), dz = lg.Reale((int)LETTURAGPS_022.LG_DELTA_Z);
+                double e = -Math.Sin(lon) * dx + Math.Cos(lon) * dy;
+                double n = -Math.Sin(lat) * Math.Cos(lon) * dx - Math.Sin(lat) * Math.Sin(lon) * dy + Math.Cos(lat) * dz;
+                double u = Math.Cos(lat) * Math.Cos(lon) * dx + Math.Cos(lat) * Math.Sin(lon) * dy + Math.Sin(lat) * dz;
+                CtoDati l = Nuovo((CDGroup)st.getLetture());
+                l.Imposta((int)LETTURA_02.LT_NOME, lg.Testo((int)LETTURAGPS_022.LG_NOME));
+                l.Imposta((int)LETTURA_02.LT_CODICE, lg.Testo((int)LETTURAGPS_022.LG_CODICE));
+                l.Imposta((int)LETTURA_02.LT_NOTE, lg.Testo((int)LETTURAGPS_022.LG_NOTE));
+                l.Imposta((int)LETTURA_02.LT_ALTEZZA_PRISMA, lg.Reale((int)LETTURAGPS_022.LG_ALTEZZA_ANTENNA));
+                l.Imposta((int)LETTURA_02.LT_AZIMUTH_DIRITTO, (Math.Atan2(e, n) * 200 / Math.PI + 400) % 400);
+                l.Imposta((int)LETTURA_02.LT_ZENITH_DIRITTO, Math.Atan2(Math.Sqrt(e * e + n * n), u) * 200 / Math.PI);
+                l.Imposta((int)LETTURA_02.LT_DISTANZA_INCLINATA, Math.Sqrt(dx * dx + dy * dy + dz * dz));
+            }
+        }
         public int AggiornaLibrettoDaDisegno(int nuoviPunti) => 0;
         public void ConvToPregeoInternal(string pathDat) { }
 
