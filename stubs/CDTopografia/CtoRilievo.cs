@@ -17,7 +17,10 @@ namespace CDTopografia
     /// <summary>
     /// The field book, kept as text lines "PN;name;E;N;Q" (known point), "ST;name;station height;code;note" (station) and
     /// "LE;name;code;prism height;horizontal direction;zenith angle;slope distance;note" (reading of the last station);
-    /// angles in gon. The calculation places each station on a known or computed point of its name, orients it on the
+    /// angles in gon. Any other value a record holds follows as "code=real/integer/flag/text"; the other groups are lines
+    /// of such fields after their tag (PT points, AL alignments, SG GPS stations, LV levelling, LN lines, PL traverses,
+    /// CO contours; SQ squares, LG GPS readings and VX vertices belong to the record above them; PC calculation
+    /// parameters, DP Pregeo general data). The calculation places each station on a known or computed point of its name, orients it on the
     /// first reading of a point already known, and computes its readings by polar coordinates.
     /// </summary>
     public class CtoRilievo : CtoDati, ITO_Rilievo
@@ -62,8 +65,40 @@ namespace CDTopografia
 
         void Svuota()
         {
-            foreach (CDGroup g in new[] { stazioni, puntiNoti, punti, messaggi })
+            foreach (CDGroup g in new[] { stazioni, puntiNoti, punti, messaggi }.Concat(Gruppi().Select(t => t.g)))
                 foreach (IDatiRecord r in g) g.Remove(r);
+        }
+
+        (string tag, CDGroup g)[] Gruppi() => new[] { ("PT", punti), ("AL", allineamenti), ("SG", stazioniGps), ("LV", livellazioni), ("LN", linee), ("PL", poligonali), ("CO", contorni) };
+
+        /// <summary>The records a record holds (readings, squares, GPS readings, vertices) and their tag.</summary>
+        static (string tag, CDGroup g) Figli(object d) =>
+            d is CtoStazione s ? ("LE", (CDGroup)s.getLetture()) : d is CtoAllineamento a ? ("SQ", (CDGroup)a.getSquadri())
+            : d is CtoStazioneGps g ? ("LG", (CDGroup)g.getLettureGps()) : d is CtoLinea l ? ("VX", (CDGroup)l.getVertici_linea())
+            : d is CtoPoligonale p ? ("VX", (CDGroup)p.getVertici_poligonale()) : d is CtoContorno c ? ("VX", (CDGroup)c.getVertici_contorno()) : (null, null);
+
+        /// <summary>The values held as "code=real/integer/flag/text", less the codes written in place.</summary>
+        static IEnumerable<string> Campi(CtoDati d, params int[] fissi)
+        {
+            var codici = new System.Collections.ArrayList();
+            d.getCodici(codici);
+            foreach (DatoMgd c in codici)
+            {
+                DatoMgd v = new DatoMgd();
+                if (!fissi.Contains(c.intero) && d.getDato(c.intero, v) != 0)
+                    yield return c.intero + "=" + v.reale.ToString("R", Inv) + "/" + v.intero + "/" + (v.booleano ? 1 : 0) + "/" + v.stringa;
+            }
+        }
+
+        static void Leggi(CtoDati d, IEnumerable<string> campi)
+        {
+            foreach (string c in campi)
+            {
+                string[] v = c.Split(new[] { '=' }, 2);
+                string[] x = v.Length == 2 ? v[1].Split(new[] { '/' }, 4) : new string[0];
+                if (x.Length == 4 && int.TryParse(v[0], out int codice))
+                    d.setDato(new DatoMgd(codice) { reale = D(x[0]), intero = int.Parse(x[1], Inv), booleano = x[2] == "1", stringa = x[3] });
+            }
         }
 
         public void Inizializza(ITO_Strumenti strumenti) => Svuota();
@@ -73,10 +108,23 @@ namespace CDTopografia
             Svuota();
             file = path;
             CtoStazione st = null;
+            CtoDati padre = null;
             foreach (string riga in File.ReadAllLines(path))
             {
                 string[] c = riga.Split(';');
                 string v(int i) => i < c.Length ? c[i].Trim() : "";
+                var gruppo = Gruppi().FirstOrDefault(t => t.tag == v(0)).g;
+                if (gruppo != null || v(0) == "SQ" || v(0) == "LG" || v(0) == "VX")
+                {
+                    CDGroup g = gruppo ?? Figli(padre).g;
+                    if (g == null) throw new InvalidDataException(path + ": no record above " + riga);
+                    CtoDati r = Nuovo(g);
+                    Leggi(r, c.Skip(1));
+                    if (gruppo != null) padre = r;
+                    continue;
+                }
+                if (v(0) == "PC" || v(0) == "DP")
+                    Leggi(v(0) == "PC" ? (CtoDati)parCalc : pregeo, c.Skip(1));
                 switch (v(0))
                 {
                     case "PN":
@@ -85,6 +133,7 @@ namespace CDTopografia
                         pn.Imposta((int)PUNTO_NOTO_05.PN_X, D(v(2)));
                         pn.Imposta((int)PUNTO_NOTO_05.PN_Y, D(v(3)));
                         pn.Imposta((int)PUNTO_NOTO_05.PN_Z, D(v(4)));
+                        Leggi(pn, c.Skip(5));
                         break;
                     case "ST":
                         st = (CtoStazione)Nuovo(stazioni);
@@ -92,6 +141,7 @@ namespace CDTopografia
                         st.Imposta((int)STAZIONE_01.ST_ALTEZZA_STRUMENTO, D(v(2)));
                         st.Imposta((int)STAZIONE_01.ST_CODICE, v(3));
                         st.Imposta((int)STAZIONE_01.ST_NOTE, v(4));
+                        Leggi(st, c.Skip(5));
                         break;
                     case "LE":
                         if (st == null) throw new InvalidDataException(path + ": reading before any station: " + riga);
@@ -103,6 +153,7 @@ namespace CDTopografia
                         l.Imposta((int)LETTURA_02.LT_ZENITH_DIRITTO, D(v(5)));
                         l.Imposta((int)LETTURA_02.LT_DISTANZA_INCLINATA, D(v(6)));
                         l.Imposta((int)LETTURA_02.LT_NOTE, v(7));
+                        Leggi(l, c.Skip(8));
                         break;
                 }
             }
@@ -115,19 +166,34 @@ namespace CDTopografia
             foreach (IGroupMember m in puntiNoti)
             {
                 CtoDati p = (CtoDati)m.getContenuto();
-                righe.Add(string.Join(";", "PN", p.Testo((int)PUNTO_NOTO_05.PN_NOME), S(p.Reale((int)PUNTO_NOTO_05.PN_X)), S(p.Reale((int)PUNTO_NOTO_05.PN_Y)), S(p.Reale((int)PUNTO_NOTO_05.PN_Z))));
+                righe.Add(string.Join(";", new[] { "PN", p.Testo((int)PUNTO_NOTO_05.PN_NOME), S(p.Reale((int)PUNTO_NOTO_05.PN_X)), S(p.Reale((int)PUNTO_NOTO_05.PN_Y)), S(p.Reale((int)PUNTO_NOTO_05.PN_Z)) }
+                    .Concat(Campi(p, (int)PUNTO_NOTO_05.PN_NOME, (int)PUNTO_NOTO_05.PN_X, (int)PUNTO_NOTO_05.PN_Y, (int)PUNTO_NOTO_05.PN_Z))));
             }
             foreach (IGroupMember m in stazioni)
             {
                 CtoStazione s = (CtoStazione)m.getContenuto();
-                righe.Add(string.Join(";", "ST", s.Testo((int)STAZIONE_01.ST_NOME), S(s.Reale((int)STAZIONE_01.ST_ALTEZZA_STRUMENTO)), s.Testo((int)STAZIONE_01.ST_CODICE), s.Testo((int)STAZIONE_01.ST_NOTE)));
+                righe.Add(string.Join(";", new[] { "ST", s.Testo((int)STAZIONE_01.ST_NOME), S(s.Reale((int)STAZIONE_01.ST_ALTEZZA_STRUMENTO)), s.Testo((int)STAZIONE_01.ST_CODICE), s.Testo((int)STAZIONE_01.ST_NOTE) }
+                    .Concat(Campi(s, (int)STAZIONE_01.ST_NOME, (int)STAZIONE_01.ST_ALTEZZA_STRUMENTO, (int)STAZIONE_01.ST_CODICE, (int)STAZIONE_01.ST_NOTE))));
                 foreach (IGroupMember ml in s.getLetture())
                 {
                     CtoDati l = (CtoDati)ml.getContenuto();
-                    righe.Add(string.Join(";", "LE", l.Testo((int)LETTURA_02.LT_NOME), l.Testo((int)LETTURA_02.LT_CODICE), S(l.Reale((int)LETTURA_02.LT_ALTEZZA_PRISMA)),
-                        S(l.Reale((int)LETTURA_02.LT_AZIMUTH_DIRITTO)), S(l.Reale((int)LETTURA_02.LT_ZENITH_DIRITTO)), S(l.Reale((int)LETTURA_02.LT_DISTANZA_INCLINATA)), l.Testo((int)LETTURA_02.LT_NOTE)));
+                    righe.Add(string.Join(";", new[] { "LE", l.Testo((int)LETTURA_02.LT_NOME), l.Testo((int)LETTURA_02.LT_CODICE), S(l.Reale((int)LETTURA_02.LT_ALTEZZA_PRISMA)),
+                        S(l.Reale((int)LETTURA_02.LT_AZIMUTH_DIRITTO)), S(l.Reale((int)LETTURA_02.LT_ZENITH_DIRITTO)), S(l.Reale((int)LETTURA_02.LT_DISTANZA_INCLINATA)), l.Testo((int)LETTURA_02.LT_NOTE) }
+                        .Concat(Campi(l, (int)LETTURA_02.LT_NOME, (int)LETTURA_02.LT_CODICE, (int)LETTURA_02.LT_ALTEZZA_PRISMA, (int)LETTURA_02.LT_AZIMUTH_DIRITTO,
+                            (int)LETTURA_02.LT_ZENITH_DIRITTO, (int)LETTURA_02.LT_DISTANZA_INCLINATA, (int)LETTURA_02.LT_NOTE))));
                 }
             }
+            foreach (var (tag, g) in Gruppi())
+                foreach (IGroupMember m in g)
+                {
+                    righe.Add(string.Join(";", new[] { tag }.Concat(Campi((CtoDati)m.getContenuto()))));
+                    var figli = Figli(m.getContenuto());
+                    if (figli.g != null)
+                        foreach (IGroupMember mf in figli.g)
+                            righe.Add(string.Join(";", new[] { figli.tag }.Concat(Campi((CtoDati)mf.getContenuto()))));
+                }
+            righe.Add(string.Join(";", new[] { "PC" }.Concat(Campi(parCalc))));
+            righe.Add(string.Join(";", new[] { "DP" }.Concat(Campi(pregeo))));
             File.WriteAllLines(path, righe);
             file = path;
             impGen.Imposta((int)IMPOSTAZIONI_GENERALI.IG_DATA_SALVATAGGIO, DateTime.Now.ToString("dd/MM/yyyy", Inv));

@@ -48,7 +48,7 @@ public class RilievoTests : CadHostTest
         Assert.Contains("PUNTO 1  E 1000.0000  N 1950.0000  Q 100.4000", File.ReadAllText(Path.Combine(dir, "lib.LL6")));
         // Saved: the previous book kept as .bak, the new one rewritten in full.
         Assert.True(File.Exists(Path.Combine(dir, "lib.bak")));
-        Assert.Contains("LE;1;C1;1.2000;200.0000;100.0000;50.0000;spigolo", File.ReadAllLines(book));
+        Assert.Contains(File.ReadAllLines(book), l => l.StartsWith("LE;1;C1;1.2000;200.0000;100.0000;50.0000;spigolo;"));
     }
 
     [Fact]
