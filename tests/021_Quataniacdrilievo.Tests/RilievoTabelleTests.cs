@@ -37,15 +37,22 @@ public class RilievoTabelleTests : CadHostTest
     }
 
     [Fact]
-    public void KnownAndNewPointAddedToAComputedBook_AreThereAfterReopeningAndComputing()
+    public void KnownAndNewPointsAdded_AreThereAfterReopeningAndComputing()
     {
-        Run("CDRILIEVO", "b_calcola",
+        // A new point before the book is computed has no station; then, computed, a known point and a new point seen from 300.
+        Run("CDRILIEVO", "b_nuovoPunto", "textBoxNome=L", "textBoxEst=990.5", "textBoxNord=2010.25", "textBoxQuota=98.75", "buttonOk", "b_calcola",
             "b_nuovoPuntoNoto", "textBoxNome=400", "textBoxEst=1050", "textBoxNord=2050", "textBoxQuota=101", "buttonOk",
             "b_nuovoPunto", "treeViewStazAllStazGps=Stazioni\\300", "textBoxNome=N", "textBoxEst=1020", "textBoxNord=1930", "textBoxQuota=99.5",
             "textBoxHA=1.3", "buttonOk", "b_salva", "b_chiudi");
-        Run("CDRILIEVO", "b_calcola", "b_chiudi");
+        Run("CDRILIEVO", "b_calcola", "b_salva", "b_chiudi");
 
-        Assert.Contains("PN;400;1050.0000;2050.0000;101.0000", File.ReadAllLines(book));
+        string[] righe = File.ReadAllLines(book);
+        Assert.Contains(righe, r => r.StartsWith("PN;400;1050.0000;2050.0000;101.0000;"));
+        // The point with no station is kept by the calculation, at its coordinates.
+        string l = righe.Single(r => r.StartsWith("PT;") && r.Contains(";25130=0/0/0/L;"));
+        Assert.Contains(";25133=990.5/", l);
+        Assert.Contains(";25134=2010.25/", l);
+        Assert.Contains(";25135=98.75/", l);
         // The new point is a reading of station 300, computed back with that station's orientation.
         double[] n = Calcolato("300", "N");
         Assert.Equal(1020, n[0], 3);
@@ -63,7 +70,7 @@ public class RilievoTabelleTests : CadHostTest
         Run("CDRILIEVO", "b_calcola", "b_chiudi");
 
         string[] righe = File.ReadAllLines(book);
-        Assert.Equal(new[] { "LE;100", "LE;3", "LE;1", "LE;2" }, righe.SkipWhile(r => r != "ST;300;1.5000;;").Skip(1).Select(r => string.Join(";", r.Split(';').Take(2))));
+        Assert.Equal(new[] { "LE;100", "LE;3", "LE;1", "LE;2" }, righe.SkipWhile(r => !r.StartsWith("ST;300;")).Skip(1).TakeWhile(r => r.StartsWith("LE;")).Select(r => string.Join(";", r.Split(';').Take(2))));
         Assert.StartsWith("LE;1;C1;1.3500;", righe.Single(r => r.StartsWith("LE;1;")));
         for (int i = 0; i < 3; i++)
         {
@@ -77,7 +84,9 @@ public class RilievoTabelleTests : CadHostTest
     {
         Run("CDRILIEVO", "b_calcola", "tc_rilievo=Coordinate", "dg_coordinate=0,2",
             "b_variaPunto", "dataGridView1=3,1", "checkSimbolo=true", "textNote=cordolo", "button1", "b_salva", "b_chiudi");
-        Assert.Contains("LE;1;C1;1.2000;150.0000;98.0000;50.0000;cordolo", File.ReadAllLines(book));
+        string l = File.ReadAllLines(book).Single(r => r.StartsWith("LE;1;"));
+        Assert.StartsWith("LE;1;C1;1.2000;150.0000;98.0000;50.0000;cordolo;", l);
+        Assert.Contains(";25034=0/0/0/C", l);
     }
 
     [Fact]
@@ -85,6 +94,6 @@ public class RilievoTabelleTests : CadHostTest
     {
         // Station 300 chosen: its second reading (3) gets direction 120.
         Run("CDRILIEVO", "dg_stazioni=0,1", "dg_letture=3,1,120", "dg_letture=0,0", "b_salva", "b_chiudi");
-        Assert.Contains("LE;3;;1.4000;120.0000;100.0000;30.0000;", File.ReadAllLines(book));
+        Assert.Contains(File.ReadAllLines(book), r => r.StartsWith("LE;3;;1.4000;120.0000;100.0000;30.0000;"));
     }
 }
