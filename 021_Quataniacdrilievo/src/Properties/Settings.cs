@@ -10,11 +10,12 @@ namespace Quatania.cdrilievo.Properties
             get { return defaultInstance; }
         }
 
-        /// <summary>Each height is read before saving: Mono writes a setting never read as empty, which the next start cannot parse.</summary>
+        /// <summary>Each height is set to its value before saving: Mono writes a setting never set as empty, which the next
+        /// start cannot parse (the dialogs' heights left blank).</summary>
         public override void Save()
         {
             foreach (global::System.Configuration.SettingsProperty p in Properties)
-                this[p.Name].ToString();
+                this[p.Name] = this[p.Name];
             base.Save();
         }
 
