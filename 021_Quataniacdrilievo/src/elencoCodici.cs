@@ -47,6 +47,7 @@ namespace Quatania.cdrilievo
                 Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right,
             };
             Controls.Add(GridControl);
+            GridControl.aggiorna();
         }
 
         private void ButtonApri_Click(object sender, EventArgs e)
