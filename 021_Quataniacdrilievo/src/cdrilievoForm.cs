@@ -1,13 +1,19 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using CDTOPOGRAFIA_MGD;
+using Quatania.CADFactoryMgd;
+using Quatania.CADInterfaceMgd;
 using Quatania.CDFoundationMix;
 using Quatania.CDFoundationMix.Group;
 using Quatania.CDTranslatorMgd;
 using Quatania.GenericDatoMgd;
+using Quatania.GenericForms;
 using Quatania.ProjectManager;
 
 namespace Quatania.cdrilievo
@@ -48,7 +54,17 @@ namespace Quatania.cdrilievo
             if (_isFull)
                 Aggiungi(bottoni, "b_unione", "Unione rilievi", (s, e) => Unione());
             Button chiudi = Aggiungi(bottoni, "b_chiudi", "Chiudi", (s, e) => Close());
+            FlowLayoutPanel libretto = new FlowLayoutPanel { Dock = DockStyle.Top, Height = 64 };
+            Aggiungi(libretto, "b_pnotiDisegno", "Punti noti da disegno", (s, e) => paletteAddPnotiDis());
+            Aggiungi(libretto, "b_pnotiTAF", "Punti noti da TAF", (s, e) => paletteAddPnotiTAF());
+            Aggiungi(libretto, "b_puntiDisegno", "Punti da disegno", (s, e) => paletteAddPuntiDis(true));
+            Aggiungi(libretto, "b_aggiornaDaDisegno", "Aggiorna da disegno", (s, e) => paletteAggiornaDaDisegno());
+            Aggiungi(libretto, "b_associaCNS", "Codici, simboli e note", (s, e) => paletteAssociaCNS());
+            Aggiungi(libretto, "b_ordina", "Ordina libretto", (s, e) => paletteOrdinaLibretto());
+            Aggiungi(libretto, "b_mutueDistanze", "Mutue distanze", (s, e) => paletteMutueDistanze());
+            Aggiungi(libretto, "b_aggiungiArchivioGPS", "Aggiungi ad archivio GPS", (s, e) => AggiungiArchivioGPS());
             Controls.Add(lb_messaggi);
+            Controls.Add(libretto);
             Controls.Add(tb_file);
             Controls.Add(bottoni);
             CancelButton = chiudi;
@@ -286,24 +302,128 @@ namespace Quatania.cdrilievo
             frm.ShowDialog();
         }
 
+        /// <summary>The drawing's survey points (020's CD-PX-PUNTO blocks) the user picks, or all of them, into the book's drawing
+        /// points: the name PUNTO1, the insertion point with the elevation PUNTO4, the code PUNTO5, the note PUNTO6, the symbol PUNTO0.</summary>
+        private IGroup PuntiDaDisegno(bool scegli)
+        {
+            IGroup dis = _rilievo.rilievo.getPuntiDis();
+            foreach (IDatiRecord r in dis)
+                dis.Remove(r);
+            CADDatoArrayMgd sel = new CADDatoArrayMgd(), filtro = new CADDatoArrayMgd();
+            filtro.Add(0, "INSERT");
+            filtro.Add(2, "CD-PX-PUNTO");
+            CADFactory.GetEntityUtils().SSGetEntity(sel, scegli ? null : "X", null, null, filtro);
+            foreach (CADDatoArrayMgd.CADDato v in sel)
+            {
+                IBlockRefIDMgd b = (IBlockRefIDMgd)v.GetEntityID();
+                CADDatoArrayMgd pos = new CADDatoArrayMgd(), att = new CADDatoArrayMgd();
+                pos.Add(10);
+                b.GetDato(pos);
+                att.Add(2);
+                att.Add(1);
+                b.GetAttributes(att);
+                ICDObjectMgd p = ((IGroupMember)dis.addNew(null)).getContenuto();
+                Imposta(p, (int)PUNTO_07.PT_X, pos[0].GetPunto().x);
+                Imposta(p, (int)PUNTO_07.PT_Y, pos[0].GetPunto().y);
+                Imposta(p, (int)PUNTO_07.PT_Z, pos[0].GetPunto().z);
+                CADDatoArrayMgd tag = att.GetArray(2), val = att.GetArray(1);
+                for (int i = 0; i < tag.GetCount(); i++)
+                {
+                    double q;
+                    if (tag[i].GetStringa() == "PUNTO4" && double.TryParse(val[i].GetStringa(), NumberStyles.Float, CultureInfo.InvariantCulture, out q))
+                        Imposta(p, (int)PUNTO_07.PT_Z, q);
+                    int codice = Array.IndexOf(new[] { "PUNTO0", "PUNTO1", "PUNTO5", "PUNTO6" }, tag[i].GetStringa());
+                    if (codice >= 0)
+                        p.setDato(new DatoMgd(new[] { (int)PUNTO_07.PT_SIMBOLO, (int)PUNTO_07.PT_NOME, (int)PUNTO_07.PT_CODICE, (int)PUNTO_07.PT_NOTE }[codice]) { stringa = val[i].GetStringa() });
+                }
+            }
+            return dis;
+        }
+
+        private static void Imposta(ICDObjectMgd o, int codice, double valore)
+        {
+            o.setDato(new DatoMgd(codice) { reale = valore, stringa = valore.ToString("0.000", CultureInfo.InvariantCulture) });
+        }
+
+        /// <summary>A new known point of the book.</summary>
+        private ICDObjectMgd PuntoNoto(string nome, double x, double y, double z)
+        {
+            ICDObjectMgd p = ((IGroupMember)_rilievo.tablePuntiNoti.addNew(null)).getContenuto();
+            p.setDato(new DatoMgd((int)PUNTO_NOTO_05.PN_NOME) { stringa = nome });
+            Imposta(p, (int)PUNTO_NOTO_05.PN_X, x);
+            Imposta(p, (int)PUNTO_NOTO_05.PN_Y, y);
+            Imposta(p, (int)PUNTO_NOTO_05.PN_Z, z);
+            return p;
+        }
+
+        /// <summary>The records in a list with check boxes (the values of the codes given, one a column): the ones the user ticks.</summary>
+        private List<ICDObjectMgd> Scegli(string titolo, IEnumerable<ICDObjectMgd> record, params int[] codici)
+        {
+            FormOk frm = new FormOk { Text = titolo };
+            ListView lista = new ListView { Name = "lv_scelta", Dock = DockStyle.Fill, View = View.Details, CheckBoxes = true };
+            foreach (ICDObjectMgd o in record)
+            {
+                if (lista.Columns.Count == 0)
+                    foreach (int c in codici)
+                        lista.Columns.Add(o.getDescrizioneDato(c, 0), 100);
+                lista.Items.Add(new ListViewItem(codici.Select(c => o.getDescrizioneDato(c, (int)IDatiRecord.getDescrizioneDato.Mode.DISPLAY)).ToArray()) { Tag = o });
+            }
+            frm.panel.Controls.Add(lista);
+            List<ICDObjectMgd> scelti = new List<ICDObjectMgd>();
+            if (frm.ShowDialog() == DialogResult.OK)
+                foreach (ListViewItem i in lista.CheckedItems)
+                    scelti.Add((ICDObjectMgd)i.Tag);
+            return scelti;
+        }
+
+        /// <summary>The survey points picked in the drawing as known points, with their note and symbol.</summary>
         public void paletteAddPnotiDis()
         {
-            if (HaRilievo()) _rilievo.rilievo.AggiornaLibrettoDaDisegno(0);
+            if (!HaRilievo())
+                return;
+            int n = 0;
+            foreach (IGroupMember m in PuntiDaDisegno(true))
+            {
+                ICDObjectMgd d = m.getContenuto();
+                ICDObjectMgd p = PuntoNoto(Testo(d, (int)PUNTO_07.PT_NOME), Reale(d, (int)PUNTO_07.PT_X), Reale(d, (int)PUNTO_07.PT_Y), Reale(d, (int)PUNTO_07.PT_Z));
+                p.setDato(new DatoMgd((int)PUNTO_NOTO_05.PN_NOTE) { stringa = Testo(d, (int)PUNTO_07.PT_NOTE) });
+                p.setDato(new DatoMgd((int)PUNTO_NOTO_05.PN_SIMBOLO) { stringa = Testo(d, (int)PUNTO_07.PT_SIMBOLO) });
+                n++;
+            }
+            Messaggio(_diz.TrMsg("Punti noti aggiunti: ") + n);
         }
 
+        /// <summary>A TAF file's fiducial points, the ones the user ticks, as known points (name, East, North, elevation).</summary>
         public void paletteAddPnotiTAF()
         {
-            if (HaRilievo()) _rilievo.rilievo.AssociaCodNotaSim(0, 0, 0, _tabelle);
+            if (!HaRilievo())
+                return;
+            OpenFileDialog dlg = new OpenFileDialog { Filter = "TAF (*.taf)|*.taf|*.*|*.*" };
+            if (dlg.ShowDialog() != DialogResult.OK || _tabelle.LeggiFileTAF(dlg.FileName) == 0)
+                return;
+            IEnumerable<ICDObjectMgd> taf = _tabelle.getListaTAF().Cast<IGroupMember>().Select(m => m.getContenuto());
+            List<ICDObjectMgd> scelti = Scegli(_diz.TrMsg("Punti fiduciali"), taf, (int)RECORD_TAF.TT_NOME, (int)RECORD_TAF.TT_NORD, (int)RECORD_TAF.TT_EST, (int)RECORD_TAF.TT_QUOTA);
+            foreach (ICDObjectMgd t in scelti)
+                PuntoNoto(Testo(t, (int)RECORD_TAF.TT_NOME), Reale(t, (int)RECORD_TAF.TT_EST), Reale(t, (int)RECORD_TAF.TT_NORD), Reale(t, (int)RECORD_TAF.TT_QUOTA));
+            Messaggio(_diz.TrMsg("Punti noti aggiunti: ") + scelti.Count);
         }
 
+        /// <summary>The survey points picked in the drawing (all of them when not seleziona): the new ones become points of the book.</summary>
         public void paletteAddPuntiDis(bool seleziona)
         {
-            if (HaRilievo()) _rilievo.rilievo.AggiornaLibrettoDaDisegno(seleziona ? 1 : 0);
+            if (!HaRilievo())
+                return;
+            PuntiDaDisegno(seleziona);
+            Messaggio(_diz.TrMsg("Punti aggiornati o aggiunti: ") + _rilievo.rilievo.AggiornaLibrettoDaDisegno(1));
         }
 
+        /// <summary>Every survey point of the drawing: the book's points of their names take their position.</summary>
         public void paletteAggiornaDaDisegno()
         {
-            if (HaRilievo()) _rilievo.rilievo.AggiornaLibrettoDaDisegno(0);
+            if (!HaRilievo())
+                return;
+            PuntiDaDisegno(false);
+            Messaggio(_diz.TrMsg("Punti aggiornati o aggiunti: ") + _rilievo.rilievo.AggiornaLibrettoDaDisegno(0));
         }
 
         public void paletteAssociaCNS()
@@ -321,14 +441,34 @@ namespace Quatania.cdrilievo
             if (HaRilievo()) _rilievo.rilievo.OrdinaLibretto(1, 1, 1, 1, 1, 1, 1, 1);
         }
 
+        /// <summary>The mutual distances of the known points also surveyed, in a grid.</summary>
         public void paletteMutueDistanze()
         {
-            if (HaRilievo()) _rilievo.rilievo.LoadMutueDistanze();
+            if (!HaRilievo())
+                return;
+            Messaggio(_diz.TrMsg("Mutue distanze: ") + _rilievo.rilievo.LoadMutueDistanze());
+            FormOk frm = new FormOk { Text = _diz.TrMsg("Mutue distanze") };
+            Quatania.GenericForms.CDGridControl grid = new Quatania.GenericForms.CDGridControl(_rilievo.rilievo.getMutueDistanze(), 7006) { Dock = DockStyle.Fill };
+            grid.aggiorna();
+            frm.panel.Controls.Add(grid);
+            frm.ShowDialog();
         }
 
         public void paletteAddToArcGPS(ITO_LetturaGps lett)
         {
             if (HaRilievo()) _rilievo.rilievo.GPS_AggiungiPunto_Ad_ArchivioGPS(_rilievo.stazioneGPSCorrente, lett, _tabelle);
+        }
+
+        /// <summary>The GPS readings the user ticks (of the current GPS station, else of all) into the GPS archive.</summary>
+        private void AggiungiArchivioGPS()
+        {
+            if (!HaRilievo())
+                return;
+            IEnumerable<ICDObjectMgd> stazioni = _rilievo.stazioneGPSCorrente != null ? new ICDObjectMgd[] { _rilievo.stazioneGPSCorrente }
+                : _rilievo.tableStazioniGPS.Cast<IGroupMember>().Select(m => m.getContenuto());
+            IEnumerable<ICDObjectMgd> letture = stazioni.SelectMany(st => ((ITO_StazioneGps)st).getLettureGps().Cast<IGroupMember>().Select(m => m.getContenuto()));
+            foreach (ICDObjectMgd l in Scegli(_diz.TrMsg("Letture GPS"), letture.ToList(), (int)LETTURAGPS_022.LG_NOME, (int)LETTURAGPS_022.LG_X_WGS84, (int)LETTURAGPS_022.LG_Y_WGS84, (int)LETTURAGPS_022.LG_Z_WGS84))
+                paletteAddToArcGPS((ITO_LetturaGps)l);
         }
 
         public void paletteCreaStazLett(IGroupMember memLett)

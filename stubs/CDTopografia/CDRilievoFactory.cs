@@ -39,6 +39,7 @@ namespace CDTOPOGRAFIA_MGD
                 case RILIEVO_FACTORY_ENUM.IS_CTO_PUNTO_NOTO_MGD: return new CtoPuntoNoto();
                 case RILIEVO_FACTORY_ENUM.IS_CTO_RECORD_TAF_MGD: return new CtoRecordTAF();
                 case RILIEVO_FACTORY_ENUM.IS_CTO_RECORD_CODICI_MGD: return new CtoDati(tipo, "Codice", typeof(RECORD_CODICI));
+                case RILIEVO_FACTORY_ENUM.IS_CTO_RECORD_MD_MGD: return new CtoDati(tipo, "Mutua distanza", typeof(RECORD_MD));
                 case RILIEVO_FACTORY_ENUM.IS_CTO_LETTURAGPS_MGD: return new CtoLetturaGps();
                 case RILIEVO_FACTORY_ENUM.IS_CTO_LIVELLAZIONE_MGD: return new CtoLivellazione();
                 case RILIEVO_FACTORY_ENUM.IS_CTO_SQUADRO_MGD: return new CtoSquadro();

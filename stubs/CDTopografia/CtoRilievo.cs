@@ -226,31 +226,53 @@ namespace CDTopografia
         public void C_CalcolaEstMedia() { }
         public void C_CompEmpiricaPerReport() { }
 
-        /// <summary>Each computed point as a POINT with its name in a TEXT beside it, on layer CD-RIL-PUNTI.</summary>
+        static readonly string[] Attributi = { "PUNTO0", "PUNTO1", "PUNTO4", "PUNTO5", "PUNTO6" };
+        static readonly PUNTO_07[] CodiciAttributi = { PUNTO_07.PT_SIMBOLO, PUNTO_07.PT_NOME, PUNTO_07.PT_Z, PUNTO_07.PT_CODICE, PUNTO_07.PT_NOTE };
+
+        /// <summary>Each computed point as 020's survey point, a CD-PX-PUNTO block (defined in the drawing), on layer CD-RIL-PUNTI,
+        /// with its attributes PUNTO0 symbol, PUNTO1 name, PUNTO4 elevation, PUNTO5 code and PUNTO6 note.</summary>
         public void DisegnaRilievo()
         {
             IEntityUtilsMgd eu = CADFactory.GetEntityUtils();
+            ITableRecordIDMgd blocco;
+            CADFactory.GetTableUtils().FindTableRecord(out blocco, (int)CADEnumMgd.Table.TableType.BLOCK, "CD-PX-PUNTO", null);
             foreach (IGroupMember m in punti)
             {
                 CtoPunto p = (CtoPunto)m.getContenuto();
-                IEntityIDMgd id;
-                var pnt = new CADDatoArrayMgd();
-                pnt.Add(10, new Point3DMgd(p.getX(), p.getY(), p.getZ()));
-                pnt.Add(8, "CD-RIL-PUNTI");
-                eu.DrawEntity(out id, (int)GRAPHIC_ENTITY_TYPE.TYPE_POINT, pnt);
-                var txt = new CADDatoArrayMgd();
-                txt.Add(10, new Point3DMgd(p.getX() + 0.5, p.getY() + 0.5, p.getZ()));
-                txt.Add(1, p.Testo((int)PUNTO_07.PT_NOME));
-                txt.Add(40, 1.0);
-                txt.Add(8, "CD-RIL-PUNTI");
-                eu.DrawEntity(out id, 10025, txt);
+                IBlockRefIDMgd id;
+                var blk = new CADDatoArrayMgd();
+                blk.Add(10, new Point3DMgd(p.getX(), p.getY(), p.getZ()));
+                blk.Add(8, "CD-RIL-PUNTI");
+                if (eu.DrawBlockRef(out id, blocco, blk, null) != 1) return;
+                var att = new CADDatoArrayMgd();
+                att.Add(2);
+                att.Add(1);
+                id.GetAttributes(att);
+                CADDatoArrayMgd tag = att.GetArray(2), val = att.GetArray(1);
+                for (int i = 0; i < tag.GetCount(); i++)
+                {
+                    int a = Array.IndexOf(Attributi, tag[i].GetStringa());
+                    if (a >= 0) val[i].Set(p.Testo((int)CodiciAttributi[a]));
+                }
+                id.SetAttributes(att);
             }
         }
 
         public void AggiornaPTR(int tipo, IDatiRecord member) { }
         public void AggiornaPTR_All() { }
         public void RinominaCatastale() { }
-        public void OrdinaLibretto(int ordpnoti, int ordcoord, int ordstaz, int ordlet, int ordstazGps, int ordletGps, int sttesta, int pftesta) { }
+        /// <summary>Each group asked for kept in name order from now on: known points, points, stations, each station's readings,
+        /// GPS stations, each GPS station's readings. sttesta and pftesta are not read.</summary>
+        public void OrdinaLibretto(int ordpnoti, int ordcoord, int ordstaz, int ordlet, int ordstazGps, int ordletGps, int sttesta, int pftesta)
+        {
+            void Ordina(int chiedi, IGroup g, int nome) { if (chiedi != 0) g.setOrdinato(nome, ORDINAMENTO.CRESCENTE); }
+            Ordina(ordpnoti, puntiNoti, (int)PUNTO_NOTO_05.PN_NOME);
+            Ordina(ordcoord, punti, (int)PUNTO_07.PT_NOME);
+            Ordina(ordstaz, stazioni, (int)STAZIONE_01.ST_NOME);
+            Ordina(ordstazGps, stazioniGps, (int)STAZIONEGPS_021.SG_NOME);
+            foreach (IGroupMember m in stazioni) Ordina(ordlet, ((CtoStazione)m.getContenuto()).getLetture(), (int)LETTURA_02.LT_NOME);
+            foreach (IGroupMember m in stazioniGps) Ordina(ordletGps, ((CtoStazioneGps)m.getContenuto()).getLettureGps(), (int)LETTURAGPS_022.LG_NOME);
+        }
         public void PNT_AggiornaPunto(int daDisegno, IDatiRecord member) { }
         public void PNT_AggiungiPunto(ITO_Punto newPnt, IGroupMember st, IGroupMember stGps, IGroupMember all, double hp, double ha, double hs, int isSt, int isStGps, double lat, double lon, double elev, int daDisegno)
         {
@@ -301,23 +323,108 @@ namespace CDTopografia
         }
 
         public void LoadElencoCodici() { }
-        public int LoadMutueDistanze() => 0;
+        /// <summary>For each pair of known points that were also read from a station (the book computed): the distance on the
+        /// level from their known coordinates, the one from their surveyed coordinates (the first reading of each) and the
+        /// difference, surveyed less known. The number of pairs.</summary>
+        public int LoadMutueDistanze()
+        {
+            foreach (IDatiRecord r in mutueDistanze) mutueDistanze.Remove(r);
+            Dictionary<string, double[]> noti = Noti();
+            var rilevati = new Dictionary<string, double[]>();
+            foreach (IGroupMember ms in stazioni)
+                foreach (IGroupMember ml in ((CtoStazione)ms.getContenuto()).getLetture())
+                {
+                    CtoDati l = (CtoDati)ml.getContenuto();
+                    string n = l.Testo((int)LETTURA_02.LT_NOME);
+                    if (noti.ContainsKey(n) && !rilevati.ContainsKey(n)) rilevati[n] = new[] { l.Reale((int)LETTURA_02.LT_X), l.Reale((int)LETTURA_02.LT_Y) };
+                }
+            double Distanza(double[] a, double[] b) => Math.Sqrt((b[0] - a[0]) * (b[0] - a[0]) + (b[1] - a[1]) * (b[1] - a[1]));
+            List<string> nomi = rilevati.Keys.ToList();
+            for (int i = 0; i < nomi.Count; i++)
+                for (int j = i + 1; j < nomi.Count; j++)
+                {
+                    double cal = Distanza(noti[nomi[i]], noti[nomi[j]]), nota = Distanza(rilevati[nomi[i]], rilevati[nomi[j]]);
+                    CtoDati md = Nuovo(mutueDistanze);
+                    md.Imposta((int)RECORD_MD.MD_NOME1, nomi[i]);
+                    md.Imposta((int)RECORD_MD.MD_NOME2, nomi[j]);
+                    md.Imposta((int)RECORD_MD.MD_DISTCAL, cal);
+                    md.Imposta((int)RECORD_MD.MD_DISTNOTA, nota);
+                    md.Imposta((int)RECORD_MD.MD_DISTDIFF, nota - cal);
+                }
+            return nomi.Count * (nomi.Count - 1) / 2;
+        }
         public void GC_UnisciPuntiConsecutivi_CodUgualeA(int contesto) { }
         public void GC_UnisciPunti_CodUgualeA(int contesto) { }
         public void GC_UnisciPunti_CodUguale(int contesto) { }
         public void GC_UnisciPuntiCod_IF(int contesto) { }
         public void GC_UnisciPuntiPreCod_IF(int contesto, ITO_Strumenti strumenti) { }
         public void GC_UnisciPuntiSufCod_IF(int contesto, ITO_Strumenti strumenti) { }
-        public void AssociaCodNotaSim(int bitAggiornamento, int ricerca, int aggiorna, ITO_TabelleGlobali tabellaCodici) { }
+        /// <summary>Each point's, reading's and GPS reading's code looked up in the code list: its symbol and note from there.
+        /// The flags are not read.</summary>
+        public void AssociaCodNotaSim(int bitAggiornamento, int ricerca, int aggiorna, ITO_TabelleGlobali tabellaCodici)
+        {
+            var codici = new Dictionary<string, CtoDati>();
+            foreach (IGroupMember m in tabellaCodici.getListaCodici())
+            {
+                CtoDati c = (CtoDati)m.getContenuto();
+                if (!codici.ContainsKey(c.Testo((int)RECORD_CODICI.TC_CODICE))) codici[c.Testo((int)RECORD_CODICI.TC_CODICE)] = c;
+            }
+            void Associa(IGroup g, int codice, int simbolo, int note)
+            {
+                foreach (IGroupMember m in g)
+                {
+                    CtoDati r = (CtoDati)m.getContenuto(), c;
+                    if (!codici.TryGetValue(r.Testo(codice), out c)) continue;
+                    r.Imposta(simbolo, c.Testo((int)RECORD_CODICI.TC_SIMBOLO));
+                    r.Imposta(note, c.Testo((int)RECORD_CODICI.TC_NOTE));
+                }
+            }
+            Associa(punti, (int)PUNTO_07.PT_CODICE, (int)PUNTO_07.PT_SIMBOLO, (int)PUNTO_07.PT_NOTE);
+            foreach (IGroupMember m in stazioni)
+                Associa(((CtoStazione)m.getContenuto()).getLetture(), (int)LETTURA_02.LT_CODICE, (int)LETTURA_02.LT_SIMBOLO, (int)LETTURA_02.LT_NOTE);
+            foreach (IGroupMember m in stazioniGps)
+                Associa(((CtoStazioneGps)m.getContenuto()).getLettureGps(), (int)LETTURAGPS_022.LG_CODICE, (int)LETTURAGPS_022.LG_SIMBOLO, (int)LETTURAGPS_022.LG_NOTE);
+        }
         public void GPS_ScambiaVerticeStazione(ITO_StazioneGps stgps, ITO_LetturaGps lgps) { }
-        public void GPS_AggiungiPunto_Ad_ArchivioGPS(ITO_StazioneGps stgps, ITO_LetturaGps lgps, ITO_TabelleGlobali archivioGPS) { }
+        /// <summary>The GPS reading into the GPS archive (its WGS84 longitude, latitude and elevation), then the archive written.</summary>
+        public void GPS_AggiungiPunto_Ad_ArchivioGPS(ITO_StazioneGps stgps, ITO_LetturaGps lgps, ITO_TabelleGlobali archivioGPS)
+        {
+            CtoDati l = (CtoDati)lgps, r = Nuovo((CDGroup)archivioGPS.getListaGPS_latlon());
+            r.Imposta((int)RECORD_TAF.TT_NOME, l.Testo((int)LETTURAGPS_022.LG_NOME));
+            r.Imposta((int)RECORD_TAF.TT_LON_GPS, l.Reale((int)LETTURAGPS_022.LG_X_WGS84));
+            r.Imposta((int)RECORD_TAF.TT_LAT_GPS, l.Reale((int)LETTURAGPS_022.LG_Y_WGS84));
+            r.Imposta((int)RECORD_TAF.TT_ELEV_GPS, l.Reale((int)LETTURAGPS_022.LG_Z_WGS84));
+            r.Imposta((int)RECORD_TAF.TT_HA_GPS, l.Reale((int)LETTURAGPS_022.LG_ALTEZZA_ANTENNA));
+            r.Imposta((int)RECORD_TAF.TT_CODICE, l.Testo((int)LETTURAGPS_022.LG_CODICE));
+            r.Imposta((int)RECORD_TAF.TT_DESCRIZIONE, l.Testo((int)LETTURAGPS_022.LG_NOTE));
+            r.Imposta((int)RECORD_TAF.TT_GDOP, l.Testo((int)LETTURAGPS_022.LG_GDOP));
+            r.Imposta((int)RECORD_TAF.TT_RMS, l.Testo((int)LETTURAGPS_022.LG_RMS));
+            archivioGPS.ScriviListaGPS();
+        }
         public void GPS_GeneraLettureDaArchivioGPS(ITO_StazioneGps stgps, ITO_TabelleGlobali archivioGPS) { }
         public void GPS_GeneraLettureDaPuntiLATLON(ITO_StazioneGps stgps, ITO_TabelleGlobali latlon) { }
         public void GPS_SpostaBaseline(ITO_StazioneGps stgps, IGroup lgps_sel, ITO_StazioneGps stgps_arrivo) { }
         public void GPS_EliminaStGpsVuote() { }
         public void GPS_UnisciStGpsUguali() { }
         public void GPS_Gps_StLett(ITO_StazioneGps stgps, ITO_Strumenti strumenti) { }
-        public int AggiornaLibrettoDaDisegno(int nuoviPunti) => 0;
+        /// <summary>The drawing's points (getPuntiDis, the survey points the window read from the drawing) into the book: a point
+        /// of the same name takes their position (a block moved); the others become new points when nuoviPunti. The number of
+        /// points updated or added.</summary>
+        public int AggiornaLibrettoDaDisegno(int nuoviPunti)
+        {
+            int n = 0;
+            foreach (IGroupMember md in puntiDis)
+            {
+                CtoDati d = (CtoDati)md.getContenuto();
+                CtoDati p = punti.Cast<IGroupMember>().Select(m => (CtoDati)m.getContenuto()).FirstOrDefault(x => x.Testo((int)PUNTO_07.PT_NOME) == d.Testo((int)PUNTO_07.PT_NOME));
+                if (p != null)
+                    foreach (PUNTO_07 c in new[] { PUNTO_07.PT_X, PUNTO_07.PT_Y, PUNTO_07.PT_Z }) p.Imposta((int)c, d.Reale((int)c));
+                else if (nuoviPunti != 0) punti.addNew(d, null);
+                else continue;
+                n++;
+            }
+            return n;
+        }
         public void ConvToPregeoInternal(string pathDat) { }
 
         public ITO_Dati_Ambientali_Geodetici getDati_Ambientali_Geodetici() => datiAmb;

@@ -36,12 +36,13 @@ public class RilievoTests : CadHostTest
     public void Cdrilievo_ReopensTheLastBook_ComputesDrawsAndSavesIt()
     {
         Setq("(setq CDRILLASTPATH \"S\")");
-        Drawing d = Run("CDRILIEVO", "b_calcola", "b_disegna", "b_salva", "b_chiudi");
+        // A drawing with 020's survey point block, which the points are drawn as.
+        Drawing d = RunWith(Drawing.Load(Path.Combine(Repo, "Start", "example", "punti.txt")), new[] { "CDRILIEVO", "b_calcola", "b_disegna", "b_salva", "b_chiudi" });
 
-        Entity p1 = d.Entities.Single(e => e.Type == "TEXT" && (string)e.Data.Get(1) == "1");
+        Entity p1 = d.Entities.Single(e => e.BlockName == "CD-PX-PUNTO" && (string)e.GetAttribute("PUNTO1").Data.Get(1) == "1");
         Assert.Equal("CD-RIL-PUNTI", p1.Layer);
         // Oriented on 200 (bearing 100 gon), direction 200 gon: 50 m south of the station; 1.6 - 1.2 higher.
-        Point3DMgd pos = d.Entities.Where(e => e.Type == "POINT").Select(e => (Point3DMgd)e.Data.Get(10)).Single(p => p.y < 1999);
+        Point3DMgd pos = (Point3DMgd)p1.Data.Get(10);
         Assert.Equal(1000, pos.x, 6);
         Assert.Equal(1950, pos.y, 6);
         Assert.Equal(100.4, pos.z, 6);
