@@ -53,7 +53,7 @@ public class RilievoDisegnoTests : CadHostTest
         // The other computed point stays where the calculation put it (West of the station).
         Assert.Equal(470, ((Point3DMgd)d.Entities.Single(e => e.Layer == "CD-RIL-PUNTI" && Att(e, "PUNTO1") == "101").Data.Get(10)).x, 6);
         // The picked block is a known point: its position with the elevation of PUNTO4.
-        Assert.Contains("PN;205;531.5000;598.0000;51.2500", File.ReadAllLines(book));
+        Assert.Contains(File.ReadAllLines(book), l => l.StartsWith("PN;205;531.5000;598.0000;51.2500;"));
     }
 
     [Fact]
@@ -69,8 +69,10 @@ public class RilievoDisegnoTests : CadHostTest
         Assert.Equal("A", Att(p101, "PUNTO0"));
         Assert.Equal("spigolo casa", Att(p101, "PUNTO6"));
         Assert.Equal("P", Att(d.Entities.Single(e => e.BlockName == "CD-PX-PUNTO" && Att(e, "PUNTO1") == "205"), "PUNTO0"));
-        // Known points and readings in name order.
-        Assert.Equal(new[] { "PN;10", "PN;20", "ST;10", "LE;101", "LE;20", "LE;205" },
-            File.ReadAllLines(book).Select(l => string.Join(";", l.Split(';').Take(2))).ToArray());
+        // Known points, readings and points in name order; a reading keeps its symbol (LT_SIMBOLO).
+        string[] righe = File.ReadAllLines(book);
+        Assert.Equal(new[] { "PN;10", "PN;20", "ST;10", "LE;101", "LE;20", "LE;205", "PT;101", "PT;20", "PT;205" },
+            righe.Where(l => new[] { "PN;", "ST;", "LE;", "PT;" }.Any(l.StartsWith)).Select(l => l.Split(';')[0] + ";" + l.Split(';')[1].Split('/').Last()).ToArray());
+        Assert.Contains(";25034=0/0/0/A", righe.Single(l => l.StartsWith("LE;101;")));
     }
 }
