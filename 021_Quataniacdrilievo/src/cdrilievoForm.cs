@@ -451,7 +451,7 @@ namespace Quatania.cdrilievo
             if (!HaRilievo())
                 return;
             Messaggio(_diz.TrMsg("Mutue distanze: ") + _rilievo.rilievo.LoadMutueDistanze());
-            FormOk frm = new FormOk { Text = _diz.TrMsg("Mutue distanze") };
+            FormOk frm = new FormOk { Text = _diz.TrMsg("Mutue distanze"), ClientSize = new Size(760, 240) };
             Quatania.GenericForms.CDGridControl grid = new Quatania.GenericForms.CDGridControl(_rilievo.rilievo.getMutueDistanze(), 7006) { Dock = DockStyle.Fill };
             grid.aggiorna();
             frm.panel.Controls.Add(grid);

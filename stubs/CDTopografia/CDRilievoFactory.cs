@@ -40,7 +40,7 @@ namespace CDTOPOGRAFIA_MGD
                 case RILIEVO_FACTORY_ENUM.IS_CTO_PUNTO_NOTO_MGD: return new CtoPuntoNoto();
                 case RILIEVO_FACTORY_ENUM.IS_CTO_RECORD_TAF_MGD: return new CtoRecordTAF();
                 case RILIEVO_FACTORY_ENUM.IS_CTO_RECORD_CODICI_MGD: return new CtoDati(tipo, "Codice", typeof(RECORD_CODICI));
-                case RILIEVO_FACTORY_ENUM.IS_CTO_RECORD_MD_MGD: return new CtoDati(tipo, "Mutua distanza", typeof(RECORD_MD));
+                case RILIEVO_FACTORY_ENUM.IS_CTO_RECORD_MD_MGD: return new CtoRecordMD();
                 case RILIEVO_FACTORY_ENUM.IS_CTO_LETTURAGPS_MGD: return new CtoLetturaGps();
                 case RILIEVO_FACTORY_ENUM.IS_CTO_LIVELLAZIONE_MGD: return new CtoLivellazione();
                 case RILIEVO_FACTORY_ENUM.IS_CTO_SQUADRO_MGD: return new CtoSquadro();
@@ -137,6 +137,17 @@ namespace CDTopografia
     public class CtoRecordTAF : CtoDati, ITO_RecordTAF
     {
         public CtoRecordTAF() : base((int)RILIEVO_FACTORY_ENUM.IS_CTO_RECORD_TAF_MGD, "TAF", typeof(RECORD_TAF)) { }
+    }
+
+    /// <summary>A mutual distance of two known points: the RECORD_MD codes of the calculation (from MD_NOME1 on; the ones
+    /// before are the drawing's).</summary>
+    public class CtoRecordMD : CtoDati
+    {
+        public CtoRecordMD() : base((int)RILIEVO_FACTORY_ENUM.IS_CTO_RECORD_MD_MGD, "Mutua distanza", null)
+        {
+            foreach (RECORD_MD c in Enum.GetValues(typeof(RECORD_MD)))
+                if (c >= RECORD_MD.MD_NOME1) addCodice((int)c, Didascalia(c.ToString()), DatoMgd.tipi.STRINGA);
+        }
     }
 
     public class CtoLetturaGps : CtoDati, ITO_LetturaGps

@@ -517,18 +517,19 @@ namespace CDTopografia
             }
         }
         /// <summary>The drawing's points (getPuntiDis, the survey points the window read from the drawing) into the book: a point
-        /// of the same name takes their position (a block moved); the others become new points when nuoviPunti. The number of
-        /// points updated or added.</summary>
+        /// of the same name takes their position when it differs (a block moved; an elevation within half a thousandth of the
+        /// point's is its PUNTO4 text, not a move); the others become new points when nuoviPunti. The number of points updated or added.</summary>
         public int AggiornaLibrettoDaDisegno(int nuoviPunti)
         {
             int n = 0;
+            PUNTO_07[] xyz = { PUNTO_07.PT_X, PUNTO_07.PT_Y, PUNTO_07.PT_Z };
             foreach (IGroupMember md in puntiDis)
             {
                 CtoDati d = (CtoDati)md.getContenuto();
                 CtoDati p = punti.Cast<IGroupMember>().Select(m => (CtoDati)m.getContenuto()).FirstOrDefault(x => x.Testo((int)PUNTO_07.PT_NOME) == d.Testo((int)PUNTO_07.PT_NOME));
-                if (p != null)
-                    foreach (PUNTO_07 c in new[] { PUNTO_07.PT_X, PUNTO_07.PT_Y, PUNTO_07.PT_Z }) p.Imposta((int)c, d.Reale((int)c));
-                else if (nuoviPunti != 0) punti.addNew(d, null);
+                if (p != null && xyz.Any(c => Math.Abs(p.Reale((int)c) - d.Reale((int)c)) > (c == PUNTO_07.PT_Z ? 0.0005 : 1e-6)))
+                    foreach (PUNTO_07 c in xyz) p.Imposta((int)c, d.Reale((int)c));
+                else if (p == null && nuoviPunti != 0) punti.addNew(d, null);
                 else continue;
                 n++;
             }
