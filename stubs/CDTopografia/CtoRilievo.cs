@@ -318,7 +318,11 @@ namespace CDTopografia
                 var blk = new CADDatoArrayMgd();
                 blk.Add(10, new Point3DMgd(p.getX(), p.getY(), p.getZ()));
                 blk.Add(8, "CD-RIL-PUNTI");
-                if (eu.DrawBlockRef(out id, blocco, blk, null) != 1) return;
+                if (eu.DrawBlockRef(out id, blocco, blk, null) != 1)
+                {
+                    CADFactory.GetGeneralUtils().Prompt("\nBlocco CD-PX-PUNTO non definito nel disegno.");
+                    return;
+                }
                 var att = new CADDatoArrayMgd();
                 att.Add(2);
                 att.Add(1);
