@@ -306,6 +306,9 @@ namespace Quatania.cdrilievo
             frm.ShowDialog();
         }
 
+        private static readonly string[] Attributi = { "PUNTO0", "PUNTO1", "PUNTO5", "PUNTO6" };
+        private static readonly int[] CodiciAttributi = { (int)PUNTO_07.PT_SIMBOLO, (int)PUNTO_07.PT_NOME, (int)PUNTO_07.PT_CODICE, (int)PUNTO_07.PT_NOTE };
+
         /// <summary>The drawing's survey points (020's CD-PX-PUNTO blocks) the user picks, or all of them, into the book's drawing
         /// points: the name PUNTO1, the insertion point with the elevation PUNTO4, the code PUNTO5, the note PUNTO6, the symbol PUNTO0.</summary>
         private IGroup PuntiDaDisegno(bool scegli)
@@ -336,9 +339,9 @@ namespace Quatania.cdrilievo
                     double q;
                     if (tag[i].GetStringa() == "PUNTO4" && double.TryParse(val[i].GetStringa(), NumberStyles.Float, CultureInfo.InvariantCulture, out q))
                         Imposta(p, (int)PUNTO_07.PT_Z, q);
-                    int codice = Array.IndexOf(new[] { "PUNTO0", "PUNTO1", "PUNTO5", "PUNTO6" }, tag[i].GetStringa());
-                    if (codice >= 0)
-                        p.setDato(new DatoMgd(new[] { (int)PUNTO_07.PT_SIMBOLO, (int)PUNTO_07.PT_NOME, (int)PUNTO_07.PT_CODICE, (int)PUNTO_07.PT_NOTE }[codice]) { stringa = val[i].GetStringa() });
+                    int a = Array.IndexOf(Attributi, tag[i].GetStringa());
+                    if (a >= 0)
+                        p.setDato(new DatoMgd(CodiciAttributi[a]) { stringa = val[i].GetStringa() });
                 }
             }
             return dis;
