@@ -594,7 +594,7 @@ namespace CDTopografia
             }
         }
         /// <summary>The drawing's points (getPuntiDis, the survey points the window read from the drawing) into the book: a point
-        /// of the same name takes their position when it differs (a block moved; an elevation within half a thousandth of the
+        /// of the same name takes their position, and its readings the values that give it, when it differs (a block moved; an elevation within half a thousandth of the
         /// point's is its PUNTO4 text, not a move); the others become new points when nuoviPunti. The number of points updated or added.</summary>
         public int AggiornaLibrettoDaDisegno(int nuoviPunti)
         {
@@ -605,7 +605,14 @@ namespace CDTopografia
                 CtoDati d = (CtoDati)md.getContenuto();
                 CtoDati p = punti.Cast<IGroupMember>().Select(m => (CtoDati)m.getContenuto()).FirstOrDefault(x => x.Testo((int)PUNTO_07.PT_NOME) == d.Testo((int)PUNTO_07.PT_NOME));
                 if (p != null && xyz.Any(c => Math.Abs(p.Reale((int)c) - d.Reale((int)c)) > (c == PUNTO_07.PT_Z ? 0.0005 : 1e-6)))
+                {
                     foreach (PUNTO_07 c in xyz) p.Imposta((int)c, d.Reale((int)c));
+                    // Its readings computed back from where it now is, so that the next calculation keeps it there.
+                    foreach (IGroupMember ms in stazioni)
+                        foreach (IGroupMember ml in ((CtoStazione)ms.getContenuto()).getLetture())
+                            if (((CtoDati)ml.getContenuto()).Testo((int)LETTURA_02.LT_NOME) == p.Testo((int)PUNTO_07.PT_NOME))
+                                Lettura((CtoStazione)ms.getContenuto(), (CtoDati)ml.getContenuto(), xyz.Select(c => d.Reale((int)c)).ToArray(), ((CtoDati)ml.getContenuto()).Reale((int)LETTURA_02.LT_ALTEZZA_PRISMA));
+                }
                 else if (p == null && nuoviPunti != 0) punti.addNew(d, null);
                 else continue;
                 n++;

@@ -42,9 +42,9 @@ public class RilievoDisegnoTests : CadHostTest
     {
         // Point 205 is computed at 530,600 and elevation 50; its block was moved to 531.5,598 and given elevation 51.25.
         Drawing start = Disegno(out Entity spostato, "205", 531.5, 598, "51.25");
-        Drawing d = RunWith(start, new[] { "CDRILIEVO", "b_calcola", "b_aggiornaDaDisegno", "b_disegna", "b_pnotiDisegno", spostato.Handle, "b_salva", "b_chiudi" });
+        Drawing d = RunWith(start, new[] { "CDRILIEVO", "b_calcola", "b_aggiornaDaDisegno", "b_calcola", "b_disegna", "b_pnotiDisegno", spostato.Handle, "b_salva", "b_chiudi" });
 
-        // Drawn again from the book: the point where its block was moved.
+        // Computed again and drawn from the book: the point where its block was moved.
         Entity disegnato = d.Entities.Single(e => e.BlockName == "CD-PX-PUNTO" && e.Layer == "CD-RIL-PUNTI" && Att(e, "PUNTO1") == "205");
         Point3DMgd pos = (Point3DMgd)disegnato.Data.Get(10);
         Assert.Equal(531.5, pos.x, 6);
