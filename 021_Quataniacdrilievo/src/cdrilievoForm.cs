@@ -222,12 +222,7 @@ namespace Quatania.cdrilievo
             double v;
             if (tipo == 2)
             {
-                IDatiRecord pn = _rilievo.tablePuntiNoti.addNew(null);
-                Imposta(pn, (int)PUNTO_NOTO_05.PN_NOME, frm.Nome);
-                Imposta(pn, (int)PUNTO_NOTO_05.PN_X, double.Parse(frm.Est));
-                Imposta(pn, (int)PUNTO_NOTO_05.PN_Y, double.Parse(frm.Nord));
-                if (double.TryParse(frm.Quota, out v))
-                    Imposta(pn, (int)PUNTO_NOTO_05.PN_Z, v);
+                ICDObjectMgd pn = PuntoNoto(frm.Nome, double.Parse(frm.Est), double.Parse(frm.Nord), double.TryParse(frm.Quota, out v) ? v : 0);
                 Imposta(pn, (int)PUNTO_NOTO_05.PN_SIMBOLO, frm.Simbolo);
                 Imposta(pn, (int)PUNTO_NOTO_05.PN_NOTE, frm.Note);
             }
@@ -547,22 +542,17 @@ namespace Quatania.cdrilievo
                         Imposta(p, (int)PUNTO_07.PT_Z, q);
                     int a = Array.IndexOf(Attributi, tag[i].GetStringa());
                     if (a >= 0)
-                        p.setDato(new DatoMgd(CodiciAttributi[a]) { stringa = val[i].GetStringa() });
+                        Imposta(p, CodiciAttributi[a], val[i].GetStringa());
                 }
             }
             return dis;
-        }
-
-        private static void Imposta(ICDObjectMgd o, int codice, double valore)
-        {
-            o.setDato(new DatoMgd(codice) { reale = valore, stringa = valore.ToString("0.000", CultureInfo.InvariantCulture) });
         }
 
         /// <summary>A new known point of the book.</summary>
         private ICDObjectMgd PuntoNoto(string nome, double x, double y, double z)
         {
             ICDObjectMgd p = ((IGroupMember)_rilievo.tablePuntiNoti.addNew(null)).getContenuto();
-            p.setDato(new DatoMgd((int)PUNTO_NOTO_05.PN_NOME) { stringa = nome });
+            Imposta(p, (int)PUNTO_NOTO_05.PN_NOME, nome);
             Imposta(p, (int)PUNTO_NOTO_05.PN_X, x);
             Imposta(p, (int)PUNTO_NOTO_05.PN_Y, y);
             Imposta(p, (int)PUNTO_NOTO_05.PN_Z, z);
@@ -599,8 +589,8 @@ namespace Quatania.cdrilievo
             {
                 ICDObjectMgd d = m.getContenuto();
                 ICDObjectMgd p = PuntoNoto(Testo(d, (int)PUNTO_07.PT_NOME), Reale(d, (int)PUNTO_07.PT_X), Reale(d, (int)PUNTO_07.PT_Y), Reale(d, (int)PUNTO_07.PT_Z));
-                p.setDato(new DatoMgd((int)PUNTO_NOTO_05.PN_NOTE) { stringa = Testo(d, (int)PUNTO_07.PT_NOTE) });
-                p.setDato(new DatoMgd((int)PUNTO_NOTO_05.PN_SIMBOLO) { stringa = Testo(d, (int)PUNTO_07.PT_SIMBOLO) });
+                Imposta(p, (int)PUNTO_NOTO_05.PN_NOTE, Testo(d, (int)PUNTO_07.PT_NOTE));
+                Imposta(p, (int)PUNTO_NOTO_05.PN_SIMBOLO, Testo(d, (int)PUNTO_07.PT_SIMBOLO));
                 n++;
             }
             Messaggio(_diz.TrMsg("Punti noti aggiunti: ") + n);
@@ -724,7 +714,7 @@ namespace Quatania.cdrilievo
             if (pol == null)
             {
                 pol = ((IGroupMember)_rilievo.tablePoligonali.addNew(null)).getContenuto();
-                pol.setDato(new DatoMgd((int)POLIGONALE_010.PO_NOTE) { stringa = nome.GetTextBoxDato });
+                Imposta(pol, (int)POLIGONALE_010.PO_NOTE, nome.GetTextBoxDato);
             }
             FormOk frm = new FormOk { Text = _diz.TrMsg("Poligonale") };
             PoligonaliLetture editor = new PoligonaliLetture { Dock = DockStyle.Fill };
