@@ -490,12 +490,17 @@ namespace Quatania.cdrilievo
 
         public void paletteStrumenti()
         {
-            FormOk frm = new FormOk { Text = _diz.TrMsg("Strumenti") };
-            Quatania.GenericForms.CDGridControl grid = new Quatania.GenericForms.CDGridControl(_strumenti.getStrumenti(), 7006) { Dock = DockStyle.Fill };
+            MostraGruppo(new FormOk { Text = _diz.TrMsg("Strumenti") }, _strumenti.getStrumenti());
+            _strumenti.ScriviStrumenti();
+        }
+
+        /// <summary>The group in a grid of the dialog, shown.</summary>
+        private static void MostraGruppo(FormOk frm, IGroup gruppo)
+        {
+            CDGridControl grid = new CDGridControl(gruppo, 7006) { Dock = DockStyle.Fill };
             grid.aggiorna();
             frm.panel.Controls.Add(grid);
             frm.ShowDialog();
-            _strumenti.ScriviStrumenti();
         }
 
         private void Unione()
@@ -650,11 +655,7 @@ namespace Quatania.cdrilievo
             if (!HaRilievo())
                 return;
             Messaggio(_diz.TrMsg("Mutue distanze: ") + _rilievo.rilievo.LoadMutueDistanze());
-            FormOk frm = new FormOk { Text = _diz.TrMsg("Mutue distanze"), ClientSize = new Size(760, 240) };
-            Quatania.GenericForms.CDGridControl grid = new Quatania.GenericForms.CDGridControl(_rilievo.rilievo.getMutueDistanze(), 7006) { Dock = DockStyle.Fill };
-            grid.aggiorna();
-            frm.panel.Controls.Add(grid);
-            frm.ShowDialog();
+            MostraGruppo(new FormOk { Text = _diz.TrMsg("Mutue distanze"), ClientSize = new Size(760, 240) }, _rilievo.rilievo.getMutueDistanze());
         }
 
         public void paletteAddToArcGPS(ITO_LetturaGps lett)

@@ -123,10 +123,14 @@ namespace CDTopografia
                     if (gruppo != null) padre = r;
                     continue;
                 }
-                if (v(0) == "PC" || v(0) == "DP")
-                    Leggi(v(0) == "PC" ? (CtoDati)parCalc : pregeo, c.Skip(1));
                 switch (v(0))
                 {
+                    case "PC":
+                        Leggi(parCalc, c.Skip(1));
+                        break;
+                    case "DP":
+                        Leggi(pregeo, c.Skip(1));
+                        break;
                     case "PN":
                         CtoDati pn = Nuovo(puntiNoti);
                         pn.Imposta((int)PUNTO_NOTO_05.PN_NOME, v(1));
@@ -224,8 +228,7 @@ namespace CDTopografia
         public int C_CALCOLA_RILIEVO(ITO_Strumenti strumenti)
         {
             // The points the readings give are computed again; a point no reading gives (added with its coordinates) is kept.
-            var letti = new HashSet<string>(stazioni.Cast<IGroupMember>().SelectMany(m => ((CtoStazione)m.getContenuto()).getLetture().Cast<IGroupMember>())
-                .Select(m => ((CtoDati)m.getContenuto()).Testo((int)LETTURA_02.LT_NOME)));
+            var letti = new HashSet<string>(Letture().Select(x => x.l.Testo((int)LETTURA_02.LT_NOME)));
             foreach (IGroupMember r in punti) if (letti.Contains(((CtoDati)r.getContenuto()).Testo((int)PUNTO_07.PT_NOME))) punti.Remove(r);
             foreach (IDatiRecord r in messaggi) messaggi.Remove(r);
             Dictionary<string, double[]> coord = Noti();
@@ -368,7 +371,7 @@ namespace CDTopografia
         {
             CtoPunto p = (member as IGroupMember)?.getContenuto() as CtoPunto ?? member as CtoPunto;
             if (p == null) return;
-            foreach (CtoDati l in Letture(p.Testo((int)PUNTO_07.PT_NOME)))
+            foreach (var (_, l) in Letture(p.Testo((int)PUNTO_07.PT_NOME)))
             {
                 l.Imposta((int)LETTURA_02.LT_CODICE, p.Testo((int)PUNTO_07.PT_CODICE));
                 l.Imposta((int)LETTURA_02.LT_SIMBOLO, p.Testo((int)PUNTO_07.PT_SIMBOLO));
@@ -376,9 +379,12 @@ namespace CDTopografia
             }
         }
 
-        /// <summary>The readings of the point named nome, of every station.</summary>
-        IEnumerable<CtoDati> Letture(string nome) => stazioni.Cast<IGroupMember>().SelectMany(m => ((CtoStazione)m.getContenuto()).getLetture().Cast<IGroupMember>())
-            .Select(m => (CtoDati)m.getContenuto()).Where(l => l.Testo((int)LETTURA_02.LT_NOME) == nome).ToList();
+        /// <summary>Every station's readings, each with its station.</summary>
+        List<(CtoStazione st, CtoDati l)> Letture() => stazioni.Cast<IGroupMember>().Select(m => (CtoStazione)m.getContenuto())
+            .SelectMany(st => st.getLetture().Cast<IGroupMember>().Select(m => (st, (CtoDati)m.getContenuto()))).ToList();
+
+        /// <summary>The readings of the point named nome, each with its station.</summary>
+        IEnumerable<(CtoStazione st, CtoDati l)> Letture(string nome) => Letture().Where(x => x.l.Testo((int)LETTURA_02.LT_NOME) == nome);
 
         /// <summary>Makes l the reading of station s that gives the point c (E, N, Q) with prism height hp: computed back from
         /// the station's coordinates and the orientation the calculation found for it.</summary>
@@ -423,9 +429,8 @@ namespace CDTopografia
         public void PNT_LoadVistoDa_CambiaStAll(string nomePnt)
         {
             foreach (IDatiRecord r in vistoDa) vistoDa.Remove(r);
-            foreach (IGroupMember m in stazioni)
-                if (((CtoStazione)m.getContenuto()).getLetture().Cast<IGroupMember>().Any(l => ((CtoDati)l.getContenuto()).Testo((int)LETTURA_02.LT_NOME) == nomePnt))
-                    vistoDa.addRiferimento(m.getContenuto(), null);
+            foreach (CtoStazione st in Letture(nomePnt).Select(x => x.st).Distinct())
+                vistoDa.addRiferimento(st, null);
         }
 
         /// <summary>Moves the reading of one point (isPuntoSingolo) or of the points given to the station VistoDa: the reading is
@@ -488,13 +493,11 @@ namespace CDTopografia
             foreach (IDatiRecord r in mutueDistanze) mutueDistanze.Remove(r);
             Dictionary<string, double[]> noti = Noti();
             var rilevati = new Dictionary<string, double[]>();
-            foreach (IGroupMember ms in stazioni)
-                foreach (IGroupMember ml in ((CtoStazione)ms.getContenuto()).getLetture())
-                {
-                    CtoDati l = (CtoDati)ml.getContenuto();
-                    string n = l.Testo((int)LETTURA_02.LT_NOME);
-                    if (noti.ContainsKey(n) && !rilevati.ContainsKey(n)) rilevati[n] = new[] { l.Reale((int)LETTURA_02.LT_X), l.Reale((int)LETTURA_02.LT_Y) };
-                }
+            foreach (var (_, l) in Letture())
+            {
+                string n = l.Testo((int)LETTURA_02.LT_NOME);
+                if (noti.ContainsKey(n) && !rilevati.ContainsKey(n)) rilevati[n] = new[] { l.Reale((int)LETTURA_02.LT_X), l.Reale((int)LETTURA_02.LT_Y) };
+            }
             double Distanza(double[] a, double[] b) => Math.Sqrt((b[0] - a[0]) * (b[0] - a[0]) + (b[1] - a[1]) * (b[1] - a[1]));
             List<string> nomi = rilevati.Keys.ToList();
             for (int i = 0; i < nomi.Count; i++)
@@ -608,10 +611,8 @@ namespace CDTopografia
                 {
                     foreach (PUNTO_07 c in xyz) p.Imposta((int)c, d.Reale((int)c));
                     // Its readings computed back from where it now is, so that the next calculation keeps it there.
-                    foreach (IGroupMember ms in stazioni)
-                        foreach (IGroupMember ml in ((CtoStazione)ms.getContenuto()).getLetture())
-                            if (((CtoDati)ml.getContenuto()).Testo((int)LETTURA_02.LT_NOME) == p.Testo((int)PUNTO_07.PT_NOME))
-                                Lettura((CtoStazione)ms.getContenuto(), (CtoDati)ml.getContenuto(), xyz.Select(c => d.Reale((int)c)).ToArray(), ((CtoDati)ml.getContenuto()).Reale((int)LETTURA_02.LT_ALTEZZA_PRISMA));
+                    foreach (var (st, l) in Letture(p.Testo((int)PUNTO_07.PT_NOME)))
+                        Lettura(st, l, xyz.Select(c => d.Reale((int)c)).ToArray(), l.Reale((int)LETTURA_02.LT_ALTEZZA_PRISMA));
                 }
                 else if (p == null && nuoviPunti != 0) punti.addNew(d, null);
                 else continue;
