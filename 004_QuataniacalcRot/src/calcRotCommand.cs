@@ -135,7 +135,8 @@ namespace Quatania.calcRot
 					case 9:
 					case 10:
 					case 11:
-						tabPage1.Text = ((ICDObjectMgd)group).getDescrizioneTipo();
+						if (group != null)
+							tabPage1.Text = ((ICDObjectMgd)group).getDescrizioneTipo();
 						break;
 				}
 				switch (i)
@@ -168,8 +169,7 @@ namespace Quatania.calcRot
 					case 9:
 					case 10:
 					case 11:
-						// A null group still adds the tab, with no grid and a title taken from the
-						// null group.
+						// A null group still adds the tab, with no grid and no title.
 						if (group != null)
 						{
 							// Every index below 7 gets a grid, and higher indices need a non-empty
