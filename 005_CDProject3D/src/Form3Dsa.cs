@@ -734,10 +734,15 @@ namespace CDProject3D
             }
          }
          //Variabili personalizzate
-         varCustom = new VariabiliCustomCtrl(tracciato, COMMAND_CONTEXT.PROGETTO_3D);
-         varCustom.CaricaFileVariabili();
-         varCustom.caricaContainers();
-         DataGridView dgv = varCustom.GetDataGridVariabili();
+         if (varCustom != null && tv_prop.SelectedNode == nodeVariabili)
+         {
+            varCustom.SalvaFileVariabili();
+            varCustom.SalvaContainers();
+         }
+         VariabiliCustomCtrl varExport = new VariabiliCustomCtrl(tracciato, COMMAND_CONTEXT.PROGETTO_3D);
+         varExport.CaricaFileVariabili();
+         varExport.caricaContainers();
+         DataGridView dgv = varExport.GetDataGridVariabili();
          for (int r = 0; r < dgv.RowCount; r++)
          {
             if (dgv[0, r].Value is string varName)
