@@ -180,6 +180,7 @@ namespace CDProject3D
 
                 CADFactory.GetEntityUtils().DrawEntity(out textId, 10025, dataArray);
                 textId.SetXData(regApp);
+                textDizId = textId;
             }
 
             CADDatoArrayMgd dizArr = new CADDatoArrayMgd();
@@ -211,7 +212,10 @@ namespace CDProject3D
             // An empty list yields an empty array; the text is then erased, so no empty owner
             // stays in the drawing and the next save creates a new one.
             if (dizArr.GetCount() == 0)
+            {
                 res = CADFactory.GetEntityUtils().EraseEntity(textId);
+                textDizId = null;
+            }
 
             return res;
         }
