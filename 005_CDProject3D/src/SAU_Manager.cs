@@ -31,10 +31,11 @@ namespace CDProject3D
             foreach (IGroupMember m in sc)
             {
                 // The last member only closes the previous interval: its chainage becomes the
-                // final end. If the group holds a single member, Last() on the still-empty list
-                // throws.
+                // final end. If the group holds a single member, there is no interval and nothing
+                // is added.
                 if (m.getNext() == null)
                 {
+                    if (listaSAU_SC.Count == 0) { break; }
                     SAU_Element el1 = listaSAU_SC.Last();
                     // Chainages are deduplicated by exact double equality, so values differing
                     // only by rounding create a very short extra interval.
@@ -108,6 +109,7 @@ namespace CDProject3D
             {
                 if (m.getNext() == null)
                 {
+                    if (listaSAU_EMSX.Count == 0) { break; }
                     SAU_Element el1 = listaSAU_EMSX.Last();
                     if (!listaProg.Contains(el1.ProgF))
                     {
@@ -151,6 +153,7 @@ namespace CDProject3D
             {
                 if (m.getNext() == null)
                 {
+                    if (listaSAU_EMDX.Count == 0) { break; }
                     SAU_Element el1 = listaSAU_EMDX.Last();
                     if (!listaProg.Contains(el1.ProgF))
                     {

@@ -111,6 +111,24 @@ public class CD3DsaTests : CadHostTest
     }
 
     [Fact]
+    public void AnEdgeOfOneRowStillLetsOkGenerateTheModel()
+    {
+        CD3DSA("b_expExcel", "fileName=" + Xlsx, "", "No", "b_cancel");
+        var doc = new SLDocument(Xlsx);
+        doc.SelectWorksheet("Sezione CENTRALE");
+        doc.SetCellValue(2, 1, 0.0);
+        doc.SetCellValue(2, 2, "1");
+        doc.SetCellValue(3, 1, 150.0);
+        doc.SetCellValue(3, 2, "1");
+        doc.SelectWorksheet("El. Marginale SX");
+        doc.SetCellValue(2, 1, 0.0);
+        doc.SetCellValue(2, 2, "M");
+        doc.SaveAs(Xlsx);
+        Dictionary<string, Entity> lines = Lines(CD3DSA("b_impExcel", "fileName=" + Xlsx, "", "", "b_OK", "b_ok"));
+        Assert.Contains("ASSE", lines.Keys);
+    }
+
+    [Fact]
     public void UpdateRebuildsTheModelAfterTheProfileChanges()
     {
         Drawing d = Model();
