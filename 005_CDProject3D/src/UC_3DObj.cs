@@ -166,7 +166,7 @@ namespace CDProject3D {
                 if (dgvElData[0, i].Value != null) {
                     string iniText = dgvElData[0, i].Value.ToString();
                     double progr = progf;
-                    double.TryParse(iniText, out progr);
+                    double.TryParse(iniText, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, ci, out progr);
                     string rotText = dgvElData[1, i].Value != null ? dgvElData[1, i].Value.ToString() : "";
                     double rot = 0;
                     // An empty rotation is stored as NaN, meaning no rotation was given; it is
@@ -176,11 +176,11 @@ namespace CDProject3D {
                     }
                     else {
                         rot = Double.NaN;
-                        Double.TryParse(rotText, out rot);
+                        Double.TryParse(rotText, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, ci, out rot);
                     }
                     double off_xb = 0, off_zb = 0;
-                    Double.TryParse(dgvElData[2, i].Value != null ? dgvElData[2, i].Value.ToString() : "", out off_xb);
-                    Double.TryParse(dgvElData[3, i].Value != null ? dgvElData[3, i].Value.ToString() : "", out off_zb);
+                    Double.TryParse(dgvElData[2, i].Value != null ? dgvElData[2, i].Value.ToString() : "", System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, ci, out off_xb);
+                    Double.TryParse(dgvElData[3, i].Value != null ? dgvElData[3, i].Value.ToString() : "", System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, ci, out off_zb);
                     DistributionDataElement ds = new DistributionDataElement(progr, rot, off_xb, off_zb);
                     data.distributionData.Add(ds);
                 }
@@ -332,6 +332,7 @@ namespace CDProject3D {
                 Obj3DData data = (Obj3DData)dgvElements.SelectedCells[0].OwningRow.Tag;
                 o3dMan.Obj3dElements.Remove(data);
                 dgvElData.Rows.Clear();
+                dgvElData.Tag = null;
                 dgvElements.Rows.Remove(dgvElements.SelectedCells[0].OwningRow);
             }
             if (dgvElements.Rows.Count == 0) {
