@@ -133,6 +133,7 @@ namespace Quatania.CDBIM_Classifications
                     if(form.ShowDialog() == DialogResult.OK)
                     {
                         subITem.Text = form.SelectedObject.Name;
+                        isToSaveUserStyle = true;
                     }
                 }
             }
@@ -353,8 +354,8 @@ namespace Quatania.CDBIM_Classifications
                     int idx = cb_stili.Items.Add(txt);
                     currentCls.AddUserStyle(txt);
 
-                    currentStyle = currentCls.UserStyles.Last();
                     cb_stili.SelectedIndex = idx;
+                    currentStyle = currentCls.UserStyles.Last();
                 }
                 else
                 {
@@ -375,6 +376,7 @@ namespace Quatania.CDBIM_Classifications
                     return;
                 }
                 MessageBox.Show(this, diz.TrMsg("Stile \"") + currentStyle.Name + "\" eliminato!", "CIVIL Design");
+                isToSaveUserStyle = false;
                 cb_stili.Items.RemoveAt(index);
                 cb_stili.SelectedIndex = -1;
                 currentStyle = null;
@@ -408,7 +410,7 @@ namespace Quatania.CDBIM_Classifications
                 TreeNode tn = (TreeNode)e.Data.GetData(typeof(TreeNode));
                 ClassificationElement el = (ClassificationElement)tn.Tag;
 
-                if (el != null && lv_stile.Items.Find(el.Code, false).Length == 0)
+                if (el != null && !lv_stile.Items.Cast<ListViewItem>().Any(i => i.Text == el.Code))
                 {
                     ListViewItem item = new ListViewItem(el.Code);
                     item.SubItems.Add(el.Description);
@@ -445,7 +447,7 @@ namespace Quatania.CDBIM_Classifications
             if (tn != null)
             {
                 ClassificationElement el = (ClassificationElement)tn.Tag;
-                if (el != null && lv_stile.Items.Find(el.Code, false).Length == 0)
+                if (el != null && !lv_stile.Items.Cast<ListViewItem>().Any(i => i.Text == el.Code))
                 {
                     ListViewItem item = new ListViewItem(el.Code);
                     item.SubItems.Add(el.Description);
@@ -466,9 +468,8 @@ namespace Quatania.CDBIM_Classifications
         {
             foreach(ListViewItem lvi in lv_stile.SelectedItems)
             {
-                // Rows are matched by code. After a duplication, the first element with that code
-                // is removed, which may be a different instance from the row's Tag.
-                ClassificationElement item = currentStyle.Elements.FirstOrDefault(t => t.Code == lvi.SubItems[0].Text);
+                // Each row removes its own element, the instance kept in the row's Tag.
+                ClassificationElement item = (ClassificationElement)lvi.Tag;
                 if (item != null)
                 {
                     this.currentStyle.Elements.Remove(item);

@@ -98,6 +98,28 @@ namespace Quatania.CDBIM_Classifications.Tests
             }
         }
 
+        /// <summary>CDBIMCLAS: a row's object type changed in a style is written when another classification is chosen.</summary>
+        [Fact]
+        public void ATypeChangeIsWrittenWhenTheStyleIsLeft()
+        {
+            using (var s = new Scenario())
+            {
+                CheckIfcObjDefinition();
+                var ui = new Ui()
+                    .On("FormClassificationManager", f =>
+                    {
+                        ListView lv = Ui.Get<ListView>(f, "lv_stile");
+                        ClickCell(lv, lv.Items[0], 2);                                          // FormTreeObj: USURA
+                        Ui.Get<ComboBox>(f, "cb_class").SelectedIndex = 0;
+                        f.DialogResult = DialogResult.Cancel;
+                    })
+                    .On("FormTreeObj", PickType("PAVIMENTAZIONE", "USURA"));
+                Assert.Equal(1, ui.Run(() => new CdClassificationManager("CDBIM").ShowClassificationManagerDialog()));
+                Assert.Contains("21-01.10.10|Standard Foundations|12|BIM_FONDAZIONI",
+                    File.ReadAllLines(s.File_("CDBIM\\ObjClassifications\\Omniclass\\default.clsu")));
+            }
+        }
+
         /// <summary>CDBIMCLAS: a new classification (a name already in use refused) with its code tree, its edit,
         /// its deletion; a user style deleted; OmniClass cannot be deleted; leaving with Cancel keeps the current choice.</summary>
         [Fact]
