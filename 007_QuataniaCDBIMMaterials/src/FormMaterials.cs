@@ -172,6 +172,11 @@ namespace Quatania.CDBIM_Materials
 				b_color.Enabled = false;
 				ck_entcol.Checked = true;
 			}
+			else
+			{
+				ck_entcol.Checked = false;
+				b_color.Enabled = e.Node.Parent.Text != matManager.GetCD_HY8_Category();
+			}
 
 			// ACQ, SEW and HY8 materials have no layer links to edit.
 			if (e.Node.Parent.Text == matManager.GetCD_ACQ_Category() ||
@@ -419,6 +424,7 @@ namespace Quatania.CDBIM_Materials
 
 		void TV_Materials_AfterLabelEdit(object sender, NodeLabelEditEventArgs e)
 		{
+			bool clash = false;
 			foreach (TreeNode node in TV_Materials.Nodes[0].Nodes)
 			{
 				// This category comparison is case-sensitive, unlike the material-name check. A
@@ -427,7 +433,14 @@ namespace Quatania.CDBIM_Materials
 				{
 					MessageBox.Show(null, diz.TrMsg("Categoria già esistente!"), "CIVIL Design");
 					e.Node.Text = prevCategoryName;
+					clash = true;
 				}
+			}
+			if (!clash && e.Label != null)
+			{
+				(from t in materials
+				 where t.Category == prevCategoryName
+				 select t).ToList().ForEach(t => { t.Category = e.Label; });
 			}
 			TV_Materials.LabelEdit = false;
 		}

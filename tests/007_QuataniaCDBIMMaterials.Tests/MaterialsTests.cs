@@ -112,5 +112,30 @@ namespace Quatania.CDBIM_Materials.Tests
                 Assert.Contains("Materials.xml", broken.ErrMsg);
             }
         }
+
+        /// <summary>CDBIMMAT: a custom category renamed after a material was added to it; OK saves the material under
+        /// the new name.</summary>
+        [Fact]
+        public void RenamingACategoryMovesItsMaterials()
+        {
+            using (var s = new Scenario())
+            {
+                var ui = new Ui()
+                    .On("FormMaterials", f =>
+                    {
+                        var tv = Ui.Get<TreeView>(f, "TV_Materials");
+                        Ui.Call(f, "aggiungiCategoriaToolStripMenuItem_Click", null, EventArgs.Empty);
+                        TreeNode cat = tv.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Nuova Categoria");
+                        tv.SelectedNode = cat;
+                        Ui.Call(f, "aggiungiMaterialeToolStripMenuItem_Click", null, EventArgs.Empty);
+                        Ui.Call(f, "rinominaCategoriaToolStripMenuItem_Click", null, EventArgs.Empty);
+                        Ui.Call(f, "TV_Materials_AfterLabelEdit", tv, new NodeLabelEditEventArgs(cat, "Pavimenti"));
+                        f.DialogResult = DialogResult.OK;
+                    });
+                Assert.Equal(1, ui.Run(() => new CDMaterialManager("CDBIM").ShowMaterialsDialog()));
+                XElement saved = XDocument.Parse(File.ReadAllText(s.File_("CDBIM\\Materials.xml"))).Root.Elements("CDMaterial").Single(m => (string)m.Element("Name") == "Nuovo Materiale");
+                Assert.Equal("Pavimenti", (string)saved.Element("Category"));
+            }
+        }
     }
 }
