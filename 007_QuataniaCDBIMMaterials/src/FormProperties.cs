@@ -179,6 +179,8 @@ namespace Quatania.CDBIM_Materials
         private void Tsmi_add_Click(object sender, EventArgs e)
         {
             string text = diz.TrMsg("Pset_") + (psetNew++).ToString();
+            while (mat.Properties.Keys.Contains(text))
+                text = diz.TrMsg("Pset_") + (psetNew++).ToString();
             root.Nodes.Add(text);
             mat.Properties.Add(text, new List<CDMaterialProperty>());
         }
@@ -187,7 +189,10 @@ namespace Quatania.CDBIM_Materials
         {
             // Label is null when the edit is cancelled, and an unchanged name needs no key change.
             if (e.Label == null || e.Label == prevPsetName)
+            {
+                tv_prop.LabelEdit = false;
                 return;
+            }
 
             // Nodes[0] is the root, so the new name is checked against every set. The match is
             // case-sensitive.
@@ -216,6 +221,7 @@ namespace Quatania.CDBIM_Materials
         {
             if (e.Button == MouseButtons.Right)
             {
+                tv_prop.SelectedNode = e.Node;
                 // The root stands for the material itself, so it offers only adding a set. Set
                 // nodes offer remove and rename.
                 if (tv_prop.SelectedNode == root)
