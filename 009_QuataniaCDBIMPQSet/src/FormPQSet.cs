@@ -394,7 +394,7 @@ namespace Quatania.CDBIM_PQ_Set
                                     s = pqManager.Area.ToString("N3", ci);
                                 else if ((string)dgvData[1, i].Value == "CD_VOLUME")
                                     s = pqManager.Volume.ToString("N3", ci);
-                                dgvData[2, i].Value = Convert.ToDouble(s);
+                                dgvData[2, i].Value = Convert.ToDouble(s, ci);
                             }
                             else if (valueType == typeof(int) && o.ToString() != "")
                             {
@@ -414,7 +414,7 @@ namespace Quatania.CDBIM_PQ_Set
                             else if ((string)dgvData[1, i].Value == "CD_VOLUME")
                                 s = pqManager.Volume.ToString("N3", ci);
                             if (s != "")
-                                dgvData[2, i].Value = Convert.ToDouble(s);
+                                dgvData[2, i].Value = Convert.ToDouble(s, ci);
                             else
                                 dgvData[2, i].Value = null;
                         }
@@ -807,7 +807,7 @@ namespace Quatania.CDBIM_PQ_Set
             }
             // Only the value column offers extension and clearing. Right clicks elsewhere show no
             // menu.
-            if (e.ColumnIndex != 2) //Solo la cella 2 è extendibile e cancellabile
+            if (e.ColumnIndex != 2 || e.RowIndex < 0) //Solo la cella 2 è extendibile e cancellabile
             {
                 dgvData.ContextMenuStrip = null;
                 return;
