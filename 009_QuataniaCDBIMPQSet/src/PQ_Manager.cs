@@ -656,10 +656,10 @@ namespace Quatania.CDBIM_PQ_Set
                                         xdnew.Add(1040, (double)luple[k].Item3.Value);
                                     }
                                     string search = luple[k].Item2;
-                                    // Removing at k while k keeps increasing skips every second
-                                    // entry. Entries that are skipped here stay in eraseData and
-                                    // are written later by the append pass after the loop.
+                                    // After removing at k, k steps back so that the entry that
+                                    // moved into slot k is written on the next pass.
                                     luple.RemoveAt(k);
+                                    k--;
                                     eraseData.Remove(eraseData.FirstOrDefault(t => t.Item2 == search));
                                 }
                             }
@@ -1065,9 +1065,12 @@ namespace Quatania.CDBIM_PQ_Set
                                 return 0;
                             }
                             // Stored properties that no longer exist in the definition are skipped
-                            // without advancing i, so their value slot is then read as a property
-                            // name on the next pass.
-                            if (destps.Values.ContainsKey(pname2))
+                            // together with their value slot.
+                            if (!destps.Values.ContainsKey(pname2))
+                            {
+                                i++;
+                            }
+                            else
                             {
                                 i++;
                                 int restype = xdar[i].Tipo;
