@@ -2012,7 +2012,11 @@ namespace TALVIVIO
 
             // With no valid block definition, nothing is built and 0 is returned.
             if (bckId.IsValid() == (int)CADRESULT.CD_KO)
+            {
+                if (blk3mod != null)
+                    enUt.EraseEntity(blk3mod);
                 return n;
+            }
 
             CADDatoArrayMgd dats = new CADDatoArrayMgd();
             dats.Add((int)CADDATOTYPE.CADDATO_POINT1);
@@ -2126,6 +2130,8 @@ namespace TALVIVIO
                 mesh.TransformBy(matrix3DTo2D);
             foreach (CADDatoArrayMgd.CADDato fc in faces3d)
                 enUt.EraseEntity(fc.GetEntityID());
+            if (blk3mod != null)
+                enUt.EraseEntity(blk3mod);
 
             genUT.LockCurDoc(false);
 
