@@ -204,7 +204,7 @@ namespace TALVIVIO
 				{
 					od.CB_objEnum.SelectedIndex = 0;
 				}
-				else if (ot.ObjTypeEnum == "")
+				else if (ot == null || ot.ObjTypeEnum == "")
 				{
 					if (ctipi.Contains("NOTDEFINED"))
 						od.CB_objEnum.Text = "NOTDEFINED";
@@ -240,6 +240,8 @@ namespace TALVIVIO
 				od.Visible = false;
 				return;
 			}
+			od.GB_class.Enabled = true;
+			od.GB_materiali.Enabled = true;
 			if (e.Node.Text.StartsWith("BIM_SEWER3D-") && e.Node.Text.Contains("-C-"))	// canali
 			{
 				od.Visible = true;
@@ -249,6 +251,8 @@ namespace TALVIVIO
 				// The panel shows the first object found on the layer. All objects on a layer are
 				// given the same values when the selection leaves it.
 				Obj3D om = o3d.Objs3D.FirstOrDefault(t => t.Layer == e.Node.Text);
+				if (om == null)
+					return;
 				od.B_Obj.Text = CdObjectsManager.GetObjectName(om.ObjType);
 				od.B_Obj.Tag = om.ObjType;
 				od.CB_objEnum.Items.Clear();
@@ -268,6 +272,8 @@ namespace TALVIVIO
 				l_mat.Visible = true;
 				l_mat.Text = diz.TrMsg("Il layer contiene oggetti con materiali predefiniti.");
 				Obj3D om = o3d.Objs3D.FirstOrDefault(t => t.Layer == e.Node.Text);
+				if (om == null)
+					return;
 				od.CB_obj.SelectedValue = om.ObjType;
 				od.B_Obj.Text = CdObjectsManager.GetObjectName(om.ObjType);
 				od.B_Obj.Tag = om.ObjType;
@@ -287,6 +293,8 @@ namespace TALVIVIO
 				l_mat.Visible = true;
 				l_mat.Text = diz.TrMsg("Il layer contiene oggetti con materiali predefiniti.");
 				Obj3D om = o3d.Objs3D.FirstOrDefault(t => t.Layer == e.Node.Text);
+				if (om == null)
+					return;
 				od.B_Obj.Text = CdObjectsManager.GetObjectName(om.ObjType);
 				od.B_Obj.Tag = om.ObjType;
 				od.CB_objEnum.Items.Clear();
