@@ -580,7 +580,7 @@ namespace TALVIVIO
                 }
             }
 
-            Obj3D cur = defStyle.Elements.First(t => t.Layer == treeObjs.SelectedNode.Text);
+            Obj3D cur = defStyle.Elements.FirstOrDefault(t => t.Layer == treeObjs.SelectedNode.Text);
 
             if (cur != null)
             {
@@ -738,6 +738,8 @@ namespace TALVIVIO
             treeObjs.ContextMenuStrip = null;
             if(e.Button == MouseButtons.Right)
             {
+                TreeNode clicked = treeObjs.GetNodeAt(e.X, e.Y);
+                if (clicked != null) treeObjs.SelectedNode = clicked;
                 if(treeObjs.SelectedNode.Level == 1)
                 {
                     treeObjs.ContextMenuStrip = cms_layer;
