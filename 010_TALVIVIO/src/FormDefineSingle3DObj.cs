@@ -393,14 +393,13 @@ namespace TALVIVIO
 
                 int objType = CdObjectsManager.GetObjectType(objDef.Name);
 
-                // -9999 means no type has been picked in this dialog yet. The first pick only
-                // records its type, so changes are counted from the second pick on.
-                if (precType != (-9999))
+                // -9999 means no type has been picked in this dialog yet. The first pick is
+                // compared with the object's stored type.
+                if (precType == (-9999))
+                    precType = ob.ObjType;
+                if (objType != precType)
                 {
-                    if (objType != precType)
-                    {
-                        numTypeChanges++;
-                    }
+                    numTypeChanges++;
                 }
                 od.B_Obj.Tag = objType;
                 od.B_Obj.Text = objDef.Name;
@@ -538,7 +537,7 @@ namespace TALVIVIO
                 {
                     if ((CDMaterial)_li.Tag == ob.Material)
                     {
-                        string _groupName = _li.Group.Header;
+                        string _groupName = _li.Group != null ? _li.Group.Header : "";
                         // All groups are hidden first, then only the group holding the object's
                         // material is shown.
                         od.LV_materiali.SetGroupState(ListViewGroupCollapse.ListViewGroupState.Hidden | ListViewGroupCollapse.ListViewGroupState.Collapsible, "");
@@ -662,7 +661,7 @@ namespace TALVIVIO
                 {
                     ob.ExportLinearPlacement = false;
                 }
-                else
+                else if (nomiInterniAssi.Count > 0)
                 {
                     ob.ExportLinearPlacement = ck_linearPlacement.Checked;
 
