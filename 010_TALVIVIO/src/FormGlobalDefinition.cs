@@ -103,7 +103,8 @@ namespace TALVIVIO
             // and its user style are set. Otherwise the new style keeps its defaults.
             if (curCls != "" && curClsStyle != "")
             {
-                UserStyle us = clasMgr.Classifications.FirstOrDefault(t => t.Name == curCls).UserStyles.FirstOrDefault(t => t.Name == curClsStyle);
+                var cls = clasMgr.Classifications.FirstOrDefault(t => t.Name == curCls);
+                UserStyle us = cls != null ? cls.UserStyles.FirstOrDefault(t => t.Name == curClsStyle) : null;
                 foreach (Obj3D el in st.Elements)
                 {
                     if (us != null)
