@@ -1518,7 +1518,7 @@ namespace TALVIVIO
             if (tr_current == tr_bridge)
             {
                 t = diz.TrMsg("ponte");
-                s.AddRange(CDOtherSpace.BridgePartTypes.ToList());
+                s.AddRange(CDOtherSpace.BridgeTypes.ToList());
             }
             else if (tr_current == tr_marine)
             {
