@@ -895,7 +895,8 @@ namespace TALVIVIO
                 var selNode = tvSections.SelectedNode;
                 // The menu is chosen by the depth of the selected node: root, category, or
                 // section. It uses the current selection, not the node under the cursor.
-                if (selNode == root) tvSections.ContextMenuStrip = cmsTV;
+                if (selNode == null) tvSections.ContextMenuStrip = null;
+                else if (selNode == root) tvSections.ContextMenuStrip = cmsTV;
                 else if (selNode.Parent == root) tvSections.ContextMenuStrip = cmsTV_Category;
                 else if(selNode.Parent.Parent == root) tvSections.ContextMenuStrip = cmsTV_Section;
                 else tvSections.ContextMenuStrip = null;
