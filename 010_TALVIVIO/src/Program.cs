@@ -126,9 +126,9 @@ namespace TALVIVIO
             }
             else if (dlgRes == DialogResult.OK && form.DeleteObj3D) 
             {
-                // Only an explicit No aborts. Yes and Cancel both go on to delete.
+                // Only an explicit Yes goes on to delete. No and Cancel both abort.
                 if (MessageBox.Show(null, diz.TrMsg("Cancellare gli Ogetti 3D selezionati?"), "CIVIL Design",
-                                   MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question) == DialogResult.No)
+                                   MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question) != DialogResult.Yes)
                 {
                     return;
                 }               
@@ -1573,7 +1573,10 @@ namespace TALVIVIO
                                 cCur++;
                             }
                         }
-                        objLayers.Add(cur);
+                        if (cur.GetCount() > 0)
+                        {
+                            objLayers.Add(cur);
+                        }
                     }
                 }
 
@@ -1584,8 +1587,7 @@ namespace TALVIVIO
                     {
                         // layer di output con le proprietà del layer della prima sezione:
                         ILayerIDMgd layerRef = null;
-                        // This assumes every group has at least one section. A checked layer with
-                        // no picked entity would fail here.
+                        // Every group has at least one section, since empty groups are not added.
                         IEntityIDMgd firstPol = obj[0].GetEntityID();
 
                         string layerSectionRef = "";
@@ -1754,8 +1756,9 @@ namespace TALVIVIO
             {
                 MessageBox.Show(null, diz.TrMsg("Impostare la vista piana per utilizzare il comando!"), "CIVIL Design",
                                 MessageBoxButtons.OK, MessageBoxIcon.Error);
-                // This early return, and the one after an empty selection, skip the
-                // LockCurDoc(false) at the end of the method.
+                // This early return, and the one after an empty selection, release the
+                // document lock first.
+                genUtils.LockCurDoc(false);
                 return;
             }
             // -------------
@@ -1774,6 +1777,7 @@ namespace TALVIVIO
 
             if (entUtils.SSGetEntity(selIds, null, null, null, filter, 10003) <= 0)
             {
+                genUtils.LockCurDoc(false);
                 return;
             }
 
@@ -2174,8 +2178,9 @@ namespace TALVIVIO
                 if (gestSezioni.Count == 0)
                 {
                     MessageBox.Show(null, diz.TrMsg("Nessun cartiglio sezione selezionato!"), "CIVIL Design");
-                    // This return, like the one below for a missing alignment, leaves the document
-                    // locked by LockCurDoc(true).
+                    // This return, like the one below for a missing alignment, first releases the
+                    // document lock taken by LockCurDoc(true).
+                    genUtils.LockCurDoc(false);
                     return;
                 }
 
@@ -2185,6 +2190,7 @@ namespace TALVIVIO
                 if (tr == null)
                 {
                     MessageBox.Show(null, diz.TrMsg("Nessuna tracciato associato alle sezioni!"), "CIVIL Design");
+                    genUtils.LockCurDoc(false);
                     return;
                 }
 
@@ -2228,6 +2234,7 @@ namespace TALVIVIO
                 {
                     tr.liberaPtr();
                     sezioniTr.liberaPtr();
+                    genUtils.LockCurDoc(false);
 
                     return;
                 }
@@ -2566,7 +2573,11 @@ namespace TALVIVIO
                 //---------------------------------------
                 genUtils.LockCurDoc(false);
                 Cursor.Current = Cursors.Default;
-            }          
+            }
+            else
+            {
+                genUtils.LockCurDoc(false);
+            }
         }
 
         // --------------
