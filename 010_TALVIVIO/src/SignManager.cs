@@ -572,7 +572,7 @@ namespace TALVIVIO
             // XData item 1 of CD-C_SEGNALI holds the handle of the 2D pole this sign hangs on.
             // Index 0 is assumed to be the application name.
             blk.GetXData("CD-C_SEGNALI", dat);
-            if (dat.GetCount() > 0)
+            if (dat.GetCount() > 1)
             {
                 hdlPalo = dat[1].GetStringa();
             }
@@ -730,7 +730,7 @@ namespace TALVIVIO
 
 
 
-            CadUtility.DrawSignVertical(pBase, pBaseRot, LayerDTM_V, path, height, hzPct, outTxt, VerticalSupport, supportStory, idLay, simFile, pInsert);
+            result = CadUtility.DrawSignVertical(pBase, pBaseRot, LayerDTM_V, path, height, hzPct, outTxt, VerticalSupport, supportStory, idLay, simFile, pInsert);
             
             return result;
         }
