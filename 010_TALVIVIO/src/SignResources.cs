@@ -177,6 +177,7 @@ namespace TALVIVIO
 				}
 			}
 
+			verticalSigns.Clear();
 			verticalSigns.Add(RES_TYPE.PERICOLO_V, new VerticalSigns(pericoloFolder));
 			verticalSigns.Add(RES_TYPE.PRECEDENZA_V, new VerticalSigns(precedenzaFolder));
 			verticalSigns.Add(RES_TYPE.DIVIETO_V, new VerticalSigns(divietoFolder));
