@@ -34,7 +34,7 @@ namespace TALVIVIO
         {
             if (points.Count == 0)
                 return new DataPoint(0, 0);
-            else if( hasRefPoint && refPointIndex>=0 && refPointIndex<points.Count-1)
+            else if( hasRefPoint && refPointIndex>=0 && refPointIndex<points.Count)
                 return points[refPointIndex];
             else
                 return points[0];
