@@ -262,6 +262,7 @@ namespace TALVIVIO
 				}
 				catch
 				{
+					sw.Dispose();
 					ret = 0;
 				}
 			}
