@@ -907,6 +907,8 @@ namespace QuavaLio
             set
             {
                 fileHY8 = value;
+                if (string.IsNullOrEmpty(fileHY8))
+                    return;
                 // Setting the path overwrites the culvert name with the file name.
                 nome = Path.GetFileNameWithoutExtension(fileHY8);
                 folderHY8 = Path.GetDirectoryName(fileHY8);
@@ -1673,8 +1675,8 @@ namespace QuavaLio
             Angolo = arr[index].GetDouble();
             index++;
 
-            // Setting FileHY8 also overwrites Nome and FolderHY8 from the path, so the name read
-            // at index 4 is replaced by the file name without extension.
+            // Setting FileHY8 to a non-empty path also overwrites Nome and FolderHY8 from the path,
+            // so the name read at index 4 is replaced by the file name without extension.
             FileHY8 = arr[index].GetStringa();
             // 22 is the full entry count including the trailing Sp; shorter arrays keep the
             // default Sp of 0.1.
