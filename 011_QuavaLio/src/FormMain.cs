@@ -484,11 +484,12 @@ namespace QuavaLio
                     return; //NO CHANGE
 
                 hy8.Forma = index + 1;
-                // Material and configuration lists depend on the shape. The old 1-based indices
-                // may not exist in the new lists, so both reset to the first entry before the grid
-                // is rebuilt.
+                // Material, configuration and inlet lists depend on the shape. The old 1-based
+                // indices may not exist in the new lists, so all three reset to the first entry
+                // before the grid is rebuilt.
                 hy8.Materiale= 1;
                 hy8.Type= 1;
+                hy8.InletType = 1;
 
                 Set_DGV_Culvert(CULVERT_CHANGED_FROM.COMBOBOX_FORMA);
             }
@@ -554,7 +555,7 @@ namespace QuavaLio
             {
                 if (row == 1) //PORTATA
                 {
-                    if (double.TryParse(e.FormattedValue.ToString(), out val))
+                    if (double.TryParse(e.FormattedValue.ToString(), NumberStyles.Float | NumberStyles.AllowThousands, ci, out val))
                     {
                         hy8.Portata = val;
                     }
@@ -565,7 +566,7 @@ namespace QuavaLio
                 }
                 else if (row == 4) //DIAMETRO - ALTEZZA
                 {
-                    if (double.TryParse(e.FormattedValue.ToString(), out val))
+                    if (double.TryParse(e.FormattedValue.ToString(), NumberStyles.Float | NumberStyles.AllowThousands, ci, out val))
                     {
                         hy8.D_H = val;
                     }
@@ -576,7 +577,7 @@ namespace QuavaLio
                 }
                 else if (row == 5 && DGV_Culvert[col, row].ReadOnly == false) //LARGHEZZA
                 {
-                    if (double.TryParse(e.FormattedValue.ToString(), out val))
+                    if (double.TryParse(e.FormattedValue.ToString(), NumberStyles.Float | NumberStyles.AllowThousands, ci, out val))
                     {
                         hy8.W = val;
                     }
@@ -587,7 +588,7 @@ namespace QuavaLio
                 }
                 else if (row == 6) //SPESSORE
                 {
-                    if (double.TryParse(e.FormattedValue.ToString(), out val))
+                    if (double.TryParse(e.FormattedValue.ToString(), NumberStyles.Float | NumberStyles.AllowThousands, ci, out val))
                     {
                         hy8.Sp = val;
                     }
@@ -598,7 +599,7 @@ namespace QuavaLio
                 }
                 else if (row == 7) //MANNING
                 {
-                    if (double.TryParse(e.FormattedValue.ToString(), out val))
+                    if (double.TryParse(e.FormattedValue.ToString(), NumberStyles.Float | NumberStyles.AllowThousands, ci, out val))
                     {
                         hy8.Manning = val;
                     }
@@ -609,7 +610,7 @@ namespace QuavaLio
                 }
                 else if (row == 10) //QUOTA IN
                 {
-                    if (double.TryParse(e.FormattedValue.ToString(), out val))
+                    if (double.TryParse(e.FormattedValue.ToString(), NumberStyles.Float | NumberStyles.AllowThousands, ci, out val))
                     {
                         hy8.Quota_in = val;
                         // Refreshes the slope display, since it depends on this value.
@@ -622,7 +623,7 @@ namespace QuavaLio
                 }
                 else if (row == 11) //QUOTA OUT
                 {
-                    if (double.TryParse(e.FormattedValue.ToString(), out val))
+                    if (double.TryParse(e.FormattedValue.ToString(), NumberStyles.Float | NumberStyles.AllowThousands, ci, out val))
                     {
                         hy8.Quota_out = val;
                         DGV_Culvert[1, 13].Value = hy8.Pendenza.ToString("N6", ci);
@@ -634,7 +635,7 @@ namespace QuavaLio
                 }
                 else if (row == 12) //LUNGHEZZA
                 {
-                    if (double.TryParse(e.FormattedValue.ToString(), out val))
+                    if (double.TryParse(e.FormattedValue.ToString(), NumberStyles.Float | NumberStyles.AllowThousands, ci, out val))
                     {
                         hy8.Lunghezza = val;
                         DGV_Culvert[1, 13].Value = hy8.Pendenza.ToString("N6", ci);
@@ -1058,7 +1059,7 @@ namespace QuavaLio
                 // Rows that may hold a locked "-" are parsed only while editable.
                 if (row == 2 && DGV_Site[col, row].ReadOnly == false) //LARGHEZZA DI BASE
                 {
-                    if (double.TryParse(e.FormattedValue.ToString(), out val))
+                    if (double.TryParse(e.FormattedValue.ToString(), NumberStyles.Float | NumberStyles.AllowThousands, ci, out val))
                     {
                         hy8.TW_W = val;
                     }
@@ -1069,7 +1070,7 @@ namespace QuavaLio
                 }
                 else if (row == 3 && DGV_Site[col, row].ReadOnly == false) //PENDENZA SCARPATE
                 {
-                    if (double.TryParse(e.FormattedValue.ToString(), out val))
+                    if (double.TryParse(e.FormattedValue.ToString(), NumberStyles.Float | NumberStyles.AllowThousands, ci, out val))
                     {
                         hy8.TW_m = val;
                     }
@@ -1080,7 +1081,7 @@ namespace QuavaLio
                 }
                 else if (row == 4) //PENDENZA CANALE
                 {
-                    if (double.TryParse(e.FormattedValue.ToString(), out val))
+                    if (double.TryParse(e.FormattedValue.ToString(), NumberStyles.Float | NumberStyles.AllowThousands, ci, out val))
                     {
                         hy8.TW_slope = val;
                     }
@@ -1091,7 +1092,7 @@ namespace QuavaLio
                 }
                 else if (row == 5 && DGV_Site[col, row].ReadOnly == false) //MANNING
                 {
-                    if (double.TryParse(e.FormattedValue.ToString(), out val))
+                    if (double.TryParse(e.FormattedValue.ToString(), NumberStyles.Float | NumberStyles.AllowThousands, ci, out val))
                     {
                         hy8.TW_Manning = val;
                     }
@@ -1102,7 +1103,7 @@ namespace QuavaLio
                 }
                 else if (row == 6) //QUOTA FONDO
                 {
-                    if (double.TryParse(e.FormattedValue.ToString(), out val))
+                    if (double.TryParse(e.FormattedValue.ToString(), NumberStyles.Float | NumberStyles.AllowThousands, ci, out val))
                     {
                         hy8.TW_invert_elev = val;
                     }
@@ -1119,7 +1120,7 @@ namespace QuavaLio
                     // parse the text as usual.
                     if (!dbclickprog)
                     {
-                        if (double.TryParse(e.FormattedValue.ToString(), out val))
+                        if (double.TryParse(e.FormattedValue.ToString(), NumberStyles.Float | NumberStyles.AllowThousands, ci, out val))
                         {
                             hy8.Progressiva = val;
                         }
@@ -1135,7 +1136,7 @@ namespace QuavaLio
                 }
                 else if (row == 9) //ANGOLO
                 {
-                    if (double.TryParse(e.FormattedValue.ToString(), out val))
+                    if (double.TryParse(e.FormattedValue.ToString(), NumberStyles.Float | NumberStyles.AllowThousands, ci, out val))
                     {
                         hy8.Angolo = val;
                     }
@@ -1146,7 +1147,7 @@ namespace QuavaLio
                 }
                 else if (row == 10 && DGV_Site[col, row].ReadOnly == false) //QUOTA STRADA
                 {
-                    if (double.TryParse(e.FormattedValue.ToString(), out val))
+                    if (double.TryParse(e.FormattedValue.ToString(), NumberStyles.Float | NumberStyles.AllowThousands, ci, out val))
                     {
                         hy8.RW_quota = val;
                     }
@@ -1157,7 +1158,7 @@ namespace QuavaLio
                 }
                 else if (row == 11) //LARGHEZZA STRADA
                 {
-                    if (double.TryParse(e.FormattedValue.ToString(), out val))
+                    if (double.TryParse(e.FormattedValue.ToString(), NumberStyles.Float | NumberStyles.AllowThousands, ci, out val))
                     {
                         hy8.RW_W = val;
                     }
@@ -1168,7 +1169,7 @@ namespace QuavaLio
                 }
                 else if (row == 12 && DGV_Site[col, row].ReadOnly == false) //LARGHEZZA CRESTA
                 {
-                    if (double.TryParse(e.FormattedValue.ToString(), out val))
+                    if (double.TryParse(e.FormattedValue.ToString(), NumberStyles.Float | NumberStyles.AllowThousands, ci, out val))
                     {
                         hy8.RW_L = val;
                     }
