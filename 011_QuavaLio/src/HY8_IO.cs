@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 
 namespace QuavaLio
@@ -345,7 +346,7 @@ namespace QuavaLio
 							string[] sSkrControl = str.Split(separators, StringSplitOptions.RemoveEmptyEntries);
 
 							//Q: (A1): imposto la portata in cmsd
-							hy8.Portata = Convert.ToDouble(sSkrControl[2]) * CulvertHY8.cfsTOmcs;
+							hy8.Portata = Convert.ToDouble(sSkrControl[2], CultureInfo.InvariantCulture) * CulvertHY8.cfsTOmcs;
 						}
 						//3.2: START SUBSTRING DI QUESTA RIGA = "TAILWATERTYPE"; !
 						else if (str.StartsWith("TAILWATERTYPE"))
@@ -368,19 +369,19 @@ namespace QuavaLio
 
 							//(A1): imposto la larghezza del T.W.
 
-							hy8.TW_W = Convert.ToDouble(strControl[1]) * CulvertHY8.ftTOm;
+							hy8.TW_W = Convert.ToDouble(strControl[1], CultureInfo.InvariantCulture) * CulvertHY8.ftTOm;
 
 							//(A2): imposto la pendenza sponda del T.W.
-							hy8.TW_m = Convert.ToDouble(strControl[2]);
+							hy8.TW_m = Convert.ToDouble(strControl[2], CultureInfo.InvariantCulture);
 
 							//(A3): imposto la pendenza longitudinale del T.W.
-							hy8.TW_slope = Convert.ToDouble(strControl[3]);
+							hy8.TW_slope = Convert.ToDouble(strControl[3], CultureInfo.InvariantCulture);
 
 							//(A4): imposto scabrezza Manning del T.W.
-							hy8.TW_Manning = Convert.ToDouble(strControl[4]);
+							hy8.TW_Manning = Convert.ToDouble(strControl[4], CultureInfo.InvariantCulture);
 
 							//(A5): imposto quota imbocco del T.W.
-							hy8.TW_invert_elev = Convert.ToDouble(strControl[5]) * CulvertHY8.ftTOm;
+							hy8.TW_invert_elev = Convert.ToDouble(strControl[5], CultureInfo.InvariantCulture) * CulvertHY8.ftTOm;
 						}
 						//3.4: START SUBSTRING DI QUESTA RIGA = "ROADWAYSHAPE"; !
 						else if (str.StartsWith("ROADWAYSHAPE"))
@@ -402,7 +403,7 @@ namespace QuavaLio
 							string[] strControl = str.Split(separators, StringSplitOptions.RemoveEmptyEntries);
 
 							//(A1): imposto la larghezza del ponte
-							hy8.RW_W = Convert.ToDouble(strControl[1]) * CulvertHY8.ftTOm;
+							hy8.RW_W = Convert.ToDouble(strControl[1], CultureInfo.InvariantCulture) * CulvertHY8.ftTOm;
 						}
 						//3.6: START SUBSTRING DI QUESTA RIGA = "SURFACE"; !
 						else if (str.StartsWith("SURFACE"))
@@ -418,14 +419,14 @@ namespace QuavaLio
 							//(A1): imposto la quota trasversale del ponte
 							string[] strControl = str.Split(separators, StringSplitOptions.RemoveEmptyEntries);
 
-							hy8.RW_quota = Convert.ToDouble(strControl[2]) * CulvertHY8.ftTOm;
+							hy8.RW_quota = Convert.ToDouble(strControl[2], CultureInfo.InvariantCulture) * CulvertHY8.ftTOm;
 
 							//(A2): imposto la profondità del ponte
 							str = sr.ReadLine();
 
 							strControl = str.Split(separators, StringSplitOptions.RemoveEmptyEntries);
 
-							hy8.RW_L = Convert.ToDouble(strControl[0]) * CulvertHY8.ftTOm;
+							hy8.RW_L = Convert.ToDouble(strControl[0], CultureInfo.InvariantCulture) * CulvertHY8.ftTOm;
 						}
 						//3.8: START SUBSTRING DI QUESTA RIGA = "NUMCULVERTS"; !
 						else if (str.StartsWith("NUMCULVERTS"))
@@ -507,20 +508,20 @@ namespace QuavaLio
 							string[] strControl = str.Split(separators, StringSplitOptions.RemoveEmptyEntries);
 
 							//imposto larghezza J: i tombini rettangolari hanno una b fissa - a meno che SONO INTERNAMENTE COMPOSTI DA PIU DI DUE BARREL
-							hy8.W = Convert.ToDouble(strControl[1]) * CulvertHY8.ftTOm;
+							hy8.W = Convert.ToDouble(strControl[1], CultureInfo.InvariantCulture) * CulvertHY8.ftTOm;
 
 							//imposto altezza
-							hy8.D_H = Convert.ToDouble(strControl[2]) * CulvertHY8.ftTOm;
+							hy8.D_H = Convert.ToDouble(strControl[2], CultureInfo.InvariantCulture) * CulvertHY8.ftTOm;
 
 							//imposto scabrezza Manning
-							hy8.Manning = Convert.ToDouble(strControl[3]);
+							hy8.Manning = Convert.ToDouble(strControl[3], CultureInfo.InvariantCulture);
 						}
 						//3.13: START SUBSTRING DI QUESTA RIGA = "LOWERCULVERTMANNING"; !
 						else if (str.StartsWith("LOWERCULVERTMANNING"))
 						{
 							string[] strControl = str.Split(separators, StringSplitOptions.RemoveEmptyEntries);
 
-							hy8.ManningLower = Convert.ToDouble(strControl[1]);
+							hy8.ManningLower = Convert.ToDouble(strControl[1], CultureInfo.InvariantCulture);
 						}
 						//3.14: START SUBSTRING DI QUESTA RIGA = "NUMBEROFBARRELS"; !
 						else if (str.StartsWith("NUMBEROFBARRELS"))
@@ -547,16 +548,16 @@ namespace QuavaLio
 							string[] strControl = str.Split(separators, StringSplitOptions.RemoveEmptyEntries);
 
 							//x di inizio (quindi di fine calcoliamo la lunghezza)
-							tempX_IN = Convert.ToDouble(strControl[1]) * CulvertHY8.ftTOm;
+							tempX_IN = Convert.ToDouble(strControl[1], CultureInfo.InvariantCulture) * CulvertHY8.ftTOm;
 
 							//imposto la lunghezza
-							hy8.Lunghezza = (Convert.ToDouble(strControl[3]) - Convert.ToDouble(strControl[1])) * CulvertHY8.ftTOm;
+							hy8.Lunghezza = (Convert.ToDouble(strControl[3], CultureInfo.InvariantCulture) - Convert.ToDouble(strControl[1], CultureInfo.InvariantCulture)) * CulvertHY8.ftTOm;
 
 							//imposto la quota d'imbocco
-							hy8.Quota_in = Convert.ToDouble(strControl[2]) * CulvertHY8.ftTOm;
+							hy8.Quota_in = Convert.ToDouble(strControl[2], CultureInfo.InvariantCulture) * CulvertHY8.ftTOm;
 
 							//imposto la quota d'uscita
-							hy8.Quota_out = Convert.ToDouble(strControl[4]) * CulvertHY8.ftTOm;
+							hy8.Quota_out = Convert.ToDouble(strControl[4], CultureInfo.InvariantCulture) * CulvertHY8.ftTOm;
 						}
 						//3.17: START SUBSTRING DI QUESTA RIGA = "BREAK"; !
 						else if (str.StartsWith("BREAK"))
@@ -568,9 +569,9 @@ namespace QuavaLio
 							// file; otherwise tempX_IN holds the value left from an earlier read,
 							// or zero. Example: inlet at 10 ft and break at 40 ft give 30 ft ×
 							// ftTOm.
-							hy8.Lunghezza_1_SBB = Convert.ToDouble(strControl[1]) * CulvertHY8.ftTOm - tempX_IN;
+							hy8.Lunghezza_1_SBB = Convert.ToDouble(strControl[1], CultureInfo.InvariantCulture) * CulvertHY8.ftTOm - tempX_IN;
 
-							hy8.Quota_in_1_SBB = Convert.ToDouble(strControl[2]) * CulvertHY8.ftTOm;
+							hy8.Quota_in_1_SBB = Convert.ToDouble(strControl[2], CultureInfo.InvariantCulture) * CulvertHY8.ftTOm;
 						}
 						//3.18: START SUBSTRING DI QUESTA RIGA = "UPPERBREAK"; !
 						else if (str.StartsWith("UPPERBREAK"))
@@ -578,9 +579,9 @@ namespace QuavaLio
 							string[] strControl = str.Split(separators, StringSplitOptions.RemoveEmptyEntries);
 
 							// Measured from the INVERTDATA inlet X, the same way as BREAK.
-							hy8.Lunghezza_1_DBB = Convert.ToDouble(strControl[1]) * CulvertHY8.ftTOm - tempX_IN;
+							hy8.Lunghezza_1_DBB = Convert.ToDouble(strControl[1], CultureInfo.InvariantCulture) * CulvertHY8.ftTOm - tempX_IN;
 
-							hy8.Quota_in_1_DBB = Convert.ToDouble(strControl[2]) * CulvertHY8.ftTOm;
+							hy8.Quota_in_1_DBB = Convert.ToDouble(strControl[2], CultureInfo.InvariantCulture) * CulvertHY8.ftTOm;
 						}
 						//3.19: START SUBSTRING DI QUESTA RIGA = "LOWERBREAK"; !
 						else if (str.StartsWith("LOWERBREAK"))
@@ -588,9 +589,9 @@ namespace QuavaLio
 							string[] strControl = str.Split(separators, StringSplitOptions.RemoveEmptyEntries);
 
 							// Measured from the INVERTDATA inlet X, the same way as BREAK.
-							hy8.Lunghezza_2_DBB = Convert.ToDouble(strControl[1]) * CulvertHY8.ftTOm - tempX_IN;
+							hy8.Lunghezza_2_DBB = Convert.ToDouble(strControl[1], CultureInfo.InvariantCulture) * CulvertHY8.ftTOm - tempX_IN;
 
-							hy8.Quota_in_2_DBB = Convert.ToDouble(strControl[2]) * CulvertHY8.ftTOm;
+							hy8.Quota_in_2_DBB = Convert.ToDouble(strControl[2], CultureInfo.InvariantCulture) * CulvertHY8.ftTOm;
 						}
 					}
 
@@ -661,10 +662,10 @@ namespace QuavaLio
 				sw.WriteLine("STARTCROSSNOTES");
 				// The range is written as 0, design, twice the design. Example: 100 cfs gives
 				// "0.000 100 200". The reader takes the middle value back.
-				sw.WriteLine("DISCHARGERANGE       0.000 " + hy8US.Portata.ToString() + " " + (hy8US.Portata * 2).ToString());
+				sw.WriteLine("DISCHARGERANGE       0.000 " + hy8US.Portata.ToString(CultureInfo.InvariantCulture) + " " + (hy8US.Portata * 2).ToString(CultureInfo.InvariantCulture));
 				sw.WriteLine("DISCHARGEMETHOD      0");
 				sw.WriteLine("TAILWATERTYPE        " + hy8US.TWsectionType.ToString());
-				sw.WriteLine("CHANNELGEOMETRY      " + hy8US.TW_W.ToString() + " " + hy8US.TW_m.ToString() + " " + hy8US.TW_slope.ToString() + " " + hy8US.TW_Manning.ToString() + " " + hy8US.TW_invert_elev.ToString());
+				sw.WriteLine("CHANNELGEOMETRY      " + hy8US.TW_W.ToString(CultureInfo.InvariantCulture) + " " + hy8US.TW_m.ToString(CultureInfo.InvariantCulture) + " " + hy8US.TW_slope.ToString(CultureInfo.InvariantCulture) + " " + hy8US.TW_Manning.ToString(CultureInfo.InvariantCulture) + " " + hy8US.TW_invert_elev.ToString(CultureInfo.InvariantCulture));
 
 				if(hy8US.TWsectionType == (int)CulvertHY8.CIVIL_TW_SECTION_TYPE_NEW.CIVIL_IRREGULAR)
 				{
@@ -675,14 +676,14 @@ namespace QuavaLio
 				}
 				
 				sw.WriteLine("ROADWAYSHAPE         " + hy8US.RW_profilo.ToString());
-				sw.WriteLine("ROADWIDTH            " + hy8US.RW_W.ToString());
+				sw.WriteLine("ROADWIDTH            " + hy8US.RW_W.ToString(CultureInfo.InvariantCulture));
 				sw.WriteLine("SURFACE              " + hy8US.RW_Surface.ToString());
 				sw.WriteLine("NUMSTATIONS          2");
 				// Two stations: 0 and RW_L, both at the roadway elevation. The reader takes RW_L
 				// from the first token of the next line, so that row must stay directly after this
 				// one.
-				sw.WriteLine("ROADWAYSECDATA       0.000000   " + hy8US.RW_quota.ToString()); //0.000000 0h
-				sw.WriteLine("                     " + hy8US.RW_L.ToString() + "   " + hy8US.RW_quota.ToString()); //40.000 0.000000, addirittura con 3 decimali ma poi di fatto mette 6 decimali!!!!!!!!!!!!!!!!!!!!!1
+				sw.WriteLine("ROADWAYSECDATA       0.000000   " + hy8US.RW_quota.ToString(CultureInfo.InvariantCulture)); //0.000000 0h
+				sw.WriteLine("                     " + hy8US.RW_L.ToString(CultureInfo.InvariantCulture) + "   " + hy8US.RW_quota.ToString(CultureInfo.InvariantCulture)); //40.000 0.000000, addirittura con 3 decimali ma poi di fatto mette 6 decimali!!!!!!!!!!!!!!!!!!!!!1
 				// Unused station rows padded with zeros. WriteHY8FileAfterReading skips exactly
 				// this many rows when it replaces the block.
 				sw.WriteLine("                     0.000000   0.000000");
@@ -729,18 +730,18 @@ namespace QuavaLio
 				{
 					// A circular section has no separate width, so the diameter is written as both
 					// span and rise. The Manning value is written twice.
-					sw.WriteLine("BARRELDATA           " + hy8US.D_H.ToString() + " " + hy8US.D_H.ToString() + " " + hy8US.Manning.ToString() + " " + hy8US.Manning.ToString());
+					sw.WriteLine("BARRELDATA           " + hy8US.D_H.ToString(CultureInfo.InvariantCulture) + " " + hy8US.D_H.ToString(CultureInfo.InvariantCulture) + " " + hy8US.Manning.ToString(CultureInfo.InvariantCulture) + " " + hy8US.Manning.ToString(CultureInfo.InvariantCulture));
 				}
 				else
 				{
-					sw.WriteLine("BARRELDATA           " + hy8US.W.ToString() + " " + hy8US.D_H.ToString() + " " + hy8US.Manning.ToString() + " " + hy8US.Manning.ToString());
+					sw.WriteLine("BARRELDATA           " + hy8US.W.ToString(CultureInfo.InvariantCulture) + " " + hy8US.D_H.ToString(CultureInfo.InvariantCulture) + " " + hy8US.Manning.ToString(CultureInfo.InvariantCulture) + " " + hy8US.Manning.ToString(CultureInfo.InvariantCulture));
 				}
 
 				// The lower Manning line is written only for broken-back culverts. The reader
 				// treats its absence by leaving ManningLower unchanged.
 				if (hy8US.isSingleBB() || hy8US.isDoubleBB())
 				{
-					sw.WriteLine("LOWERCULVERTMANNING  " + hy8US.ManningLower.ToString());
+					sw.WriteLine("LOWERCULVERTMANNING  " + hy8US.ManningLower.ToString(CultureInfo.InvariantCulture));
 				}
 
 				sw.WriteLine("NUMBEROFBARRELS      " + hy8US.Barrels.ToString());
@@ -748,23 +749,23 @@ namespace QuavaLio
 				sw.WriteLine("EMBANKDATA           0.000000   0.000000   0.000000   0.000000   0.000000   0.000000");
 				// The inlet is written at station 0, so the outlet X equals the length, and BREAK
 				// stations equal distances from the inlet when read back.
-				sw.WriteLine("INVERTDATA           0.000 " + hy8US.Quota_in.ToString() + " " + hy8US.Lunghezza.ToString() + " " + hy8US.Quota_out.ToString()); //x di partenza - x/y finale in asse articolo
+				sw.WriteLine("INVERTDATA           0.000 " + hy8US.Quota_in.ToString(CultureInfo.InvariantCulture) + " " + hy8US.Lunghezza.ToString(CultureInfo.InvariantCulture) + " " + hy8US.Quota_out.ToString(CultureInfo.InvariantCulture)); //x di partenza - x/y finale in asse articolo
 
 				//Se è un tombino con singhe comignoli
 				if (hy8US.isSingleBB())
 				{
-					sw.WriteLine("BREAK                " + hy8US.Lunghezza_1_SBB.ToString() + " " + hy8US.Quota_in_1_SBB.ToString());
+					sw.WriteLine("BREAK                " + hy8US.Lunghezza_1_SBB.ToString(CultureInfo.InvariantCulture) + " " + hy8US.Quota_in_1_SBB.ToString(CultureInfo.InvariantCulture));
 				}
 				//Se è un tombino con doppi comignoli
 				else if(hy8US.isDoubleBB())
 				{
-					sw.WriteLine("UPPERBREAK           " + hy8US.Lunghezza_1_DBB.ToString() + " " + hy8US.Quota_in_1_DBB.ToString());
-					sw.WriteLine("LOWERBREAK           " + hy8US.Lunghezza_2_DBB.ToString() + " " + hy8US.Quota_in_2_DBB.ToString());
+					sw.WriteLine("UPPERBREAK           " + hy8US.Lunghezza_1_DBB.ToString(CultureInfo.InvariantCulture) + " " + hy8US.Quota_in_1_DBB.ToString(CultureInfo.InvariantCulture));
+					sw.WriteLine("LOWERBREAK           " + hy8US.Lunghezza_2_DBB.ToString(CultureInfo.InvariantCulture) + " " + hy8US.Quota_in_2_DBB.ToString(CultureInfo.InvariantCulture));
 				}
 
 				// The culvert is placed at mid-length of the roadway crest. Example: RW_L 80 ft
 				// gives station 40.
-				sw.WriteLine("ROADCULVSTATION      " + (hy8US.RW_L / 2).ToString());
+				sw.WriteLine("ROADCULVSTATION      " + (hy8US.RW_L / 2).ToString(CultureInfo.InvariantCulture));
 				sw.WriteLine("BARRELSPACING        1.6");
 
 				sw.WriteLine("ENDCULVERT CULVERT_P");
@@ -811,7 +812,7 @@ namespace QuavaLio
 				//3.4: START SUBSTRING DI QUESTA RIGA = "DISCHARGERANGE"; !
 				else if (str.StartsWith("DISCHARGERANGE"))
 				{
-					sw.WriteLine("DISCHARGERANGE       0.000 " + hy8US.Portata.ToString() + " " + (hy8US.Portata * 2).ToString());
+					sw.WriteLine("DISCHARGERANGE       0.000 " + hy8US.Portata.ToString(CultureInfo.InvariantCulture) + " " + (hy8US.Portata * 2).ToString(CultureInfo.InvariantCulture));
 				}
 				//3.5: START SUBSTRING DI QUESTA RIGA = "DISCHARGEMETHOD"; !
 				else if (str.StartsWith("DISCHARGEMETHOD"))
@@ -826,7 +827,7 @@ namespace QuavaLio
 				//3.7: START SUBSTRING DI QUESTA RIGA = "CHANNELGEOMETRY"; !
 				else if (str.StartsWith("CHANNELGEOMETRY"))
 				{
-					sw.WriteLine("CHANNELGEOMETRY      " + hy8US.TW_W.ToString() + " " + hy8US.TW_m.ToString() + " " + hy8US.TW_slope.ToString() + " " + hy8US.TW_Manning.ToString() + " " + hy8US.TW_invert_elev.ToString());
+					sw.WriteLine("CHANNELGEOMETRY      " + hy8US.TW_W.ToString(CultureInfo.InvariantCulture) + " " + hy8US.TW_m.ToString(CultureInfo.InvariantCulture) + " " + hy8US.TW_slope.ToString(CultureInfo.InvariantCulture) + " " + hy8US.TW_Manning.ToString(CultureInfo.InvariantCulture) + " " + hy8US.TW_invert_elev.ToString(CultureInfo.InvariantCulture));
 				}
 				//3.8: START SUBSTRING DI QUESTA RIGA = "ROADWAYSHAPE"; !
 				else if (str.StartsWith("ROADWAYSHAPE"))
@@ -836,7 +837,7 @@ namespace QuavaLio
 				//3.9: START SUBSTRING DI QUESTA RIGA = "ROADWIDTH"; !
 				else if (str.StartsWith("ROADWIDTH"))
 				{
-					sw.WriteLine("ROADWIDTH            " + hy8US.RW_W.ToString());
+					sw.WriteLine("ROADWIDTH            " + hy8US.RW_W.ToString(CultureInfo.InvariantCulture));
 				}
 				//3.10: START SUBSTRING DI QUESTA RIGA = "SURFACE"; !
 				else if (str.StartsWith("SURFACE"))
@@ -851,8 +852,8 @@ namespace QuavaLio
 				//3.12: START SUBSTRING DI QUESTA RIGA = "ROADWAYSECDATA"; !
 				else if (str.StartsWith("ROADWAYSECDATA"))
 				{
-					sw.WriteLine("ROADWAYSECDATA       0.000000   " + hy8US.RW_quota.ToString()); //0.000000 0h
-					sw.WriteLine("                     " + hy8US.RW_L.ToString() + "   " + hy8US.RW_quota.ToString()); //40.000 0.000000, addirittura con 3 decimali ma poi di fatto mette 6 decimali!!!!!!!!!!!!!!!!!!!!!1
+					sw.WriteLine("ROADWAYSECDATA       0.000000   " + hy8US.RW_quota.ToString(CultureInfo.InvariantCulture)); //0.000000 0h
+					sw.WriteLine("                     " + hy8US.RW_L.ToString(CultureInfo.InvariantCulture) + "   " + hy8US.RW_quota.ToString(CultureInfo.InvariantCulture)); //40.000 0.000000, addirittura con 3 decimali ma poi di fatto mette 6 decimali!!!!!!!!!!!!!!!!!!!!!1
 					sw.WriteLine("                     0.000000   0.000000");
 					sw.WriteLine("                     0.000000   0.000000");
 					sw.WriteLine("                     0.000000   0.000000");
@@ -913,11 +914,15 @@ namespace QuavaLio
 				{
 					if (hy8US.Forma == 1)
 					{
-						sw.WriteLine("BARRELDATA           " + hy8US.D_H.ToString() + " " + hy8US.D_H.ToString() + " " + hy8US.Manning.ToString() + " " + hy8US.Manning.ToString());
+						sw.WriteLine("BARRELDATA           " + hy8US.D_H.ToString(CultureInfo.InvariantCulture) + " " + hy8US.D_H.ToString(CultureInfo.InvariantCulture) + " " + hy8US.Manning.ToString(CultureInfo.InvariantCulture) + " " + hy8US.Manning.ToString(CultureInfo.InvariantCulture));
 					}
 					else
 					{
-						sw.WriteLine("BARRELDATA           " + hy8US.W.ToString() + " " + hy8US.D_H.ToString() + " " + hy8US.Manning.ToString() + " " + hy8US.Manning.ToString());
+						sw.WriteLine("BARRELDATA           " + hy8US.W.ToString(CultureInfo.InvariantCulture) + " " + hy8US.D_H.ToString(CultureInfo.InvariantCulture) + " " + hy8US.Manning.ToString(CultureInfo.InvariantCulture) + " " + hy8US.Manning.ToString(CultureInfo.InvariantCulture));
+					}
+					if ((hy8US.isSingleBB() || hy8US.isDoubleBB()) && !Array.Exists(strRead, s => s.StartsWith("LOWERCULVERTMANNING")))
+					{
+						sw.WriteLine("LOWERCULVERTMANNING  " + hy8US.ManningLower.ToString(CultureInfo.InvariantCulture));
 					}
 				}
 				//3.13: START SUBSTRING DI QUESTA RIGA = "LOWERCULVERTMANNING"; !
@@ -927,7 +932,7 @@ namespace QuavaLio
 					// copied.
 					if (hy8US.isSingleBB() || hy8US.isDoubleBB())
 					{
-						sw.WriteLine("LOWERCULVERTMANNING  " + hy8US.ManningLower.ToString());
+						sw.WriteLine("LOWERCULVERTMANNING  " + hy8US.ManningLower.ToString(CultureInfo.InvariantCulture));
 					}
 				}
 				//3.14: START SUBSTRING DI QUESTA RIGA = "NUMBEROFBARRELS;"; !
@@ -938,7 +943,16 @@ namespace QuavaLio
 				//3.16: START SUBSTRING DI QUESTA RIGA = "INVERTDATA"; !
 				else if (str.StartsWith("INVERTDATA"))
 				{
-					sw.WriteLine("INVERTDATA           0.000 " + hy8US.Quota_in.ToString() + " " + hy8US.Lunghezza.ToString() + " " + hy8US.Quota_out.ToString());
+					sw.WriteLine("INVERTDATA           0.000 " + hy8US.Quota_in.ToString(CultureInfo.InvariantCulture) + " " + hy8US.Lunghezza.ToString(CultureInfo.InvariantCulture) + " " + hy8US.Quota_out.ToString(CultureInfo.InvariantCulture));
+					if (hy8US.isSingleBB() && !Array.Exists(strRead, s => s.StartsWith("BREAK")))
+					{
+						sw.WriteLine("BREAK                " + hy8US.Lunghezza_1_SBB.ToString(CultureInfo.InvariantCulture) + " " + hy8US.Quota_in_1_SBB.ToString(CultureInfo.InvariantCulture));
+					}
+					else if (hy8US.isDoubleBB() && !Array.Exists(strRead, s => s.StartsWith("UPPERBREAK") || s.StartsWith("LOWERBREAK")))
+					{
+						sw.WriteLine("UPPERBREAK           " + hy8US.Lunghezza_1_DBB.ToString(CultureInfo.InvariantCulture) + " " + hy8US.Quota_in_1_DBB.ToString(CultureInfo.InvariantCulture));
+						sw.WriteLine("LOWERBREAK           " + hy8US.Lunghezza_2_DBB.ToString(CultureInfo.InvariantCulture) + " " + hy8US.Quota_in_2_DBB.ToString(CultureInfo.InvariantCulture));
+					}
 				}
 				//3.17: START SUBSTRING DI QUESTA RIGA = "BREAK"; !
 				else if (str.StartsWith("BREAK"))
@@ -947,7 +961,7 @@ namespace QuavaLio
 					// has the matching broken-back kind.
 					if(hy8US.isSingleBB())
 					{
-						sw.WriteLine("BREAK                " + hy8US.Lunghezza_1_SBB.ToString() + " " + hy8US.Quota_in_1_SBB.ToString());
+						sw.WriteLine("BREAK                " + hy8US.Lunghezza_1_SBB.ToString(CultureInfo.InvariantCulture) + " " + hy8US.Quota_in_1_SBB.ToString(CultureInfo.InvariantCulture));
 					}
 				}
 				//3.18: START SUBSTRING DI QUESTA RIGA = "UPPERBREAK"; !
@@ -955,7 +969,7 @@ namespace QuavaLio
 				{
 					if (hy8US.isDoubleBB())
 					{
-						sw.WriteLine("UPPERBREAK           " + hy8US.Lunghezza_1_DBB.ToString() + " " + hy8US.Quota_in_1_DBB.ToString());
+						sw.WriteLine("UPPERBREAK           " + hy8US.Lunghezza_1_DBB.ToString(CultureInfo.InvariantCulture) + " " + hy8US.Quota_in_1_DBB.ToString(CultureInfo.InvariantCulture));
 					}
 				}
 				//3.19: START SUBSTRING DI QUESTA RIGA = "LOWERBREAK"; !
@@ -963,7 +977,7 @@ namespace QuavaLio
 				{
 					if (hy8US.isDoubleBB())
 					{
-						sw.WriteLine("LOWERBREAK           " + hy8US.Lunghezza_2_DBB.ToString() + " " + hy8US.Quota_in_2_DBB.ToString());
+						sw.WriteLine("LOWERBREAK           " + hy8US.Lunghezza_2_DBB.ToString(CultureInfo.InvariantCulture) + " " + hy8US.Quota_in_2_DBB.ToString(CultureInfo.InvariantCulture));
 					}
 				}
 				//3.13: caso in cui una riga non rientra nelle righe che noi possiamo conoscere (che devono rimanere sempre fisse!!!!)

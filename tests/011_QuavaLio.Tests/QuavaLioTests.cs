@@ -104,6 +104,32 @@ public class QuavaLioTests : CadHostTest
     }
 
     [Fact]
+    public void BrokenBackConfiguration_ChosenWhenEditingAStraightCulvert_AddsTheBreakToItsHy8File()
+    {
+        Drawing first = Run(NewDrawing(out string[] make, out string trac), make.Concat(NewCulvert(trac, "b_save")).ToArray());
+
+        Run(first, "CDHY8", trac, "S", Blocks(first, "quavalio")[0].Handle,
+            "DGV_Culvert=1,8,Broken-Back singolo", "tb_L1=20", "tb_Q1=10.2", "", "DGV_Culvert=1,12", "b_save");
+
+        Assert.Equal("1", Hy8Key(Hy8File, "BROKENCULVERT"));
+        Assert.Equal("65.6168 33.464568", Hy8Key(Hy8File, "BREAK"));
+        Assert.Equal("0.012", Hy8Key(Hy8File, "LOWERCULVERTMANNING"));
+    }
+
+    [Fact]
+    public void Cdhy8_OnAMachineWithCommaDecimals_WritesAndReadsTheHy8FileWithDots()
+    {
+        var italian = ("LANG", "it_IT.UTF-8");
+        Drawing first = RunWith(NewDrawing(out string[] make, out string trac), make.Concat(NewCulvert(trac, "b_save")), italian);
+        Assert.Equal("0.000 36.08924 164.042 32.8084", Hy8Key(Hy8File, "INVERTDATA"));
+
+        RunWith(first, new[] { "CDHY8", trac, "S", Blocks(first, "quavalio")[0].Handle, "b_save" }, italian);
+
+        Assert.Equal("0.000 105.9441 211.8882", Hy8Key(Hy8File, "DISCHARGERANGE"));
+        Assert.Equal("0.000 36.08924 164.042 32.8084", Hy8Key(Hy8File, "INVERTDATA"));
+    }
+
+    [Fact]
     public void LaunchHy8_RunsTheProgramOnTheFileAndReadsItBack_WithTheSettingsChosen()
     {
         string exe = Path.Combine(Repo, "bin", "hy8.exe");
