@@ -41,12 +41,13 @@ namespace QuavaLio
                 }
 
                 XmlSerializer serializer = new XmlSerializer(typeof(Settings));
-                TextReader reader = new StreamReader(path);
+                using (TextReader reader = new StreamReader(path))
+                {
+                    Settings settings = (Settings)serializer.Deserialize(reader);
+                    reader.Close();
 
-                Settings settings = (Settings)serializer.Deserialize(reader);
-                reader.Close();
-
-                return settings;
+                    return settings;
+                }
 
             }
             catch (Exception ex)
