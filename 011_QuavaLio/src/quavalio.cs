@@ -93,9 +93,9 @@ namespace QuavaLio
             filter2.Add(1001, CulvertHY8.APP_NAME_DIR);
             filter2.Add(5020, "INSERT");
             ret2 = geo.SSGetEntity(res2, "_X", null, null, filter2, (int)CADGUGET.CADGetArg.GET_ARG_GATE | (int)CADGUGET.CADGetArg.GET_ARG_LOCK);
-            // Both selections must return something. With culverts present but no direction
-            // markers, nothing is updated at all.
-            if (ret > 0 && ret2 > 0) //culverts found
+            // Culverts are updated whenever the first selection returns something. Direction
+            // markers are moved only when the second selection found any.
+            if (ret > 0) //culverts found
             {
                 foreach (CADDatoArrayMgd.CADDato cd in res) //lista oggetti esterna
                 {
