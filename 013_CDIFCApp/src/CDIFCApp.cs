@@ -503,9 +503,10 @@ namespace CDIFCApp
                             IEntityIDMgd id_alig = null;
                             db.GetEntityID(out id_alig, handle);
                             out_arr = new CADDatoArrayMgd();
-                            // If the handle resolves to nothing, id_alig may stay null before this
-                            // call.
-                            count = id_alig.GetXData("CD-C_CULVERTHY8", out_arr);
+                            // If the handle resolves to nothing, id_alig may stay null and no
+                            // data is read.
+                            if (id_alig != null)
+                                count = id_alig.GetXData("CD-C_CULVERTHY8", out_arr);
                             if (out_arr.GetCount() >= 3)
                             {
                                 not_outside = out_arr[2].GetStringa();

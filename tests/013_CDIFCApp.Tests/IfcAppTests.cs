@@ -64,6 +64,18 @@ public class IfcAppTests : CadHostTest
     }
 
     [Fact]
+    public void CdIfc_ExportsACulvertSolidWhoseCulvertBlockIsErased()
+    {
+        var d = new Drawing();
+        Entity culvert = Box(d, "BIM_CULVERT3D", 0, 5);
+        culvert.SetXData("CD-C_CULVERTHY8", new List<Item> { new Item(1000, "C1"), new Item(1000, "FFFF") });
+
+        Run(d, Script(new[] { "CDIFC", "", "tb_file=" + Ifc, "" }, Watch));
+
+        Assert.Contains("IFCLABEL('" + culvert.Handle + "')", File.ReadAllText(Ifc));
+    }
+
+    [Fact]
     public void CdIfc_MovesTheModelByTheReferencePointOfTheSettings()
     {
         var d = new Drawing();
