@@ -125,8 +125,8 @@ namespace CDIFCApp
 				MessageBox.Show(diz.TrMsg("Inserire un nome valido per lo scenario!"), "CIVIL Design");
 				return;
 			}
-			// The duplicate check compares exact names.
-			if (sm.Scenari.Select(t => t.Name).ToList().Contains(tb_nome.Text) == true)
+			// The duplicate check ignores letter case.
+			if (sm.Scenari.Any(t => string.Equals(t.Name, tb_nome.Text, StringComparison.OrdinalIgnoreCase)))
 			{
 				MessageBox.Show(
 					diz.TrMsg("Nome dello scenario già esistente!\nAssegnare un'altro nome"),
@@ -273,6 +273,8 @@ namespace CDIFCApp
 					return;
 				}
 				root.Nodes.Remove(t);
+				if (t.ImageIndex == 1)
+					nodeDefault.ImageIndex = nodeDefault.SelectedImageIndex = 1;
 			}
 		}
 
@@ -296,7 +298,19 @@ namespace CDIFCApp
 
 				if (dr == DialogResult.Yes)
 				{
-					using (ZipArchive archive = ZipFile.OpenRead(ofd.FileName))
+					ZipArchive archive;
+					try
+					{
+						archive = ZipFile.OpenRead(ofd.FileName);
+					}
+					catch (Exception)
+					{
+						if (s == null && Directory.Exists(p))
+							Directory.Delete(p, true);
+						MessageBox.Show("Errore di lettura nel file compresso: " + ofd.FileName, applicationNAME);
+						return;
+					}
+					using (archive)
 					{
 						// The trailing separator keeps a sibling folder from passing the prefix
 						// test. For example, with base "C:\S\Foo\", the path "C:\S\FooBar\a" does
