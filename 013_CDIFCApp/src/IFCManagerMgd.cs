@@ -220,9 +220,9 @@ namespace CDIFCApp
                     }
                 }
 
-                // Any element still without a name, exportable or not, falls back to the
-                // longitudinal space name.
-                if(el.LateralVerticalSpaceName == "")
+                // Any element of this longitudinal space still without a name, exportable or not,
+                // falls back to the longitudinal space name.
+                if(el.LateralVerticalSpaceName == "" && el.LongitudinalSpaceName == longitudinalSpace)
                 { el.LateralVerticalSpaceName = longitudinalSpace; }
             }
 
