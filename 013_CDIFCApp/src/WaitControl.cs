@@ -48,7 +48,15 @@ namespace CDIFCApp
                 // The non-short-circuit &= makes sure the model is freed even when writing failed.
                 // The result is true only if both calls succeed.
                 result &= CDIFCApp.unmanagedFreeModel();
-                this.HeavyWorkCompleted();
+                if (result)
+                {
+                    this.HeavyWorkCompleted();
+                }
+                else
+                {
+                    System.Windows.Forms.MessageBox.Show(diz.TrMsg("Errore"), "CIVIL Design", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                    waitForm.Close();
+                }
             }
             else if (waitForm.isCancelledTask())
             {
