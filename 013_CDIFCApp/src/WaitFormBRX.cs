@@ -93,7 +93,9 @@ namespace CDIFCApp
             // The percentage is drawn directly on the bar surface and is not kept. A repaint of
             // the bar erases it until the next update. With the 460x23 bar, the text starts at
             // (220, 4).
-            this.pBar1.CreateGraphics().DrawString(pBar1.Value.ToString()+"%", new Font("Arial", (float)8.25, FontStyle.Regular), 
+            using (Graphics g = this.pBar1.CreateGraphics())
+            using (Font f = new Font("Arial", (float)8.25, FontStyle.Regular))
+                g.DrawString(pBar1.Value.ToString()+"%", f, 
                                                    Brushes.Black, new PointF(pBar1.Width/2-10, pBar1.Height/2-7));
             this.pBar1.Visible = visibility;
         }
@@ -102,7 +104,9 @@ namespace CDIFCApp
         {
             // Not capped, so callers must pass a value in 0..100.
             this.pBar2.Value = percentage;
-            this.pBar2.CreateGraphics().DrawString(percentage.ToString() + "%", new Font("Arial", (float)8.25, FontStyle.Regular),
+            using (Graphics g = this.pBar2.CreateGraphics())
+            using (Font f = new Font("Arial", (float)8.25, FontStyle.Regular))
+                g.DrawString(percentage.ToString() + "%", f,
                                                    Brushes.Black, new PointF(pBar2.Width / 2 - 10, pBar2.Height / 2 - 7));
             this.pBar2.Visible = visibility;
         }
