@@ -444,6 +444,9 @@ namespace galriDor
 
                         request = FVG_Server_CTRN_RASTER_5000 + FileNameZIP;
                         request1 = FVG_Server_CTRN_RASTER_5000 + FileNameZIP1;
+                        request2 = request;
+                        request3 = request1;
+                        fullNomeFileZIP_6708 = saveFolder + FileNameZIP;
 
                         fullNomeFileZIP = saveFolder + FileNameZIP;
                     }
@@ -566,16 +569,16 @@ namespace galriDor
             if (dw_type == DOWNLOAD_TYPE.DXF_25000)
             {
                 // GB : DXF_055_060_Q_3004.ZIP
-                FileNameZIP = "DXF_" + cod + "Q_3004.ZIP";
+                FileNameZIP = "DXF_" + cod + "_Q_3004.ZIP";
 
                 // GB : DXF_055_060_Q_3004.zip
-                FileNameZIP1 = "DXF_" + cod + "Q_3004.zip";
+                FileNameZIP1 = "DXF_" + cod + "_Q_3004.zip";
 
                 // 6708 : DXF_055_060_Q_RDN2008_TM33.ZIP
-                FileNameZIP2 = "DXF_" + cod + "Q_RDN2008_TM33.ZIP";
+                FileNameZIP2 = "DXF_" + cod + "_Q_RDN2008_TM33.ZIP";
 
                 // 6708 : DXF_055_060_Q_RDN2008_TM33.zip
-                FileNameZIP3 = "DXF_" + cod + "Q_RDN2008_TM33.zip";
+                FileNameZIP3 = "DXF_" + cod + "_Q_RDN2008_TM33.zip";
 
                 request = FVG_Server_DXF_GB_25000 + FileNameZIP;
                 request1 = FVG_Server_DXF_GB_25000 + FileNameZIP1;
@@ -599,6 +602,9 @@ namespace galriDor
                     request1 = FVG_Server_FCN_GB_25000 + FileNameZIP1;
                     request4 = FVG_Server_FCN_GB_25000 + FileNameZIP4;
                     request5 = FVG_Server_FCN_GB_25000 + FileNameZIP5;
+                    FileNameZIP2 = FileNameZIP;
+                    request2 = request;
+                    request3 = request1;
                 }
                 else
                 {
@@ -630,6 +636,9 @@ namespace galriDor
 
                         request = FVG_Server_CRN_RASTER_25000 + FileNameZIP;
                         request1 = FVG_Server_CRN_RASTER_25000 + FileNameZIP1;
+                        FileNameZIP2 = FileNameZIP;
+                        request2 = request;
+                        request3 = request1;
                     }
                 }
             }
