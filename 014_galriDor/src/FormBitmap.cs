@@ -32,7 +32,7 @@ namespace galriDor
             // default.
             cb_interp.SelectedIndex = 1;
             tb_molt.Text = "1";
-            tb_res.Text = Res.ToString("N0");
+            tb_res.Text = Res.ToString();
         }
 
         private void buttonOK_Click(object sender, EventArgs e)
