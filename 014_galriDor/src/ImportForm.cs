@@ -240,6 +240,9 @@ namespace galriDor
             path = Application.StartupPath;
             xyz_bin = path + "\\SavedData\\import.bin";
             paramFile = path + "\\SavedData\\interop.set";
+            shp_local = path + "\\SavedData\\wfs_import.shp";
+            contourColorFile = path + "\\SavedData\\contour_colors.txt";
+            imageLegendFile = path + "\\SavedData\\legend_colors.txt";
             isFromCDCP = true;
             fileName = fileTIF;
             fileType = FileType.TIF;
@@ -638,8 +641,8 @@ namespace galriDor
 
         private void toolStripButtonImportContours_Click(object sender,EventArgs e)
         {
-            // Proceeds when contours were calculated, or when any feature layer is on the map.
-            if (!isContourCalculated && map1.GetFeatureLayers().Length == 0)
+            // Proceeds only when a contour layer is available.
+            if (!isContourCalculated || SHP_import_Feature_Layer == null)
             {
                 MessageBox.Show("Calculate contours first!", "Attenzione");
                 return;
@@ -653,6 +656,7 @@ namespace galriDor
             SHP_import_Feature_Layer.DataSet.SaveAs(shp_local, true);
             impType = ImportType.CONTOURS;
             SaveInteropData();
+            isSHP_import = false;
             if (isFromCDCP)
             {
                 Close();
@@ -1032,8 +1036,8 @@ namespace galriDor
                 return;
             }
             
-            selRows = endSelRow - startSelRow;
-            selCols = endSelCol - startSelCol;
+            selRows = endSelRow - startSelRow + 1;
+            selCols = endSelCol - startSelCol + 1;
             // Widening to long before multiplying keeps large selections from overflowing int. For
             // example, 50,000 x 50,000 is 2.5 billion, which is above int.MaxValue.
             numSelPoints = (long)selRows * (long)selCols;
@@ -1299,9 +1303,9 @@ namespace galriDor
                 rasOut.NoDataValue = ras.NoDataValue;
                 rasOut.Projection = ras.Projection;
 
-                for (int row = 0; row < ras.NumRows - 1; row++)
+                for (int row = 0; row < ras.NumRows; row++)
                 {
-                    for (int col = 0; col < ras.NumColumns - 1; col++)
+                    for (int col = 0; col < ras.NumColumns; col++)
                     {
                         if (row < endSelRow && row > startSelRow && col < endSelCol && col > startSelCol)
                         {
@@ -1381,6 +1385,7 @@ namespace galriDor
                 case Contour.ContourType.Polygon:
                     PolygonScheme ps = new PolygonScheme();
                     ps.Categories.Clear();
+                    contour_limits.Clear();
                     for (int i = 0; i < fm.Color.GetLength(0); i++)
                     {
                         PolygonCategory pc = new PolygonCategory(fm.Color[i], Color.Transparent, 0);
@@ -1392,6 +1397,7 @@ namespace galriDor
                         contour_limits.Add(fm.Lev[i].ToString() + " - " + fm.Lev[i + 1].ToString());
                     }
                     contour_colors = fm.Color;
+                    contour_elev = null;
                     v.Symbology = ps;
                     SHP_import_Feature_Layer = v;
                     break;

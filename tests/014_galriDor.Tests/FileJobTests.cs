@@ -35,6 +35,20 @@ namespace galriDor.Tests
         }
 
         [Fact]
+        public void DemPoints_OfASelection_HeaderCountsTheCellsWritten()
+        {
+            Child.Run("select", Data.Dem("dems.tif"));
+            using (var br = new BinaryReader(File.OpenRead(Data.Saved("import.bin"))))
+            {
+                // rows 1 to 4 and columns 1 to 4, both ends included
+                Assert.Equal(new[] { 4, 4 }, new[] { br.ReadInt32(), br.ReadInt32() });
+                Assert.Equal(-9999, br.ReadDouble());
+                Assert.Equal(16 + 16 * 27, br.BaseStream.Length);
+                Assert.Equal(new double[] { 2380015, 5060065, 3 }, new[] { br.ReadDouble(), br.ReadDouble(), br.ReadDouble() });
+            }
+        }
+
+        [Fact]
         public void Contours_ComputedAndImported()
         {
             Child.Run("contours", Data.Dem("demc.tif"));

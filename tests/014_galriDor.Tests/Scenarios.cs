@@ -57,6 +57,21 @@ namespace galriDor.Tests
                 case "import":
                     d.When<ImportForm>(f => Driver.Call(f, "toolStripButtonImport_Click"));
                     break;
+                case "select":
+                    d.When<ImportForm>(f =>
+                    {
+                        // A rectangle dragged from the cell of row 1, column 1 to the cell of row 4, column 4, then the points saved.
+                        var map = Driver.Get<DotSpatial.Controls.Map>(f, "map1");
+                        var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+                        Driver.Get<ToolStripButton>(f, "toolStripButtonSelect").Checked = false;
+                        Driver.Call(f, "toolStripButtonSelect_Click");
+                        var p0 = map.ProjToPixel(new DotSpatial.Topology.Coordinate(2380015, 5060065));
+                        var p1 = map.ProjToPixel(new DotSpatial.Topology.Coordinate(2380045, 5060035));
+                        map.GetType().GetMethod("OnMouseDown", flags).Invoke(map, new object[] { new MouseEventArgs(MouseButtons.Left, 1, p0.X, p0.Y, 0) });
+                        map.GetType().GetMethod("OnMouseUp", flags).Invoke(map, new object[] { new MouseEventArgs(MouseButtons.Left, 1, p1.X, p1.Y, 0) });
+                        Driver.Call(f, "toolStripButtonImport_Click");
+                    });
+                    break;
                 case "contours":
                     d.When<ImportForm>(f => Driver.Call(f, "toolStripButtonContour_Click"))
                      .When<FormContour>(f => { Driver.Get<TextBox>(f, "tbInterval").Text = "4"; Driver.Call(f, "btnOK_Click"); })
