@@ -193,24 +193,31 @@ namespace galriDor
 				this.wcs_manager.WcsClient.OnProgressEvent += OnDownloadTerminate;
 				var t = Task.Factory.StartNew(() => {
 					try {
-                        this.wcs_manager.DownloadCoverage(this.wcs_manager.WcsTiles[0]);
+                        if (this.wcs_manager.DownloadCoverage(this.wcs_manager.WcsTiles[0]) == 0) {
+                            this.BeginInvoke(new MethodInvoker(() => {
+                                wf.Close();
+                            }));
+                            return false;
+                        }
 						return true;
 					}
 					catch (WcsClientException ex) {
 						if (ex.IsApiError) {
 							string msg = string.Format("Api Error Code: {0}  Message: {1}", ex.ApiError.Code, ex.ApiError.Message);
 							// The task runs off the UI thread, so dialogs and closing the wait
-							// form are marshalled with Invoke.
-							this.Invoke(new Action(() => OnShowError(ex, msg)));
-                            this.Invoke(new MethodInvoker(() => {
-                                wf.Close();
-                            }));
-
+							// form are posted with BeginInvoke.
+							this.BeginInvoke(new Action(() => OnShowError(ex, msg)));
                         }
+                        else {
+                            this.BeginInvoke(new Action(() => OnShowError(ex)));
+                        }
+                        this.BeginInvoke(new MethodInvoker(() => {
+                            wf.Close();
+                        }));
 					}
 					catch (Exception ex) {
-						this.Invoke(new Action(() => OnShowError(ex)));
-                        this.Invoke(new MethodInvoker(() => {
+						this.BeginInvoke(new Action(() => OnShowError(ex)));
+                        this.BeginInvoke(new MethodInvoker(() => {
                             wf.Close();
                         }));
                     }
