@@ -371,7 +371,7 @@ namespace galriDor
             {
                 if (format.Name.ToLower().Contains("png"))
                 {
-                    int pos = format.Name.LastIndexOf("png");
+                    int pos = format.Name.ToLower().LastIndexOf("png");
                     string nam = format.Name.Substring(pos);
                     WmsCustomFormat cf = new WmsCustomFormat("png", nam, format);
                     CustomFormats.Add(cf);
@@ -379,7 +379,7 @@ namespace galriDor
                 }
                 else if (format.Name.ToLower().Contains("jpeg"))
                 {
-                    int pos = format.Name.LastIndexOf("jpeg");
+                    int pos = format.Name.ToLower().LastIndexOf("jpeg");
                     string nam = format.Name.Substring(pos);
                     WmsCustomFormat cf = new WmsCustomFormat("jpg", nam, format);
                     CustomFormats.Add(cf);
@@ -399,7 +399,16 @@ namespace galriDor
             // Same file format as the WFS list: two pipe-separated fields per line. Other lines
             // are skipped.
             WMS_Services.Clear();
-            StreamReader myFile = new StreamReader(path);
+            StreamReader myFile;
+            try
+            {
+                myFile = new StreamReader(path);
+            }
+            catch (Exception ex)
+            {
+                errorMsg = ex.Message;
+                return 0;
+            }
 
             if (myFile != null)
             {
