@@ -227,10 +227,19 @@ namespace galriDor
                         {
                             string WmsResponse = string.Format("Api Error Code: {0}  Message: {1}", wmsEx.ApiError.Code, wmsEx.ApiError.Message);
 
-                            // Invoke runs the message box on the UI thread, owned by this form.
-                            this.Invoke(new Action(() => { OnShowError(wmsEx, WmsResponse); }));
+                            // BeginInvoke runs the message box on the UI thread, owned by this form.
+                            this.BeginInvoke(new Action(() => { OnShowError(wmsEx, WmsResponse); }));
 
-                            this.Invoke(new MethodInvoker(() =>
+                            this.BeginInvoke(new MethodInvoker(() =>
+                            {
+                                wf.Close();
+                            }));
+                        }
+                        else
+                        {
+                            this.BeginInvoke(new Action(() => { OnShowError(wmsEx); }));
+
+                            this.BeginInvoke(new MethodInvoker(() =>
                             {
                                 wf.Close();
                             }));
@@ -239,9 +248,9 @@ namespace galriDor
                     catch (Exception ex)
                     {
 
-                        this.Invoke(new Action(() => { OnShowError(ex); }));
+                        this.BeginInvoke(new Action(() => { OnShowError(ex); }));
 
-                        this.Invoke(new MethodInvoker(() =>
+                        this.BeginInvoke(new MethodInvoker(() =>
                         {
                             wf.Close();
                         }));
@@ -252,7 +261,7 @@ namespace galriDor
                 );
 
                 // ShowDialog blocks here until something closes wf, either the progress event or a
-                // catch block. The modal loop keeps pumping messages, so those Invoke calls can
+                // catch block. The modal loop keeps pumping messages, so those posted calls can
                 // run.
                 wf.ShowDialog();
                 // Unsubscribe so that later progress events do not try to close this wait form
@@ -356,7 +365,7 @@ namespace galriDor
             else
             {
                 int idx = cb_epsg.SelectedIndex;
-                Uri crs = layer1.CRSs.Items[idx];
+                Uri crs = idx >= 0 ? layer1.CRSs.Items[idx] : null;
                 if (crs != null)
                 {
                     // The EPSG code is the text after the first colon. For a CRS URI like
