@@ -129,6 +129,10 @@ namespace Quatania.CDManufattiAPP
                 return;
             }
 
+            if (manufattoComboBox.SelectedValue == null)
+            {
+                return;
+            }
             int tipoManufatto = (int)manufattoComboBox.SelectedValue;
             Boolean okBlock = true;
             // dialog per il blocco
