@@ -13,6 +13,7 @@ using Quatania.ProjectManager;
 using Quatania.CDPalette;
 using Quatania.CDPlSez;   // per il comando cdplsez1
 using System.Collections.Generic;
+using System.Globalization;
 using Quatania.CDEngineeringMix.Sezione;
 
 namespace Quatania.PaletteCivil
@@ -49,6 +50,7 @@ namespace Quatania.PaletteCivil
         AMBIENTE currentAmbiente = AMBIENTE.CD_PX;
         private bool justClosed = false;
         private int indexPreZoom = -1;
+        private bool zoomRetry = false;
         //
         // nodi per le view dei comandi "PLANIMETRIA", "SEZIONI" e "PROFILO"
         // campi
@@ -794,20 +796,25 @@ namespace Quatania.PaletteCivil
                     if (bottomLeft.x == 0 && bottomLeft.y == 0 && topRight.x == 0 && topRight.y == 0)
                     {
                         // tracciato non ancora visualizzato: lo visualizzo
+                        if (zoomRetry)
+                            return;
                         indexPreZoom = tscb_tracciati.SelectedIndex;
                         UpdatePalletteRoad();
                         //
                         tscb_tracciati.SelectedIndex = indexPreZoom;
                         tv_commands.SelectedNode = tn_generale;
+                        zoomRetry = true;
                         ZoomCurrentTr();
+                        zoomRetry = false;
+                        return;
                     }
                     //
                     IGeneralUtilsMgd g = CADFactory.GetGeneralUtils();
                     // The window corners are sent as "x,y" after the zoom command and its window
                     // option, each followed by Enter.
                     string msg = "_zoom\n_w\n";
-                    msg += bottomLeft.x.ToString() + "," + bottomLeft.y.ToString() + "\n";
-                    msg += topRight.x.ToString() + "," + topRight.y.ToString() + "\n";
+                    msg += bottomLeft.x.ToString(CultureInfo.InvariantCulture) + "," + bottomLeft.y.ToString(CultureInfo.InvariantCulture) + "\n";
+                    msg += topRight.x.ToString(CultureInfo.InvariantCulture) + "," + topRight.y.ToString(CultureInfo.InvariantCulture) + "\n";
                     g.SendToExecute(msg);
                     // The document is locked only around the selection of the alignment.
                     g.LockCurDoc(true);
@@ -950,8 +957,8 @@ namespace Quatania.PaletteCivil
                 //
                 IGeneralUtilsMgd g = CADFactory.GetGeneralUtils();
                 string msg = "_zoom\n_w\n";
-                msg += bottomLeft.x.ToString() + "," + bottomLeft.y.ToString() + "\n";
-                msg += topRight.x.ToString() + "," + topRight.y.ToString() + "\n";
+                msg += bottomLeft.x.ToString(CultureInfo.InvariantCulture) + "," + bottomLeft.y.ToString(CultureInfo.InvariantCulture) + "\n";
+                msg += topRight.x.ToString(CultureInfo.InvariantCulture) + "," + topRight.y.ToString(CultureInfo.InvariantCulture) + "\n";
                 g.SendToExecute(msg);
             }
         }
