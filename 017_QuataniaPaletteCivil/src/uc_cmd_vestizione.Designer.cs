@@ -47,7 +47,7 @@ namespace Quatania.PaletteCivil
             this.tbl_cmd.Controls.Add(this.b_quotatr, 0, 0);
             this.tbl_cmd.Controls.Add(this.b_ettotr, 0, 1);
             this.tbl_cmd.Controls.Add(this.b_cdnsez, 0, 2);
-            this.tbl_cmd.Controls.Add(this.b_generalayout, 1, 3);
+            this.tbl_cmd.Controls.Add(this.b_generalayout, 2, 3);
             this.tbl_cmd.Controls.Add(this.b_creatav, 0, 3);
             this.tbl_cmd.Controls.Add(this.b_delettotr, 2, 1);
             this.tbl_cmd.Controls.Add(this.b_cdlabel, 2, 2);
