@@ -652,14 +652,14 @@ namespace Quatania.PaletteHyd
 
             // A linked project whose path differs from the drawing's, compared without extension
             // and ignoring case, is copied to the drawing's .inp path so the run below works on
-            // it. File.Copy has no overwrite flag here, so it throws if that .inp already exists.
+            // it. File.Copy overwrites that .inp if it already exists.
             if (swmm.InpFile != "")
             {
                 //Copia il file aperto nella posizione di quello precedente
                 if (dwg.Name.Substring(0, dwg.Name.Length - 3).ToLower() != swmm.InpFile.Substring(0, swmm.InpFile.Length - 3).ToLower())
                 {
                     string file = dwg.Name.Substring(0, dwg.Name.Length - 3) + "inp";
-                    System.IO.File.Copy(swmm.InpFile, file);
+                    System.IO.File.Copy(swmm.InpFile, file, true);
                 }
             }
 
@@ -956,6 +956,7 @@ namespace Quatania.PaletteHyd
             timeSeries.Clear();
             curves.Clear();
             sezioni.Clear();
+            rgages.Clear();
             reti.Clear();
             //Carica le reti disponibili
             reti = CadManager.GetRetiSewer(out predef);
@@ -1153,17 +1154,24 @@ namespace Quatania.PaletteHyd
                 materials = CadManager.ReadSewerMaterials();
 
             if (timeSeries.Count == 0)
-                timeSeries = CadManager.ReadTimeSeries(cb_text);
+                timeSeries.AddRange(CadManager.ReadTimeSeries(cb_text));
 
             // Curves and transects are read together, so either list being empty reloads both.
             if (curves.Count == 0 || transects.Count == 0)
-                curves = CadManager.ReadCurves(cb_text, ref transects);
+            {
+                List<SwmmEngine.CurveTransects> readTransects = new List<SwmmEngine.CurveTransects>();
+                List<SwmmEngine.Curve> readCurves = CadManager.ReadCurves(cb_text, ref readTransects);
+                curves.Clear();
+                curves.AddRange(readCurves);
+                transects.Clear();
+                transects.AddRange(readTransects);
+            }
 
             if (sezioni.Count == 0)
                 sezioni = CadManager.ReadSections();
 
             if (rgages.Count == 0)
-                rgages = CadManager.GetRaingages(cb_text);
+                rgages.AddRange(CadManager.GetRaingages(cb_text));
 
             //NODI
             if (elementType == 800 || elementType == 801)
