@@ -1357,8 +1357,11 @@ namespace Quatania.PaletteHyd
                 ret = CDPaletteSewer.unmanagedUpdateDynamic(hand, 2, "MOVE");
                 // A zero result from the dynamic update returns at once. The attributes and xdata
                 // below are not written in that case.
-                if (ret == 0) 
+                if (ret == 0)
+                {
+                    CADFactory.GetGeneralUtils().LockCurDoc(false);
                     return ret;
+                }
                 // Codes that are automatic elevation labels ("Es = "/"zs = " or "Ef = "/"zf = ")
                 // are refreshed with the new value to 3 decimals. A rim label is rewritten into
                 // the code; an invert label is written into the description.
@@ -1404,7 +1407,7 @@ namespace Quatania.PaletteHyd
                 data[11].Set(jun.SurDepth);
                 data[12].Set(node.CDdata.NodeDimX);
                 data[13].Set(node.CDdata.NodeDimY);
-                data[14].Set(node.CDdata.NodeRotation);
+                data[14].Set(node.CDdata.NodeRotation * Math.PI / 180.0d);
                 data[15].Set(node.CDdata.NodeLatSp);
                 data[16].Set(node.CDdata.NodeMaterial);
                 data[18].Set(node.CDdata.NodeBaseSp);
@@ -1412,12 +1415,12 @@ namespace Quatania.PaletteHyd
             else if (node.NodeTypeInt == 1)
             {
                 CADDatoArrayMgd outf = new CADDatoArrayMgd();
-                // The outfall record is rebuilt whole. The time series name fills item 2, also for
-                // TIDAL outfalls.
+                // The outfall record is rebuilt whole. Item 2 holds the tidal curve name for TIDAL
+                // outfalls and the time series name otherwise.
                 outf.Add(1001, NODESEW_OUTF_APP);
                 Outfall tmpOutf = (Outfall)node.NODE;
                 outf.Add(1000, tmpOutf.Type);
-                outf.Add(1000, tmpOutf.TimeSerie);
+                outf.Add(1000, tmpOutf.Type == "TIDAL" ? tmpOutf.TidalCurve : tmpOutf.TimeSerie);
                 outf.Add(1000, tmpOutf.Gate);
                 double dose = 0;
                 double.TryParse(tmpOutf.FixedStage, out dose);
@@ -1670,8 +1673,11 @@ namespace Quatania.PaletteHyd
                         brid.GetXData(OUTLSEW_APP, xData);
                         // Acoef and Bexponent are converted from strings. For a non-FUNCTIONAL
                         // outlet, the reader leaves the exponent empty.
-                        xData[5].Set(Convert.ToDouble(outl.Acoef));
-                        xData[6].Set(Convert.ToDouble(outl.Bexponent));
+                        if (outl.RatingCurve.StartsWith("FUNCTIONAL"))
+                        {
+                            xData[5].Set(Convert.ToDouble(outl.Acoef));
+                            xData[6].Set(Convert.ToDouble(outl.Bexponent));
+                        }
                         xData[7].Set(outl.OffsetIN);
                         xData[8].Set(outl.Flap);
                         xData[9].Set(outl.RatingCurve);
@@ -2161,9 +2167,8 @@ namespace Quatania.PaletteHyd
                 // For a reservoir the emitter slot is filled with 0, so the pattern stays at index
                 // 3 as the reader expects.
                 data.Add(1040, 0.0);
-                // The pattern is written here with group code 100, not 1000 as in the junction
-                // record.
-                data.Add(100, jun.Pattern);
+                // The pattern is written with group code 1000, as in the junction record.
+                data.Add(1000, jun.Pattern);
                 brid.SetXData(data);
                 if (propTag == EpanetNode.PROPERTY_TAG.QUOTA)
                 {

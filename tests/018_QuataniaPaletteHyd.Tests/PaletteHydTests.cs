@@ -103,6 +103,21 @@ public class PaletteHydTests : CadHostTest
     }
 
     [Fact]
+    public void EditingAManhole_KeepsItsRotationInRadians()
+    {
+        Drawing d = Sewer(out Entity c);
+        Entity m1 = d.GetEntity((string)c.GetXData("CD-C_SEWER_DATI_RAMI")[3].Value);
+        List<Item> x = m1.GetXData("CD-C_SEWER_DATI_NODI");
+        x[13] = R(0.5);
+        m1.SetXData("CD-C_SEWER_DATI_NODI", x);
+        Run(d, "STARTSEWER", "b_Edit", "HYDPALETTEUPDATE", m1.Handle, "800", "SELECT", "pGrid=Portata di base [l/s],7");
+
+        x = X(Drawing.Load(Saved), m1.Handle, "CD-C_SEWER_DATI_NODI");
+        Assert.Equal(7.0, Convert.ToDouble(x[6].Value), 6);
+        Assert.Equal(0.5, Convert.ToDouble(x[13].Value), 6);
+    }
+
+    [Fact]
     public void SwmmRun_WritesTheInputOfItsNetworkFromTheDrawing_RunsIt_AndImportsTheResults()
     {
         Drawing d = Sewer(out Entity c);
