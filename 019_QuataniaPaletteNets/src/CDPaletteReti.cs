@@ -1112,7 +1112,14 @@ namespace Quatania.PaletteNets
             if (e.Document == null || e.Document.Database == null)
                 return;
 
+            if (dwg != null)
+            {
+                dwg.ImpliedSelectionChanged -= Dwg_ImpliedSelectionChanged;
+                dwg.CommandEnded -= Dwg_CommandEnded;
+            }
             dwg = e.Document;
+            dwg.ImpliedSelectionChanged += Dwg_ImpliedSelectionChanged;
+            dwg.CommandEnded += Dwg_CommandEnded;
             if (_parent != null)
             {
                 _parent.Visible = true;
