@@ -1,5 +1,6 @@
 using System;
 using System.Xml.Serialization;
+using System.Globalization;
 using Quatania.CADFactoryMgd;
 using Quatania.CADInterfaceMgd;
 using Quatania.GenericDatoMgd;
@@ -157,8 +158,8 @@ namespace Quatania.PaletteNets
             blkID = id;
             CADDatoArrayMgd datiXdata = new CADDatoArrayMgd();
             blkID.GetXData(CdNetManager.APP_NETWORKS, datiXdata);
-            // A count of 12 still lets the reads at indexes 12 and 13 run, so the count check and
-            // the highest index read must be kept in step when fields are added.
+            // Older xdata without type and fitting fields has 12 entries, so indexes 12 and 13 are
+            // read only when present; keep these checks in step when fields are added.
             if (datiXdata.GetCount() >= 12)
             {
                 nome = datiXdata[1].GetStringa();
@@ -173,8 +174,10 @@ namespace Quatania.PaletteNets
                 dimY = datiXdata[9].GetDouble();
                 wallThick = datiXdata[10].GetDouble();
                 baseThick = datiXdata[11].GetDouble();
-                tipo = (JUNCTION_TYPE)datiXdata[12].GetIntero();
-                fittingType = datiXdata[13].GetStringa();
+                if (datiXdata.GetCount() > 12)
+                    tipo = (JUNCTION_TYPE)datiXdata[12].GetIntero();
+                if (datiXdata.GetCount() > 13)
+                    fittingType = datiXdata[13].GetStringa();
             }
 
             // Equals is used because NaN == NaN is false in C#; a NaN width is reset to 0.
@@ -301,11 +304,11 @@ namespace Quatania.PaletteNets
             Point3DMgd p1;
             Point3DMgd p2;
             BlkID.GetGeomExtents(out p1, out p2);
-            // The window corners are written with the current culture's ToString, so a comma
-            // decimal separator would clash with the comma between x and y.
+            // The window corners are written with the invariant culture, so the decimal separator
+            // never clashes with the comma between x and y.
             string cmdStr = "_zoom\n_w\n";
-            cmdStr += p1.x.ToString() + "," + p1.y.ToString() + "\n";
-            cmdStr += p2.x.ToString() + "," + p2.y.ToString() + "\n";
+            cmdStr += p1.x.ToString(CultureInfo.InvariantCulture) + "," + p1.y.ToString(CultureInfo.InvariantCulture) + "\n";
+            cmdStr += p2.x.ToString(CultureInfo.InvariantCulture) + "," + p2.y.ToString(CultureInfo.InvariantCulture) + "\n";
 
             gu.SendToExecute(cmdStr);
         }
