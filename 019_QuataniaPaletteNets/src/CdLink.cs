@@ -173,7 +173,8 @@ namespace Quatania.PaletteNets
                 numParallelPipes = datiXdata[13].GetIntero();
                 equipment = datiXdata[14].GetStringa();
                 thickness = datiXdata[15].GetDouble();
-                sezioneUtente = datiXdata[16].GetStringa();
+                if (datiXdata.GetCount() > 16)
+                    sezioneUtente = datiXdata[16].GetStringa();
             }
             CADDatoArrayMgd datiLtypeName = new CADDatoArrayMgd();
             // Group 6 is the polyline's linetype name.
@@ -302,8 +303,8 @@ namespace Quatania.PaletteNets
             Point3DMgd p2;
             polyId.GetGeomExtents(out p1, out p2);
             string cmdStr = "_zoom\n_w\n";
-            cmdStr += p1.x.ToString() + "," + p1.y.ToString() + "\n";
-            cmdStr += p2.x.ToString() + "," + p2.y.ToString() + "\n";
+            cmdStr += p1.x.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + p1.y.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n";
+            cmdStr += p2.x.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + p2.y.ToString(System.Globalization.CultureInfo.InvariantCulture) + "\n";
             gu.SendToExecute(cmdStr);
         }
         public int Erase()
