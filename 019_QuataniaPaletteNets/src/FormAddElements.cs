@@ -165,6 +165,9 @@ namespace Quatania.PaletteNets
 
                 if (IN_default != null)
                     IN.CopyProperties(IN_default);
+
+                if (!isEdit)
+                    this.IN_default = IN_default;
             }
             else if (sender == cb_blocco_OUT)
             {
@@ -178,6 +181,9 @@ namespace Quatania.PaletteNets
 
                     if (OUT_default != null)
                         OUT.CopyProperties(OUT_default);
+
+                    if (!isEdit)
+                        this.OUT_default = OUT_default;
                 }
             }
         }
@@ -270,7 +276,7 @@ namespace Quatania.PaletteNets
                 double x = 0;
                 // Heights, elevations and offsets must parse as numbers and must not be negative.
                 // Setting e.Cancel keeps the focus in the box.
-                if (double.TryParse(tb.Text, out x) == false || x < 0)
+                if (double.TryParse(tb.Text, NumberStyles.Float | NumberStyles.AllowThousands, ci, out x) == false || x < 0)
                 {
                     tt.Show(diz.TrMsg("Valore non valido!"), tb, 2000);
                     e.Cancel = true;
@@ -607,20 +613,20 @@ namespace Quatania.PaletteNets
             IN.Nome = tb_nome_IN.Text;
             OUT.Nome = tb_nome_OUT.Text;
 
-            IN.H = Convert.ToDouble(tb_H_IN.Text);
-            OUT.H = Convert.ToDouble(tb_H_OUT.Text);
+            IN.H = Convert.ToDouble(tb_H_IN.Text, ci);
+            OUT.H = Convert.ToDouble(tb_H_OUT.Text, ci);
 
             if (netman.Settings.TipoQuota == 0)
             {
-                IN.Qt = Convert.ToDouble(tb_Q_IN.Text);
-                OUT.Qt = Convert.ToDouble(tb_Q_OUT.Text);
+                IN.Qt = Convert.ToDouble(tb_Q_IN.Text, ci);
+                OUT.Qt = Convert.ToDouble(tb_Q_OUT.Text, ci);
             }
             else
             {
                 // In this mode the box holds the bottom elevation Qf, and the top is derived from
                 // it. For example, Qf 100.00 and H 1.50 give Qt 101.50.
-                IN.Qt = Convert.ToDouble(tb_Q_IN.Text) + IN.H;
-                OUT.Qt = Convert.ToDouble(tb_Q_OUT.Text) + OUT.H;
+                IN.Qt = Convert.ToDouble(tb_Q_IN.Text, ci) + IN.H;
+                OUT.Qt = Convert.ToDouble(tb_Q_OUT.Text, ci) + OUT.H;
             }
 
             IN.Blocco = cb_blocco_IN.Text;
@@ -631,8 +637,8 @@ namespace Quatania.PaletteNets
             IN.Tipo = (CdJunction.JUNCTION_TYPE)(cb_tipoIN.SelectedIndex == 0 ? 0 : 1);
             OUT.Tipo = (CdJunction.JUNCTION_TYPE)(cb_tipoOUT.SelectedIndex == 0 ? 0 : 1);
 
-            LINK.OffsetIN = Convert.ToDouble(tb_offset_IN.Text);
-            LINK.OffsetOUT = Convert.ToDouble(tb_offset_OUT.Text);
+            LINK.OffsetIN = Convert.ToDouble(tb_offset_IN.Text, ci);
+            LINK.OffsetOUT = Convert.ToDouble(tb_offset_OUT.Text, ci);
             LINK.TipoLinea = (string)cb_tipolinea.SelectedValue;
 
             // This runs after the form values are stored, so whatever CopyProperties copies takes

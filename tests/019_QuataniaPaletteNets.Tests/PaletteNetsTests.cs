@@ -91,6 +91,18 @@ public class PaletteNetsTests : CadHostTest
     }
 
     [Fact]
+    public void AddLink_WithBlocksOtherThanTheDefault_TakesTheChosenBlocksProperties()
+    {
+        Run(false, "STARTNETS", @"tvNet=ELENCO RETI\ACQUEDOTTO", "cms_addRete", "tb_nome=RETE1", "",
+            @"tvNet=ELENCO RETI\ACQUEDOTTO", "cms_impostazioni_rete", "cb_blocco=raccordo", "",
+            @"tvNet=ELENCO RETI\ACQUEDOTTO\RETE1", "b_addLink", "*cancel*", "0,0,100", "*cancel*", "50,0,99", "",
+            "cb_blocco_IN=pozzetto", "cb_blocco_OUT=pozzetto", "");
+        Drawing d = Drawing;
+
+        Assert.All(new[] { "J1", "J2" }, j => Assert.Equal("Pozzetto 100x80", Element(d, j).GetXData(App).Get(1000, 2)));
+    }
+
+    [Fact]
     public void SplitLinkByStep_PutsJunctionsAlongTheLink()
     {
         RunOnNetwork("tsmi_DividiRamoPasso", "10F", "20");
