@@ -137,7 +137,7 @@ namespace Quatania.PaletteNets
                         dgv[1, 4].ReadOnly = true;
                         // A circular manhole keeps NaN in the read-only Y row, and this text is
                         // what gets written back to DimY on OK.
-                        dgv[1, 4].Value = double.NaN.ToString();
+                        dgv[1, 4].Value = double.NaN.ToString(ci);
                     }
                 }
                 else if (e.RowIndex > 2)
@@ -184,11 +184,12 @@ namespace Quatania.PaletteNets
                 else if (e.RowIndex == 1)
                 {
                     string mat = ((string)dgv[1, 1].Value);
+                    double fsPrec = fs;
                     if (mat.ToLower() == diz.TrMsg("calcestruzzo") || mat.ToLower() == diz.TrMsg("cemento"))
                     {
                         // Concrete and cement sizes are handled in centimetres, everything else in
-                        // millimetres. Only the factor and unit text change here; the numbers
-                        // already in the cells are not rescaled.
+                        // millimetres. The numbers already in the cells are rescaled to the new
+                        // factor below.
                         fs = 100;
                         udm_link = "[cm]";
                     }
@@ -196,6 +197,17 @@ namespace Quatania.PaletteNets
                     {
                         fs = 1000;
                         udm_link = "[mm]";
+                    }
+                    if (fs != fsPrec)
+                    {
+                        for (int r = 3; r < 6; r++)
+                        {
+                            double v = 0;
+                            if (double.TryParse((string)dgv[1, r].Value, NumberStyles.Float | NumberStyles.AllowThousands, ci, out v))
+                            {
+                                dgv[1, r].Value = (v * fs / fsPrec).ToString("N1", ci);
+                            }
+                        }
                     }
                 }
                 else if (e.RowIndex == 3)
@@ -264,10 +276,10 @@ namespace Quatania.PaletteNets
                         junc.Material = (string)dgv[1, 1].Value;
                         junc.Descrizione = (string)dgv[1, 2].Value;
 
-                        junc.DimX = Convert.ToDouble(dgv[1, 3].Value);
-                        junc.DimY = Convert.ToDouble(dgv[1, 4].Value);
-                        junc.WallThick = Convert.ToDouble(dgv[1, 5].Value);
-                        junc.BaseThick = Convert.ToDouble(dgv[1, 6].Value);
+                        junc.DimX = Convert.ToDouble(dgv[1, 3].Value, ci);
+                        junc.DimY = Convert.ToDouble(dgv[1, 4].Value, ci);
+                        junc.WallThick = Convert.ToDouble(dgv[1, 5].Value, ci);
+                        junc.BaseThick = Convert.ToDouble(dgv[1, 6].Value, ci);
                     }
                     else // il tipo è FITTING
                     {
@@ -292,9 +304,9 @@ namespace Quatania.PaletteNets
                     link.Material = (string)dgv[1, 1].Value;
                     // Displayed sizes are converted back to metres with the current fs, which the
                     // material or the section picker may have changed while the form was open.
-                    link.Diameter = Convert.ToDouble(dgv[1, 3].Value) / fs;
-                    link.Altezza = Convert.ToDouble(dgv[1, 4].Value) / fs;
-                    link.Thickness = Convert.ToDouble(dgv[1, 5].Value) / fs;
+                    link.Diameter = Convert.ToDouble(dgv[1, 3].Value, ci) / fs;
+                    link.Altezza = Convert.ToDouble(dgv[1, 4].Value, ci) / fs;
+                    link.Thickness = Convert.ToDouble(dgv[1, 5].Value, ci) / fs;
                     link.NumParallelPipes = Convert.ToInt32(dgv[1, 6].Value);
                     link.Equipment = (string)dgv[1, 7].Value;
                 }
@@ -347,10 +359,10 @@ namespace Quatania.PaletteNets
                         // Section sizes are already in the section's own unit, so they are written
                         // as they are, and fs and udm_link are then set from that unit. Any unit
                         // other than "[mm]" is treated as centimetres (fs = 100).
+                        dgv[1, 1].Value = fls.Section.Materiale;
                         dgv[1, 3].Value = fls.SectionElement.D_B.ToString("N1", ci);
                         dgv[1, 4].Value = fls.SectionElement.H.ToString("N1", ci);
                         dgv[1, 5].Value = fls.SectionElement.Th.ToString("N1", ci);
-                        dgv[1, 1].Value = fls.Section.Materiale;
                         if (fls.Section.Udm == "[mm]")
                         {
                             fs = 1000;
@@ -534,7 +546,7 @@ namespace Quatania.PaletteNets
                 riga++;
 
                 dgv[0, riga].Value = diz.TrMsg("-");
-                dgv[1, riga].Value = double.NaN.ToString();
+                dgv[1, riga].Value = double.NaN.ToString(ci);
                 dgv[1, riga].ReadOnly = true;
                 riga++;
             }
