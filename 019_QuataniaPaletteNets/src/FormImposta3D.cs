@@ -28,10 +28,12 @@ namespace Quatania.PaletteNets {
         }
 
         /// <summary>
-        /// Closing is blocked until the distance parses, and neither setting is written before
-        /// that.
+        /// Cancelling closes without writing either setting; otherwise closing is blocked until
+        /// the distance parses, and neither setting is written before that.
         /// </summary>
         private void FormImposta3D_FormClosing(object? sender, FormClosingEventArgs e) {
+            if (DialogResult == DialogResult.Cancel)
+                return;
             double cutDist = 0;
             // Parsed with the current culture, the same one ToString used to fill the box, so the
             // value shown at open parses back.
