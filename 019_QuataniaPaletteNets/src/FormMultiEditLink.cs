@@ -372,7 +372,7 @@ namespace Quatania.PaletteNets
         /// <summary>
         /// Checks an offset against every selected link and returns 1 only if all pass; an empty
         /// list also returns 1. A blank diameter or thickness arrives as -1 and is replaced by the
-        /// stored value of the first link visited.
+        /// stored value of each link visited.
         /// </summary>
         int ControllaOffset(double offset, double diametro, bool isIN, double thick)
         {
@@ -384,8 +384,8 @@ namespace Quatania.PaletteNets
 
             foreach (CdLink t in this.rami)
             {
-                if (diam == -1) { diam = t.Diameter; }
-                if (th == -1) { th = t.Thickness; }
+                if (diametro == -1) { diam = t.Diameter; }
+                if (thick == -1) { th = t.Thickness; }
 
                 this.net.GetLinkJunctions(t, out bgnode, out endnode);
 
@@ -415,7 +415,7 @@ namespace Quatania.PaletteNets
 
         /// <summary>
         /// Same rule as ControllaOffset, but a new diameter must fit at both ends. A blank offset
-        /// or thickness (-1) is replaced by the stored value of the first link visited.
+        /// or thickness (-1) is replaced by the stored value of each link visited.
         /// </summary>
         int ControllaDiametro(double diam, double offsetIN, double offsetOUT, double thick)
         {
@@ -428,9 +428,9 @@ namespace Quatania.PaletteNets
 
             foreach (CdLink t in this.rami)
             {
-                if (oIN == -1) { oIN = t.OffsetIN; }
-                if (oOUT == -1) { oOUT = t.OffsetOUT; }
-                if (th == -1) { th = t.Thickness; }
+                if (offsetIN == -1) { oIN = t.OffsetIN; }
+                if (offsetOUT == -1) { oOUT = t.OffsetOUT; }
+                if (thick == -1) { th = t.Thickness; }
 
                 this.net.GetLinkJunctions(t, out bgnode, out endnode);
 
