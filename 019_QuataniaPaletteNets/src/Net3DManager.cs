@@ -100,6 +100,7 @@ namespace Quatania.PaletteNets
                 {
                     CADInterfaceMgd.CADDatoArrayMgd xdati = new CADInterfaceMgd.CADDatoArrayMgd();
                     id.GetXData(CdNetManager.APP_NETWORKS, xdati);
+                    if (xdati[3].GetStringa() != net.Nome) continue;
                     if (NODES && xdati[4].GetStringa() == "JUNC") c = ieu.EraseEntity(id);
                     if (LINKS && xdati[4].GetStringa() == "LINK") c = ieu.EraseEntity(id);
                 }
@@ -160,7 +161,8 @@ namespace Quatania.PaletteNets
                     addThickness = false;
 
                     CADInterfaceMgd.IEntityIDMgd hole = null;
-                    output = Create3DSolidFromJunction(out hole, junc);
+                    if (junc.Tipo != CdJunction.JUNCTION_TYPE.FITTING)
+                        output = Create3DSolidFromJunction(out hole, junc);
                     // Fittings keep their solid form with no cavity cut. For the others, the
                     // cavity is subtracted (mode 1) and the temporary cavity solid is erased.
                     if (solid != null && hole != null && junc.Tipo != CdJunction.JUNCTION_TYPE.FITTING)
@@ -562,8 +564,8 @@ namespace Quatania.PaletteNets
                 double dimMaxFrom = Math.Max(juncFrom.DimX, juncFrom.DimY) / 2;
                 double dimMaxTo = Math.Max(juncTo.DimX, juncTo.DimY) / 2;
 
-                if (juncFrom.Shape == CdJunction.JUNCTION_SHAPE.CIRCULAR) dimMaxFrom = juncFrom.DimX;
-                if (juncTo.Shape == CdJunction.JUNCTION_SHAPE.CIRCULAR) dimMaxTo = juncTo.DimX;
+                if (juncFrom.Shape == CdJunction.JUNCTION_SHAPE.CIRCULAR) dimMaxFrom = juncFrom.DimX / 2;
+                if (juncTo.Shape == CdJunction.JUNCTION_SHAPE.CIRCULAR) dimMaxTo = juncTo.DimX / 2;
 
                 // The ends are raised by the half-size of the larger junction times the absolute
                 // slope, so a sloped section clears the junction. A NaN result, for example from a
@@ -841,13 +843,13 @@ namespace Quatania.PaletteNets
                 {
                     actDist = link.Diameter / 2 + link.Thickness + spessL;
                     if (i > 0)
-                        actDist = actDist + (i * link.Diameter + 2 * link.Thickness + spessL);
+                        actDist = actDist + i * (link.Diameter + 2 * link.Thickness + spessL);
                 }
                 else
                 {
                     actDist = link.Diameter + 2 * link.Thickness + spessL;
                     if (i > 0)
-                        actDist = actDist + (i * link.Diameter + 2 * link.Thickness + spessL);
+                        actDist = actDist + i * (link.Diameter + 2 * link.Thickness + spessL);
                 }
                 List<GenericDatoMgd.Point3DMgd> newRightVert = OffsetVertices(link.Vertici, actDist, 1);
                 List<GenericDatoMgd.Point3DMgd> newLeftVert = OffsetVertices(link.Vertici, actDist, -1);
@@ -878,7 +880,7 @@ namespace Quatania.PaletteNets
                             UpdateLinkColor(solid, link);
                         }
                     }
-                    idsLink.Add(solid);
+                    if (solid != null) idsLink.Add(solid);
                 }
             }
             return output;

@@ -182,6 +182,19 @@ public class PaletteNetsTests : CadHostTest
     }
 
     [Fact]
+    public void Deleting3D_KeepsTheSolidsOfANetworkWhoseNameStartsWithTheSameName()
+    {
+        RunOnNetwork(@"tvNet=ELENCO RETI\ACQUEDOTTO", "cms_addRete", "tb_nome=RETE10", "",
+            @"tvNet=ELENCO RETI\ACQUEDOTTO\RETE10", "b_addLink", "*cancel*", "0,20,100", "*cancel*", "50,20,99", "",
+            "cb_blocco_IN=pozzetto", "cb_blocco_OUT=pozzetto", "", "tsmi_rete3D",
+            @"tvNet=ELENCO RETI\ACQUEDOTTO\RETE1", "tsmi_cancella3D");
+        List<Entity> solids = Of(Drawing, "3DSOLID");
+
+        Assert.NotEmpty(solids);
+        Assert.All(solids, s => Assert.StartsWith("BIM_NET-RETE10-", s.Layer));
+    }
+
+    [Fact]
     public void NetworkOff_TurnsItsLayersOff()
     {
         RunOnNetwork("cms_Off");
