@@ -1016,7 +1016,7 @@ namespace CDPuntiMGD
                         string n = vals[j].GetStringa();
                         double fnum = 0;
                         // A non-numeric elevation silently becomes 0.
-                        Double.TryParse(n, out fnum);
+                        Double.TryParse(n, NumberStyles.Float, CultureInfo.InvariantCulture, out fnum);
                         CDP.Pnt.z = fnum;
                     }
                     else if (tags[j].GetStringa() == "PUNTO5")
