@@ -564,7 +564,7 @@ namespace CDPuntiMGD
 			this.b_annulla.Name = "b_annulla";
 			this.b_annulla.Size = new System.Drawing.Size( 59, 23 );
 			this.b_annulla.TabIndex = 4;
-			this.b_annulla.Text = "OK";
+			this.b_annulla.Text = "Annulla";
 			this.b_annulla.UseVisualStyleBackColor = true;
 			// 
 			// b_help
