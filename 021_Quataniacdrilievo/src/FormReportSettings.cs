@@ -8,7 +8,6 @@ namespace Quatania.cdrilievo
 {
     public partial class FormReportSettings : Form
     {
-        private int tempInt;
         private ReportRtf _report;
         private bool _isLandscape;
 
@@ -48,17 +47,17 @@ namespace Quatania.cdrilievo
         {
             set
             {
-                // Written with the current culture's number format. A value with a fractional part
-                // produces text that the getter reads back as 0.
+                // Written with the current culture's number format, the same one the getter reads.
                 tb_marginL.Text = Convert.ToString(value);
             }
             get
             {
-                // Only whole-number text is accepted. Empty, decimal or non-numeric text reads as
-                // 0. tempInt is only a scratch target for TryParse.
-                if (int.TryParse(tb_marginL.Text, out tempInt))
+                // Text is read with the current culture's number format. Empty or non-numeric text
+                // reads as 0.
+                float parsed;
+                if (float.TryParse(tb_marginL.Text, out parsed))
                 {
-                    return int.Parse(tb_marginL.Text);
+                    return parsed;
                 }
                 else
                 {
@@ -75,9 +74,10 @@ namespace Quatania.cdrilievo
             }
             get
             {
-                if (int.TryParse(tb_marginR.Text, out tempInt))
+                float parsed;
+                if (float.TryParse(tb_marginR.Text, out parsed))
                 {
-                    return int.Parse(tb_marginR.Text);
+                    return parsed;
                 }
                 else
                 {
@@ -94,9 +94,10 @@ namespace Quatania.cdrilievo
             }
             get
             {
-                if (int.TryParse(tb_marginT.Text, out tempInt))
+                float parsed;
+                if (float.TryParse(tb_marginT.Text, out parsed))
                 {
-                    return int.Parse(tb_marginT.Text);
+                    return parsed;
                 }
                 else
                 {
@@ -113,9 +114,10 @@ namespace Quatania.cdrilievo
             }
             get
             {
-                if (int.TryParse(tb_marginB.Text, out tempInt))
+                float parsed;
+                if (float.TryParse(tb_marginB.Text, out parsed))
                 {
-                    return int.Parse(tb_marginB.Text);
+                    return parsed;
                 }
                 else
                 {
@@ -132,9 +134,10 @@ namespace Quatania.cdrilievo
             }
             get
             {
-                if (int.TryParse(tb_H.Text, out tempInt))
+                float parsed;
+                if (float.TryParse(tb_H.Text, out parsed))
                 {
-                    return int.Parse(tb_H.Text);
+                    return parsed;
                 }
                 else
                 {
@@ -151,9 +154,10 @@ namespace Quatania.cdrilievo
             }
             get
             {
-                if (int.TryParse(tb_W.Text, out tempInt))
+                float parsed;
+                if (float.TryParse(tb_W.Text, out parsed))
                 {
-                    return int.Parse(tb_W.Text);
+                    return parsed;
                 }
                 else
                 {
@@ -163,8 +167,8 @@ namespace Quatania.cdrilievo
         }
 
         /// <summary>
-        /// Set only by the page-size handlers and InizializzaDati. It is never read back from the
-        /// height and width boxes.
+        /// Set by the page-size handlers and InizializzaDati. For a custom size, OK derives it
+        /// again from the height and width boxes.
         /// </summary>
         public bool IsLandscape
         {
@@ -331,6 +335,8 @@ namespace Quatania.cdrilievo
             // InizializzaDati recovers the preset by matching these exact sizes.
             _report.PageHeight = PaperHeight;
             _report.PageWidth = PaperWidth;
+            if (rb_Altro.Checked)
+                IsLandscape = PaperHeight < PaperWidth;
             _report.IsLandscape = IsLandscape;
 
             // FONT E COLORI
@@ -417,8 +423,8 @@ namespace Quatania.cdrilievo
                 tb_H.Enabled = true;
                 tb_W.Enabled = true;
                 // Orientation is derived once, from the sizes in the boxes at the moment Altro is
-                // chosen. For example, height 300 and width 400 gives landscape. No handler here
-                // updates it when the boxes are edited afterwards.
+                // chosen. For example, height 300 and width 400 gives landscape. OK derives it
+                // again from the boxes after any later edits.
                 if (PaperHeight < PaperWidth)
                     IsLandscape = true;
                 else

@@ -68,6 +68,15 @@ public class RilievoTests : CadHostTest
     }
 
     [Fact]
+    public void Cdrilievo_ReportKeepsAFractionalMargin()
+    {
+        Setq("(setq CDRILLASTPATH \"S\")");
+        Run("CDRILIEVO", "b_calcola", "b_report", "tb_marginL=12.5", "b_OK", "", "b_chiudi");
+        // 12.5 mm is 709 twips.
+        Assert.Contains("\\margl709\\", File.ReadAllText(Path.Combine(dir, "lib.rtf")));
+    }
+
+    [Fact]
     public void Cdrilievo_WithoutLastPathStartsWithNoBook()
     {
         Run("CDRILIEVO", "b_calcola", "", "b_chiudi");
