@@ -303,7 +303,19 @@ namespace Quatania.cdrilievo
 			}
 			set
 			{
-				this.stSelected = value;
+				if (this.treeViewStazAllStazGpsVisible)
+				{
+					int num = 0;
+					foreach (object obj in ((IEnumerable)this.tableStazioni))
+					{
+						if (obj == value)
+						{
+							this.treeViewStazAllStazGps.SelectedNode = this.treeViewStazAllStazGps.Nodes[0].Nodes[num];
+							return;
+						}
+						num++;
+					}
+				}
 			}
 		}
 
@@ -344,7 +356,19 @@ namespace Quatania.cdrilievo
 			}
 			set
 			{
-				this.stGpsSelected = value;
+				if (this.treeViewStazAllStazGpsVisible)
+				{
+					int num = 0;
+					foreach (object obj in ((IEnumerable)this.tableStazioniGPS))
+					{
+						if (obj == value)
+						{
+							this.treeViewStazAllStazGps.SelectedNode = this.treeViewStazAllStazGps.Nodes[2].Nodes[num];
+							return;
+						}
+						num++;
+					}
+				}
 			}
 		}
 
@@ -858,9 +882,9 @@ namespace Quatania.cdrilievo
 			{
 				this.labelHS.Enabled = true;
 				this.textBoxHS.Enabled = true;
-				// Latitude, longitude and elevation stay disabled when the GPS station table is
+				// Latitude, longitude and elevation are enabled only when the GPS station table is
 				// empty (isEmpty() returns 1).
-				if (this.tableStazioniGPS.isEmpty() == 0)
+				if (this.tableStazioniGPS.isEmpty() == 1)
 				{
 					this.labelLatitudine.Enabled = true;
 					this.textBoxLatitudine.Enabled = true;
@@ -910,15 +934,15 @@ namespace Quatania.cdrilievo
 			Point3DMgd point3DMgd = null;
 			Point3DMgd basePoint = null;
 			bool flag = false;
-			// The CAD window must be enabled and focused before the prompt, or the pick cannot
-			// receive input.
-			this._EnableMainWindow(true);
-			this._SetActiveMainWindow();
-			base.Visible = false;
-			this.Form_chiamante.Visible = false;
-			this._SetFocusMainWindow();
 			while (!flag)
 			{
+				// The CAD window must be enabled and focused before the prompt, or the pick cannot
+				// receive input.
+				this._EnableMainWindow(true);
+				this._SetActiveMainWindow();
+				base.Visible = false;
+				this.Form_chiamante.Visible = false;
+				this._SetFocusMainWindow();
 				int num = 0;
 				if (tipoSelezione == 0)
 				{
