@@ -101,6 +101,10 @@ namespace Quatania.cdrilievo
         private void buttonInserisci_Click(object sender, EventArgs e)
         {
             Quatania.GenericDatoMgd.DatoMgd c1 = new Quatania.GenericDatoMgd.DatoMgd();
+            if (gridControlStazioniInseribili.CurrentRecord == null)
+            {
+                return;
+            }
             // The cast expects a selected row whose content is a vertex identifier, so a row must
             // be current in the insertable grid.
             CDTOPOGRAFIA_MGD.ITO_Identificativo_Vertice record_selezionato = (CDTOPOGRAFIA_MGD.ITO_Identificativo_Vertice)((Quatania.CDFoundationMix.Group.IGroupMember)gridControlStazioniInseribili.CurrentRecord).getContenuto();
