@@ -205,7 +205,10 @@ namespace Quatania.cdrilievo
             // An unmatched target or a height that does not parse with the current culture stops
             // here, so nothing is moved and nothing is saved.
             if (igroupMember == null || !double.TryParse(this.textBoxHa.Text, out result1) || !double.TryParse(this.textBoxHp.Text, out result2))
+            {
+                this.DialogResult = DialogResult.None;
                 return;
+            }
             // result1 is the antenna height (Ha) and result2 is the prism height (Hp).
             this.rilievo.PNT_CambiaStAll(0, "", this.punti, igroupMember, result1, result2);
             // The heights are saved only after the move call has returned.
