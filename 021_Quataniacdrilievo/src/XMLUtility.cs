@@ -431,7 +431,7 @@ namespace Quatania.cdrilievo
                 Punti.ForEach(u =>
                 {
                     //faccio una copia di tutte le letture in un piccolo ELENCO DI LETTUTE che sono della stazione slezionata
-                    if (!u.IsStazione && u.Nome == t.Nome)
+                    if (!u.IsStazione && !pnoto.Contains(u) && u.StGpsParent == t.Nome)
                     {
                         lettureStaz.Add(u);
                     }
