@@ -187,6 +187,8 @@ namespace Quatania.cdrilievo
                 utility.getSelectedRows(visualizzatore.GridControl.DataGridView1,ref selectedRows);
                 // Only one code is applied per click, so a multi-row selection is refused and
                 // nothing is changed.
+                if(selectedRows.Count==0)
+                    return;
                 if(selectedRows.Count>1)
                     {
                     MessageBox.Show(_diz1.TrMsg("Selezionare un solo codice"));
