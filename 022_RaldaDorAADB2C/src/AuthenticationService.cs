@@ -246,8 +246,7 @@ namespace RaldaDor.AADB2C
                 }
                 else
                 {
-                    // This can return an empty string after a password reset, which is then sent
-                    // as the bearer token.
+                    // After a password reset this returns the reset result's token.
                     return await this.InternalSignInAsync();
                 }
             }
@@ -382,9 +381,9 @@ namespace RaldaDor.AADB2C
             catch (MsalUiRequiredException ex)
             {
                 // The password-reset code arrives in the message; after a reset the method returns
-                // an empty string instead of a token.
+                // the reset result's token.
                 if (ex.Message.Contains(k_reset_password_code_error))
-                    await ResetPasswordAsync(_policySignIn);
+                    return (await ResetPasswordAsync(_policySignIn)).AccessToken;
                 else
                     throw new AuthenticationException(ex);
             }
@@ -394,7 +393,7 @@ namespace RaldaDor.AADB2C
                 // reset flow.
                 if (ex.ErrorCode == k_authentication_canceled_error) throw new AuthenticationCanceledException();
                 if (ex.Message.Contains(k_reset_password_code_error))
-                    await ResetPasswordAsync(_policySignIn);
+                    return (await ResetPasswordAsync(_policySignIn)).AccessToken;
                 else
                     throw new AuthenticationException(ex);
             }
@@ -407,9 +406,6 @@ namespace RaldaDor.AADB2C
             {
                 throw new AuthenticationException(ex);
             }
-
-            // Reached only after a password reset; the reset result's token is discarded.
-            return string.Empty;
         }
 
         private async Task<string> InternalSignUpSignInAsync()
@@ -430,7 +426,7 @@ namespace RaldaDor.AADB2C
                 // The reset test comes before the cancel test here, the reverse of
                 // InternalSignInAsync.
                 if (ex.Message.Contains(k_reset_password_code_error))
-                    await ResetPasswordAsync(_policySignUpSignIn);
+                    return (await ResetPasswordAsync(_policySignUpSignIn)).AccessToken;
                 else
                 {
                     if (ex.ErrorCode == k_authentication_canceled_error) throw new AuthenticationCanceledException();
@@ -441,9 +437,6 @@ namespace RaldaDor.AADB2C
             {
                 throw new AuthenticationException(ex);
             }
-
-            // Reached only after a password reset, returning no token.
-            return string.Empty;
         }
         #endregion
 
