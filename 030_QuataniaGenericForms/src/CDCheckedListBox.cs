@@ -58,6 +58,7 @@ namespace Quatania.GenericForms
             System.Collections.ArrayList lstValori = new System.Collections.ArrayList();
             if ((record.getDato(colonna.intero, valori) & 1024) == 1024)
             {
+                this.campoDiBits.Clear();
                 if (valori.cdObj is IBitDato)
                 {
                     (valori.cdObj as IBitDato).getListaBit(lstValori);
@@ -65,8 +66,8 @@ namespace Quatania.GenericForms
                     for (index = 0; index < lstValori.Count; index++)
                     {
                         Bits bit = new Bits((lstValori[index] as DatoMgd).intero, (lstValori[index] as DatoMgd).stringa);
-                        // Appends without clearing, so a second call on the same instance repeats
-                        // the items.
+                        // Appends to the list cleared above, so a second call on the same instance
+                        // holds only the new items.
                         this.campoDiBits.Add(bit);
                     }
                 }
