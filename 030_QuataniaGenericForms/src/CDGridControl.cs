@@ -356,6 +356,10 @@ namespace Quatania.GenericForms
 									{
 										newColumn =new DataGridViewCDImageButtonColumn();
 									}
+									else
+									{
+										newColumn =new System.Windows.Forms.DataGridViewImageColumn();
+									}
 								}
 								else
 								{
@@ -943,7 +947,7 @@ namespace Quatania.GenericForms
 		}
 		private void pasteFromClipboard()
 		{
-			if(dataGridView1.ReadOnly)
+			if(dataGridView1.ReadOnly || dataGridView1ReadOnly)
 			{
 				return;
 			}
@@ -1004,7 +1008,7 @@ namespace Quatania.GenericForms
 						{
 							colNumero = arrayCols.Count - minColumnIndex;
 						}
-						for(int j=0; j<colNumero;j++)
+						for(int j=0; j<colNumero && j<colonne.Length;j++)
 						{
 							string valueAsString = colonne[j];
 							if(verificaDato((DatoMgd)arrayCols[j+minColumnIndex], datiRecord, valueAsString, out newCellValue))
@@ -1020,7 +1024,7 @@ namespace Quatania.GenericForms
 					{
 						colNumero = arrayCols.Count - minColumnIndex;
 					}
-					for(int j=0; j<colNumero;j++)
+					for(int j=0; j<colNumero && j<colonne.Length;j++)
 					{
 						string valueAsString = colonne[j];
 						if(verificaDato((DatoMgd)arrayCols[j + minColumnIndex], (IDatiRecord)dataGridView1["record", i + minRowIndex].Value, valueAsString, out newCellValue))
@@ -1934,7 +1938,7 @@ namespace Quatania.GenericForms
 					System.Windows.Forms.DataGridViewImageCell imageCell = new System.Windows.Forms.DataGridViewImageCell();
 					DatoMgd datoImg = new DatoMgd();
 					int res=currentRecord.getDato(col.intero, datoImg );
-					if((res & 1) == 1)
+					if((res & 1) == 1 && System.IO.File.Exists(currentPath+datoImg.stringa))
 					{
 						System.Drawing.Bitmap bm =new System.Drawing.Bitmap(currentPath+datoImg.stringa);
 						if(bm != null)
@@ -1975,6 +1979,7 @@ namespace Quatania.GenericForms
 					CDImageButtonEditCtrl.ButtonClick += new DataGridViewCDImageButtonEditingControl.DataGridViewCDImageButtonCellEventHandler(CDImageButtonEditCtrl_ButtonClick);
 				}
 			}
+			dataGridView1.EditingControl.KeyDown -=new KeyEventHandler(EditingControl_KeyDown);
 			dataGridView1.EditingControl.KeyDown +=new KeyEventHandler(EditingControl_KeyDown);
 		}
 		/// <summary>

@@ -86,4 +86,29 @@ public class GridTests
             }
         });
     }
+
+    [Fact]
+    public void PasteWritesALineWithFewerValuesThanTheFirst()
+    {
+        Ui.Run(() =>
+        {
+            CDGroup g = Ui.Tabella();
+            var grid = new CDGridControl();
+            using (Form f = Ui.Finestra(grid))
+            {
+                grid.setDatiTable(g, 0);
+                DataGridView dgv = grid.DataGridView1;
+                dgv.CurrentCell = dgv[0, 0];
+                Clipboard.SetText("X\t" + 5.5.ToString() + "\t3\r\nY");
+                grid.DataGridView1Incolla(null, null);
+                Ui.Pump();
+
+                Assert.Equal(5.5, Lunghezza((IDatiRecord)grid.ArrayRows[0]));
+                var d = new DatoMgd();
+                ((IDatiRecord)grid.ArrayRows[1]).getDato(Ui.NOME, d);
+                Assert.Equal("Y", d.stringa);
+                Assert.Equal(20, Lunghezza((IDatiRecord)grid.ArrayRows[1]));
+            }
+        });
+    }
 }
