@@ -44,7 +44,8 @@ namespace Quatania.GenericForms
             ctl.Min = _min;
             ctl.Max = _max;
             ctl.NStep = _nStep;
-            // Subscribed on each edit start and never removed, so handlers accumulate over edits.
+            // Subscribed on each edit start and removed when that edit ends.
+            this.DataGridView.CellEndEdit -= new DataGridViewCellEventHandler(DataGridView_CellEndEdit);
             this.DataGridView.CellEndEdit += new DataGridViewCellEventHandler(DataGridView_CellEndEdit);
             // Row grows to the control's height while editing and is restored when editing ends.
             this.DataGridView.Rows[rowIndex].Height = ctl.Height;
@@ -52,7 +53,8 @@ namespace Quatania.GenericForms
 
         private void DataGridView_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
-            // Uses this cell's row, not the one in the event, so any cell's end edit resets it.
+            ((DataGridView)sender).CellEndEdit -= new DataGridViewCellEventHandler(DataGridView_CellEndEdit);
+            // Uses this cell's row, not the one in the event.
             this.DataGridView.Rows[this.RowIndex].Height = this.DataGridView.RowTemplate.Height;
             this.DataGridView.ClearSelection();
         }
