@@ -101,9 +101,8 @@ namespace PointCloudForm
 
         private void toolStripOk_Click(object sender, EventArgs e)
         {
-            // DialogResult is set before validation, so even an early return after a failed check
-            // leaves the result at OK.
-            this.DialogResult = DialogResult.OK;
+            // DialogResult is set only once the work is done, so an early return after a failed
+            // check leaves the form open.
             if (_modelName == null)
             {
                 MessageBox.Show(_diz.TrMsg("Nessuna nuvola punti selezionata!"));
@@ -185,6 +184,7 @@ namespace PointCloudForm
             double[] local_target = new double[3];
             ApplyRotoTransla(hor_fromangle, vert_fromangle, hor_radperpixel, vert_radperpixel, numCols, numRows, local_target);
             Cursor.Current = Cursors.Default;
+            this.DialogResult = DialogResult.OK;
             Close();
         }
 
@@ -284,6 +284,10 @@ namespace PointCloudForm
                     }
 
                 }
+            }
+            else
+            {
+                return;
             }
 
             if (_format_type == FormatType.zfs)
@@ -554,7 +558,7 @@ namespace PointCloudForm
             _entitySetter.RefreshMgd();
             _entitySetter.Dispose();
             CRunningFormReference.listViewSubject.RemoveObserver(this);
-            CRunningFormReference.setterForm = null;
+            CRunningFormReference.georefForm = null;
         }
 
         private void buttonselfile_Click(object sender, EventArgs e)

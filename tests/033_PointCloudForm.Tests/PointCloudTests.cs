@@ -243,6 +243,17 @@ public class PointCloudTests : CadHostTest
     }
 
     [Fact]
+    public void CdZfgeo_LeavesTheScanWhereItWasWhenThePictureIsCancelled()
+    {
+        WriteScanAndStations();
+        string[] export(string file) => new[] { "CD_PCL", "listView_Models=scan", "button_SaveAsciiFile", "fileName=" + F(file), "", "", "button_Ok" };
+        Run(Drawn("scan.zfs").Concat(export("before.xyz")).Concat(new[] {
+            "CD_ZFGEO", Cloud, "textBoxprysmelev=0.5", "buttonselfile", "fileName=" + Win("st.txt"), "",
+            "toolStripOk", "fileName=" + Win("scan.zfs"), "", "buttonCanc" }).Concat(export("after.xyz")).ToArray());
+        Assert.Equal(File.ReadAllLines(F("before.xyz")), File.ReadAllLines(F("after.xyz")));
+    }
+
+    [Fact]
     public void CdZfpic_DrawsAPointAndA3DPolylineClickedOnThePictureInTheStationsSystem()
     {
         WriteScanAndStations();
