@@ -613,7 +613,7 @@ namespace PointCloudForm
 
             this.textBox_NPV2D.Text = "200000";
             this.textBox_NPV3D.Text = "100000";
-            this.textBox_DIMPN.Text = "0.002";
+            this.textBox_DIMPN.Text = (0.002).ToString();
             this.textBox_EntityName.Text = this.diz.TrMsg("Nessuna Entita' Selezionata");
 
             ToolTip toolTip = new ToolTip();
@@ -730,6 +730,8 @@ namespace PointCloudForm
         /// </summary>
         private void radioButton_TrianglesRGBColor_CheckedChanged(object sender, System.EventArgs e)
         {
+            if (!this.radioButton_TrianglesRGBColor.Checked)
+                return;
             this.Visible = false;
             entitySetter.SetTriangleColorMgd(2);
             this.Visible = true;
