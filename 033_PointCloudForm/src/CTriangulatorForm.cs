@@ -799,6 +799,7 @@ namespace PointCloudForm
                                     }
                                     else
                                     {
+                                        genUtil.LockCurDoc(false);
                                         System.Windows.Forms.MessageBox.Show(_diz.TrMsg("Se vuoi disegnare, seleziona le opzioni."), "Civil Design");
                                     }
 
