@@ -60,7 +60,7 @@ namespace PointCloudForm
 
 				_joindata.Extension = Path.GetExtension(path);
 				// GetExtension keeps the dot, so it is removed here: ".ply" becomes "ply".
-				_joindata.Extension = _joindata.Extension.Substring(1);
+				_joindata.Extension = _joindata.Extension.TrimStart('.');
 				string file = path.Substring(path.LastIndexOf('\\'));
 				
 				//save last used folder in core settings (!! important) 
