@@ -140,10 +140,11 @@ namespace PointCloudForm
                     string[] row3 = new string[4];
                     string[] row4 = new string[4];
 
-                    // Rows.Add appends to the grid. GetDataGridView reads only the first four
-                    // rows.
+                    // The grid is cleared first, so a second file replaces the first.
+                    // GetDataGridView reads only the first four rows.
                     if (ReadMatrixFile(openFileDialog1.FileName, ref row1, ref row2, ref row3, ref row4))
                     {
+                        dataGridViewmat.Rows.Clear();
                         dataGridViewmat.Rows.Add("r1", row1[0], row1[1], row1[2], row1[3]);
                         dataGridViewmat.Rows.Add("r2", row2[0], row2[1], row2[2], row2[3]);
                         dataGridViewmat.Rows.Add("r3", row3[0], row3[1], row3[2], row3[3]);
@@ -195,17 +196,18 @@ namespace PointCloudForm
                 char[] divisor = { '\t', ';', ',', '*', '|', ' ' };
                 while ((s = sr.ReadLine()) != null)
                 {
-                    // Only lines of length zero are skipped; a line of spaces is parsed as a row.
-                    if (s.Length == 0)
+                    // Blank lines, including lines of only white space, are skipped.
+                    if (s.Trim().Length == 0)
                     {
                         continue;
                     }
 
                     // Each field ends at the next character from divisor. For "1;0,0 5" the fields
                     // are "1", "0", "0" and "5". Two delimiters in a row give an empty field. The
-                    // first two fields must each be followed by a delimiter, or Substring throws.
+                    // first two fields must each be followed by a delimiter, or the file is rejected.
                     int start = 0;
                     start = s.IndexOfAny(divisor, start);
+                    if (start == -1) return false;
                     int end = start;
                     string ss1 = s.Substring(0, end);
                     switch (row)
@@ -218,6 +220,7 @@ namespace PointCloudForm
 
                     end = start;
                     start = s.IndexOfAny(divisor, start + 1);
+                    if (start == -1) return false;
                     string ss2 = s.Substring(end + 1, start - (end + 1));
                     switch (row)
                     {

@@ -159,6 +159,19 @@ public class PointCloudTests : CadHostTest
     }
 
     [Fact]
+    public void CdPcle_AppliesTheLastOfTwoMatrixFilesChosen()
+    {
+        // A move of 100 along x, then one of 50 whose file ends with a line of a space.
+        File.WriteAllLines(F("m1.txt"), new[] { "1 0 0 100", "0 1 0 0", "0 0 1 0", "0 0 0 1" });
+        File.WriteAllLines(F("m2.txt"), new[] { "1 0 0 50", "0 1 0 0", "0 0 1 0", "0 0 0 1", " " });
+        Run(Drawn("a.xyz",
+            "CD_PCLE", Cloud, "button_matimp", "buttonselfile", "fileName=" + Win("m1.txt"), "", "buttonselfile", "fileName=" + Win("m2.txt"), "",
+            "button_apply_mat", "button_OK",
+            "CD_PCL", "listView_Models=a", "button_SaveAsciiFile", "fileName=" + F("moved.xyz"), "", "", "button_Ok"));
+        Assert.Equal("54.000 4.000 12.000", File.ReadAllLines(F("moved.xyz"))[24]);
+    }
+
+    [Fact]
     public void CdPclt_TriangulatesTheCloudAndDrawsContoursOnItsSurface()
     {
         Drawing d = Run(Drawn("a.xyz",
