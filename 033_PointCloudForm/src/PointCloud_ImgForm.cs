@@ -343,10 +343,10 @@ namespace PointCloudForm
 
         private void userControlImg1_MouseDown(object sender, MouseEventArgs e)
         {
-            // The start is taken in screen coordinates while MouseMove uses control coordinates,
-            // so the drag offset mixes the two spaces.
+            // The start is taken in control coordinates, the same space MouseMove uses for the
+            // drag offset.
             if (e.Button == MouseButtons.Left)
-                _StartPoint = Control.MousePosition;
+                _StartPoint = e.Location;
         }
 
         private void userControlImg1_MouseMove(object sender, MouseEventArgs e)
