@@ -170,9 +170,11 @@ namespace PointCloudForm
         {
             // TryParse leaves 0 when the text does not parse, so an unreadable entry is compared
             // as 0.
-            Double.TryParse(textBox_maxelev.Text.ToString(), out _maxelev);
-            Double.TryParse(textBox_minelev.Text.ToString(), out _minelev);
-            if (_minelev > _maxelev)
+            double parsedMaxelev;
+            double parsedMinelev;
+            Double.TryParse(textBox_maxelev.Text.ToString(), out parsedMaxelev);
+            Double.TryParse(textBox_minelev.Text.ToString(), out parsedMinelev);
+            if (parsedMinelev > parsedMaxelev)
             {
                 MessageBox.Show(_diz.TrMsg("Le quote inserite non sono corrette."));
                 return;
@@ -211,16 +213,20 @@ namespace PointCloudForm
                 // built without being shown, and its colours are taken as they are.
                 if (Colors.Count == 0)
                 {
-                    // double.Parse throws on text that does not parse, unlike the TryParse calls
-                    // above.
-                    double minelev = double.Parse(textBox_minelev.Text);
+                    // The elevations reuse the values parsed above.
+                    double minelev = parsedMinelev;
 
-                    double dist = double.Parse(textBox_equidist.Text);
+                    double dist;
+                    if (!Double.TryParse(textBox_equidist.Text, out dist) || dist <= 0)
+                    {
+                        MessageBox.Show(_diz.TrMsg("La distanza tra isoipse deve essere > 0"));
+                        return;
+                    }
 
-                    double maxelev = double.Parse(textBox_maxelev.Text);
-                    // Here _minelev and _maxelev already hold the parsed text, and _equidist still
-                    // holds its previous value. So same turns false when the interval text
-                    // differs, or when a box did not parse and fell back to 0 above.
+                    double maxelev = parsedMaxelev;
+                    // Here _minelev, _maxelev and _equidist still hold their previous values. So
+                    // same turns false when the range or interval text differs, or when an
+                    // elevation box did not parse and fell back to 0 above.
                     bool same = true;
                     if (minelev != _minelev || maxelev != _maxelev || dist != _equidist)
                         same = false;
@@ -246,6 +252,8 @@ namespace PointCloudForm
                 return;
             }
 
+            _maxelev = parsedMaxelev;
+            _minelev = parsedMinelev;
             Properties.Settings.Default.equidist = double.Parse(textBox_equidist.Text);
             Properties.Settings.Default.Save();
             this.DialogResult = System.Windows.Forms.DialogResult.OK;
@@ -307,11 +315,20 @@ namespace PointCloudForm
 
         private void button_color_Click(object sender, EventArgs e)
         {
-            double minelev = double.Parse(textBox_minelev.Text);
+            double minelev;
+            double maxelev;
+            if (!double.TryParse(textBox_minelev.Text, out minelev) || !double.TryParse(textBox_maxelev.Text, out maxelev))
+            {
+                MessageBox.Show(_diz.TrMsg("Le quote inserite non sono corrette."));
+                return;
+            }
 
-            double dist = double.Parse(textBox_equidist.Text);
-
-            double maxelev = double.Parse(textBox_maxelev.Text);
+            double dist;
+            if (!double.TryParse(textBox_equidist.Text, out dist))
+            {
+                MessageBox.Show(_diz.TrMsg("La distanza tra isoipse deve essere > 0"));
+                return;
+            }
 
             // same tells the colour form whether the range and interval still match the last
             // stored values, which come from the constructor or the last OK.
