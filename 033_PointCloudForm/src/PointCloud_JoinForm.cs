@@ -627,16 +627,31 @@ namespace PointCloudForm
 						Util.GetFormatType(((JoinData) _joinA_ucon.Reg.PcDatas[0]).Extension, ref _format_type);
 					}
 				}
+				if(_registration != null && _registration != _joinA_ucon.Reg)
+				{
+					if(_dest != null && _dest.Zfbmp != null)
+					{
+						_dest.Zfbmp.Dispose();
+						_dest_fs.Dispose();
+					}
+					if(_origin != null && _origin.Zfbmp != null)
+					{
+						_origin.Zfbmp.Dispose();
+						_origin_fs.Dispose();
+					}
+					_dest = null;
+					_origin = null;
+				}
 				_registration = _joinA_ucon.Reg;
 
 				//testa se ci sono 2 elementi da registrare
 				if(_registration.HasValidData == false)
 				{
-					splitContainer1.Panel1.Controls.Remove(_joinA_ucon);
-					SetVisibleControls(true);
-					_currentUControl = 2;
+					splitContainer1.Panel1Collapsed = false;
+					SetVisibleControls(false);
+					_currentUControl = 1;
 					button_next.Enabled = true;
-					button_prev.Enabled = true;
+					button_prev.Enabled = false;
 					return;
 				}
 
@@ -840,7 +855,7 @@ namespace PointCloudForm
 			int yTbl = 0;
 
 			Util.FromImg2FileTbl(_format_type, args.XPos, args.YPos, rownum, 
-                ref xTbl, ref yTbl, ((JoinData)_registration.PcDatas[_originIndex])._idizf);
+                ref xTbl, ref yTbl, ((JoinData)_registration.PcDatas[_destIndex])._idizf);
 
 			int geodatum = 0;
 			int nCoordType = 2; // 0 = Scanner frame, 1 = Client frame, 2 = Fixed frame
