@@ -303,7 +303,7 @@ private void horizontalGRID( ref Graphics g, double scale_y, float init_x, float
 /// <summary>
 /// Draws Width / (_gridsize × Scale_x) lines, truncated to a whole number, starting half that many
 /// steps left of the centre. With width 400 and Scale_x 10 the step is 20, giving 20 lines from x =
-/// -200 to 180. Labels start at -2 × _gridsize and rise by _gridsize, and only the 0 label carries
+/// -200 to 180. Labels start at the value of the first line and rise by _gridsize, and only the 0 label carries
 /// the unit.
 /// </summary>
 private void verticalGRID( ref Graphics g, double scale_x, float deltaBitmapX)
@@ -318,7 +318,7 @@ private void verticalGRID( ref Graphics g, double scale_x, float deltaBitmapX)
     // Integer division truncates toward zero, so 21 lines start 10 steps left of the centre.
     double actual_grid_x = ( -num_of_grids / 2 ) * actual_dx;
 
-    int num = (-2) * _gridsize;
+    int num = ( -num_of_grids / 2 ) * _gridsize;
     for (; ix < num_of_grids; ix++)
     {
         g.DrawLine( p, new PointF( (float)(actual_grid_x + deltaBitmapX), 0 ), new PointF( (float)(actual_grid_x + deltaBitmapX), this.ClientRectangle.Height ) );
