@@ -334,19 +334,19 @@ namespace PointCloudForm {
       }
 
       /// <summary>
-      /// _pts_save and _lines_save must hold as many entries as _pts and _lines. A point whose
+      /// Only entries present in _pts_save and _lines_save are shifted; later ones stay. A point whose
       /// shifted position falls outside 0..Width or 0..Height keeps its last position. Line points
       /// are always shifted.
       /// </summary>
       private void UpdateEntsPosition() {
-         for (int i = 0; i < _pts.Count; i++) {
+         for (int i = 0; i < _pts.Count && i < _pts_save.Count; i++) {
             if (_pts_save[i].X + deltaX >= 0 && _pts_save[i].X + deltaX < zfbmp.Width)
                if (_pts_save[i].Y + deltaY >= 0 && _pts_save[i].Y + deltaY < zfbmp.Height) {
                   Point p = new Point(_pts_save[i].X + deltaX, _pts_save[i].Y + deltaY);
                   _pts[i] = p;
                }
          }
-         for (int i = 0; i < _lines.Count; i++) {
+         for (int i = 0; i < _lines.Count && i < _lines_save.Count; i++) {
             ArrayList lp_org = (ArrayList)(_lines_save[i]);
             for (int j = 0; j < lp_org.Count; j++) {
                Point p = new Point(((Point)lp_org[j]).X + deltaX, ((Point)lp_org[j]).Y + deltaY);
