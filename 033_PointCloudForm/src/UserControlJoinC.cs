@@ -410,7 +410,7 @@ namespace PointCloudForm
                         PointData pt_dest = new PointData();
                         PointData pt_orgi = new PointData();
 
-                        pt_orgi.Useinrotra = (bool) dataGridView2.Rows[i].Cells[1].Value;
+                        pt_orgi.Useinrotra = String.Equals(Convert.ToString(dataGridView2.Rows[i].Cells[1].Value), bool.TrueString, StringComparison.OrdinalIgnoreCase);
                         double val = 0;
                         Double.TryParse(this.dataGridView2.Rows[i].Cells[2].Value.ToString(), out val);
                         pt_orgi.Weight = val;
@@ -422,7 +422,7 @@ namespace PointCloudForm
                         (_reg.PcDatas[_index_fromOrig] as JoinData).Pts.Add(pt_orgi);
 
 
-                        pt_dest.Useinrotra = (bool) dataGridView2.Rows[i].Cells[1].Value;
+                        pt_dest.Useinrotra = pt_orgi.Useinrotra;
                         pt_dest.Weight = val;
                         pt_dest.Name = (string) dataGridView2.Rows[i].Cells[7].Value;
                         pt_dest.X = (string) this.dataGridView2.Rows[i].Cells[8].Value;
@@ -484,7 +484,7 @@ namespace PointCloudForm
                         PointData pt_dest = new PointData();
                         PointData pt_orgi = new PointData();
 
-                        pt_orgi.Useinrotra = (bool) dataGridView2.Rows[i].Cells[1].Value;
+                        pt_orgi.Useinrotra = String.Equals(Convert.ToString(dataGridView2.Rows[i].Cells[1].Value), bool.TrueString, StringComparison.OrdinalIgnoreCase);
                         double val = 0;
                         Double.TryParse(this.dataGridView2.Rows[i].Cells[2].Value.ToString(), out val);
                         pt_orgi.Weight = val;
@@ -496,7 +496,7 @@ namespace PointCloudForm
                         (_reg.PcDatas[_index_fromOrig] as JoinData).Pts.Add(pt_orgi);
 
 
-                        pt_dest.Useinrotra = (bool) dataGridView2.Rows[i].Cells[1].Value;
+                        pt_dest.Useinrotra = pt_orgi.Useinrotra;
                         pt_dest.Weight = val;
                         pt_dest.Name = (string) dataGridView2.Rows[i].Cells[7].Value;
                         pt_dest.X = (string) this.dataGridView2.Rows[i].Cells[8].Value;
@@ -766,7 +766,9 @@ namespace PointCloudForm
                 int rowstoadd = (clipBoardValue.Count) - (maxPossibleIndex);
                 for (int i = 0; i < rowstoadd; i++)
                 {
-                    this.dataGridView2.Rows.Add();
+                    int added = this.dataGridView2.Rows.Add();
+                    this.dataGridView2.Rows[added].Cells[14].Value = (_internalRowCounter).ToString();
+                    _internalRowCounter++;
 
                 }
 
@@ -794,7 +796,11 @@ namespace PointCloudForm
                             {
                                 val = val.Substring(0, val.Length - 1);
                             }
-                            cellTopaste.Value = val;
+                            bool bval;
+                            if (cellTopaste is DataGridViewCheckBoxCell && bool.TryParse(val, out bval))
+                                cellTopaste.Value = bval;
+                            else
+                                cellTopaste.Value = val;
                         }
                     }
                     
