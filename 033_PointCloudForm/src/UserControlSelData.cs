@@ -198,19 +198,20 @@ namespace PointCloudForm
             //selezione del profilo di progetto - tunnel
             Quatania.CDEngineeringMix.Profilo.IProfiloFactoryMgd profFact = Quatania.CDEngineeringMix.Profilo.IProfiloFactoryMgd.getFactory(
                 (int)Quatania.CDEngineeringMix.Profilo.IProfiloTipoMgd.DIZ_UNITA_IMPIEGO);
-            // A new profile object replaces the previous one on every click, before the user
-            // picks.
-            this._clearancedata._profile = profFact.getProfilo(
+            // A new profile object is created on every click, and replaces the previous one
+            // only once it is loaded.
+            var profile = profFact.getProfilo(
                     (int)Quatania.CDEngineeringMix.Profilo.IProfiloTipoMgd.DIZ_GALLERIA_PROG);
             Quatania.CADInterfaceMgd.IEntityIDMgd id = null;
             string msg = _diz.TrMsg("Seleziona il profilo di progetto: ");
-            this._clearancedata._profile.seleziona(out id, msg);
+            profile.seleziona(out id, msg);
             if (id != null)
             {
                 // Only a positive result counts as loaded, and only then is the layer name shown.
-                if (this._clearancedata._profile.caricaDaId(id) > 0)
+                if (profile.caricaDaId(id) > 0)
                 {
-                    this.textBox_prof.Text = this._clearancedata._profile.getLayer();
+                    this._clearancedata._profile = profile;
+                    this.textBox_prof.Text = profile.getLayer();
                 }
             }
             else
