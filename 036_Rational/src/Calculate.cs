@@ -704,6 +704,7 @@ namespace Rational
                     {
                         Tc = Tc / 3600;
                     }
+                    res = 1;
 
                     break;
                 case tipoFormulaTc.Culvert:
