@@ -51,7 +51,8 @@ namespace Rational
             this.dgv_tcq.Rows.Clear();
 
             //add records
-            dgv_tcq.Rows.Add(calc.ListaTcQ.Count);
+            if (calc.ListaTcQ.Count > 0)
+                dgv_tcq.Rows.Add(calc.ListaTcQ.Count);
             // The rows were added blank above, so row i is filled from ListaTcQ[i].
             for (int i = 0; i < calc.ListaTcQ.Count; i++)
             {
