@@ -582,6 +582,8 @@ namespace Rational
 
                 rb_cpp.Checked = true;
                 gb_cpp.Enabled = true;
+                tb_a.Enabled = true;
+                tb_n.Enabled = true;
                 gb_tc.Enabled = true;
             }
             else
@@ -590,7 +592,9 @@ namespace Rational
                 tb_i.Enabled = true;
 
                 rb_cpp.Checked = false;
-                gb_cpp.Enabled = false;
+                gb_cpp.Enabled = true;
+                tb_a.Enabled = false;
+                tb_n.Enabled = false;
                 gb_tc.Enabled = false;
             }
         }
@@ -1003,6 +1007,8 @@ namespace Rational
             if (calc.CurrentFormula == tipoFormulaTc.Tutte)
             {
                 calc.ListaTcQ.Clear();
+                calc.CurrentCopertura = cb_M.SelectedIndex == 0 ? Copertura.Nudo : Copertura.Erbe;
+                calc.CurrentCoperturaKirpich = cb_M.SelectedIndex == 0 ? CoperturaKirpich.Nudo : CoperturaKirpich.Erbe;
                 // The bound leaves out the last entry of Formule. CurrentFormula is switched on
                 // each pass and set back to Tutte after the modal dialog closes, since calcolaTC
                 // tests for it.

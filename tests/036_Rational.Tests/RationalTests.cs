@@ -123,6 +123,28 @@ public class RationalTests : IDisposable
     }
 
     [Fact]
+    public void Tutte_uses_the_cover_picked_for_Giandotti2_and_Kirpich()
+    {
+        RunWindow(f =>
+        {
+            Type(f, "tb_S", "4", "tb_cd", "0.5", "tb_a", "40", "tb_n", "0.5");
+            On(f, () => ((ComboBox)C(f, "cb_tc")).SelectedIndex = 13);
+            On(f, () => ((ComboBox)C(f, "cb_M")).SelectedIndex = 1);
+            f.BeginInvoke((Action)(() => ((Button)C(f, "b_info")).PerformClick()));
+            Form list = WaitForm("ListTcQForm");
+            string[][] rows = On(list, () => ((DataGridView)list.Controls[0]).Rows.Cast<DataGridViewRow>()
+                .Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => (string)c.Value).ToArray()).ToArray());
+            On(list, list.Close);
+            // The dialog's modal loop ends before the window closes.
+            while (On(f, () => list.Modal)) Thread.Sleep(50);
+            // Erbe, SemiImp: Tc = (2/(0.25*1.27) + 1.5*0.5)/(0.8*sqrt(100)) = 0.881 h
+            Assert.Equal("0.881", rows[1][1]);
+            // Erbe: Tc = 0.000325*(500/sqrt(0.01))^0.77*1.5 = 0.344 h
+            Assert.Equal("0.344", rows[5][1]);
+        });
+    }
+
+    [Fact]
     public void Crupedix_transition_and_its_messages()
     {
         RunWindow(f =>
