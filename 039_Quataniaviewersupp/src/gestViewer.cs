@@ -177,8 +177,11 @@ namespace Quatania.viewersupp
                     _curviewsupp._viewerclosed = false;
                 }
 
-                _curviewsupp.SubscribeToInputChannel();
-                _curviewsupp._viewer.OnClosingEvent += _curviewsupp.OnClosing;
+                if (_curviewsupp._disposables.Count == 0)
+                {
+                    _curviewsupp.SubscribeToInputChannel();
+                    _curviewsupp._viewer.OnClosingEvent += _curviewsupp.OnClosing;
+                }
                 _curviewsupp._viewer.ShowViewer();
 
             }
@@ -289,8 +292,11 @@ namespace Quatania.viewersupp
                 _curviewsupp._viewerclosed = false;
             }
 
-            _curviewsupp.SubscribeToInputChannel();
-            _curviewsupp._viewer.OnClosingEvent += _curviewsupp.OnClosing;
+            if (_curviewsupp._disposables.Count == 0)
+            {
+                _curviewsupp.SubscribeToInputChannel();
+                _curviewsupp._viewer.OnClosingEvent += _curviewsupp.OnClosing;
+            }
             _curviewsupp._viewer.ShowViewer();
 
             ExtractedPointsDto edto = new ExtractedPointsDto();
@@ -559,6 +565,7 @@ namespace Quatania.viewersupp
             try
             {
                 _disposables.ForEach(d => d.Dispose());
+                _disposables.Clear();
                 _viewerclosed = true;
             }
             catch (Exception ex)
