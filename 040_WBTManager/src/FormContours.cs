@@ -80,7 +80,10 @@ namespace WBTManager
                 wbt.ISO_smooth = intsm.ToString();
             }
             if (Convert.ToInt32(tolerance) == 2) wbt.ISO_tolerance = "";
-            if (wbt.StartWBT(null, "", 0, false, rtb) == 1)
+            int res = wbt.StartWBT(null, "", 0, false, rtb);
+            wbt.ISO_smooth = smooth;
+            wbt.ISO_tolerance = tolerance;
+            if (res == 1)
             {
                 b_view.Visible = true;
                 b_draw.Visible = true;

@@ -121,6 +121,18 @@ public class WBTTests : CadHostTest
     }
 
     [Fact]
+    public void Cdcontours_RunsAgainWithTheSameSettings()
+    {
+        string dem = WriteDem("first.asc"), again = WriteDem("again.asc");
+
+        Run(null, null, "CDCONTOURS", "b_dem", "fileName=" + dem, "", "tb_eq=2", "b_crea", "b_draw",
+            "CDCONTOURS", "b_dem", "fileName=" + again, "", "b_crea", "b_draw");
+
+        Assert.Contains("1.02000000000e+002", Dbf(Path.Combine(dir, "again_contours.shp")));
+        EndedBy("b_draw");
+    }
+
+    [Fact]
     public void Cdstrahlerwgat_ComputesStreamsWatershedAndStrahlerBasins()
     {
         string dem = WriteDem("valley.asc");
