@@ -246,7 +246,6 @@ namespace WBTManager
             this.StartPosition = FormStartPosition.CenterParent;
             this.Text = "Punti -> DEM";
             this.HelpButtonClicked += new CancelEventHandler(this.FormTinGridding_HelpButtonClicked);
-            this.Click += new EventHandler(this.b_creadem_click);
             this.ResumeLayout(false);
             this.PerformLayout();
         }
