@@ -200,7 +200,7 @@ namespace CDProject3D {
             string cellVal = dgvElData[e.ColumnIndex, e.RowIndex].Value.ToString();
             if (e.ColumnIndex == 0) {
                 double prog = 0;
-                if (double.TryParse(cellVal, out prog)) {
+                if (double.TryParse(cellVal, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, ci, out prog)) {
                     // Chainage is kept within progi..progf. Example with progi 100, progf 500 and
                     // mask N3: 50 becomes "100.000", 620 becomes "500.000".
                     if (prog < progi) {
@@ -222,7 +222,7 @@ namespace CDProject3D {
                                            // può anche essere null...
                 if (cellVal != "") {
                     double rot = 0;
-                    if (double.TryParse(cellVal, out rot)) {
+                    if (double.TryParse(cellVal, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, ci, out rot)) {
                         // One correction only: -30 becomes 330 and 400 becomes 40, while 360 stays
                         // as it is.
                         if (rot < 0) {
@@ -243,7 +243,7 @@ namespace CDProject3D {
             else if (e.ColumnIndex == 2 || e.ColumnIndex == 3) {
                 // Offsets that do not parse are written as 0.
                 double val1 = 0;
-                double.TryParse(cellVal, out val1);
+                double.TryParse(cellVal, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, ci, out val1);
                 dgvElData[e.ColumnIndex, e.RowIndex].Value = val1.ToString(decmasc, ci);
             }
             // Only a change of chainage reorders the rows.
