@@ -16,7 +16,7 @@ namespace CDProject3D
 		{
 			object v = r.Cells[0].Value;
 			if (v is double d) return d;
-			return v != null && double.TryParse(v.ToString(), NumberStyles.Float, CultureInfo.CurrentCulture, out d) ? d : double.MinValue;
+			return v != null && double.TryParse(v.ToString(), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.GetCultureInfo("en-US"), out d) ? d : double.MinValue;
 		}
 	}
 }
