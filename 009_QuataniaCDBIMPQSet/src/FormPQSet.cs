@@ -753,6 +753,7 @@ namespace Quatania.CDBIM_PQ_Set
             {
                 if (!pqManager.OnlyManage) //se sono in modifica, non mi serve il tasto di destra
                     return;
+                tvPQset.SelectedNode = e.Node;
                 if (e.Node == customPsetNode || e.Node == customQsetNode)
                 {
                     cmsTV_Aggiungi.Visible = true;
