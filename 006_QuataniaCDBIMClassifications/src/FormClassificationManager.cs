@@ -510,17 +510,18 @@ namespace Quatania.CDBIM_Classifications
         }
 
         /// <summary>
-        /// Uses the node already selected, since a right-click does not select a node in a
-        /// TreeView. Only leaves get the "add to style" menu. With no selection, the previous menu
-        /// is kept.
+        /// A right-click does not select a node in a TreeView, so the clicked node is selected
+        /// here, for the menu handlers. Only leaves get the "add to style" menu. With no node, the
+        /// previous menu is kept.
         /// </summary>
         private void tv_class_MouseDown(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Right)
             {
-                TreeNode node = tv_class.SelectedNode;
+                TreeNode node = tv_class.GetNodeAt(e.X, e.Y) ?? tv_class.SelectedNode;
                 if (node != null)
                 {
+                    tv_class.SelectedNode = node;
                     if (node.Nodes.Count == 0)
                     {
                         tv_class.ContextMenuStrip = cms_tree;
