@@ -892,9 +892,11 @@ namespace TALVIVIO
         {
             if (e.Button == MouseButtons.Right)
             {
+                TreeNode clicked = tvSections.GetNodeAt(e.X, e.Y);
+                if (clicked != null) tvSections.SelectedNode = clicked;
                 var selNode = tvSections.SelectedNode;
                 // The menu is chosen by the depth of the selected node: root, category, or
-                // section. It uses the current selection, not the node under the cursor.
+                // section. The node under the cursor is selected first.
                 if (selNode == null) tvSections.ContextMenuStrip = null;
                 else if (selNode == root) tvSections.ContextMenuStrip = cmsTV;
                 else if (selNode.Parent == root) tvSections.ContextMenuStrip = cmsTV_Category;
