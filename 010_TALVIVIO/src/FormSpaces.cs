@@ -633,9 +633,8 @@ namespace TALVIVIO
         /// </summary>
         void TvTrac_MouseDown(object sender, MouseEventArgs e)
         {
-            // The menu is chosen from tr_current, the node selected before this press, not from
-            // the node under the pointer. Clearing it first means the early return and unmatched
-            // nodes open no menu.
+            // The menu is chosen from tr_current; a right press first selects the node under the
+            // pointer. Clearing it first means the early return and unmatched nodes open no menu.
             tvTrac.ContextMenuStrip = null;
             // Any press in the tree removes the temporary entity left by the last zoom. tempZoomId
             // is reset so the entity is erased only once.
@@ -650,6 +649,8 @@ namespace TALVIVIO
 
             if (e.Button == MouseButtons.Right)
             {
+                TreeNode clicked = tvTrac.GetNodeAt(e.X, e.Y);
+                if (clicked != null) tvTrac.SelectedNode = clicked;
                 tss_trac.Visible = true;
                 // The longitudinal group offers only removal of objects from spaces.
                 if (tr_current == tr_longitudinal)      // Nodo tracciato non selezionabile
