@@ -277,7 +277,9 @@ namespace CDIFCApp
             pBar2.Value = e.ProgressPercentage;
             // Drawn over the bar with CreateGraphics, so the percentage lasts only until the bar
             // next repaints.
-            pBar2.CreateGraphics().DrawString(e.ProgressPercentage.ToString() + "%", new Font("Arial", (float)8.25, FontStyle.Regular), Brushes.Black, new PointF(pBar2.Width / 2 - 10, pBar2.Height / 2 - 7));
+            using (Graphics g = pBar2.CreateGraphics())
+            using (Font f = new Font("Arial", (float)8.25, FontStyle.Regular))
+                g.DrawString(e.ProgressPercentage.ToString() + "%", f, Brushes.Black, new PointF(pBar2.Width / 2 - 10, pBar2.Height / 2 - 7));
         }
 
         /// <summary>
@@ -339,7 +341,9 @@ namespace CDIFCApp
             myControl.BeginInvoke((MethodInvoker)delegate ()
             {
                 ((ProgressBar)myControl).Value = (int)perc;
-                ((ProgressBar)myControl).CreateGraphics().DrawString(pBar1.Value.ToString() + "%", new Font("Arial", (float)8.25, FontStyle.Regular), Brushes.Black, new PointF(pBar1.Width / 2 - 10, pBar1.Height / 2 - 7));
+                using (Graphics g = ((ProgressBar)myControl).CreateGraphics())
+                using (Font f = new Font("Arial", (float)8.25, FontStyle.Regular))
+                    g.DrawString(pBar1.Value.ToString() + "%", f, Brushes.Black, new PointF(pBar1.Width / 2 - 10, pBar1.Height / 2 - 7));
             });
 
         }
