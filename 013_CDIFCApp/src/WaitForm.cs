@@ -309,8 +309,14 @@ namespace CDIFCApp
             pBar2.Visible = false;
             // The model is written before it is freed; the reverse order would leave nothing to
             // write.
-            CDIFCApp.unmanagedWriteIFC(file);
+            bool written = CDIFCApp.unmanagedWriteIFC(file);
             CDIFCApp.unmanagedFreeModel();
+            if (!written)
+            {
+                MessageBox.Show(this, diz.TrMsg("Errore"), "CIVIL Design", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                Close();
+                return;
+            }
             // Forces pBar1 to 100% once the file is written.
             SetMacroElementBarPercentage(this.pBar1, 1, 1);
             b_cancel.Visible = true;
