@@ -109,9 +109,16 @@ namespace galriDor
         {
             WCS_Services.Clear();
 
-            // The StreamReader constructor throws on a missing file rather than returning null, so
-            // this call is outside the try and the exception reaches the caller.
-            StreamReader file = new StreamReader(path);
+            StreamReader file;
+            try
+            {
+                file = new StreamReader(path);
+            }
+            catch (Exception ex)
+            {
+                errorMsg = ex.Message;
+                return 0;
+            }
             if (file != null)
             {
                 try
