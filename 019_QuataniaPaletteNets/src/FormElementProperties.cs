@@ -143,7 +143,7 @@ namespace Quatania.PaletteNets
                 else if (e.RowIndex > 2)
                 {
                     double val = 0;
-                    if (!double.TryParse((string)dgv[e.ColumnIndex, e.RowIndex].Value, out val) || val <= 0)
+                    if (!double.TryParse((string)dgv[e.ColumnIndex, e.RowIndex].Value, NumberStyles.Float | NumberStyles.AllowThousands, ci, out val) || val <= 0)
                     {
                         if (e.RowIndex == 3)
                         {
@@ -213,7 +213,7 @@ namespace Quatania.PaletteNets
                 else if (e.RowIndex == 3)
                 {
                     double val = 0;
-                    if (!double.TryParse((string)dgv[1, 3].Value, out val) || val <= 0)
+                    if (!double.TryParse((string)dgv[1, 3].Value, NumberStyles.Float | NumberStyles.AllowThousands, ci, out val) || val <= 0)
                     {
                         dgv[1, 3].Value = (link.Diameter * fs).ToString(decMask, ci);
                     }
@@ -223,7 +223,7 @@ namespace Quatania.PaletteNets
                     double val = 0;
                     // Height is the one link size allowed to be zero. Diameter and thickness must
                     // be greater than zero.
-                    if (!double.TryParse((string)dgv[1, 4].Value, out val) || val < 0)
+                    if (!double.TryParse((string)dgv[1, 4].Value, NumberStyles.Float | NumberStyles.AllowThousands, ci, out val) || val < 0)
                     {
                         dgv[1, 4].Value = (link.Altezza * fs).ToString(decMask, ci);
                     }
@@ -231,7 +231,7 @@ namespace Quatania.PaletteNets
                 else if (e.RowIndex == 5)
                 {
                     double val = 0;
-                    if (!double.TryParse((string)dgv[1, 5].Value, out val) || val <= 0)
+                    if (!double.TryParse((string)dgv[1, 5].Value, NumberStyles.Float | NumberStyles.AllowThousands, ci, out val) || val <= 0)
                     {
                         dgv[1, 5].Value = (link.Thickness * fs).ToString(decMask, ci);
                     }
