@@ -506,6 +506,7 @@ namespace Quatania.GenericForms
 		{
 			if (e.Control is CDSliderEditingControl)
 			{
+				((CDSliderEditingControl)e.Control).CDSliderEditingControlTextChanged -= new CDSliderEditingControl.DataGridViewCDSliderEditingControlEventHandler(sliderCtrl_CDSliderEditingControlTextChanged);
 				((CDSliderEditingControl)e.Control).CDSliderEditingControlTextChanged += new CDSliderEditingControl.DataGridViewCDSliderEditingControlEventHandler(sliderCtrl_CDSliderEditingControlTextChanged);
 			}
 			else if (e.Control.GetType() == typeof(DataGridViewCDComboBoxEditingControl))
