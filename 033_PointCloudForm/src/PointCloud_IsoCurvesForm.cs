@@ -289,10 +289,19 @@ namespace PointCloudForm
 
         private void button_prin_curv_Click(object sender, EventArgs e)
         {
-            // Throws on text that does not parse.
-            double minelev = double.Parse(textBox_minelev.Text);
+            double minelev;
+            if (!double.TryParse(textBox_minelev.Text, out minelev))
+            {
+                MessageBox.Show(_diz.TrMsg("Le quote inserite non sono corrette."));
+                return;
+            }
 
-            double dist = double.Parse(textBox_equidist.Text);
+            double dist;
+            if (!double.TryParse(textBox_equidist.Text, out dist))
+            {
+                MessageBox.Show(_diz.TrMsg("La distanza tra isoipse deve essere > 0"));
+                return;
+            }
 
              PointCloud_CurvesForm curveForm = new PointCloud_CurvesForm(minelev, dist);
 
