@@ -557,7 +557,7 @@ namespace PointCloudForm
 			rangeSelected = 100;
 			// modelSelector must already exist here, because setting this text raises TextChanged,
 			// which calls into modelSelector.
-			textBox_Thickness.Text = "1.0";
+			textBox_Thickness.Text = (1.0).ToString("0.0");
 			// The box starts unchecked, so this raises no CheckedChanged; the selector is switched
 			// off explicitly below instead.
 			checkBox_OnOff.Checked = false;
