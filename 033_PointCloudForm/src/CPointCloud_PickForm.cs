@@ -319,7 +319,11 @@ namespace PointCloudForm
           cGeorefForm.Fullpathname = _fullpathname;
           // Keep this order. Both calls share the same _target_lasercenter array, so whatever
           // ApplyRotoTransla writes into it is what CreateRoTransMatrixMgd receives.
+          _target_lasercenter = new double[3];
           cGeorefForm.ApplyRotoTransla(hor_fin, hor_ini, hor_ste, ver_fov, columns, rows, _target_lasercenter);
+          // A cancelled picture leaves the target at zero: no matrix is made from it.
+          if (_target_lasercenter[0] == 0 && _target_lasercenter[1] == 0 && _target_lasercenter[2] == 0)
+            return;
           _entitySetter.CreateRoTransMatrixMgd(hor_fin, _param.getLaser1(),
                                                _param.getLaser2(), 0, 0,
                                                _param.getTarget(), _target_lasercenter);
