@@ -154,13 +154,13 @@ namespace MapTiles
             PointLatLng geoPixelsPoint_br;
             PointLatLng geoPixelsPoint_bl;
             string geoPoint_tl;
-            string geoPoint_br;
             string geoPoint_bl;
+            string geoPoint_br;
             CryptographyManager crypotManager;
             string TL_IV;
             string geoPoint_tl_crpt;
-            string geoPoint_br_crpt;
-            string geoPoint_bl_crpt;            
+            string geoPoint_bl_crpt;
+            string geoPoint_br_crpt;            
             string fullPathName;
             string sKEY = "";
 
@@ -183,8 +183,8 @@ namespace MapTiles
             System.Globalization.CultureInfo us = new System.Globalization.CultureInfo("en-US");
             us.NumberFormat.NumberDecimalSeparator = ".";
             geoPoint_tl = String.Format(us, "{0:0.0000000000};{1:0.0000000000}", geoPixelsPoint_tl.Lng, geoPixelsPoint_tl.Lat);
-            geoPoint_br = String.Format(us, "{0:0.0000000000};{1:0.0000000000}", geoPixelsPoint_bl.Lng, geoPixelsPoint_bl.Lat);
-            geoPoint_bl = String.Format(us, "{0:0.0000000000};{1:0.0000000000}", geoPixelsPoint_br.Lng, geoPixelsPoint_br.Lat);
+            geoPoint_bl = String.Format(us, "{0:0.0000000000};{1:0.0000000000}", geoPixelsPoint_bl.Lng, geoPixelsPoint_bl.Lat);
+            geoPoint_br = String.Format(us, "{0:0.0000000000};{1:0.0000000000}", geoPixelsPoint_br.Lng, geoPixelsPoint_br.Lat);
             // Yields a path such as folder\prefix12_100x200.mrf, named from the zoom and the
             // minimum tile.
             fullPathName = String.Format("{0}{1}_{2}x{3}.{4}", folder + "\\", prefix + zoom.ToString(), ptMin.X, ptMin.Y,"mrf");
@@ -203,8 +203,8 @@ namespace MapTiles
 
             // Encryption
             geoPoint_tl_crpt = crypotManager.Encrypt(geoPoint_tl, sKEY);
-            geoPoint_br_crpt = crypotManager.Encrypt(geoPoint_br, sKEY);
             geoPoint_bl_crpt = crypotManager.Encrypt(geoPoint_bl, sKEY);
+            geoPoint_br_crpt = crypotManager.Encrypt(geoPoint_br, sKEY);
 
             try
             {
@@ -220,10 +220,10 @@ namespace MapTiles
                 writerBinaryWriter.Write(geoPoint_tl_crpt);
                 writerBinaryWriter.Write((int)(ptMin.Y - ptMax.X));
 
-                writerBinaryWriter.Write(geoPoint_br_crpt);
+                writerBinaryWriter.Write(geoPoint_bl_crpt);
                 writerBinaryWriter.Write((int)(ptMax.X - ptMin.Y));
 
-                writerBinaryWriter.Write(geoPoint_bl_crpt);
+                writerBinaryWriter.Write(geoPoint_br_crpt);
                 writerBinaryWriter.Write((int)(ptMax.Y - ptMin.X));
                 writerFileStream.Close();
 
@@ -237,15 +237,15 @@ namespace MapTiles
                 geoPoint_tl_crpt = readerBinaryWriter.ReadString();
                 readerBinaryWriter.ReadInt32();
 
-                geoPoint_br_crpt = readerBinaryWriter.ReadString();
+                geoPoint_bl_crpt = readerBinaryWriter.ReadString();
                 readerBinaryWriter.ReadInt32();
 
-                geoPoint_bl_crpt = readerBinaryWriter.ReadString();
+                geoPoint_br_crpt = readerBinaryWriter.ReadString();
                 readerFileStream.Close();
                 sKEY = crypotManager.Decrypt(TL_IV);
                 geoPoint_tl = crypotManager.Decrypt(geoPoint_tl_crpt, sKEY);
-                geoPoint_br = crypotManager.Decrypt(geoPoint_br_crpt, sKEY);
                 geoPoint_bl = crypotManager.Decrypt(geoPoint_bl_crpt, sKEY);
+                geoPoint_br = crypotManager.Decrypt(geoPoint_br_crpt, sKEY);
             }
             catch
             {
