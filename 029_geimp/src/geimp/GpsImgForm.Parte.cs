@@ -71,7 +71,7 @@ namespace geimp
             Worker.DoWork += CreateDtm;
         }
 
-        InterpolationKind ij()
+        InterpolationKind InterpolationKindForLanguage()
         {
             return Language.Current() == Language.ITA ? InterpolationKind.Italian : InterpolationKind.English;
         }

@@ -21,7 +21,7 @@ namespace geimp
 			defaultIndex = 2;
 			gridComboBox.SelectedIndex = 0;
 			workDone = false;
-			interpolationMode = ij();
+			interpolationMode = InterpolationKindForLanguage();
 			ErrorDetailText = translator.TrMsg("E' possibile proseguire normalmente il proprio lavoro.");
 			completionMessage = translator.TrMsg("Operazione completata");
 			if (interpolationMode != InterpolationKind.Italian)
