@@ -22,8 +22,8 @@ namespace TALVIVIO
         private int lastCB_class_index = -1;
         private int lastCB_stili_index = -1;
         /// <summary>
-        /// Current classification and style names from clsMgr, used as defaults for layers without
-        /// a stored classification.
+        /// Current classification and style names from clsMgr, used as defaults: the classification
+        /// for a layer whose stored name is not listed, the style for a layer with no stored element.
         /// </summary>
         private string curCls = "";
         private string curStyle = "";
@@ -458,12 +458,12 @@ namespace TALVIVIO
         
 
         /// <summary>
-        /// Shows the stored classification of a layer. An unknown classification name falls back to
-        /// the current one loaded at construction.
+        /// Shows the stored classification of a layer. An empty name is the stored "none" (index 0);
+        /// an unknown classification name falls back to the current one loaded at construction.
         /// </summary>
         private void SetFormClassification(Obj3D ob)
         {
-            int index = od.CB_class.FindStringExact(ob.ClassificationName);
+            int index = ob.ClassificationName == "" ? 0 : od.CB_class.FindStringExact(ob.ClassificationName);
 
             if (index == -1)
             {
