@@ -247,7 +247,7 @@ namespace TALVIVIO
 						}
 					});
 					//write the last and more important stuff
-					SubSection sample = GetCurrentFirstValidSection();
+					SubSection sample = GetCurrentFirstValidSection() ?? new SubSection();
 					sw.WriteLine(objTypeKey);
 					sw.WriteLine(sample.ObjType);
 					sw.WriteLine(objClassificationKey);
