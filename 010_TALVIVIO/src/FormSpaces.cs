@@ -634,7 +634,8 @@ namespace TALVIVIO
         void TvTrac_MouseDown(object sender, MouseEventArgs e)
         {
             // The menu is chosen from tr_current; a right press first selects the node under the
-            // pointer. Clearing it first means the early return and unmatched nodes open no menu.
+            // pointer. Clearing it first means the early returns (no node selected yet, or a group
+            // node) and unmatched nodes open no menu.
             tvTrac.ContextMenuStrip = null;
             // Any press in the tree removes the temporary entity left by the last zoom. tempZoomId
             // is reset so the entity is erased only once.
@@ -651,6 +652,7 @@ namespace TALVIVIO
             {
                 TreeNode clicked = tvTrac.GetNodeAt(e.X, e.Y);
                 if (clicked != null) tvTrac.SelectedNode = clicked;
+                if (tr_current == null) return;
                 tss_trac.Visible = true;
                 // The longitudinal group offers only removal of objects from spaces.
                 if (tr_current == tr_longitudinal)      // Nodo tracciato non selezionabile
