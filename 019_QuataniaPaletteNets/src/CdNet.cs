@@ -599,7 +599,7 @@ namespace Quatania.PaletteNets
             int ret = IN.Draw(blockPath, CdNetManager.LAYER_NET_PREFIX + nome);
             if (ret == 0)
             {
-                // This early return leaves the document locked.
+                iGenUtils.LockCurDoc(false);
                 return 0;
             }
 
@@ -628,6 +628,7 @@ namespace Quatania.PaletteNets
             ret = OUT.Draw(blockPath, CdNetManager.LAYER_NET_PREFIX + nome);
             if (ret == 0)
             {
+                iGenUtils.LockCurDoc(false);
                 return 0;
             }
 
@@ -635,6 +636,7 @@ namespace Quatania.PaletteNets
             ret = link.Draw(CdNetManager.LAYER_NET_PREFIX + nome, ns.LinkColor, IN, OUT);
             if (ret == 0)
             {
+                iGenUtils.LockCurDoc(false);
                 return 0;
             }
 
