@@ -1869,6 +1869,8 @@ namespace Quatania.PaletteNets
                     if (ret <= 0)
                     {
                         errorMsg = diz.TrMsg("Errore nella divisione del ramo!");
+                        poliObj.liberaPtr();
+                        iGenUtils.LockCurDoc(false);
                         return 0;
                     }
 
