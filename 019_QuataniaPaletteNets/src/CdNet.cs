@@ -2015,7 +2015,7 @@ namespace Quatania.PaletteNets
                             }
                             else if (i == origlink.Vertici.Count - 2)
                             {
-                                extent += MathUtils.GetDistance(pt, ref_out.Ins);
+                                extent += MathUtils.GetDistance(origlink.Vertici[i - 1], pt);
                             }
                             else
                             {

@@ -129,6 +129,18 @@ public class PaletteNetsTests : CadHostTest
     }
 
     [Fact]
+    public void SplitLinkAtItsVertices_GivesEachNewJunctionTheLevelAtItsLengthAlongTheLink()
+    {
+        // Link R1 through the vertices (10,0), (10,20) and (50,20): legs of 10, 20, 40 and 20 m, 90 m in all.
+        Run(false, Network.Take(11).Concat(new[] { "10,0", "10,20", "50,20" }).Concat(Network.Skip(11)).Concat(new[] { "tsmi_DividiRamoVertici", "10F" }).ToArray());
+        Drawing d = Drawing;
+
+        // 100 - 1 * 10/90, 100 - 1 * 30/90, 100 - 1 * 70/90.
+        double[] levels = new[] { "J3", "J4", "J5" }.Select(j => Math.Round((double)Element(d, j).GetXData(App).Get(1040), 3)).ToArray();
+        Assert.Equal(new[] { 99.889, 99.667, 99.222 }, levels);
+    }
+
+    [Fact]
     public void AlignJunctions_KeepsTheLabels()
     {
         RunOnNetwork("tsmi_ruotaNodi");
