@@ -449,9 +449,10 @@ namespace Quatania.PaletteHyd
 			if (rete == "") return;		
 			string lay = "";
 			id.GetLayer(ref lay);
-			// Membership in the current network is judged only by the layer name containing the
-			// network name. An empty network name returned earlier.
-			if (!lay.Contains(rete))
+			// Membership in the current network is judged by the layer name, which must be one of
+			// the network's element layers (kind prefix and network name, as AcqManager builds
+			// them). An empty network name returned earlier.
+			if (!new[] { "JUNC-", "RESV-", "TANK-", "PIPE-", "VALV-", "PUMP-" }.Any(k => lay == k + rete))
 			{
 				MessageBox.Show(null, diz.TrMsg("L'oggetto non appartiene alla rete selezionata!"), "CIVIL Design");
 				return;

@@ -192,4 +192,17 @@ public class PaletteHydTests : CadHostTest
 
         Assert.Equal("12.5", Drawing.Load(Saved).GetEntity(j1.Handle).GetAttribute("EL").Data.Get(1));
     }
+
+    [Fact]
+    public void AcqEdit_AJunctionOfANetworkWhoseNameStartsWithTheCurrentOnesIsRefused()
+    {
+        Drawing d = Water(out _);
+        Entity j2 = d.Add(new Entity("INSERT") { Layer = "JUNC-W10", Data = { new Item(2, "Junc"), new Item(10, new Point3DMgd(0, 500, 0)) } });
+        j2.AddAttribute("ID", "J2"); j2.AddAttribute("EL", "20"); j2.AddAttribute("BD", "2");
+        j2.SetXData("CD-C_EPACDIMPORT", new List<Item> { S("J2"), R(0), S("") });
+        string log = Run(d, "STARTACQ", "HYDPALETTEUPDATE", j2.Handle, "0", "SELECT", "", "pGrid=Quota [m],12.5");
+
+        Assert.Contains("L'oggetto non appartiene alla rete selezionata!", log);
+        Assert.Equal("20", Drawing.Load(Saved).GetEntity(j2.Handle).GetAttribute("EL").Data.Get(1));
+    }
 }
