@@ -599,7 +599,7 @@ namespace Quatania.PaletteNets
             int ret = IN.Draw(blockPath, CdNetManager.LAYER_NET_PREFIX + nome);
             if (ret == 0)
             {
-                // This early return leaves the document locked.
+                iGenUtils.LockCurDoc(false);
                 return 0;
             }
 
@@ -628,6 +628,7 @@ namespace Quatania.PaletteNets
             ret = OUT.Draw(blockPath, CdNetManager.LAYER_NET_PREFIX + nome);
             if (ret == 0)
             {
+                iGenUtils.LockCurDoc(false);
                 return 0;
             }
 
@@ -635,6 +636,7 @@ namespace Quatania.PaletteNets
             ret = link.Draw(CdNetManager.LAYER_NET_PREFIX + nome, ns.LinkColor, IN, OUT);
             if (ret == 0)
             {
+                iGenUtils.LockCurDoc(false);
                 return 0;
             }
 
@@ -1867,6 +1869,8 @@ namespace Quatania.PaletteNets
                     if (ret <= 0)
                     {
                         errorMsg = diz.TrMsg("Errore nella divisione del ramo!");
+                        poliObj.liberaPtr();
+                        iGenUtils.LockCurDoc(false);
                         return 0;
                     }
 
@@ -2011,7 +2015,7 @@ namespace Quatania.PaletteNets
                             }
                             else if (i == origlink.Vertici.Count - 2)
                             {
-                                extent += MathUtils.GetDistance(pt, ref_out.Ins);
+                                extent += MathUtils.GetDistance(origlink.Vertici[i - 1], pt);
                             }
                             else
                             {
