@@ -91,8 +91,8 @@ namespace CDIFCApp
         /// <summary>
         /// Exports the sections in a fixed order. Bar 1 shows the section index out of
         /// GetMacroElementNumber. Bar 2 shows the position within the section. The return value is
-        /// the outcome of the most recent add call, or false when cancelled. It is also false when
-        /// no element is marked for export, and the caller then reports an error.
+        /// false as soon as an add call fails (a network's header included) or when cancelled. It
+        /// is also false when no element is marked for export, and the caller then reports an error.
         /// </summary>
         internal bool DoHeavyWork()
         {
@@ -117,7 +117,7 @@ namespace CDIFCApp
                     result = CDIFCApp.unmanagedAddElementToIFCModel((int)elem.ElementType, elem.Handle, this.settings, elem.LateralVerticalSpaceName);
                     double percentage = (double)i / (double)n * 100;
                     this.waitForm.updateProgressBar2((int)percentage);
-                    if (this.waitForm.isCancelledTask() == true) { return false; }
+                    if (!result || this.waitForm.isCancelledTask() == true) { return false; }
                     i++;
                 }
             }
@@ -156,10 +156,10 @@ namespace CDIFCApp
                         entityID.GetAsciiHandle(ref idString);
 
                         this.waitForm.updateLabel2(diz.TrMsg("Oggetto 3D: ") + Quatania.CDBIM_Objects.CdObjectsManager.GetObjectName(elem.ObjType));
-                        result = CDIFCApp.unmanagedAddElementToIFCModel(objType, idString, this.settings, elem.LateralVerticalSpaceName);
+                        result &= CDIFCApp.unmanagedAddElementToIFCModel(objType, idString, this.settings, elem.LateralVerticalSpaceName);
                         double percentage = (double)i / (double)n * 100;
                         this.waitForm.updateProgressBar2((int)percentage);
-                        if (this.waitForm.isCancelledTask() == true) { return false; }
+                        if (!result || this.waitForm.isCancelledTask() == true) { return false; }
                         i++;
                     }
                 }
@@ -199,10 +199,10 @@ namespace CDIFCApp
                         entityID.GetAsciiHandle(ref idString);
 
                         this.waitForm.updateLabel2(diz.TrMsg("Oggetto 3D: ") + Quatania.CDBIM_Objects.CdObjectsManager.GetObjectName(elem.ObjType));
-                        result = CDIFCApp.unmanagedAddElementToIFCModel(objType, idString, this.settings, elem.LateralVerticalSpaceName);
+                        result &= CDIFCApp.unmanagedAddElementToIFCModel(objType, idString, this.settings, elem.LateralVerticalSpaceName);
                         double percentage = (double)i / (double)n * 100;
                         this.waitForm.updateProgressBar2((int)percentage);
-                        if (this.waitForm.isCancelledTask() == true) { return false; }
+                        if (!result || this.waitForm.isCancelledTask() == true) { return false; }
                         i++;
                     }
                 }
@@ -226,7 +226,7 @@ namespace CDIFCApp
                     result = CDIFCApp.unmanagedAddElementToIFCModel((int)elem.ElementType, elem.Handle, this.settings, elem.LateralVerticalSpaceName);
                     double percentage = (double)i / (double)n * 100;
                     this.waitForm.updateProgressBar2((int)percentage);
-                    if (this.waitForm.isCancelledTask() == true) { return false; }
+                    if (!result || this.waitForm.isCancelledTask() == true) { return false; }
                     i++;
                 }
             }
@@ -250,7 +250,7 @@ namespace CDIFCApp
                     result = CDIFCApp.unmanagedAddElementToIFCModel((int)elem.ElementType, elem.Handle, this.settings, "");
                     double percentage = (double)i / (double)n * 100;
                     this.waitForm.updateProgressBar2((int)percentage);
-                    if (this.waitForm.isCancelledTask() == true) { return false; }
+                    if (!result || this.waitForm.isCancelledTask() == true) { return false; }
                     i++;
                 }
             }
@@ -274,7 +274,7 @@ namespace CDIFCApp
                         result = CDIFCApp.unmanagedAddElementToIFCModel((int)elem.ElementType, elem.Handle, this.settings, "");
                         double percentage = (double)i / (double)n * 100;
                         this.waitForm.updateProgressBar2((int)percentage);
-                        if (this.waitForm.isCancelledTask() == true) { return false; }
+                        if (!result || this.waitForm.isCancelledTask() == true) { return false; }
                         i++;
                     }
                 }
@@ -297,7 +297,7 @@ namespace CDIFCApp
                         result = CDIFCApp.unmanagedAddElementToIFCModel((int)elem.ElementType, elem.Handle, this.settings, "");
                         double percentage = (double)i / (double)n * 100;
                         this.waitForm.updateProgressBar2((int)percentage);
-                        if (this.waitForm.isCancelledTask() == true) { return false; }
+                        if (!result || this.waitForm.isCancelledTask() == true) { return false; }
                         i++;
                     }
                 }
