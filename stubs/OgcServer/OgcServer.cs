@@ -29,6 +29,8 @@ namespace OgcServer
         public int Port { get; }
         public List<string> Requests { get; } = new List<string>();
         public int WmsMaxSize { get; set; } = 1024;
+        /// <summary>False: the WMS layers advertise no Style (the server's default style only).</summary>
+        public bool WmsStyles { get; set; } = true;
         static readonly CultureInfo ic = CultureInfo.InvariantCulture;
 
         public Server(int port) { listener = new TcpListener(IPAddress.Loopback, port); listener.Start(); Port = ((IPEndPoint)listener.LocalEndpoint).Port; }
@@ -137,7 +139,7 @@ namespace OgcServer
                     new XElement(ns + "Layer", new XElement(ns + "Title", "Root"),
                         new XElement(ns + "CRS", "EPSG:4326"), new XElement(ns + "CRS", "EPSG:3004"), new XElement(ns + "CRS", "EPSG:6708"),
                         wmsLayers.Select(l => new XElement(ns + "Layer", new XElement(ns + "Name", l), new XElement(ns + "Title", "Layer " + l), new XElement(ns + "Abstract", "Generated " + l),
-                            new XElement(ns + "Style", new XElement(ns + "Name", "default"), new XElement(ns + "Title", "Default")))))));
+                            WmsStyles ? new XElement(ns + "Style", new XElement(ns + "Name", "default"), new XElement(ns + "Title", "Default")) : null)))));
         }
 
         byte[] WmsMap(Dictionary<string, string> k)
