@@ -635,9 +635,9 @@ namespace galriDor
             // creates layers and styles parameters to perform request
 
             List<string> layers = SelectedLayers.Select(t => t.Name).ToList();
-            // Uses the first style of every layer, so each selected layer must list at least one
-            // style.
-            List<string> styles = SelectedLayers.Select(t => t.Styles.Items[0].Name).ToList();
+            // Uses the first style of every layer; a layer that lists none gets an empty name,
+            // which asks for the server's default style.
+            List<string> styles = SelectedLayers.Select(t => t.Styles.Items.Count > 0 ? t.Styles.Items[0].Name : "").ToList();
 
             string epsg_temp= EPSG_code;
             // Code 6706 is replaced by 4326 only to build the projection info. The CRS lookup

@@ -23,6 +23,9 @@ namespace galriDor.Tests
             switch (name)
             {
                 case "wms":
+                case "wms-nostyle":
+                    // wms-nostyle: the layers advertise no style, as many services do for their default one.
+                    server.WmsStyles = name == "wms";
                     Services("WMS_Services.txt", "Local|" + url + "/wms");
                     d.When<WMS_ServicesForm>(f =>
                     {

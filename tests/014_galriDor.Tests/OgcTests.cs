@@ -27,6 +27,14 @@ namespace galriDor.Tests
         }
 
         [Fact]
+        public void Wms_LayerWithoutStyles_DownloadsMapInTheDefaultStyle()
+        {
+            Fresh("wms");
+            var msgs = Child.Run("wms-nostyle", "-wms_service");
+            Assert.True(File.Exists(Path.Combine(Data.Saved("wms"), "wms_1x1_roads.png")), string.Join("|", msgs));
+        }
+
+        [Fact]
         public void Wcs_DownloadsGeoTiffCoverage()
         {
             var msgs = Child.Run("wcs", "-wcs_service");
