@@ -215,6 +215,7 @@ namespace Quatania.cdrilievo
             match[GPS_TXT_FIELD.RMS] = cb_rms.SelectedIndex - 1;
             
             Populate();
+            DialogResult = DialogResult.OK;
         }
 
         private void B_file_Click(object sender, EventArgs e)
@@ -682,7 +683,6 @@ namespace Quatania.cdrilievo
             // b_importa
             // 
             this.b_importa.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.b_importa.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.b_importa.Location = new System.Drawing.Point(7, 473);
             this.b_importa.Name = "b_importa";
             this.b_importa.Size = new System.Drawing.Size(120, 23);

@@ -124,6 +124,18 @@ public class RilievoTests : CadHostTest
     }
 
     [Fact]
+    public void Cdrilievo_GpsImportMissingAField_KeepsTheDialogToCompleteTheMapping()
+    {
+        string csv = Path.Combine(dir, "gps.txt");
+        File.WriteAllLines(csv, new[] { "P;E;N;H;A", "G1;7.6869;45.0703;239.5;2" });
+        // Without the antenna height: the message, then the same dialog, its file and fields kept, takes the missing one.
+        Run("CDRILIEVO", "b_archivioGPS", "ck_intestazione=true", "b_file", "fileName=" + csv, "",
+            "cb_nome=P", "cb_long=E", "cb_lat=N", "cb_elev=H", "b_importa", "", "cb_ha=A", "b_importa", "b_chiudi");
+        Assert.Contains("Impostare tutti i campi obbligatori!", log);
+        Assert.Equal(new[] { "G1;7.6869;45.0703;239.5;2;;;;" }, File.ReadAllLines(Path.Combine(dir, "CD", "ArchivioGPS.set")));
+    }
+
+    [Fact]
     public void KmlExport_WritesPlacemarksInLongitudeLatitudeOrder()
     {
         string path = Path.Combine(dir, "gps.kml");
