@@ -549,9 +549,10 @@ namespace Quatania.cdrilievo
 
         Double ConvToDouble(string str)
         {
-            // The text is parsed with the current culture; anything that fails to parse becomes 0.
+            // The text is parsed with the invariant culture (decimal dot: a comma already splits the
+            // columns); anything that fails to parse becomes 0.
             double val = 0;
-            double.TryParse(str, out val);
+            double.TryParse(str, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out val);
             return val;
         }
 

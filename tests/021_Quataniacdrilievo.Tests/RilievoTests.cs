@@ -136,6 +136,16 @@ public class RilievoTests : CadHostTest
     }
 
     [Fact]
+    public void Cdrilievo_GpsImportOnAMachineWithCommaDecimals_ReadsTheDotDecimals()
+    {
+        string csv = Path.Combine(dir, "gps.txt");
+        File.WriteAllLines(csv, new[] { "P\tE\tN\tH\tA", "G2\t14.2681\t40.8518\t17.25\t1.75" });
+        RunWith(null, new[] { "CDRILIEVO", "b_archivioGPS", "ck_intestazione=true", "b_file", "fileName=" + csv, "",
+            "cb_nome=P", "cb_long=E", "cb_lat=N", "cb_elev=H", "cb_ha=A", "b_importa", "b_chiudi" }, ("LANG", "it_IT.UTF-8"));
+        Assert.Equal(new[] { "G2;14.2681;40.8518;17.25;1.75;;;;" }, File.ReadAllLines(Path.Combine(dir, "CD", "ArchivioGPS.set")));
+    }
+
+    [Fact]
     public void KmlExport_WritesPlacemarksInLongitudeLatitudeOrder()
     {
         string path = Path.Combine(dir, "gps.kml");
