@@ -182,8 +182,9 @@ namespace CDPuntiMGD
             // previous mapping stays.
             if (resBlk > 0 && rb_blk.Checked)
             {
-                // Once set, this stays true for the life of the dialog and keeps gb_blk enabled.
-                isBlkSelected = true;
+                // True only when the block's attribute tags fill the mapping lists below; it then
+                // keeps gb_blk enabled.
+                isBlkSelected = drawUtils.PNTsost.AttTag != null;
                 AbilitaFormBlk();
                 cbb_nome.Items.Clear();
                 cbb_codice.Items.Clear();
