@@ -786,9 +786,8 @@ namespace DravoTro
 
         /// <summary>
         /// With an entity, writes linkdt to it. With null, every entity with attribute xdata whose
-        /// fields match linkdt's leading fields by name and type in order gets linkdt with its own
-        /// values copied in; extra fields of linkdt keep the values already in linkdt, which may
-        /// come from the previous entity.
+        /// fields match linkdt's leading fields by name and type in order gets a copy of linkdt with
+        /// its own values copied in; extra fields keep linkdt's values, and linkdt is left unchanged.
         /// </summary>
         public static int LinkDataTableToEntity(GenericDataTable linkdt, IEntityIDMgd ent, IDizionarioMgd diz)
         {
@@ -810,6 +809,7 @@ namespace DravoTro
                 foreach (CADDatoArrayMgd.CADDato cad in ents)
                 {
                     GenericDataTable bridavan = new GenericDataTable(cad.GetEntityID(), null);
+                    GenericDataTable linked = new GenericDataTable(linkdt.Name) { Rows = linkdt.Rows.Select(r => new GenericDataRow { Name = r.Name, Type = r.Type, Length = r.Length, IsTagField = r.IsTagField, value = r.value }).ToList() };
                     if (linkdt.Rows.Count >= bridavan.Rows.Count)
                     {
                         bool isEqual = true;
@@ -825,12 +825,10 @@ namespace DravoTro
                                 isEqual = false;
                                 break;
                             }
-                            // linkdt is shared across entities, so values are overwritten in place
-                            // on each match.
-                            linkdt.Rows[irow].value = bridavan.Rows[irow].value;
+                            linked.Rows[irow].value = bridavan.Rows[irow].value;
                         }
                         if (isEqual)
-                            SaveDataTableToEntity(linkdt, cad.GetEntityID());
+                            SaveDataTableToEntity(linked, cad.GetEntityID());
                     }
                     f.PerformStep();
                 }
