@@ -956,9 +956,9 @@ namespace DravoTro
                         DocX document = DocX.Load(pathModel);
                         string filename = folder + "\\";
                         GenericDataRow gdr = bridavan.Rows.FirstOrDefault(t => t.Name == "IMG_FOLDER");
-                        // Throws, and so makes the export return 0, when the table has no
-                        // IMG_FOLDER row.
-                        string img_folder = gdr.value.ToString();
+                        // Without an IMG_FOLDER row img_folder stays null and the image fields
+                        // are replaced as text.
+                        string img_folder = gdr?.value.ToString();
                         foreach (GenericDataRow dr in bridavan.Rows)
                         {
                             string docx_field = "<#" + dr.Name + "#>";

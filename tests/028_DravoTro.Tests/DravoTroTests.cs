@@ -176,4 +176,23 @@ public class DravoTroTests : CadHostTest
             Assert.Empty(doc.MainDocumentPart.ImageParts);
         }
     }
+
+    [Fact]
+    public void DtDocxWritesTheDocumentsOfATableWithoutAnImageFolder()
+    {
+        string model = Path.Combine(dir, "modello.docx");
+        using (var doc = WordprocessingDocument.Create(model, DocumentFormat.OpenXml.WordprocessingDocumentType.Document))
+            doc.AddMainDocumentPart().Document = new W.Document(new W.Body(new W.Paragraph(new W.Run(new W.Text("Palo <#NOME#>, quota <#QUOTA#>")))));
+        Drawing start = Pipes();
+        for (int i = 0; i < 2; i++)
+            start.Entities[i].SetXData(Values, Attributes("NOME", "P" + (i + 1), "string", "QUOTA", (12.5 * (i + 1)).ToString(System.Globalization.CultureInfo.InvariantCulture), "double"));
+        string outDir = Path.Combine(dir, "schede");
+        Directory.CreateDirectory(outDir);
+        Run(start, "DTDOCX", "PALI", model, outDir);
+
+        Assert.Contains("Documenti creati in", log);
+        Assert.Equal(new[] { "P1.docx", "P2.docx" }, Directory.GetFiles(outDir).Select(Path.GetFileName).OrderBy(f => f).ToArray());
+        using (var doc = WordprocessingDocument.Open(Path.Combine(outDir, "P2.docx"), false))
+            Assert.Equal("Palo P2, quota 25", doc.MainDocumentPart.Document.Body.InnerText);
+    }
 }
