@@ -67,7 +67,7 @@ namespace MapTiles
             {
                 z = ZONES.AUSTRALIA;
             }
-            else if (C.Lat < -10 && C.Lat > -29 && C.Lng < -179 && C.Lng > -100)
+            else if (C.Lat < -10 && C.Lat > -29 && C.Lng > -179 && C.Lng < -100)
             {
                 z = ZONES.AUSTRALIA;
             }

@@ -136,6 +136,14 @@ public class MapTilesTests : IDisposable
     }
 
     [Fact]
+    public void Elevation_tile_of_the_South_Pacific_east_of_the_date_line_comes_from_the_Australia_folder()
+    {
+        Run("ElevationSouthPacific");
+        Assert.Contains("http://dds.cr.usgs.gov/srtm/version2_1/SRTM3/Australia/S22W176.hgt.zip", server.Requests);
+        Assert.True(File.Exists(Path.Combine(tmp, "srtm", "S22W176.hgt")));
+    }
+
+    [Fact]
     public void Settings_are_saved_to_settings_xml_and_applied()
     {
         Run("SettingsSaved");

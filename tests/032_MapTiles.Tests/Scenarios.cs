@@ -142,6 +142,27 @@ public static class Scenarios
         Assert.Equal(new[] { "DialogForm: Browse For Folder", "SaveForm: Save elevation points" }, Seen);
     }
 
+    /// <summary>An area in the South Pacific east of the date line (Tonga).</summary>
+    public static void ElevationSouthPacific(MapTilesForm f)
+    {
+        Type(f, -21.13, -175.25, -21.15, -175.21, 10);
+        OnDialog = d =>
+        {
+            if (d is SaveForm)
+            {
+                Find<TextBox>(d, "tb_folder").Text = Path.Combine(Tmp, "out");
+                Find<Button>(d, "b_save").PerformClick();
+                return true;
+            }
+            var owner = F<FolderBrowserDialog>(d, "owner");
+            owner.SelectedPath = Path.Combine(Tmp, "srtm");
+            F<Button>(owner, "okButton").PerformClick();
+            return true;
+        };
+        F<ToolStrip>(f, "toolStrip1").Items["b_elev"].PerformClick();
+        Assert.Equal(new[] { "DialogForm: Browse For Folder", "SaveForm: Save elevation points" }, Seen);
+    }
+
     public static void SettingsSaved(MapTilesForm f)
     {
         var gMap = F<GMapControl>(f, "gMap");
