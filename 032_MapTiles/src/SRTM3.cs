@@ -205,10 +205,10 @@ namespace MapTiles
             // The south and west edges are floored to whole arc-minutes. For example, 47.5583
             // gives 33 minutes, which is 47.55.
             var lat = bR.Lat;
-            int latMin = (int)((lat - (int)lat) * 60);
+            int latMin = (int)Math.Floor((lat - (int)lat) * 60);
 
             var lng = tL.Lng;
-            int lngMin = (int)((lng - (int)lng) * 60);
+            int lngMin = (int)Math.Floor((lng - (int)lng) * 60);
 
 
             double leftBottomLat = (int)lat + (latMin) / 60.0;

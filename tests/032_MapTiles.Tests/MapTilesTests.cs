@@ -136,11 +136,16 @@ public class MapTilesTests : IDisposable
     }
 
     [Fact]
-    public void Elevation_tile_of_the_South_Pacific_east_of_the_date_line_comes_from_the_Australia_folder()
+    public void Elevation_of_a_South_Pacific_area_east_of_the_date_line_comes_from_the_Australia_folder_and_covers_the_area()
     {
         Run("ElevationSouthPacific");
         Assert.Contains("http://dds.cr.usgs.gov/srtm/version2_1/SRTM3/Australia/S22W176.hgt.zip", server.Requests);
         Assert.True(File.Exists(Path.Combine(tmp, "srtm", "S22W176.hgt")));
+        // The points reach the area's south and west edges (-21.16, -175.26).
+        double[][] points = File.ReadAllLines(Path.Combine(tmp, "out", "SRTM3_points.txt"))
+            .Select(l => l.Split(',').Select(t => double.Parse(t, System.Globalization.CultureInfo.InvariantCulture)).ToArray()).ToArray();
+        Assert.True(points.Min(v => v[1]) <= -21.16);
+        Assert.True(points.Min(v => v[0]) <= -175.26);
     }
 
     [Fact]

@@ -145,7 +145,7 @@ public static class Scenarios
     /// <summary>An area in the South Pacific east of the date line (Tonga).</summary>
     public static void ElevationSouthPacific(MapTilesForm f)
     {
-        Type(f, -21.13, -175.25, -21.15, -175.21, 10);
+        Type(f, -21.13, -175.26, -21.16, -175.21, 10);
         OnDialog = d =>
         {
             if (d is SaveForm)
