@@ -786,9 +786,8 @@ namespace DravoTro
 
         /// <summary>
         /// With an entity, writes linkdt to it. With null, every entity with attribute xdata whose
-        /// fields match linkdt's leading fields by name and type in order gets linkdt with its own
-        /// values copied in; extra fields of linkdt keep the values already in linkdt, which may
-        /// come from the previous entity.
+        /// fields match linkdt's leading fields by name and type in order gets a copy of linkdt with
+        /// its own values copied in; extra fields keep linkdt's values, and linkdt is left unchanged.
         /// </summary>
         public static int LinkDataTableToEntity(GenericDataTable linkdt, IEntityIDMgd ent, IDizionarioMgd diz)
         {
@@ -810,6 +809,7 @@ namespace DravoTro
                 foreach (CADDatoArrayMgd.CADDato cad in ents)
                 {
                     GenericDataTable bridavan = new GenericDataTable(cad.GetEntityID(), null);
+                    GenericDataTable linked = new GenericDataTable(linkdt.Name) { Rows = linkdt.Rows.Select(r => new GenericDataRow { Name = r.Name, Type = r.Type, Length = r.Length, IsTagField = r.IsTagField, value = r.value }).ToList() };
                     if (linkdt.Rows.Count >= bridavan.Rows.Count)
                     {
                         bool isEqual = true;
@@ -825,12 +825,10 @@ namespace DravoTro
                                 isEqual = false;
                                 break;
                             }
-                            // linkdt is shared across entities, so values are overwritten in place
-                            // on each match.
-                            linkdt.Rows[irow].value = bridavan.Rows[irow].value;
+                            linked.Rows[irow].value = bridavan.Rows[irow].value;
                         }
                         if (isEqual)
-                            SaveDataTableToEntity(linkdt, cad.GetEntityID());
+                            SaveDataTableToEntity(linked, cad.GetEntityID());
                     }
                     f.PerformStep();
                 }
@@ -958,9 +956,9 @@ namespace DravoTro
                         DocX document = DocX.Load(pathModel);
                         string filename = folder + "\\";
                         GenericDataRow gdr = bridavan.Rows.FirstOrDefault(t => t.Name == "IMG_FOLDER");
-                        // Throws, and so makes the export return 0, when the table has no
-                        // IMG_FOLDER row.
-                        string img_folder = gdr.value.ToString();
+                        // Without an IMG_FOLDER row img_folder stays null and the image fields
+                        // are replaced as text.
+                        string img_folder = gdr?.value.ToString();
                         foreach (GenericDataRow dr in bridavan.Rows)
                         {
                             string docx_field = "<#" + dr.Name + "#>";
