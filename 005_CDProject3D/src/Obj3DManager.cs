@@ -299,7 +299,8 @@ namespace CDProject3D
 
         /// <summary>
         /// Inserts one block per placement at its chainage along the alignment, explodes it, and
-        /// tags each resulting entity with the alignment name and an empty point name.
+        /// tags each resulting entity with the alignment name, an empty point name and the block
+        /// name.
         /// </summary>
         public void Insert3DObjsOnAlignment(Obj3DData el, string nomeinternotrac)
         {
@@ -366,6 +367,7 @@ namespace CDProject3D
                                     dtarr.Add(1001, SUBENTAPP);
                                     dtarr.Add(1000, nomeinternotrac);
                                     dtarr.Add(1000, "");
+                                    dtarr.Add(1000, el.Nome_blocco);
 
                                     lineID.SetXData(dtarr);
                                 }
@@ -473,6 +475,7 @@ namespace CDProject3D
                                             dtarr.Add(1001, SUBENTAPP);
                                             dtarr.Add(1000, nomeinternotrac);
                                             dtarr.Add(1000, nomeVX);
+                                            dtarr.Add(1000, el.Nome_blocco);
                                             lineID.SetXData(dtarr);
                                         }
                                     }
@@ -494,8 +497,9 @@ namespace CDProject3D
 
         /// <summary>
         /// Erases entities tagged with SUBENTAPP for this alignment. With eliminaTutto it removes
-        /// all of them; otherwise only those whose stored point name equals Nome_punto of a listed
-        /// object with Draw not 2.
+        /// all of them; otherwise only those whose stored point name and block name equal Nome_punto
+        /// and Nome_blocco of a listed object with Draw not 2 (entities tagged without a block name
+        /// match on the point name alone).
         /// </summary>
         public void Delete3DObjs(string nomeinternotrac, bool eliminaTutto=false)
         {
@@ -543,11 +547,11 @@ namespace CDProject3D
 
                             if (regap.GetCount() > 0)
                             {
-                                // Alignment placements store an empty point name, so they match
-                                // objects whose Nome_punto is empty.
+                                // Alignment placements store an empty point name, so the block
+                                // name (item 3) tells apart the objects whose Nome_punto is empty.
                                 string occNomeBlocco = regap[2].GetStringa();
                                 string occNomeTrac = regap[1].GetStringa();
-                                if (occNomeTrac == nomeinternotrac && occNomeBlocco == item.Nome_punto)
+                                if (occNomeTrac == nomeinternotrac && occNomeBlocco == item.Nome_punto && (regap.GetCount() < 4 || regap[3].GetStringa() == item.Nome_blocco))
                                 {
                                     eu.EraseEntity(idEnt);
                                 }

@@ -73,8 +73,9 @@ public class CD3DsaTests : CadHostTest
         Assert.DoesNotContain(d.Entities, e => e.Layer == "CD-SEZAUT3D");
     }
 
-    /// <summary>CD3DSA's model: the central section CD-T1 from chainage 0 to 150, the edge CD-TM on both sides.</summary>
-    Drawing Model()
+    /// <summary>CD3DSA's model: the central section CD-T1 from chainage 0 to 150, the edge CD-TM on both sides; more adds
+    /// to the workbook before it is imported.</summary>
+    Drawing Model(Action<SLDocument> more = null)
     {
         CD3DSA("b_expExcel", "fileName=" + Xlsx, "", "No", "b_cancel");
         var doc = new SLDocument(Xlsx);
@@ -86,6 +87,7 @@ public class CD3DsaTests : CadHostTest
             doc.SetCellValue(3, 1, 150.0);
             doc.SetCellValue(3, 2, sheet == "Sezione CENTRALE" ? "1" : "M");
         }
+        more?.Invoke(doc);
         doc.SaveAs(Xlsx);
         return CD3DSA("b_impExcel", "fileName=" + Xlsx, "", "", "b_OK", "b_ok");
     }
@@ -139,5 +141,42 @@ public class CD3DsaTests : CadHostTest
         Dictionary<string, Entity> lines = Lines(u);
         Assert.Equal(212, lines["ASSE"].Vertices[0].Point.z, 6);
         Assert.Equal(211.9, lines["SC3"].Vertices[0].Point.z, 6);
+    }
+
+    /// <summary>Two 3D objects on the alignment (no point name): the block PALO (a 3 m pole) at chainage 20 and CARTELLO
+    /// (a 1 m sign) at chainage 60, both drawn by the first OK; then PALO is left as it is (2) and OK draws again: the pole
+    /// stays and the sign is there once.</summary>
+    [Fact]
+    public void AnObjectLeftAsItIsKeepsItsGeometryWhenAnotherIsDrawnAgain()
+    {
+        Drawing0();
+        foreach (var (name, height) in new[] { ("PALO", 3.0), ("CARTELLO", 1.0) })
+        {
+            var line = new Entity("LINE");
+            line.Data.Set(10, new Point3DMgd(0, 0, 0));
+            line.Data.Set(11, new Point3DMgd(0, 0, height));
+            road.Add(line, road.AddRecord(Drawing.BlockTable, name));
+        }
+        Drawing d = Model(doc =>
+        {
+            foreach (var (name, chainage) in new[] { ("PALO", 20.0), ("CARTELLO", 60.0) })
+            {
+                doc.AddWorksheet("3DOBJ_" + name);
+                doc.SetCellValue(1, 2, name);
+                doc.SetCellValue(2, 2, name);
+                doc.SetCellValue(3, 2, "Tracciato");
+                doc.SetCellValue(7, 1, chainage);
+                doc.SetCellValue(7, 3, 0.0);
+                doc.SetCellValue(7, 4, 0.0);
+            }
+        });
+        // The placed entities by the chainage (x) they stand at.
+        Func<Drawing, int[]> placed = dr => new[] { 20, 60 }.Select(x => dr.Entities.Count(e => e.GetXData("CD-C_CD3DSA_POINTOBJ") != null
+            && Math.Abs(((Point3DMgd)e.Data.Get(10)).x - x) < 1e-6)).ToArray();
+        Assert.Equal(new[] { 1, 1 }, placed(d));
+        List<Item> objects = d.Entities.Single(e => e.Dictionaries.ContainsKey("CD-C_DIZ_CD3DSA")).Dictionaries["CD-C_DIZ_CD3DSA"];
+        Assert.Equal("PALO", objects.Get(0));
+        objects.Set(4, 2);
+        Assert.Equal(new[] { 1, 1 }, placed(Run(d, "CD3DSA", handle, "b_OK", "b_ok")));
     }
 }
