@@ -657,10 +657,12 @@ namespace Quatania.CDBIM_PQ_Set
                                     }
                                     string search = luple[k].Item2;
                                     // After removing at k, k steps back so that the entry that
-                                    // moved into slot k is written on the next pass.
+                                    // moved into slot k is written on the next pass. The entry of
+                                    // this set is removed from eraseData, not one of another set
+                                    // with the same property name.
                                     luple.RemoveAt(k);
                                     k--;
-                                    eraseData.Remove(eraseData.FirstOrDefault(t => t.Item2 == search));
+                                    eraseData.Remove(eraseData.FirstOrDefault(t => t.Item1 == curpset && t.Item2 == search));
                                 }
                             }
                             xdnew.Add(1000, "pset");
@@ -721,11 +723,11 @@ namespace Quatania.CDBIM_PQ_Set
                                     i++;
                                 }
                                 // The lookup uses xdor[i - 1], which is the name slot now that i
-                                // sits on the value. Only full "name|type" keys are matched here,
-                                // so a property matched by its bare old-style name stays in
-                                // eraseData and is appended again later.
+                                // sits on the value. Only full "name|type" keys of this set are
+                                // matched here, so a property matched by its bare old-style name
+                                // stays in eraseData and is appended again later.
                                 luple.Remove(luple.FirstOrDefault(t => t.Item2 + "|" + t.Item4 == xdor[i - 1].GetStringa()));
-                                eraseData.Remove(eraseData.FirstOrDefault(t => t.Item2 + "|" + t.Item4 == xdor[i - 1].GetStringa()));
+                                eraseData.Remove(eraseData.FirstOrDefault(t => t.Item1 == curpset && t.Item2 + "|" + t.Item4 == xdor[i - 1].GetStringa()));
                             } else
                             {
                                 xdnew.Add(1000, xdor[i].GetStringa());
@@ -767,15 +769,16 @@ namespace Quatania.CDBIM_PQ_Set
                         // This is the append pass. Extended properties not consumed by the merge
                         // above are added under their set name. rightps records whether that set
                         // already has a header in xdnew. If it does not, a new header is written
-                        // at the end.
+                        // at the end. Only the last stored set (curpset) can have a header here,
+                        // so its entries are taken first, while its header is still the last one.
                         bool rightps = false;
-                        var lop = eraseData.ToLookup(t => t.Item1);
+                        var lop = eraseData.OrderBy(t => t.Item1 != curpset).ToLookup(t => t.Item1);
                         for (int k = 0; k < lop.Count; k++)
                         {
                             string psname = lop.ElementAt(k).Key;
                             // The entries are appended at the end of xdnew, not directly after the
-                            // matching header. Because xdnew grows while this loop runs, the new
-                            // entries fall under whichever set is last in the data.
+                            // matching header, so they fall under whichever set is last in the
+                            // data: the matching one, as it is taken before any new header.
                             for(int i=0; i<xdnew.GetCount(); i++)
                             {
                                 if(xdnew[i].Tipo==1000 && xdnew[i].GetStringa() == "pset")

@@ -78,6 +78,69 @@ namespace Quatania.CDBIM_PQ_Set.Tests
             }
         }
 
+        /// <summary>CDBIMPQSET with values extended to another wall: the wall type has the custom sets Pset_Cls and
+        /// Pset_Muro (in this order), both with a Note; the other wall holds the sets stored (set, name|type, value). The
+        /// values are typed (null: cleared) and extended; OK, "S", the other wall. Returns the other wall's properties as
+        /// set/name=value, the set being the one whose header comes before the property.</summary>
+        static string[] ExtendToAnotherWall(string[][] stored, params (string set, string name, object value)[] values)
+        {
+            using (var s = new Scenario())
+            {
+                IEntityIDMgd wall = Setup(s), other = Setup(s);
+                File.WriteAllText(s.File_("CDBIM\\PropertySet\\IfcWall__Custom.pset"),
+                    "[ { \"Name\": \"Pset_Cls\", \"Properties\": { \"Classe\": \"IfcLabel\", \"Note\": \"IfcLabel\" }, \"IsCustom\": true }, " +
+                    "{ \"Name\": \"Pset_Muro\", \"Properties\": { \"Spessore\": \"IfcLengthMeasure\", \"Note\": \"IfcLabel\" }, \"IsCustom\": true } ]");
+                var x = new CADDatoArrayMgd(1001, "CD-BIM-PSET");
+                foreach (string[] p in stored)
+                {
+                    x.Add(1000, "pset"); x.Add(1000, p[0]);
+                    x.Add(1000, p[1]); x.Add(1000, p[2]);
+                }
+                other.SetXData(x);
+                CheckIfcObjDefinition();
+                Session.Answer = prompt => prompt.Contains("oggetto 3D") ? Handle(wall) : prompt.Contains("Estendere") ? "S" : Handle(other);
+                var ui = new Ui().On("FormPQSet", f =>
+                {
+                    var tv = Ui.Get<TreeView>(f, "tvPQset");
+                    var g = Ui.Get<DataGridView>(f, "dgvData");
+                    foreach (var (set, name, value) in values)
+                    {
+                        tv.SelectedNode = tv.Nodes.Find(set, true).Single();
+                        int row = Enumerable.Range(0, g.RowCount).Single(r => (string)g[0, r].Value == name);
+                        g[2, row].Value = value;
+                        g.ClearSelection();
+                        g[2, row].Selected = true;
+                        Ui.Get<ToolStripMenuItem>(f, "cms_Extend").Checked = true;
+                        Ui.Call(f, "cms_Extend_Click", null, EventArgs.Empty);
+                    }
+                    f.DialogResult = DialogResult.OK;
+                });
+                ui.Run(() => { new PQ_Manager().Run(s.CDPath + "CDBIM", "CDBIMPQSET"); return 0; });
+
+                var after = new CADDatoArrayMgd();
+                other.GetXData("CD-BIM-PSET", after);
+                string set_ = null;
+                var props = new System.Collections.Generic.List<string>();
+                for (int i = 1; i < after.GetCount(); i += 2)
+                {
+                    if (after[i].GetStringa() == "pset") set_ = after[i + 1].GetStringa();
+                    else props.Add(set_ + "/" + after[i].GetStringa() + "=" + (after[i + 1].Tipo == 1040
+                        ? after[i + 1].GetDouble().ToString(System.Globalization.CultureInfo.InvariantCulture) : after[i + 1].GetStringa()));
+                }
+                return props.OrderBy(t => t, StringComparer.Ordinal).ToArray();
+            }
+        }
+
+        /// <summary>The other wall holds Pset_Muro only, with its Note; Classe and Note of Pset_Cls, Spessore and Note of
+        /// Pset_Muro extended: each value is stored under its own set.</summary>
+        [Fact]
+        public void ExtendedValuesReachTheirOwnSetsOnAnotherEntity()
+        {
+            Assert.Equal(new[] { "Pset_Cls/Classe|IfcLabel=C30", "Pset_Cls/Note|IfcLabel=cls", "Pset_Muro/Note|IfcLabel=muro", "Pset_Muro/Spessore|IfcLengthMeasure=0.3" },
+                ExtendToAnotherWall(new[] { new[] { "Pset_Muro", "Note|IfcLabel", "vecchio" } },
+                    ("Pset_Cls", "Classe", "C30"), ("Pset_Cls", "Note", "cls"), ("Pset_Muro", "Spessore", 0.3), ("Pset_Muro", "Note", "muro")));
+        }
+
         /// <summary>CDBIMPQMAN as 010 runs it: a new custom property set for the wall type (a second one under the
         /// same name refused), a field of the existing set renamed; OK rewrites the type's __Custom.pset and renames
         /// the field in the xdata of the drawing's walls.</summary>
