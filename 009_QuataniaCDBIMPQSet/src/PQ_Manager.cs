@@ -637,23 +637,27 @@ namespace Quatania.CDBIM_PQ_Set
                         {
                             // Before moving on to the next "pset" header, the extended values of
                             // the previous set that were not matched in the stored data are
-                            // appended here. This keeps new properties inside their own set. luple
-                            // is assigned only at the first header, so reaching here with curpset
-                            // still empty is what keeps a null luple from being dereferenced.
+                            // appended here, the empty ones left out. This keeps new properties
+                            // inside their own set. luple is assigned only at the first header, so
+                            // reaching here with curpset still empty is what keeps a null luple
+                            // from being dereferenced.
                             if(curpset != "" && luple.Count > 0)
                             {
                                 for(int k=0; k<luple.Count; k++)
                                 {
-                                    xdnew.Add(1000, luple[k].Item2 + "|" + luple[k].Item4);
-                                    if (luple[k].Item3.Type == typeof(string) ||luple[k].Item3.Type == typeof(object))
+                                    if (luple[k].Item3.Value != null && luple[k].Item3.Value.ToString() != "")
                                     {
-                                        xdnew.Add(1000, (string)luple[k].Item3.Value);
-                                    } else if (luple[k].Item3.Type == typeof(int))
-                                    {
-                                        xdnew.Add(1070, (int)luple[k].Item3.Value);
-                                    } else
-                                    {
-                                        xdnew.Add(1040, (double)luple[k].Item3.Value);
+                                        xdnew.Add(1000, luple[k].Item2 + "|" + luple[k].Item4);
+                                        if (luple[k].Item3.Type == typeof(string) ||luple[k].Item3.Type == typeof(object))
+                                        {
+                                            xdnew.Add(1000, (string)luple[k].Item3.Value);
+                                        } else if (luple[k].Item3.Type == typeof(int))
+                                        {
+                                            xdnew.Add(1070, (int)luple[k].Item3.Value);
+                                        } else
+                                        {
+                                            xdnew.Add(1040, (double)luple[k].Item3.Value);
+                                        }
                                     }
                                     string search = luple[k].Item2;
                                     // After removing at k, k steps back so that the entry that

@@ -141,6 +141,16 @@ namespace Quatania.CDBIM_PQ_Set.Tests
                     ("Pset_Cls", "Classe", "C30"), ("Pset_Cls", "Note", "cls"), ("Pset_Muro", "Spessore", 0.3), ("Pset_Muro", "Note", "muro")));
         }
 
+        /// <summary>The other wall holds Pset_Muro (Note) and then Pset_Cls (Classe); Spessore of Pset_Muro extended with
+        /// no value and Classe extended: Pset_Muro keeps its Note, Classe takes the new value.</summary>
+        [Fact]
+        public void AnEmptyValueExtendedToASetThatLacksItAddsNothing()
+        {
+            Assert.Equal(new[] { "Pset_Cls/Classe|IfcLabel=C30", "Pset_Muro/Note|IfcLabel=vecchio" },
+                ExtendToAnotherWall(new[] { new[] { "Pset_Muro", "Note|IfcLabel", "vecchio" }, new[] { "Pset_Cls", "Classe|IfcLabel", "C25" } },
+                    ("Pset_Muro", "Spessore", null), ("Pset_Cls", "Classe", "C30")));
+        }
+
         /// <summary>CDBIMPQMAN as 010 runs it: a new custom property set for the wall type (a second one under the
         /// same name refused), a field of the existing set renamed; OK rewrites the type's __Custom.pset and renames
         /// the field in the xdata of the drawing's walls.</summary>
