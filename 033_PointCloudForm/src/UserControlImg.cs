@@ -334,14 +334,15 @@ namespace PointCloudForm {
       }
 
       /// <summary>
-      /// Only entries present in _pts_save and _lines_save are shifted; later ones stay. A point whose
-      /// shifted position falls outside 0..Width or 0..Height keeps its last position. Line points
-      /// are always shifted.
+      /// Only entries present in _pts_save and _lines_save are shifted; later ones stay. Points are
+      /// stored relative to the control centre, as the image origin is: a point on the image (0..Width,
+      /// 0..Height from the origin at the drag start) moves with it, one off the image keeps its last
+      /// position. Line points are always shifted.
       /// </summary>
       private void UpdateEntsPosition() {
          for (int i = 0; i < _pts.Count && i < _pts_save.Count; i++) {
-            if (_pts_save[i].X + deltaX >= 0 && _pts_save[i].X + deltaX < zfbmp.Width)
-               if (_pts_save[i].Y + deltaY >= 0 && _pts_save[i].Y + deltaY < zfbmp.Height) {
+            if (_pts_save[i].X - xOriginCur >= 0 && _pts_save[i].X - xOriginCur < zfbmp.Width)
+               if (_pts_save[i].Y - yOriginCur >= 0 && _pts_save[i].Y - yOriginCur < zfbmp.Height) {
                   Point p = new Point(_pts_save[i].X + deltaX, _pts_save[i].Y + deltaY);
                   _pts[i] = p;
                }
