@@ -21,6 +21,8 @@ namespace PointCloudForm
 		// THREAD OPERATIVI
 		private System.Threading.Thread importationThread;
 		private System.Threading.Thread progressThread;
+		// Set on the UI thread when the import's own close (normal or error) runs.
+		private bool importEnded;
 
 		/// <summary>
 		/// NORMAL_CLOSE and ERROR_CLOSE come from the import thread, depending on whether the
@@ -408,6 +410,9 @@ namespace PointCloudForm
 			switch (closeType)
 			{
 				case FormCloseType.NORMAL_CLOSE:
+					// A cancel prompt still open under this message then only closes the form: the
+					// model reported here stays.
+					importEnded = true;
 					// FERMO THREAD PROGRESSIVO BARRA
 					progressThread.Abort();
 					SetControlProperty(textBox_Importation, "text", diz.TrMsg("Importazione terminata!"));
@@ -439,7 +444,7 @@ namespace PointCloudForm
 						buttons,
 						MessageBoxIcon.Exclamation);
 
-					if (result == DialogResult.OK)
+					if (result == DialogResult.OK && !importEnded)
 					{
 						SetControlProperty(button_StopThread, "enabled", false);
 						SetControlProperty(textBox_Importation, "text", diz.TrMsg("Importazione in sospensione!..."));
@@ -466,6 +471,7 @@ namespace PointCloudForm
 					break;
 
 				case FormCloseType.ERROR_CLOSE:
+					importEnded = true;
 					// FERMO THREAD PROGRESSIVO BARRA
 					progressThread.Abort();
 					SetControlProperty(textBox_Importation, "text", diz.TrMsg("Importazione terminata con errore!"));
