@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Windows.Forms;
 using Quatania.CDTranslatorMgd;
 
@@ -144,6 +145,11 @@ namespace PointCloudForm
                     // GetDataGridView reads only the first four rows.
                     if (ReadMatrixFile(openFileDialog1.FileName, ref row1, ref row2, ref row3, ref row4))
                     {
+                        // The file's numbers have a decimal point (a comma separates fields): the grid
+                        // shows them in the current culture, in which GetDataGridView reads it.
+                        foreach (string[] r in new[] { row1, row2, row3, row4 })
+                            for (int i = 0; i < r.Length; i++)
+                                if (double.TryParse(r[i], NumberStyles.Float, CultureInfo.InvariantCulture, out double v)) r[i] = v.ToString("R");
                         dataGridViewmat.Rows.Clear();
                         dataGridViewmat.Rows.Add("r1", row1[0], row1[1], row1[2], row1[3]);
                         dataGridViewmat.Rows.Add("r2", row2[0], row2[1], row2[2], row2[3]);
@@ -283,8 +289,8 @@ namespace PointCloudForm
         /// <summary>
         /// Returns false only for an empty grid, and a non-empty grid must have at least four rows.
         /// A null cell leaves 0 in the array. Text that TryParse rejects also gives 0, because
-        /// TryParse sets d to 0 on failure. Parsing uses the current culture, like the ToString
-        /// calls in WriteMatrix2File.
+        /// TryParse sets d to 0 on failure. Parsing uses the current culture, in which the grid
+        /// shows its values (a matrix file's too, see buttonselfile_Click).
         /// </summary>
         private bool GetDataGridView(ref double[] row1, ref double[] row2, ref double[] row3, ref double[] row4)
         {
@@ -433,11 +439,12 @@ namespace PointCloudForm
                 using (System.IO.StreamWriter file = new System.IO.StreamWriter(_export_filename))
                 {
                     // One row per line, values separated by a single space, which is one of the
-                    // delimiters ReadMatrixFile accepts.
-                    file.WriteLine(row1[0].ToString() + " " + row1[1].ToString() + " " + row1[2].ToString() + " " + row1[3].ToString());
-                    file.WriteLine(row2[0].ToString() + " " + row2[1].ToString() + " " + row2[2].ToString() + " " + row2[3].ToString());
-                    file.WriteLine(row3[0].ToString() + " " + row3[1].ToString() + " " + row3[2].ToString() + " " + row3[3].ToString());
-                    file.WriteLine(row4[0].ToString() + " " + row4[1].ToString() + " " + row4[2].ToString() + " " + row4[3].ToString());
+                    // delimiters ReadMatrixFile accepts, with a decimal point (a comma is one too).
+                    CultureInfo ic = CultureInfo.InvariantCulture;
+                    file.WriteLine(row1[0].ToString(ic) + " " + row1[1].ToString(ic) + " " + row1[2].ToString(ic) + " " + row1[3].ToString(ic));
+                    file.WriteLine(row2[0].ToString(ic) + " " + row2[1].ToString(ic) + " " + row2[2].ToString(ic) + " " + row2[3].ToString(ic));
+                    file.WriteLine(row3[0].ToString(ic) + " " + row3[1].ToString(ic) + " " + row3[2].ToString(ic) + " " + row3[3].ToString(ic));
+                    file.WriteLine(row4[0].ToString(ic) + " " + row4[1].ToString(ic) + " " + row4[2].ToString(ic) + " " + row4[3].ToString(ic));
                 }
             }
             catch (System.Exception)

@@ -32,11 +32,14 @@ public class PointCloudTests : CadHostTest
     Drawing Run(params string[] script) => RunOn(null, script);
 
     /// <summary>Runs CadHost with the script on the drawing file (a new drawing when null) and returns the saved drawing.</summary>
-    Drawing RunOn(string drawing, params string[] script)
+    Drawing RunOn(string drawing, params string[] script) => RunWith(drawing, script);
+
+    /// <summary>As RunOn, with the further environment variables given.</summary>
+    Drawing RunWith(string drawing, string[] script, params (string Name, string Value)[] env)
     {
         string output = F("out.dwg.txt");
         // Mono 6.8 on this platform crashes when a thread ends by Thread.Abort unless threads are suspended cooperatively.
-        log = CadHostRun.RunIn(dir, null, drawing, output, script, ("QUATANIA_CDPATH", Cd), ("MONO_THREADS_SUSPEND", "hybrid"));
+        log = CadHostRun.RunIn(dir, null, drawing, output, script, new[] { ("QUATANIA_CDPATH", Cd), ("MONO_THREADS_SUSPEND", "hybrid") }.Concat(env).ToArray());
         return Drawing.Load(output);
     }
 
@@ -156,6 +159,20 @@ public class PointCloudTests : CadHostTest
         Assert.Equal(new[] { "1 0 0 100", "0 1 0 0", "0 0 1 0", "0 0 0 1" }, File.ReadAllLines(F("out.txt")));
         Assert.Equal("104.000 4.000 12.000", File.ReadAllLines(F("moved.xyz"))[24]);
         Assert.Equal("4.000 4.000 12.000", File.ReadAllLines(F("back.xyz"))[24]);
+    }
+
+    [Fact]
+    public void CdPcle_OnAMachineWithCommaDecimals_ExportsTheMatrixWithDotsAndImportsItBack()
+    {
+        // A move of 0.5 along x and 0.25 along z, exported, undone and the exported file applied again.
+        File.WriteAllLines(F("m.txt"), new[] { "1 0 0 0.5", "0 1 0 0", "0 0 1 0.25", "0 0 0 1" });
+        RunWith(null, Drawn("a.xyz",
+            "CD_PCLE", Cloud, "button_matimp", "buttonselfile", "fileName=" + Win("m.txt"), "", "button_apply_mat",
+            "button_matexp", "buttonselfile", "fileName=" + Win("out.txt"), "", "toolStripOk",
+            "button_invert", "button_matimp", "buttonselfile", "fileName=" + Win("out.txt"), "", "button_apply_mat", "button_OK",
+            "CD_PCL", "listView_Models=a", "button_SaveAsciiFile", "fileName=" + F("moved.xyz"), "", "", "button_Ok"), ("LANG", "it_IT.UTF-8"));
+        Assert.Equal(new[] { "1 0 0 0.5", "0 1 0 0", "0 0 1 0.25", "0 0 0 1" }, File.ReadAllLines(F("out.txt")));
+        Assert.Equal("4.500 4.000 12.250", File.ReadAllLines(F("moved.xyz"))[24]);
     }
 
     [Fact]
