@@ -147,9 +147,16 @@ namespace PointCloudForm
         /// <param name="ctxt"></param>
         public SerializerC(SerializationInfo info, StreamingContext ctxt)
         {
-            // The key must match the one written in GetObjectData; GetValue throws if it is
-            // absent. Other fields keep their defaults.
+            // The keys must match the ones written in GetObjectData; GetValue throws if one is
+            // absent. The image comes back from its bytes.
             Intero = (int)info.GetValue("Intero", typeof(int));
+            Testo = (string)info.GetValue("Testo", typeof(string));
+            DataOra = (DateTime)info.GetValue("DataOra", typeof(DateTime));
+            Decimale = (decimal)info.GetValue("Decimale", typeof(decimal));
+            Booleano = (bool)info.GetValue("Booleano", typeof(bool));
+            byte[] immagine = (byte[])info.GetValue("Immagine", typeof(byte[]));
+            if (immagine != null)
+                Immagine = Image.FromStream(new MemoryStream(immagine));
         }
 
 
@@ -160,8 +167,20 @@ namespace PointCloudForm
         /// <param name="ctxt"></param>
         public void GetObjectData(SerializationInfo info, StreamingContext ctxt)
         {
-            // Only Intero is stored; the other properties are lost on a round trip.
+            // Every property is stored; the image as its PNG bytes, which the binder lets through.
             info.AddValue("Intero", this.Intero);
+            info.AddValue("Testo", this.Testo);
+            info.AddValue("DataOra", this.DataOra);
+            info.AddValue("Decimale", this.Decimale);
+            info.AddValue("Booleano", this.Booleano);
+            byte[] immagine = null;
+            if (this.Immagine != null)
+                using (MemoryStream ms = new MemoryStream())
+                {
+                    this.Immagine.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+                    immagine = ms.ToArray();
+                }
+            info.AddValue("Immagine", immagine);
         }
 
         /// <summary>

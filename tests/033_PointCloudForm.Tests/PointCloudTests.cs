@@ -394,6 +394,28 @@ public class PointCloudTests : CadHostTest
     }
 
     [Fact]
+    public void SerializerC_ReadsBackEveryPropertyItWrote()
+    {
+        var data = (SerializerC)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(SerializerC));
+        var picture = new Bitmap(2, 1);
+        picture.SetPixel(0, 0, Color.Red);
+        picture.SetPixel(1, 0, Color.Blue);
+        data.Intero = 7;
+        data.Testo = "muro nord";
+        data.DataOra = new DateTime(2024, 5, 6, 7, 8, 9);
+        data.Decimale = 12.75m;
+        data.Booleano = true;
+        data.Immagine = picture;
+        string file = F("data.bin");
+        Assert.True(data.Serialize(data, file));
+        SerializerC back = data.DeSerialize(file);
+        Assert.Equal(new object[] { 7, "muro nord", new DateTime(2024, 5, 6, 7, 8, 9), 12.75m, true },
+            new object[] { back.Intero, back.Testo, back.DataOra, back.Decimale, back.Booleano });
+        var image = (Bitmap)back.Immagine;
+        Assert.Equal(new[] { Color.Red.ToArgb(), Color.Blue.ToArgb() }, new[] { image.GetPixel(0, 0).ToArgb(), image.GetPixel(1, 0).ToArgb() });
+    }
+
+    [Fact]
     public void SelectFormat2_KnowsTheImportFormatsByExtension()
     {
         string ext = null;
