@@ -1212,15 +1212,14 @@ namespace PointCloudForm
 					{
 						break; // point data are missing
 					}
-					// idx - 1 <= 0 rejects a delimiter at position 0 or 1, so a name must be at
-					// least two characters. Substring(0, idx - 1) also drops the character just
-					// before the delimiter. For example, "P12 ;1;2;3" gives the name "P12".
-					if(idx-1 <= 0)
+					// A delimiter at position 0 (no name) is rejected. The name is everything before
+					// the delimiter: "P12;1;2;3" gives the name "P12".
+					if(idx <= 0)
 					{
 						MessageBox.Show("Error in reading file.");
 						return false;
 					}
-					ptData.Name = buff.Substring(0,idx-1);
+					ptData.Name = buff.Substring(0,idx);
 					indexA = buff.IndexOfAny(delimiterChars, indexA+1);
 					// X and Y each need a delimiter after them. If one is missing, indexA is -1
 					// and Substring throws; only Z may run to the end of the line.

@@ -394,6 +394,16 @@ public class PointCloudTests : CadHostTest
     }
 
     [Fact]
+    public void JoinFormReadPointsFile_KeepsTheWholeNameBeforeTheDelimiter()
+    {
+        string file = F("join.txt");
+        File.WriteAllLines(file, new[] { "name;X;Y;Z", "P12;1.5;2;3", "B7|4|5|6" });
+        var pts = new System.Collections.ArrayList();
+        Assert.True(PointCloud_JoinForm.ReadPointsFile(file, pts));
+        Assert.Equal(new[] { "P12 1.5 2 3", "B7 4 5 6" }, pts.Cast<PointData>().Select(p => $"{p.Name} {p.X} {p.Y} {p.Z}"));
+    }
+
+    [Fact]
     public void SerializerC_ReadsBackEveryPropertyItWrote()
     {
         var data = (SerializerC)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(SerializerC));
