@@ -32,11 +32,14 @@ public class PointCloudTests : CadHostTest
     Drawing Run(params string[] script) => RunOn(null, script);
 
     /// <summary>Runs CadHost with the script on the drawing file (a new drawing when null) and returns the saved drawing.</summary>
-    Drawing RunOn(string drawing, params string[] script)
+    Drawing RunOn(string drawing, params string[] script) => RunWith(drawing, script);
+
+    /// <summary>As RunOn, with the further environment variables given.</summary>
+    Drawing RunWith(string drawing, string[] script, params (string Name, string Value)[] env)
     {
         string output = F("out.dwg.txt");
         // Mono 6.8 on this platform crashes when a thread ends by Thread.Abort unless threads are suspended cooperatively.
-        log = CadHostRun.RunIn(dir, null, drawing, output, script, ("QUATANIA_CDPATH", Cd), ("MONO_THREADS_SUSPEND", "hybrid"));
+        log = CadHostRun.RunIn(dir, null, drawing, output, script, new[] { ("QUATANIA_CDPATH", Cd), ("MONO_THREADS_SUSPEND", "hybrid") }.Concat(env).ToArray());
         return Drawing.Load(output);
     }
 
@@ -156,6 +159,20 @@ public class PointCloudTests : CadHostTest
         Assert.Equal(new[] { "1 0 0 100", "0 1 0 0", "0 0 1 0", "0 0 0 1" }, File.ReadAllLines(F("out.txt")));
         Assert.Equal("104.000 4.000 12.000", File.ReadAllLines(F("moved.xyz"))[24]);
         Assert.Equal("4.000 4.000 12.000", File.ReadAllLines(F("back.xyz"))[24]);
+    }
+
+    [Fact]
+    public void CdPcle_OnAMachineWithCommaDecimals_ExportsTheMatrixWithDotsAndImportsItBack()
+    {
+        // A move of 0.5 along x and 0.25 along z, exported, undone and the exported file applied again.
+        File.WriteAllLines(F("m.txt"), new[] { "1 0 0 0.5", "0 1 0 0", "0 0 1 0.25", "0 0 0 1" });
+        RunWith(null, Drawn("a.xyz",
+            "CD_PCLE", Cloud, "button_matimp", "buttonselfile", "fileName=" + Win("m.txt"), "", "button_apply_mat",
+            "button_matexp", "buttonselfile", "fileName=" + Win("out.txt"), "", "toolStripOk",
+            "button_invert", "button_matimp", "buttonselfile", "fileName=" + Win("out.txt"), "", "button_apply_mat", "button_OK",
+            "CD_PCL", "listView_Models=a", "button_SaveAsciiFile", "fileName=" + F("moved.xyz"), "", "", "button_Ok"), ("LANG", "it_IT.UTF-8"));
+        Assert.Equal(new[] { "1 0 0 0.5", "0 1 0 0", "0 0 1 0.25", "0 0 0 1" }, File.ReadAllLines(F("out.txt")));
+        Assert.Equal("4.500 4.000 12.250", File.ReadAllLines(F("moved.xyz"))[24]);
     }
 
     [Fact]
@@ -374,6 +391,38 @@ public class PointCloudTests : CadHostTest
         Assert.Equal(new[] { "12", "22", "5" }, t);
         File.WriteAllLines(file, new[] { "name;X;Y;Z", "L1;1;2;3" });
         Assert.False(Util.ReadPointsFile(file, ref l1, ref l2, ref t));
+    }
+
+    [Fact]
+    public void JoinFormReadPointsFile_KeepsTheWholeNameBeforeTheDelimiter()
+    {
+        string file = F("join.txt");
+        File.WriteAllLines(file, new[] { "name;X;Y;Z", "P12;1.5;2;3", "B7|4|5|6" });
+        var pts = new System.Collections.ArrayList();
+        Assert.True(PointCloud_JoinForm.ReadPointsFile(file, pts));
+        Assert.Equal(new[] { "P12 1.5 2 3", "B7 4 5 6" }, pts.Cast<PointData>().Select(p => $"{p.Name} {p.X} {p.Y} {p.Z}"));
+    }
+
+    [Fact]
+    public void SerializerC_ReadsBackEveryPropertyItWrote()
+    {
+        var data = (SerializerC)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(SerializerC));
+        var picture = new Bitmap(2, 1);
+        picture.SetPixel(0, 0, Color.Red);
+        picture.SetPixel(1, 0, Color.Blue);
+        data.Intero = 7;
+        data.Testo = "muro nord";
+        data.DataOra = new DateTime(2024, 5, 6, 7, 8, 9);
+        data.Decimale = 12.75m;
+        data.Booleano = true;
+        data.Immagine = picture;
+        string file = F("data.bin");
+        Assert.True(data.Serialize(data, file));
+        SerializerC back = data.DeSerialize(file);
+        Assert.Equal(new object[] { 7, "muro nord", new DateTime(2024, 5, 6, 7, 8, 9), 12.75m, true },
+            new object[] { back.Intero, back.Testo, back.DataOra, back.Decimale, back.Booleano });
+        var image = (Bitmap)back.Immagine;
+        Assert.Equal(new[] { Color.Red.ToArgb(), Color.Blue.ToArgb() }, new[] { image.GetPixel(0, 0).ToArgb(), image.GetPixel(1, 0).ToArgb() });
     }
 
     [Fact]
