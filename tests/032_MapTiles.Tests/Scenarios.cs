@@ -122,9 +122,15 @@ public static class Scenarios
         Assert.True(f.IsDisposed || !f.Visible);
     }
 
-    public static void Elevation(MapTilesForm f)
+    public static void Elevation(MapTilesForm f) => ElevationOf(f, 45.52, 8.30, 45.50, 8.33);
+
+    /// <summary>An area in the South Pacific east of the date line (Tonga).</summary>
+    public static void ElevationSouthPacific(MapTilesForm f) => ElevationOf(f, -21.13, -175.26, -21.16, -175.21);
+
+    /// <summary>The elevation button on the area typed, the .hgt folder and the points' folder chosen.</summary>
+    static void ElevationOf(MapTilesForm f, double latmax, double lonmin, double latmin, double lonmax)
     {
-        Type(f, 45.52, 8.30, 45.50, 8.33, 10);
+        Type(f, latmax, lonmin, latmin, lonmax, 10);
         OnDialog = d =>
         {
             if (d is SaveForm)
@@ -134,27 +140,6 @@ public static class Scenarios
                 return true;
             }
             var owner = F<FolderBrowserDialog>(d, "owner");            // the "Select *.HGT folder" dialog
-            owner.SelectedPath = Path.Combine(Tmp, "srtm");
-            F<Button>(owner, "okButton").PerformClick();
-            return true;
-        };
-        F<ToolStrip>(f, "toolStrip1").Items["b_elev"].PerformClick();
-        Assert.Equal(new[] { "DialogForm: Browse For Folder", "SaveForm: Save elevation points" }, Seen);
-    }
-
-    /// <summary>An area in the South Pacific east of the date line (Tonga).</summary>
-    public static void ElevationSouthPacific(MapTilesForm f)
-    {
-        Type(f, -21.13, -175.26, -21.16, -175.21, 10);
-        OnDialog = d =>
-        {
-            if (d is SaveForm)
-            {
-                Find<TextBox>(d, "tb_folder").Text = Path.Combine(Tmp, "out");
-                Find<Button>(d, "b_save").PerformClick();
-                return true;
-            }
-            var owner = F<FolderBrowserDialog>(d, "owner");
             owner.SelectedPath = Path.Combine(Tmp, "srtm");
             F<Button>(owner, "okButton").PerformClick();
             return true;
