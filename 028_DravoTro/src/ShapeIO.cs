@@ -301,8 +301,8 @@ namespace DravoTro
                         cadEnt.GetDato(data);
                         Point3DMgd  center = data[0].GetPunto();
                         double      radius = data[1].GetDouble();
-                        // setto il numero di vertici n delle spezzate e l'angolo per ogni spezzata
-                        int verticesArco = (int)(2 * Math.PI * radius / passoArchi);
+                        // setto il numero di vertici n delle spezzate (almeno 3, un triangolo, per un cerchio lungo meno di tre passi) e l'angolo per ogni spezzata
+                        int verticesArco = Math.Max(3, (int)(2 * Math.PI * radius / passoArchi));
                         double deltaAngle = 2.0 * Math.PI / verticesArco;
                         double angle = 0.0;
                         // Creates a series of points from the previous return

@@ -73,6 +73,20 @@ public class DravoTroTests : CadHostTest
     }
 
     [Fact]
+    public void ShpExpWritesACircleShorterThanTheStepAsATriangle()
+    {
+        string shp = Path.Combine(dir, "pozzetti.shp");
+        var start = new Drawing();
+        Entity circle = start.Add(new Entity("CIRCLE") { Data = { new Item(10, P(5, 5)), new Item(40, 0.15) } });
+        Run(start, "SHPEXP", "Poligono", circle.Handle, shp, "0");
+
+        // Circumference 0.94 against a step of 1.0: three vertices on the circle, the first repeated to close the ring.
+        IList<DotSpatial.Topology.Coordinate> c = DotSpatial.Data.FeatureSet.Open(shp).Features.Single().Coordinates;
+        Assert.Equal(4, c.Count);
+        Assert.All(c, p => Assert.Equal(0.15, Math.Sqrt((p.X - 5) * (p.X - 5) + (p.Y - 5) * (p.Y - 5)), 6));
+    }
+
+    [Fact]
     public void ShpExpReportsAnIncompleteTableAndWritesNoAttributes()
     {
         Drawing start = Pipes();
