@@ -66,9 +66,9 @@ namespace Quatania.cdrilievo
 
 		    private void EliminaFormato_Click(object sender, EventArgs e)
         { 
-                 // Index 0 is the blank "no format" entry and cannot be deleted. The removal
-                 // reaches the file only when SaveFormati runs on closing.
-                 if (cb_formati.SelectedIndex != 0)
+                 // Index 0 is the blank "no format" entry and cannot be deleted, and -1 is nothing
+                 // chosen. The removal reaches the file only when SaveFormati runs on closing.
+                 if (cb_formati.SelectedIndex > 0)
                  { 
                   if (MessageBox.Show(null, diz.TrMsg("Rimuovere il formato selezionato?"), "CIVIL Design", MessageBoxButtons.YesNo) == DialogResult.No)
                                     return;
@@ -294,6 +294,8 @@ namespace Quatania.cdrilievo
             fileFormati = CDProjectManager.Utils().GetCDPath() + "gps_txt_formats.set";
             if (File.Exists(fileFormati))
                 LoadFormati();
+            else
+                cb_formati.Items.Add("");
         }
 
         void LoadFormati()
@@ -334,7 +336,8 @@ namespace Quatania.cdrilievo
                 sr.Close();
             }
 
-            // The blank first entry means "no format"; every SelectedIndex <= 0 test relies on it.
+            // The blank first entry means "no format" (Init adds it alone when there is no formats
+            // file); every SelectedIndex <= 0 test relies on it.
             cb_formati.Items.Add("");
 
             foreach (var t in Formati)

@@ -146,6 +146,18 @@ public class RilievoTests : CadHostTest
     }
 
     [Fact]
+    public void Cdrilievo_GpsFormatDeleteOnAFreshInstall_IgnoresNoChoiceAndDeletesTheChosenFormat()
+    {
+        string csv = Path.Combine(dir, "gps.txt");
+        File.WriteAllLines(csv, new[] { "P;E;N;H;A", "G5;8.9463;44.4056;19;1.5" });
+        // No formats file yet: delete with no format chosen does nothing; the first format saved, then chosen, is deleted.
+        Run("CDRILIEVO", "b_archivioGPS", "b_elimina", "ck_intestazione=true", "b_file", "fileName=" + csv, "", "cb_nome=P", "cb_long=E",
+            "cb_lat=N", "cb_elev=H", "cb_ha=A", "b_save", "textBoxDato=Rover", "", "cb_formati=Rover", "b_elimina", "", "b_cancel", "b_chiudi");
+        Assert.DoesNotContain("dialog action failed", log);
+        Assert.Empty(File.ReadAllLines(Path.Combine(dir, "CD", "gps_txt_formats.set")));
+    }
+
+    [Fact]
     public void KmlExport_WritesPlacemarksInLongitudeLatitudeOrder()
     {
         string path = Path.Combine(dir, "gps.kml");
