@@ -179,6 +179,7 @@ namespace Quatania.cdrilievo
                 f.SetCampi.Add(cb_ha.SelectedIndex > 0 ? cb_ha.SelectedIndex - 1 : -1);
                 f.SetCampi.Add(cb_gdop.SelectedIndex > 0 ? cb_gdop.SelectedIndex - 1 : -1);
                 f.SetCampi.Add(cb_rms.SelectedIndex > 0 ? cb_rms.SelectedIndex - 1 : -1);
+                f.HasIntestazione = ck_intestazione.Checked;
 
                 Formati.Add(f);
 

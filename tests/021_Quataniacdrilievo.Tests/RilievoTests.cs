@@ -158,6 +158,18 @@ public class RilievoTests : CadHostTest
     }
 
     [Fact]
+    public void Cdrilievo_GpsFormatSavedWithAHeader_SkipsTheHeaderRowWhenChosenAgain()
+    {
+        string csv = Path.Combine(dir, "gps.txt");
+        File.WriteAllLines(csv, new[] { "P;E;N;H;A", "G3;12.4964;41.9028;21;1.6", "G4;12.4971;41.9033;22.5;1.6" });
+        // Saved in one dialog, chosen in the next: the format checks the header box again.
+        Run("CDRILIEVO", "b_archivioGPS", "ck_intestazione=true", "b_file", "fileName=" + csv, "", "cb_nome=P", "cb_long=E", "cb_lat=N",
+            "cb_elev=H", "cb_ha=A", "b_save", "textBoxDato=Rover", "", "b_cancel",
+            "b_archivioGPS", "cb_formati=Rover", "b_file", "fileName=" + csv, "", "b_importa", "b_chiudi");
+        Assert.Equal(new[] { "G3;12.4964;41.9028;21;1.6;;;;", "G4;12.4971;41.9033;22.5;1.6;;;;" }, File.ReadAllLines(Path.Combine(dir, "CD", "ArchivioGPS.set")));
+    }
+
+    [Fact]
     public void KmlExport_WritesPlacemarksInLongitudeLatitudeOrder()
     {
         string path = Path.Combine(dir, "gps.kml");
