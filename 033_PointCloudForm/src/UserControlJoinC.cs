@@ -205,8 +205,8 @@ namespace PointCloudForm
 
         /// <summary>
         /// Every non-new row, checked or not, must have cells 1, 2, 4–6 and 8–10 set, or nothing is
-        /// computed. Name cells may be null. Only checked rows go into pt_list. A coordinate that
-        /// fails to parse becomes 0 silently.
+        /// computed. Name cells may be null. Only checked rows go into pt_list. A checked row whose
+        /// coordinate fails to parse (an emptied cell, "12.5.3") also stops it, with the same message.
         /// </summary>
         private bool PrepareRotraList(ref System.Collections.ArrayList pt_list)
         {
@@ -264,18 +264,24 @@ namespace PointCloudForm
                         jdata._weight = val;
 
 
-                        Double.TryParse(this.dataGridView2.Rows[i].Cells[4].Value.ToString(), out val);
+                        bool ok = Double.TryParse(this.dataGridView2.Rows[i].Cells[4].Value.ToString(), out val);
                         jdata._orx = val;
-                        Double.TryParse(this.dataGridView2.Rows[i].Cells[5].Value.ToString(), out val);
+                        ok &= Double.TryParse(this.dataGridView2.Rows[i].Cells[5].Value.ToString(), out val);
                         jdata._ory = val;
-                        Double.TryParse(this.dataGridView2.Rows[i].Cells[6].Value.ToString(), out val);
+                        ok &= Double.TryParse(this.dataGridView2.Rows[i].Cells[6].Value.ToString(), out val);
                         jdata._orz = val;
-                        Double.TryParse(this.dataGridView2.Rows[i].Cells[8].Value.ToString(), out val);
+                        ok &= Double.TryParse(this.dataGridView2.Rows[i].Cells[8].Value.ToString(), out val);
                         jdata._dex = val;
-                        Double.TryParse(this.dataGridView2.Rows[i].Cells[9].Value.ToString(), out val);
+                        ok &= Double.TryParse(this.dataGridView2.Rows[i].Cells[9].Value.ToString(), out val);
                         jdata._dey = val;
-                        Double.TryParse(this.dataGridView2.Rows[i].Cells[10].Value.ToString(), out val);
+                        ok &= Double.TryParse(this.dataGridView2.Rows[i].Cells[10].Value.ToString(), out val);
                         jdata._dez = val;
+                        if (!ok)
+                        {
+                            System.Windows.Forms.MessageBox.Show(
+                                _diz.TrMsg("Dati di calcolo non completi. Matrice non calcolata."), "PointCloud join");
+                            return false;
+                        }
 
 
                         pt_list.Add(jdata);

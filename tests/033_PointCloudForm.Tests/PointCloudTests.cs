@@ -224,21 +224,28 @@ public class PointCloudTests : CadHostTest
     static string Pts(string prefix, params double[][] pts) =>
         string.Concat(pts.Select((p, i) => $"<PointData Name=\"{prefix}{i + 1}\" X=\"{p[0]}\" Y=\"{p[1]}\" Z=\"{p[2]}\" Useinrotra=\"true\" Weight=\"1\" />"));
 
-    [Fact]
-    public void CdZfpcj_FitsTheRigidMotionOfARegistrationAndMovesTheOriginCloud()
+    /// <summary>cd_pcl with a.xyz and b.xyz imported and b drawn, then cd_zfpcj with the registration reg.xml opened at its grid
+    /// of pairs, then the script's further lines. Homologous points: the destination a is the origin b turned 90 degrees about z
+    /// and moved by (5, 5, 0).</summary>
+    string[] Joined(params string[] more)
     {
-        // Homologous points: the destination is the origin turned 90 degrees about z and moved by (5, 5, 0).
         File.WriteAllText(F("reg.xml"), "<?xml version=\"1.0\"?><Registration xmlns=\"PointCloudForm\"><PcDatas>" +
             "<JoinData><IsDest>0</IsDest><ModelName>b</ModelName><Modelpath>" + dir + "</Modelpath><Extension>.xyz</Extension><Pts>" +
             Pts("o", new double[] { 0, 0, 0 }, new double[] { 1, 0, 0 }, new double[] { 0, 1, 0 }, new double[] { 0, 0, 1 }) + "</Pts></JoinData>" +
             "<JoinData><IsDest>1</IsDest><ModelName>a</ModelName><Modelpath>" + dir + "</Modelpath><Extension>.xyz</Extension><Pts>" +
             Pts("d", new double[] { 5, 5, 0 }, new double[] { 5, 6, 0 }, new double[] { 4, 5, 0 }, new double[] { 5, 5, 1 }) + "</Pts></JoinData>" +
             "</PcDatas><Register_name>r</Register_name></Registration>");
-        Run(new[] { "CD_PCL" }.Concat(Import("a.xyz")).Concat(Import("b.xyz")).Concat(new[] {
+        return new[] { "CD_PCL" }.Concat(Import("a.xyz")).Concat(Import("b.xyz")).Concat(new[] {
             "listView_Models=b", "button_Draw",
-            "CD_ZFPCJ", "toolStripButton_open", "fileName=" + Win("reg.xml"), "", "button_next",
+            "CD_ZFPCJ", "toolStripButton_open", "fileName=" + Win("reg.xml"), "", "button_next" }).Concat(more).ToArray();
+    }
+
+    [Fact]
+    public void CdZfpcj_FitsTheRigidMotionOfARegistrationAndMovesTheOriginCloud()
+    {
+        Run(Joined(
             "button_rotra3D", "button_applyrotra3D", "toolStripBut_saveas", "fileName=" + Win("saved.xml"), "", "toolStripButton_cancel",
-            "CD_PCL", "listView_Models=b", "button_SaveAsciiFile", "fileName=" + F("moved.xyz"), "", "", "button_Ok" }).ToArray());
+            "CD_PCL", "listView_Models=b", "button_SaveAsciiFile", "fileName=" + F("moved.xyz"), "", "", "button_Ok"));
         Assert.Equal(new[] { "-5.000 15.000 1.000", "-5.000 16.000 1.000", "-6.000 15.000 1.000" }, File.ReadAllLines(F("moved.xyz")));
         // The registration saved under its new name, with its points.
         XNamespace ns = "PointCloudForm";
@@ -246,6 +253,15 @@ public class PointCloudTests : CadHostTest
         Assert.Equal("saved", (string)saved.Element(ns + "Register_name"));
         XElement d4 = saved.Descendants(ns + "PointData").Single(p => (string)p.Attribute("Name") == "d4");
         Assert.Equal(new[] { "5", "5", "1" }, new[] { (string)d4.Attribute("X"), (string)d4.Attribute("Y"), (string)d4.Attribute("Z") });
+    }
+
+    [Fact]
+    public void CdZfpcj_AnEmptiedCoordinateCellStopsTheFit()
+    {
+        // d2's Y emptied: the fit is refused, with the message of incomplete data, and there is no matrix to apply.
+        Run(Joined("dataGridView2=9,1,", "dataGridView2=0,0", "button_rotra3D", "", "", "button_applyrotra3D", "", "toolStripButton_cancel"));
+        Assert.Contains("\"PointCloud join\": Dati di calcolo non completi. Matrice non calcolata.", log);
+        Assert.Contains(": Trasformazione non applicabile.", log);
     }
 
     /// <summary>A stand-in scan, scan.zfs (layout in stubs/ZfsScan/ZfsScan.cs): 4 lines of 2 pixels, the first line 90 degrees
