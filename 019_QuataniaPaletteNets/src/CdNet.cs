@@ -400,7 +400,7 @@ namespace Quatania.PaletteNets
                 #region Find Non-Symmetry inclusion
 
                 // Each polyline vertex is re-projected to get its progressive, so only vertices
-                // lying between the two node projections enter the new link.
+                // and arc chord points lying between the two node projections enter the new link.
                 foreach (IGroupMember vertex in poliObj.getVertexGroup())
                 {
                     DatoMgd puntoVertice = new DatoMgd();
@@ -424,7 +424,8 @@ namespace Quatania.PaletteNets
                         ((ICDObjectMgd)vertex).getDato(CD_VERTEX_STATO, cdati_while);
 
                         // A nonzero vertex state marks an arc segment, which is approximated by
-                        // divarchi equal chords up to the next vertex.
+                        // divarchi equal chords up to the next vertex; the chord points are kept
+                        // by the same range test as the vertices.
                         if (cdati_while.reale != 0)
                         {
                             IGroupMember next = vertex.getNext();
@@ -444,9 +445,11 @@ namespace Quatania.PaletteNets
 
 
                                 // For example, an arc running from progressive 10 to 20 with
-                                // divarchi 4 gives a step of 2.5 and added points at 12.5, 15 and
-                                // 17.5. That is divarchi - 1 points, since the end vertex comes
-                                // from the outer loop.
+                                // divarchi 4 gives a step of 2.5 and points at 12.5, 15 and 17.5.
+                                // That is divarchi - 1 points, since the end vertex comes from the
+                                // outer loop; of these, only those strictly between the node
+                                // projections are added, so an arc before the start node or after
+                                // the end node adds none.
                                 double step = ((double)vt_diSoluzione_inc - ultimaarcata) / divarchi;
                                 double curaggiungiascissa = ultimaarcata + step;
 
@@ -457,7 +460,8 @@ namespace Quatania.PaletteNets
                                     Point3DMgd aggiungimipunto = new Point3DMgd();
                                 
                                     poliObj.XYdaProgsuPoli(curaggiungiascissa,aggiungimipunto, ref ptomediodapassare);
-                                    link.Vertici.Add(aggiungimipunto);
+                                    if ((curaggiungiascissa - (double)vt_diSoluzione_pto_in) > 0.0001 && ((double)vt_diSoluzione_pto_out - curaggiungiascissa) > 0.0001)
+                                        link.Vertici.Add(aggiungimipunto);
                                     curaggiungiascissa += step;
                                 }
 

@@ -275,6 +275,21 @@ public class PaletteNetsTests : CadHostTest
     }
 
     [Fact]
+    public void LinkFromPolyline_LeavesOutTheArcsBeforeTheStartAndAfterTheEndJunction()
+    {
+        RunOnNetwork();
+        // Half circles (bulge 1) from (-20,0) to J1 and from J2 to (70,0).
+        string poly = AddPolyline(false, new Point3DMgd(-20, 0, 0), new Point3DMgd(0, 0, 0), new Point3DMgd(30, -15, 0), new Point3DMgd(50, 0, 0), new Point3DMgd(70, 0, 0));
+        Drawing d = Drawing;
+        foreach (int i in new[] { 0, 3 }) d.Entities.Single(e => e.Handle == poly).Vertices[i].Bulge = 1;
+        d.Save(Saved);
+        Run(true, "STARTNETS", @"tvNet=ELENCO RETI\ACQUEDOTTO\RETE1", "tsmi_RamoDaPoly", "10C", "10E", poly, "");
+
+        Entity link = Of(Drawing, "POLYLINE").Single(e => e.Handle != "10F");
+        Assert.Equal(new[] { "0,0", "30,-15", "50,0" }, link.Vertices.Select(v => v.Point.x + "," + v.Point.y).ToArray());
+    }
+
+    [Fact]
     public void TopLevels_AreTakenFromA3DPolyline_AlongItsSlope()
     {
         RunOnNetwork();
