@@ -155,9 +155,9 @@ namespace Quatania.PaletteNets
             else if (sender == cb_blocco_IN)
             {
                 // This matches the definition whose lowercased block path ends with the shown name
-                // plus ".dwg". For example, "...\pz100.dwg" matches "pz100". When no definition
-                // matches, IN is left unchanged.
-                CdJunction IN_default = netman.NetJunctions[net.Tipo].FirstOrDefault(t => t.Blocco.ToLower().EndsWith(cb_blocco_IN.Text + ".dwg"));
+                // plus ".dwg". For example, "...\pz100.dwg" matches "pz100". When the network type
+                // has no junction definitions or no definition matches, IN is left unchanged.
+                CdJunction IN_default = netman.NetJunctions.ContainsKey(net.Tipo) ? netman.NetJunctions[net.Tipo].FirstOrDefault(t => t.Blocco.ToLower().EndsWith(cb_blocco_IN.Text + ".dwg")) : null;
                 // The Count check skips the type change while the type items have not been added
                 // yet, which happens when block text is set early in Init.
                 if (IN_default != null && cb_tipoIN.Items.Count == 2)
@@ -171,9 +171,9 @@ namespace Quatania.PaletteNets
             }
             else if (sender == cb_blocco_OUT)
             {
-                // Until the two type items exist, neither the type nor the properties of OUT are
-                // touched.
-                if (cb_tipoOUT.Items.Count == 2)
+                // Until the two type items exist, or when the network type has no junction
+                // definitions, neither the type nor the properties of OUT are touched.
+                if (cb_tipoOUT.Items.Count == 2 && netman.NetJunctions.ContainsKey(net.Tipo))
                 {
                     CdJunction OUT_default = netman.NetJunctions[net.Tipo].FirstOrDefault(t => t.Blocco.ToLower().EndsWith(cb_blocco_OUT.Text + ".dwg"));
                     if (OUT_default != null)
@@ -584,16 +584,17 @@ namespace Quatania.PaletteNets
 
             string bloccoIN = cb_blocco_IN.Text;
 
-            // Defaults are captured only when adding. When editing they stay null, so SetData
+            // Defaults are captured only when adding, from the network type's junction
+            // definitions. When editing, or when the type has none, they stay null, so SetData
             // keeps the node's own properties.
-            if (!isEdit)
+            if (!isEdit && netman.NetJunctions.ContainsKey(net.Tipo))
             {
                 IN_default = netman.NetJunctions[net.Tipo].FirstOrDefault(t => t.Blocco.ToLower().EndsWith(bloccoIN + ".dwg"));
             }
 
             string bloccoOUT = cb_blocco_OUT.Text;
 
-            if (!isEdit)
+            if (!isEdit && netman.NetJunctions.ContainsKey(net.Tipo))
             {
                 OUT_default = netman.NetJunctions[net.Tipo].FirstOrDefault(t => t.Blocco.ToLower().EndsWith(bloccoOUT + ".dwg"));
             }

@@ -103,6 +103,18 @@ public class PaletteNetsTests : CadHostTest
     }
 
     [Fact]
+    public void AddLink_OnANetworkTypeWithNoJunctionDefinitions_JoinsTheExistingJunctions()
+    {
+        RunOnNetwork();
+        Directory.Delete(Cd + "GenericNets/ACQUEDOTTO/JUNC", true);
+        Run(true, "STARTNETS", @"tvNet=ELENCO RETI\ACQUEDOTTO\RETE1", "b_addLink", "10C", "10E", "25,-10", "", "");
+
+        Entity link = Of(Drawing, "POLYLINE").Single(e => e.Handle != "10F");
+        Assert.Equal(new[] { "J1", "J2" }, new[] { link.GetXData(App).Get(1000, 1), link.GetXData(App).Get(1000, 2) });
+        Assert.Equal(new[] { 0.0, 25.0, 50.0 }, link.Vertices.Select(v => v.Point.x).ToArray());
+    }
+
+    [Fact]
     public void SplitLinkByStep_PutsJunctionsAlongTheLink()
     {
         RunOnNetwork("tsmi_DividiRamoPasso", "10F", "20");
