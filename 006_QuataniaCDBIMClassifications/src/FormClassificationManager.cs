@@ -281,12 +281,12 @@ namespace Quatania.CDBIM_Classifications
             }
 
             // Pending edits of the style being left are written back before currentStyle changes.
-            // A write failure is only reported, and the switch goes on.
+            // A grid with two rows of the same type and layer is only warned of (UpdateFromListview)
+            // and not written: the style file keeps its last saved state, and the switch drops the
+            // grid's type and layer edits. A write failure is only reported. The switch goes on.
             if(currentStyle != null && isToSaveUserStyle)
             {
-                UpdateFromListview();
-               
-                if(currentCls.WriteUserStyle(currentStyle) == 0)
+                if(UpdateFromListview() != 0 && currentCls.WriteUserStyle(currentStyle) == 0)
                 {
                     MessageBox.Show(this, diz.TrMsg("Problemi durante la scrittura dello stile \"") + currentStyle.Name + "\"", "CIVIL Design");
                 }

@@ -120,6 +120,39 @@ namespace Quatania.CDBIM_Classifications.Tests
             }
         }
 
+        /// <summary>CDBIMCLAS: a style left for another while a duplicated row has the same type and layer as its original is
+        /// refused with the warning, not written: its file keeps what it held.</summary>
+        [Fact]
+        public void AStyleWithTwoRowsOfTheSameTypeAndLayerIsNotWrittenWhenLeft()
+        {
+            using (var s = new Scenario())
+            {
+                CheckIfcObjDefinition();
+                string dir = s.File_("CDBIM\\ObjClassifications\\Omniclass\\");
+                File.WriteAllText(dir + "ponti.clsu", "");
+                string saved = File.ReadAllText(dir + "default.clsu");
+                var ui = new Ui()
+                    .On("FormClassificationManager", f =>
+                    {
+                        ListView lv = Ui.Get<ListView>(f, "lv_stile");
+                        ListViewItem a = lv.Items.Cast<ListViewItem>().Single(i => i.Text == "21-07.20.10");  // USURA, BIM_USURA
+                        a.Selected = true;
+                        Ui.Call(f, "cms_lv_duplica_Click", null, EventArgs.Empty);
+                        ListViewItem b = lv.Items.Cast<ListViewItem>().Single(i => i.Text == a.Text && i != a);
+                        ClickCell(lv, b, 2);                                                    // FormTreeObj: USURA
+                        PickLayer(lv, b, "BIM_USURA");
+                        Ui.Get<ComboBox>(f, "cb_stili").SelectedItem = "ponti";                // refused: same type and layer
+                        f.DialogResult = DialogResult.Cancel;
+                    })
+                    .On("FormTreeObj", PickType("PAVIMENTAZIONE", "USURA"))
+                    .Message();
+                Assert.Equal(1, ui.Run(() => new CdClassificationManager("CDBIM").ShowClassificationManagerDialog()));
+
+                Assert.Contains(ui.Seen, m => m.Contains("stesso tipo e stesso layer"));
+                Assert.Equal(saved, File.ReadAllText(dir + "default.clsu"));
+            }
+        }
+
         /// <summary>CDBIMCLAS: a new classification (a name already in use refused) with its code tree, its edit,
         /// its deletion; a user style deleted; OmniClass cannot be deleted; leaving with Cancel keeps the current choice.</summary>
         [Fact]
