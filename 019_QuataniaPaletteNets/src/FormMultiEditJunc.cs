@@ -314,7 +314,8 @@ namespace Quatania.PaletteNets
             cb_tipo.SelectedIndex = 0;
             l_fittingType.Enabled = b_fittingType.Enabled = false;
 
-            List<string> ss = netman.NetJunctions[net.Tipo].Select(t => t.Blocco).ToList();
+            // A network type with no junction definitions offers no block.
+            List<string> ss = netman.NetJunctions.ContainsKey(net.Tipo) ? netman.NetJunctions[net.Tipo].Select(t => t.Blocco).ToList() : new List<string>();
             // The leading empty item means "leave unchanged". The same holds for material and
             // shape.
             cb_blocco.Items.Add("");

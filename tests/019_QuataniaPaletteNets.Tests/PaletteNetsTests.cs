@@ -103,15 +103,18 @@ public class PaletteNetsTests : CadHostTest
     }
 
     [Fact]
-    public void AddLink_OnANetworkTypeWithNoJunctionDefinitions_JoinsTheExistingJunctions()
+    public void OnANetworkTypeWithNoJunctionDefinitions_AddLinkJoinsAndGroupEditChangesTheExistingJunctions()
     {
         RunOnNetwork();
         Directory.Delete(Cd + "GenericNets/ACQUEDOTTO/JUNC", true);
-        Run(true, "STARTNETS", @"tvNet=ELENCO RETI\ACQUEDOTTO\RETE1", "b_addLink", "10C", "10E", "25,-10", "", "");
+        Run(true, "STARTNETS", @"tvNet=ELENCO RETI\ACQUEDOTTO\RETE1", "b_addLink", "10C", "10E", "25,-10", "", "",
+            "tsmi_multieditJunc", "10C 10E", "tb_desc=NUOVO", "");
+        Drawing d = Drawing;
 
-        Entity link = Of(Drawing, "POLYLINE").Single(e => e.Handle != "10F");
+        Entity link = Of(d, "POLYLINE").Single(e => e.Handle != "10F");
         Assert.Equal(new[] { "J1", "J2" }, new[] { link.GetXData(App).Get(1000, 1), link.GetXData(App).Get(1000, 2) });
         Assert.Equal(new[] { 0.0, 25.0, 50.0 }, link.Vertices.Select(v => v.Point.x).ToArray());
+        Assert.All(new[] { "J1", "J2" }, j => Assert.Equal("NUOVO", Element(d, j).GetXData(App).Get(1000, 2)));
     }
 
     [Fact]
